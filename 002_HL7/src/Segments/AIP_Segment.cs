@@ -1,0 +1,344 @@
+namespace HL7.Segments
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Text;
+
+    ///<summary>
+    /// Defines a AIP_Segment which is of type Segment
+    ///</summary>    
+    public class AIP_Segment : Segment
+    {
+        /// <summary>
+        /// Backing fields for the AIP properties, in field order: cws holds field 1 and cxd holds
+        /// field 12.
+        /// </summary>
+        private HL7.DataTypes.SI_DataType cws;
+        private HL7.DataTypes.ID_DataType cwt;
+        private HL7.DataTypes.XCN_DataType[] cwu;
+        private HL7.DataTypes.CWE_DataType cwv;
+        private HL7.DataTypes.CWE_DataType cww;
+        private HL7.DataTypes.DTM_DataType cwx;
+        private HL7.DataTypes.NM_DataType cwy;
+        private HL7.DataTypes.CNE_DataType cwz;
+        private HL7.DataTypes.NM_DataType cxa;
+        private HL7.DataTypes.CNE_DataType cxb;
+        private HL7.DataTypes.CWE_DataType cxc;
+        private HL7.DataTypes.CWE_DataType cxd;
+
+        ///<summary>
+        /// Get/Set for setIdAip: Set ID - AIP
+        ///</summary>
+        public HL7.DataTypes.SI_DataType setIdAip {
+            get { return this.cws; }
+            set { this.cws = value; }
+        }
+        
+        ///<summary>
+        /// Get/Set for segmentActionCode: Segment Action Code
+        ///</summary>
+        public HL7.DataTypes.ID_DataType segmentActionCode {
+            get { return this.cwt; }
+            set { this.cwt = value; }
+        }
+        
+        ///<summary>
+        /// Get/Set for personnelResourceId: Personnel Resource ID
+        ///</summary>
+        public HL7.DataTypes.XCN_DataType[] personnelResourceId {
+            get { return this.cwu; }
+            set { this.cwu = value; }
+        }
+        
+        ///<summary>
+        /// Get/Set for resourceType: Resource Type
+        ///</summary>
+        public HL7.DataTypes.CWE_DataType resourceType {
+            get { return this.cwv; }
+            set { this.cwv = value; }
+        }
+        
+        ///<summary>
+        /// Get/Set for resourceGroup: Resource Group
+        ///</summary>
+        public HL7.DataTypes.CWE_DataType resourceGroup {
+            get { return this.cww; }
+            set { this.cww = value; }
+        }
+        
+        ///<summary>
+        /// Get/Set for startDateTime: Start Date/Time
+        ///</summary>
+        public HL7.DataTypes.DTM_DataType startDateTime {
+            get { return this.cwx; }
+            set { this.cwx = value; }
+        }
+        
+        ///<summary>
+        /// Get/Set for startDateTimeOffset: Start Date/Time Offset
+        ///</summary>
+        public HL7.DataTypes.NM_DataType startDateTimeOffset {
+            get { return this.cwy; }
+            set { this.cwy = value; }
+        }
+        
+        ///<summary>
+        /// Get/Set for startDateTimeOffsetUnits: Start Date/Time Offset Units
+        ///</summary>
+        public HL7.DataTypes.CNE_DataType startDateTimeOffsetUnits {
+            get { return this.cwz; }
+            set { this.cwz = value; }
+        }
+        
+        ///<summary>
+        /// Get/Set for duration: Duration
+        ///</summary>
+        public HL7.DataTypes.NM_DataType duration {
+            get { return this.cxa; }
+            set { this.cxa = value; }
+        }
+        
+        ///<summary>
+        /// Get/Set for durationUnits: Duration Units
+        ///</summary>
+        public HL7.DataTypes.CNE_DataType durationUnits {
+            get { return this.cxb; }
+            set { this.cxb = value; }
+        }
+        
+        ///<summary>
+        /// Get/Set for allowSubstitutionCode: Allow Substitution Code
+        ///</summary>
+        public HL7.DataTypes.CWE_DataType allowSubstitutionCode {
+            get { return this.cxc; }
+            set { this.cxc = value; }
+        }
+        
+        ///<summary>
+        /// Get/Set for fillerStatusCode: Filler Status Code
+        ///</summary>
+        public HL7.DataTypes.CWE_DataType fillerStatusCode {
+            get { return this.cxd; }
+            set { this.cxd = value; }
+        }
+        
+        ///<summary>
+        /// Constuctor for AIP_Segment class
+        ///</summary>
+        public AIP_Segment() : 
+                base()
+        {
+        }
+
+        /// <summary>
+        /// Parses with the default delimiters: '|' separates fields, and the encoding characters
+        /// are component '^', repetition '~', escape '\\' and subcomponent '&amp;'.
+        /// </summary>
+        public AIP_Segment(string str)
+        {
+            SegmentParser( str, (char)124 , new char[]{'^','~','\\','&'});
+        }
+        
+        /// <summary>
+        /// Takes the delimiters declared in the message's MSH header, so a message with non-default
+        /// delimiters parses correctly.
+        /// </summary>
+        public AIP_Segment(string str, char fieldSeperator, char[] encodingChars)
+        {
+            SegmentParser( str, fieldSeperator, encodingChars );    
+        }
+        
+        /// <summary>
+        /// Parser method for AIP_Segment class
+        /// </summary>
+        protected override void Parser(string str, char fieldSeperator, char[] encodingChars){
+            // Collects the Personnel Resource ID values before they are stored in the array
+            // property. Field 2 is added as a single XCN element.
+            List<HL7.DataTypes.XCN_DataType> lcwu = new List<HL7.DataTypes.XCN_DataType>();
+            // Index 0 here is the first field after the segment name, so i matches the field
+            // number minus one. For example, "AIP|1|A" gives fields[0] = "1" and fields[1] = "A".
+            string[] fields = RemoveSegHeadAndSplit(str, fieldSeperator); 
+                
+            for(int i = 0; i < fields.Length; i++) {
+               // An empty field leaves its property unset, so absent and empty fields both read
+               // back as null.
+               if(fields[i] != "") {
+                    if(i == 0) {
+                        this.setIdAip = new HL7.DataTypes.SI_DataType(fields[i], encodingChars, false);
+                    } else  if(i == 1) {
+                        this.segmentActionCode = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
+                    } else  if(i == 2) {
+                        lcwu.Add(new HL7.DataTypes.XCN_DataType(fields[i], encodingChars, false));
+                    } else  if(i == 3) {
+                        this.resourceType = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
+                    } else  if(i == 4) {
+                        this.resourceGroup = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
+                    } else  if(i == 5) {
+                        this.startDateTime = new HL7.DataTypes.DTM_DataType(fields[i], encodingChars, false);
+                    } else  if(i == 6) {
+                        this.startDateTimeOffset = new HL7.DataTypes.NM_DataType(fields[i], encodingChars, false);
+                    } else  if(i == 7) {
+                        this.startDateTimeOffsetUnits = new HL7.DataTypes.CNE_DataType(fields[i], encodingChars, false);
+                    } else  if(i == 8) {
+                        this.duration = new HL7.DataTypes.NM_DataType(fields[i], encodingChars, false);
+                    } else  if(i == 9) {
+                        this.durationUnits = new HL7.DataTypes.CNE_DataType(fields[i], encodingChars, false);
+                    } else  if(i == 10) {
+                        this.allowSubstitutionCode = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
+                    } else  if(i == 11) {
+                        this.fillerStatusCode = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
+                    }
+                }
+            }
+            
+            // When field 2 is empty, this is an empty array rather than null.
+            this.personnelResourceId = lcwu.ToArray();
+        }
+
+        /// <summary>
+        /// Retrieves a AIP_Segment's property values as a string
+        /// </summary>
+        protected override string SegmentToString(char fieldSeperator, char[] encodingChars){
+            // sb holds the finished text. segFields holds separators for null fields that have not
+            // been committed yet. These pending separators are only written when a later non-null
+            // field flushes them, so trailing empty fields produce no trailing '|'.
+            StringBuilder sb = new StringBuilder();
+            StringBuilder segFields = new StringBuilder();
+            
+            char fs = fieldSeperator;
+            sb.Append("AIP" + fs);
+            
+            // Build each field and trim off unused trailing delimiters
+            if(setIdAip != null) {
+                // Field 1 follows the "AIP|" header directly, so it gets no leading separator.
+                segFields.Append(setIdAip.ToString(encodingChars, false));
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                segFields.Append(fs);
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            }
+            
+            // Each non-null field writes its pending separators plus its own leading separator,
+            // then resets the buffer. For example, with only field 1 and field 4 set, the output
+            // is "AIP|1|||X".
+            if(segmentActionCode != null) {
+                segFields.Append(fs);
+                segFields.Append(segmentActionCode.ToString(encodingChars, false));
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                // A null field only queues a separator. It reaches the output only if a later
+                // field is present.
+                segFields.Append(fs);
+            }
+            
+            // Repetitions are joined with encodingChars[1], the repetition character (default
+            // '~'). An empty array is treated the same as null.
+            if(personnelResourceId != null && personnelResourceId.Count() > 0) {
+                segFields.Append(fs);
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+                foreach(var mt in personnelResourceId)
+				{
+					// The buffer was just reset, so its length is zero only before the first
+					// repetition. This puts a '~' between items but not before the first one.
+					if(segFields.Length > 0) {
+					    segFields.Append(encodingChars[1]);
+					}
+					segFields.Append(mt.ToString(encodingChars, false));
+				}
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                segFields.Append(fs);
+            }
+            
+            if(resourceType != null) {
+                segFields.Append(fs);
+                segFields.Append(resourceType.ToString(encodingChars, false));
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                segFields.Append(fs);
+            }
+            
+            if(resourceGroup != null) {
+                segFields.Append(fs);
+                segFields.Append(resourceGroup.ToString(encodingChars, false));
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                segFields.Append(fs);
+            }
+            
+            if(startDateTime != null) {
+                segFields.Append(fs);
+                segFields.Append(startDateTime.ToString(encodingChars, false));
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                segFields.Append(fs);
+            }
+            
+            if(startDateTimeOffset != null) {
+                segFields.Append(fs);
+                segFields.Append(startDateTimeOffset.ToString(encodingChars, false));
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                segFields.Append(fs);
+            }
+            
+            if(startDateTimeOffsetUnits != null) {
+                segFields.Append(fs);
+                segFields.Append(startDateTimeOffsetUnits.ToString(encodingChars, false));
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                segFields.Append(fs);
+            }
+            
+            if(duration != null) {
+                segFields.Append(fs);
+                segFields.Append(duration.ToString(encodingChars, false));
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                segFields.Append(fs);
+            }
+            
+            if(durationUnits != null) {
+                segFields.Append(fs);
+                segFields.Append(durationUnits.ToString(encodingChars, false));
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                segFields.Append(fs);
+            }
+            
+            if(allowSubstitutionCode != null) {
+                segFields.Append(fs);
+                segFields.Append(allowSubstitutionCode.ToString(encodingChars, false));
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                segFields.Append(fs);
+            }
+            
+            if(fillerStatusCode != null) {
+                segFields.Append(fs);
+                segFields.Append(fillerStatusCode.ToString(encodingChars, false));
+                sb.Append(segFields);
+                segFields = new StringBuilder();
+            } else {
+                segFields.Append(fs);
+            }
+            
+            // Separators still queued for trailing null fields are dropped here on purpose.
+            return sb.ToString();
+        }
+    }
+}

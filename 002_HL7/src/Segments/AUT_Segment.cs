@@ -1,0 +1,482 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using HL7.DataTypes;
+
+namespace HL7.Segments
+{
+    /// <summary>
+    /// Holds one authorization segment as typed fields. Null means the field is absent or empty.
+    /// AUT-11 and AUT-12 repeat and are arrays.
+    /// </summary>
+    public class AUT_Segment : Segment
+    {
+        /// <summary>
+        /// AUT-1: authorizingPayorPlanId (CWE)
+        /// </summary>
+        private CWE_DataType _authorizingPayorPlanId;
+        /// <summary>
+        /// AUT-2: authorizingPayorCompanyId (CWE)
+        /// </summary>
+        private CWE_DataType _authorizingPayorCompanyId;
+        /// <summary>
+        /// AUT-3: authorizingPayorCompanyName (ST)
+        /// </summary>
+        private ST_DataType _authorizingPayorCompanyName;
+        /// <summary>
+        /// AUT-4: authorizationEffectiveDate (DTM)
+        /// </summary>
+        private DTM_DataType _authorizationEffectiveDate;
+        /// <summary>
+        /// AUT-5: authorizationExpirationDate (DTM)
+        /// </summary>
+        private DTM_DataType _authorizationExpirationDate;
+        /// <summary>
+        /// AUT-6: authorizationIdentifier (EI)
+        /// </summary>
+        private EI_DataType _authorizationIdentifier;
+        /// <summary>
+        /// AUT-7: reimbursementLimit (CP)
+        /// </summary>
+        private CP_DataType _reimbursementLimit;
+        /// <summary>
+        /// AUT-8: requestedNumberOfTreatments (CQ)
+        /// </summary>
+        private CQ_DataType _requestedNumberOfTreatments;
+        /// <summary>
+        /// AUT-9: authorizedNumberOfTreatments (CQ)
+        /// </summary>
+        private CQ_DataType _authorizedNumberOfTreatments;
+        /// <summary>
+        /// AUT-10: processDate (DTM)
+        /// </summary>
+        private DTM_DataType _processDate;
+        /// <summary>
+        /// AUT-11: requestedDisciplineS (CWE)
+        /// </summary>
+        private CWE_DataType[] _requestedDisciplineS;
+        /// <summary>
+        /// AUT-12: authorizedDisciplineS (CWE)
+        /// </summary>
+        private CWE_DataType[] _authorizedDisciplineS;
+
+        #region Accessors
+
+        public CWE_DataType authorizingPayorPlanId
+        {
+            get
+            {
+                return _authorizingPayorPlanId;
+            }
+            set
+            {
+                _authorizingPayorPlanId = value;
+            }
+        }
+
+
+        public CWE_DataType authorizingPayorCompanyId
+        {
+            get
+            {
+                return _authorizingPayorCompanyId;
+            }
+            set
+            {
+                _authorizingPayorCompanyId = value;
+            }
+        }
+
+
+        public ST_DataType authorizingPayorCompanyName
+        {
+            get
+            {
+                return _authorizingPayorCompanyName;
+            }
+            set
+            {
+                _authorizingPayorCompanyName = value;
+            }
+        }
+
+
+        public DTM_DataType authorizationEffectiveDate
+        {
+            get
+            {
+                return _authorizationEffectiveDate;
+            }
+            set
+            {
+                _authorizationEffectiveDate = value;
+            }
+        }
+
+
+        public DTM_DataType authorizationExpirationDate
+        {
+            get
+            {
+                return _authorizationExpirationDate;
+            }
+            set
+            {
+                _authorizationExpirationDate = value;
+            }
+        }
+
+
+        public EI_DataType authorizationIdentifier
+        {
+            get
+            {
+                return _authorizationIdentifier;
+            }
+            set
+            {
+                _authorizationIdentifier = value;
+            }
+        }
+
+
+        public CP_DataType reimbursementLimit
+        {
+            get
+            {
+                return _reimbursementLimit;
+            }
+            set
+            {
+                _reimbursementLimit = value;
+            }
+        }
+
+
+        public CQ_DataType requestedNumberOfTreatments
+        {
+            get
+            {
+                return _requestedNumberOfTreatments;
+            }
+            set
+            {
+                _requestedNumberOfTreatments = value;
+            }
+        }
+
+
+        public CQ_DataType authorizedNumberOfTreatments
+        {
+            get
+            {
+                return _authorizedNumberOfTreatments;
+            }
+            set
+            {
+                _authorizedNumberOfTreatments = value;
+            }
+        }
+
+
+        public DTM_DataType processDate
+        {
+            get
+            {
+                return _processDate;
+            }
+            set
+            {
+                _processDate = value;
+            }
+        }
+
+
+        public CWE_DataType[] requestedDisciplineS
+        {
+            get
+            {
+                return _requestedDisciplineS;
+            }
+            set
+            {
+                _requestedDisciplineS = value;
+            }
+        }
+
+
+        public CWE_DataType[] authorizedDisciplineS
+        {
+            get
+            {
+                return _authorizedDisciplineS;
+            }
+            set
+            {
+                _authorizedDisciplineS = value;
+            }
+        }
+
+        #endregion
+        
+        #region Constructors
+        
+        /// <summary>
+        /// Constructor wtih no value initilization
+        /// </summary>
+        public AUT_Segment()
+        : base()
+        {
+        
+        }
+
+        /// <summary>
+        /// Constructor using default HL7 encode chars ("|", "^", "~", "\", "&amp;") from string
+        /// str: "AUT^AUT|field1|field2^component12|field3..."
+        /// </summary>
+        /// <param name="str"></param>
+        public AUT_Segment(string str) : base()
+        {
+            // The default separators are '|' for fields, then '^', '~', '\' and '&'. The writer
+            // uses encodingChars[1] between repeated values.
+            SegmentParser(str, '|', new char[] { '^', '~', '\\', '&' });
+        }
+
+        /// <summary>
+        /// Constructor using given field seperator and encodgin chars from given string
+        /// </summary>
+        public AUT_Segment(string str, char fieldSeperator, char[] encodingChars)
+            : base()
+        {
+            SegmentParser(str, fieldSeperator, encodingChars);
+        }
+        #endregion
+
+        /// <summary>
+        /// Fills properties from the field texts that follow the segment name. AUT-n is strArr[n -
+        /// 1]. Empty texts leave the property unchanged, and texts past the 12th are ignored.
+        /// </summary>
+        protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
+        {
+            // Lists for AUT-11 and AUT-12. They become arrays after the loop, so those properties
+            // are never null after parsing, only possibly empty.
+            List<CWE_DataType> temp0054 = new List<CWE_DataType>();
+            List<CWE_DataType> temp0055 = new List<CWE_DataType>();
+
+            string[] strArr = RemoveSegHeadAndSplit(str, fieldSeperator);
+
+            for (int i = 0; i < strArr.Length; i++)
+            {
+                if (strArr[i] != "")
+                {
+                    // A repeating field's whole text, including any repetition characters, becomes
+                    // a single element.
+                    if (i == 0)
+                        authorizingPayorPlanId = new CWE_DataType(strArr[i], encodingChars);
+                    else if (i == 1)
+                        authorizingPayorCompanyId = new CWE_DataType(strArr[i], encodingChars);
+                    else if (i == 2)
+                        authorizingPayorCompanyName = new ST_DataType(strArr[i], encodingChars);
+                    else if (i == 3)
+                        authorizationEffectiveDate = new DTM_DataType(strArr[i], encodingChars);
+                    else if (i == 4)
+                        authorizationExpirationDate = new DTM_DataType(strArr[i], encodingChars);
+                    else if (i == 5)
+                        authorizationIdentifier = new EI_DataType(strArr[i], encodingChars);
+                    else if (i == 6)
+                        reimbursementLimit = new CP_DataType(strArr[i], encodingChars);
+                    else if (i == 7)
+                        requestedNumberOfTreatments = new CQ_DataType(strArr[i], encodingChars);
+                    else if (i == 8)
+                        authorizedNumberOfTreatments = new CQ_DataType(strArr[i], encodingChars);
+                    else if (i == 9)
+                        processDate = new DTM_DataType(strArr[i], encodingChars);
+                    else if (i == 10)
+                        temp0054.Add(new CWE_DataType(strArr[i], encodingChars));
+                    else if (i == 11)
+                        temp0055.Add(new CWE_DataType(strArr[i], encodingChars));
+                }
+            }
+            // These overwrite any arrays set before parsing, even with empty arrays.
+            requestedDisciplineS = temp0054.ToArray();
+            authorizedDisciplineS = temp0055.ToArray();
+
+        }
+
+        /// <summary>
+        /// Each field after AUT-1 is written with a leading field separator. From AUT-3 on, a null
+        /// field's separator is buffered and written only when a later field has a value, so
+        /// trailing empty fields add nothing.
+        /// </summary>
+        protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
+        {
+            StringBuilder strRtn = new StringBuilder();
+            StringBuilder temp0059 = new StringBuilder();
+            char temp0060 = fieldSeperator;
+            // The separator after the name is always written. An empty segment gives "AUT|".
+            strRtn.Append("AUT" + temp0060);
+            // AUT-1 takes no separator of its own, because the one after the name marks its start.
+            if (authorizingPayorPlanId != null)
+            {
+                temp0059.Append(authorizingPayorPlanId.ToString(encodingChars));
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            if (authorizingPayorCompanyId != null)
+            {
+                temp0059.Append(temp0060);
+                temp0059.Append(authorizingPayorCompanyId.ToString(encodingChars));
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            else
+            {
+                // Only AUT-2's empty separator is flushed at once. With AUT-1 = "P" and everything
+                // else null, the result is "AUT|P|".
+                temp0059.Append(temp0060);
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            if (authorizingPayorCompanyName != null)
+            {
+                temp0059.Append(temp0060);
+                temp0059.Append(authorizingPayorCompanyName.ToString(encodingChars));
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            else
+            {
+                // From AUT-3 on, a null field's separator is only buffered. If nothing later has a
+                // value, the output stops after AUT-2's separator.
+                temp0059.Append(temp0060);
+            }
+            if (authorizationEffectiveDate != null)
+            {
+                // Appending here also writes any separators buffered by earlier null fields, which
+                // keeps this value in its own position.
+                temp0059.Append(temp0060);
+                temp0059.Append(authorizationEffectiveDate.ToString(encodingChars));
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            else
+            {
+                temp0059.Append(temp0060);
+            }
+            if (authorizationExpirationDate != null)
+            {
+                temp0059.Append(temp0060);
+                temp0059.Append(authorizationExpirationDate.ToString(encodingChars));
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            else
+            {
+                temp0059.Append(temp0060);
+            }
+            if (authorizationIdentifier != null)
+            {
+                temp0059.Append(temp0060);
+                temp0059.Append(authorizationIdentifier.ToString(encodingChars));
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            else
+            {
+                temp0059.Append(temp0060);
+            }
+            if (reimbursementLimit != null)
+            {
+                temp0059.Append(temp0060);
+                temp0059.Append(reimbursementLimit.ToString(encodingChars));
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            else
+            {
+                temp0059.Append(temp0060);
+            }
+            if (requestedNumberOfTreatments != null)
+            {
+                temp0059.Append(temp0060);
+                temp0059.Append(requestedNumberOfTreatments.ToString(encodingChars));
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            else
+            {
+                temp0059.Append(temp0060);
+            }
+            if (authorizedNumberOfTreatments != null)
+            {
+                temp0059.Append(temp0060);
+                temp0059.Append(authorizedNumberOfTreatments.ToString(encodingChars));
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            else
+            {
+                temp0059.Append(temp0060);
+            }
+            if (processDate != null)
+            {
+                temp0059.Append(temp0060);
+                temp0059.Append(processDate.ToString(encodingChars));
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            else
+            {
+                temp0059.Append(temp0060);
+            }
+            // An empty array is treated like null.
+            if (requestedDisciplineS != null && requestedDisciplineS.Count() > 0)
+            {
+                // The separator and any pending ones are flushed before the items. The buffer then
+                // starts empty, so '~' goes only between items: two items "x" and "y" give "|x~y".
+                temp0059.Append(temp0060);
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+                foreach (var item in this.requestedDisciplineS)
+                {
+                    // An item that writes empty text adds no '~' after itself, so it merges with
+                    // the next item.
+                    if (temp0059.Length != 0)
+                        temp0059.Append(encodingChars[1]);
+                    temp0059.Append(item.ToString(encodingChars));
+                }
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            else
+            {
+                temp0059.Append(temp0060);
+            }
+            // AUT-12 is the last field. If it is null or empty, all still-buffered separators are
+            // dropped.
+            if (authorizedDisciplineS != null && authorizedDisciplineS.Count() > 0)
+            {
+                temp0059.Append(temp0060);
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+                foreach (var item in this.authorizedDisciplineS)
+                {
+                    if (temp0059.Length != 0)
+                        temp0059.Append(encodingChars[1]);
+                    temp0059.Append(item.ToString(encodingChars));
+                }
+                strRtn.Append(temp0059);
+                temp0059 = new StringBuilder();
+            }
+            else
+            {
+                temp0059.Append(temp0060);
+            }
+            return strRtn.ToString();
+        }
+
+
+    }
+
+}

@@ -1,0 +1,360 @@
+using HL7.DataTypes;
+using System;
+using System.Linq;
+using System.Text;
+using System.Collections.Generic;
+
+namespace HL7.Segments
+{
+    /// <summary>
+    /// Segment for the shipment section: Parser splits the text into eleven field arrays and
+    /// SegmentToString joins them back into delimited text.
+    /// </summary>
+    public class SHP_Segment:Segment
+    {
+        public EI_DataType[] shipmentId { get; set; }
+        public EI_DataType[] internalShipmentId { get; set; }
+        public CWE_DataType[] shipmentStatus { get; set; }
+        public DTM_DataType[] shipmentStatusDateTime { get; set; }
+        public TX_DataType[] shipmentStatusReason { get; set; }
+        public CWE_DataType[] shipmentPriority { get; set; }
+        public CWE_DataType[] shipmentConfidentiality { get; set; }
+        public NM_DataType[] numberOfPackagesInShipment { get; set; }
+        public CWE_DataType[] shipmentCondition { get; set; }
+        public CWE_DataType[] shipmentHandlingCode { get; set; }
+        public CWE_DataType[] shipmentRiskCode { get; set; }
+
+        public SHP_Segment()
+        {
+        }
+
+        /// <summary>
+        /// Uses the default delimiters: '|' between fields, and '^', '~', '\\', '&amp;' as the
+        /// encoding characters. Index 1 ('~') is what SegmentToString writes between repetitions.
+        /// </summary>
+        public SHP_Segment(string str)
+        {
+            SegmentParser(str, '|', new char[] { '^', '~', '\\', '&' });
+        }
+
+        /// <summary>
+        /// encodingChars must have at least two entries, because serialising reads encodingChars[1]
+        /// as the repeat delimiter.
+        /// </summary>
+        public SHP_Segment(string str, char fieldSeperator, char[] encodingChars)
+        {
+            SegmentParser(str, fieldSeperator, encodingChars);
+        }
+
+        protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
+        {
+            List<EI_DataType> l0 = new List<EI_DataType>();
+            List<EI_DataType> l1 = new List<EI_DataType>();
+            List<CWE_DataType> l2 = new List<CWE_DataType>();
+            List<DTM_DataType> l3 = new List<DTM_DataType>();
+            List<TX_DataType> l4 = new List<TX_DataType>();
+            List<CWE_DataType> l5 = new List<CWE_DataType>();
+            List<CWE_DataType> l6 = new List<CWE_DataType>();
+            List<NM_DataType> l7 = new List<NM_DataType>();
+            List<CWE_DataType> l8 = new List<CWE_DataType>();
+            List<CWE_DataType> l9 = new List<CWE_DataType>();
+            List<CWE_DataType> l10 = new List<CWE_DataType>();
+            // subStr[i] is matched to property i in declaration order, so index 0 goes to
+            // shipmentId and index 10 to shipmentRiskCode.
+            string[] subStr = RemoveSegHeadAndSplit(str, fieldSeperator);
+            // Indexes past 10 match no branch and are dropped. Each index adds at most one
+            // element, holding the whole field text as given.
+            for (int i = 0; i < subStr.Length; ++i)
+            {
+                // An empty field adds nothing. Its array then ends up with length zero rather than
+                // null, which SegmentToString treats as absent.
+                if (subStr[i] != "")
+                {
+                    if (i == 0)
+                        l0.Add(new EI_DataType(subStr[i], encodingChars, false));
+                    else if (i == 1)
+                        l1.Add(new EI_DataType(subStr[i], encodingChars, false));
+                    else if (i == 2)
+                        l2.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                    else if (i == 3)
+                        l3.Add(new DTM_DataType(subStr[i], encodingChars, false));
+                    else if (i == 4)
+                        l4.Add(new TX_DataType(subStr[i], encodingChars, false));
+                    else if (i == 5)
+                        l5.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                    else if (i == 6)
+                        l6.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                    else if (i == 7)
+                        l7.Add(new NM_DataType(subStr[i], encodingChars, false));
+                    else if (i == 8)
+                        l8.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                    else if (i == 9)
+                        l9.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                    else if (i == 10)
+                        l10.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                }
+            }
+
+            // Every property is replaced, including ones with no input, so parsing into a reused
+            // instance leaves no stale values.
+            shipmentId = l0.ToArray();
+            internalShipmentId = l1.ToArray();
+            shipmentStatus = l2.ToArray();
+            shipmentStatusDateTime = l3.ToArray();
+            shipmentStatusReason = l4.ToArray();
+            shipmentPriority = l5.ToArray();
+            shipmentConfidentiality = l6.ToArray();
+            numberOfPackagesInShipment = l7.ToArray();
+            shipmentCondition = l8.ToArray();
+            shipmentHandlingCode = l9.ToArray();
+            shipmentRiskCode = l10.ToArray();
+        }
+
+        /// <summary>
+        /// Output starts with "SHP" plus the field separator. Fields follow in declaration order,
+        /// and repetitions inside a field are joined with encodingChars[1].
+        /// </summary>
+        protected override string  SegmentToString(char fieldSeperator, char[] encodingChars)
+        {
+ 	        StringBuilder sb = new StringBuilder();		
+            StringBuilder fieldsb = new StringBuilder();		
+			
+            char sep = fieldSeperator;
+			sb.Append("SHP" + sep);
+
+            // Null and empty arrays count as absent. Count() is the LINQ extension, which gives
+            // the array length here.
+            if (shipmentId != null && shipmentId.Count() != 0)
+            {
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+                foreach (EI_DataType field in shipmentId)
+                {
+                    if (fieldsb.Length != 0)
+                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                    fieldsb.Append(field.ToString(encodingChars, false));
+                }
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();    
+            }
+            else                
+            {
+                // When shipmentId is absent, a separator goes into sb at once instead of being
+                // held back.
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+
+            if (internalShipmentId != null && internalShipmentId.Count() != 0)
+            {
+                // A present field first takes a separator of its own. That separator and any held
+                // for earlier absent fields are flushed into sb together before the values are
+                // written.
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+                foreach (EI_DataType field in internalShipmentId)
+                {
+                    if (fieldsb.Length != 0)
+                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                    fieldsb.Append(field.ToString(encodingChars, false));
+                }
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+            else
+            {
+                // An absent field only adds a separator to fieldsb, which is written later only if
+                // a present field follows. Example: if only shipmentId and shipmentStatus are set,
+                // fieldsb holds one separator from internalShipmentId, shipmentStatus adds one
+                // more, and the output is "SHP|a||c". Any separators still held when the method
+                // returns are never written.
+                fieldsb.Append(sep);
+            }
+
+            if (shipmentStatus != null && shipmentStatus.Count() != 0)
+            {
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+                foreach (CWE_DataType field in shipmentStatus)
+                {
+                    if (fieldsb.Length != 0)
+                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                    fieldsb.Append(field.ToString(encodingChars, false));
+                }
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+            else
+            {
+                fieldsb.Append(sep);
+            }
+
+            if (shipmentStatusDateTime != null && shipmentStatusDateTime.Count() != 0)
+            {
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+                foreach (DTM_DataType field in shipmentStatusDateTime)
+                {
+                    if (fieldsb.Length != 0)
+                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                    fieldsb.Append(field.ToString(encodingChars, false));
+                }
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+            else
+            {
+                // Unlike the neighbouring fields, an absent date-time pushes every held separator
+                // into sb right away. Separators up to this point therefore appear in the output
+                // even when no later field is present.
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+
+            if (shipmentStatusReason != null && shipmentStatusReason.Count() != 0)
+            {
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+                foreach (TX_DataType field in shipmentStatusReason)
+                {
+                    if (fieldsb.Length != 0)
+                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                    fieldsb.Append(field.ToString(encodingChars, false));
+                }
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+            else
+            {
+                // Held separators keep building up across several absent fields, one per field,
+                // until a present field or the date-time step writes them.
+                fieldsb.Append(sep);
+            }			
+
+            if (shipmentPriority != null && shipmentPriority.Count() != 0)
+            {
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+                foreach (CWE_DataType field in shipmentPriority)
+                {
+                    if (fieldsb.Length != 0)
+                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                    fieldsb.Append(field.ToString(encodingChars, false));
+                }
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+            else
+            {
+                fieldsb.Append(sep);
+            }
+
+            if (shipmentConfidentiality != null && shipmentConfidentiality.Count() != 0)
+            {
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+                foreach (CWE_DataType field in shipmentConfidentiality)
+                {
+                    if (fieldsb.Length != 0)
+                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                    fieldsb.Append(field.ToString(encodingChars, false));
+                }
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+            else
+            {
+                fieldsb.Append(sep);
+            }			
+
+            if (numberOfPackagesInShipment != null && numberOfPackagesInShipment.Count() != 0)
+            {
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+                foreach (NM_DataType field in numberOfPackagesInShipment)
+                {
+                    if (fieldsb.Length != 0)
+                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                    fieldsb.Append(field.ToString(encodingChars, false));
+                }
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+            else
+            {
+                fieldsb.Append(sep);
+            }
+
+            if (shipmentCondition != null && shipmentCondition.Count() != 0)
+            {
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+                foreach (CWE_DataType field in shipmentCondition)
+                {
+                    if (fieldsb.Length != 0)
+                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                    fieldsb.Append(field.ToString(encodingChars, false));
+                }
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+            else
+            {
+                fieldsb.Append(sep);
+            }
+
+            if (shipmentHandlingCode != null && shipmentHandlingCode.Count() != 0)
+            {
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+                foreach (CWE_DataType field in shipmentHandlingCode)
+                {
+                    if (fieldsb.Length != 0)
+                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                    fieldsb.Append(field.ToString(encodingChars, false));
+                }
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+            else
+            {
+                fieldsb.Append(sep);
+            }
+
+            if (shipmentRiskCode != null && shipmentRiskCode.Count() != 0)
+            {
+                fieldsb.Append(sep);
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+                foreach (CWE_DataType field in shipmentRiskCode)
+                {
+                    if (fieldsb.Length != 0)
+                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                    fieldsb.Append(field.ToString(encodingChars, false));
+                }
+                sb.Append(fieldsb);
+                fieldsb = new StringBuilder();
+            }
+            else
+            {
+                fieldsb.Append(sep);
+            }																									
+
+ 	        // Whatever is left in fieldsb here is discarded, so the text ends with the last field
+ 	        // that was written.
+ 	        return sb.ToString();
+       }
+
+	}
+}

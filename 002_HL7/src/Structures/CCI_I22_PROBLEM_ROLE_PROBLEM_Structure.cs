@@ -1,0 +1,121 @@
+using System;
+using System.Text;
+using System.Collections.Generic;
+using System.Linq;
+using Base;
+using HL7.Segments;
+using HL7.DataTypes;
+using HL7.DataTypes.Tables;
+
+namespace HL7.Structures
+{
+	#region Code
+
+    /// Segment Structure
+    ///
+    /// CCI_I22_PROBLEM_ROLE_PROBLEM_ROLE_PROBLEM_OBJECT
+    /// [ { VAR } ]
+    /// 
+	public class CCI_I22_PROBLEM_ROLE_PROBLEM_Structure : Structure
+	{
+        public VAR_Segment[] varianceProblemRole { get; set; }
+        public CCI_I22_PROBLEM_ROLE_PROBLEM_ROLE_PROBLEM_OBJECT_Structure roleProblemObject { get; set; }
+
+		/// Constructors
+        public CCI_I22_PROBLEM_ROLE_PROBLEM_Structure() { }
+		public CCI_I22_PROBLEM_ROLE_PROBLEM_Structure(string[] segments)
+		{
+			StructureParser(segments,'|', new char[] { '^', '~', '\\', '&' });
+		}
+		public CCI_I22_PROBLEM_ROLE_PROBLEM_Structure(string[] segments, char fieldSeperator, char[] encodingChars)
+		{
+			StructureParser(segments,fieldSeperator, encodingChars);
+		}
+
+		/// <summary>
+		/// The object group comes first, then VARs; a VAR before any object segment leaves the
+		/// object null.
+		/// </summary>
+		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
+	    {
+	        /// Start Parsing
+	        int i = 0;
+
+			string segmentName = segments[i].Substring(0, 3);
+			List<VAR_Segment> varianceProblemRole_list = new List<VAR_Segment>();
+			if (CCI_I22_PROBLEM_ROLE_PROBLEM_ROLE_PROBLEM_OBJECT_Structure.Contains(segmentName))
+			{
+				List<string> temp = new List<string>();
+				// Every name the object group accepts is taken as one object; this group never
+				// splits into several.
+				while (CCI_I22_PROBLEM_ROLE_PROBLEM_ROLE_PROBLEM_OBJECT_Structure.Contains(segmentName))
+				{
+					temp.Add(segments[i++]);
+					// At the end of input the loop stops, and the object is still built from what
+					// was gathered.
+					if (i < segments.Length) segmentName = segments[i].Substring(0, 3); else { segmentName = ""; break; }
+				}
+				roleProblemObject = new CCI_I22_PROBLEM_ROLE_PROBLEM_ROLE_PROBLEM_OBJECT_Structure(temp.ToArray(),fieldSeperator,encodingChars);
+			}
+			while (segmentName == "VAR")
+			{
+				varianceProblemRole_list.Add(new VAR_Segment(segments[i++],fieldSeperator,encodingChars));
+				segmentName = i < segments.Length ? segments[i].Substring(0, 3) : "";
+			}
+			// Always assigned, and empty rather than null when there are no VARs.
+			varianceProblemRole = varianceProblemRole_list.ToArray();
+		}
+
+		/// <summary>
+		/// Includes the object's names so the parent role loop keeps collecting them.
+		/// </summary>
+		public static bool Contains(string str)
+		{
+			switch (str)
+			{
+			  case "VAR":
+				  return true;
+			  default:
+				  if (CCI_I22_PROBLEM_ROLE_PROBLEM_ROLE_PROBLEM_OBJECT_Structure.Contains(str))
+					  return true;
+				  else
+					  return false;
+			}
+		}
+
+        /// <summary>
+        /// A role group starts exactly where its object group starts; the parent cuts groups on
+        /// this.
+        /// </summary>
+        public static bool StartOfStructure(string str) 
+        {
+            if (CCI_I22_PROBLEM_ROLE_PROBLEM_ROLE_PROBLEM_OBJECT_Structure.StartOfStructure(str))
+                return true;
+            else
+                return false;
+        }
+
+		protected override string StructureToString(char fieldSeperator, char[] encodingChars)
+		{
+			StringBuilder buffer = new StringBuilder();
+			StringBuilder repeatBuffer = new StringBuilder();
+			char lineSeperator = (char)13;
+
+			if (roleProblemObject != null)
+				buffer.Append(roleProblemObject.ToString(fieldSeperator, encodingChars));
+			if (varianceProblemRole != null && varianceProblemRole.Count() != 0)
+			{
+				foreach (VAR_Segment segment in varianceProblemRole)
+				{
+					repeatBuffer.Append(lineSeperator);
+				    repeatBuffer.Append(segment.ToString(fieldSeperator, encodingChars));
+				}
+				buffer.Append(repeatBuffer);
+				repeatBuffer = new StringBuilder();
+			}
+
+			return buffer.ToString();
+		}
+	}
+    #endregion
+}

@@ -1,0 +1,97 @@
+using HL7.Segments;
+using System.Linq;
+
+namespace HL7.Structures {
+    /// <summary>
+    /// Holds one PV1 segment and an optional following PV2, parsed and written back in that order.
+    /// </summary>
+    public class CCU_I20_PATIENT_VISITS_Structure : Structure {
+
+        // fields
+        private PV1_Segment patientVisitField;
+        private PV2_Segment patientVisitAdditionalInfoField;
+
+        // properties
+        public PV1_Segment patientVisit {
+            get { return patientVisitField; }
+            set { patientVisitField = value; }
+        }
+        public PV2_Segment patientVisitAdditionalInfo {
+            get { return patientVisitAdditionalInfoField; }
+            set { patientVisitAdditionalInfoField = value; }
+        }
+
+        // constructors
+        public CCU_I20_PATIENT_VISITS_Structure () { }
+        public CCU_I20_PATIENT_VISITS_Structure (string[] segments) {
+            StructureParser (segments, '|', new char[] { '^', '~', '\\', '&' });
+        }
+        public CCU_I20_PATIENT_VISITS_Structure (string[] segments, char fieldSeperator, char[] encodingChars) {
+            StructureParser (segments, fieldSeperator, encodingChars);
+        }
+
+        // methods
+        protected override void Parser (string[] segments, char fieldSeperator, char[] encodingChars) {
+            int index = 0;
+            string ID = segments[0].Substring (0, 3);
+            if (ID == "PV1") {
+                patientVisit = new PV1_Segment (segments[index++], fieldSeperator, encodingChars);
+
+                // An empty ID once the array is used up ends matching without reading past the
+                // end.
+                ID = index < segments.Length ? segments[index].Substring (0, 3) : "";
+            }
+            // PV2 is still taken when PV1 is absent, because ID still holds the first segment's
+            // code.
+            if (ID == "PV2") {
+                patientVisitAdditionalInfo = new PV2_Segment (segments[index++], fieldSeperator, encodingChars);
+
+                ID = index < segments.Length ? segments[index].Substring (0, 3) : "";
+            }
+        }
+
+        /// <summary>
+        /// Lets an enclosing parser decide which segment codes belong to this group.
+        /// </summary>
+        public static bool Contains (string str) {
+            switch (str) {
+                case "PV1":
+                    return true;
+                case "PV2":
+                    return true;
+                default:
+                    return false;
+            }
+        }
+        /// <summary>
+        /// Only PV1 opens a new group, so a PV2 that follows one attaches to it rather than
+        /// starting another.
+        /// </summary>
+        public static bool StartOfStructure (string str) {
+            switch (str) {
+                case "PV1":
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// Each present segment is prefixed with a carriage return, so non-empty output always
+        /// begins with CR and an empty structure yields "".
+        /// </summary>
+        protected override string StructureToString (char fieldSeperator, char[] encodingChars) {
+            System.Text.StringBuilder output = new System.Text.StringBuilder ();
+            System.Text.StringBuilder strBuilder = new System.Text.StringBuilder ();
+            char cr = (char) 13;
+            if (patientVisit != null) {
+                output.Append (cr + patientVisit.ToString (fieldSeperator, encodingChars));
+            }
+            if (patientVisitAdditionalInfo != null) {
+                output.Append (cr + patientVisitAdditionalInfo.ToString (fieldSeperator, encodingChars));
+            }
+            return output.ToString ();
+        }
+
+    }
+}

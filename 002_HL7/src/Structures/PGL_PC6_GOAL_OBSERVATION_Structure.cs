@@ -1,0 +1,148 @@
+namespace HL7.Structures
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using HL7.Segments;
+    /// <summary>
+    /// Goal observation group: an optional OBX and then NTE comments.
+    /// </summary>
+    public class PGL_PC6_GOAL_OBSERVATION_Structure : Structure
+    {
+        private OBX_Segment observationResultField;
+
+        private NTE_Segment[] notesCommentsObservationResultCommentsField;
+
+        public OBX_Segment observationResult
+        {
+            get
+            {
+                return this.observationResultField;
+            }
+            set
+            {
+                this.observationResultField = value;
+            }
+        }
+
+        public NTE_Segment[] notesCommentsObservationResultComments
+        {
+            get
+            {
+                return this.notesCommentsObservationResultCommentsField;
+            }
+            set
+            {
+                this.notesCommentsObservationResultCommentsField = value;
+            }
+        }
+        public PGL_PC6_GOAL_OBSERVATION_Structure()
+        {
+        }
+
+        public PGL_PC6_GOAL_OBSERVATION_Structure(string[] segments)
+        {
+            this.StructureParser(segments, '|', new char[] {
+                        '^',
+                        '~',
+                        '\\',
+                        '&'});
+        }
+
+        public PGL_PC6_GOAL_OBSERVATION_Structure(string[] segments, char fieldSeperator, char[] encodingChars)
+        {
+            this.StructureParser(segments, fieldSeperator, encodingChars);
+        }
+
+        /// <summary>
+        /// Consumes OBX and then NTE lines in order and stops at the first other ID. Throws when
+        /// the array is empty or the first entry is shorter than three characters.
+        /// </summary>
+        protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
+        {
+            int i = 0;
+            string seg = segments[i].Substring(0, 3);
+            List<NTE_Segment> _notesCommentsObservationResultComments_ = new List<NTE_Segment>();
+            if ((seg == "OBX"))
+            {
+                this.observationResult = new OBX_Segment(segments[i++], fieldSeperator, encodingChars);
+                // "" once past the end, so the loop condition fails.
+                seg = ((i
+                            < segments.Length)
+                            ? segments[i].Substring(0, 3)
+                            : "");
+            }
+            while ((seg == "NTE"))
+            {
+                _notesCommentsObservationResultComments_.Add(new NTE_Segment(segments[i++], fieldSeperator, encodingChars));
+                seg = ((i
+                            < segments.Length)
+                            ? segments[i].Substring(0, 3)
+                            : "");
+            }
+            // Always assigned, empty rather than null when there are no comments.
+            this.notesCommentsObservationResultComments = _notesCommentsObservationResultComments_.ToArray();
+        }
+
+        /// <summary>
+        /// A parent uses this to keep grouping OBX and NTE lines into this group.
+        /// </summary>
+        public static bool Contains(string str)
+        {
+            if ((str == "OBX"))
+            {
+                return true;
+            }
+            else
+                if ((str == "NTE"))
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Only OBX opens a new group, so a second OBX starts a sibling group.
+        /// </summary>
+        public static bool StartOfStructure(string str)
+        {
+            if ((str == "OBX"))
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Segments are written with leading CRs: the OBX first, then the comments.
+        /// </summary>
+        protected override string StructureToString(char fieldSeperator, char[] encodingChars)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            System.Text.StringBuilder _segment_sb = new System.Text.StringBuilder();
+            char cr = ((char)(13));
+            if ((this.observationResult != null))
+            {
+                sb.Append(cr + this.observationResult.ToString(fieldSeperator, encodingChars));
+            }
+            if (((this.notesCommentsObservationResultComments != null)
+                        && (this.notesCommentsObservationResultComments.Count() != 0)))
+            {
+                foreach (NTE_Segment seg in this.notesCommentsObservationResultComments)
+                {
+                    _segment_sb.Append(cr);
+                    _segment_sb.Append(seg.ToString(fieldSeperator, encodingChars));
+
+                }
+                sb.Append(_segment_sb);
+                _segment_sb = new System.Text.StringBuilder();
+            }
+            return sb.ToString();
+        }
+    }
+}
