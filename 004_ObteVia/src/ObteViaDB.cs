@@ -215,7 +215,13 @@ namespace ObteVia
         public static ApplicationCode GetApplication(Guid guid)
         {
             using (var db = new ObteViaDBDataContext())
+            {
+                // DirectoryServiceCode is read after this context is disposed (User.Authenticate): load it now
+                var options = new DataLoadOptions();
+                options.LoadWith<ApplicationCode>(o => o.DirectoryServiceCode);
+                db.LoadOptions = options;
                 return (from o in db.ApplicationCodes where o.ApplicationGUID == guid select o).FirstOrDefault();
+            }
         }
         #endregion
 

@@ -207,7 +207,7 @@ namespace ObteVia
         {
             ObteViaDBDataContext db = new ObteViaDBDataContext();
             User user = db.Users.FirstOrDefault(o => o.UserID == userID);
-            user.DataContext = db;
+            if (user != null) user.DataContext = db;
             return user;
         }
 
@@ -215,7 +215,7 @@ namespace ObteVia
         {
             ObteViaDBDataContext db = new ObteViaDBDataContext();
             User user = db.Users.FirstOrDefault(o => o.UserName == userName);
-            user.DataContext = db;
+            if (user != null) user.DataContext = db;
             return user;
         }
         #endregion
@@ -277,6 +277,7 @@ namespace ObteVia
                 if (this.UserTLA != null && this.UserTLA.Value != null)
                     this.Passwd = User.EncryptPassword(newPassword, this.UserTLA.Value);
 
+                db.Users.First(o => o.UserID == this.UserID).Passwd = this.Passwd; // this user is not tracked by db
                 db.SubmitChanges();
             }
         }
