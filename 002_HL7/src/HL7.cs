@@ -3,7 +3,7 @@ using HL7.Segments;
 using HL7.Messages;
 using HL7.DataTypes;
 
-namespace HL7
+namespace HL7.Core
 {
     /// <summary>
     /// Holds the numeric message-type codes and the default encoding characters. Also maps an HL7
@@ -209,6 +209,7 @@ namespace HL7
         public const char DEFAULT_ESCAPE_CHAR = '\\';
         public const char DEFAULT_SUBCOMPONENT_SEPERATOR = '&';
         public const char DEFAULT_FIELD_SEPERATOR = '|';
+        public static readonly char[] DEFAULT_ENCODING_CHARS = { DEFAULT_COMPONENT_SEPERATOR, DEFAULT_REPETITION_SEPERATOR, DEFAULT_ESCAPE_CHAR, DEFAULT_SUBCOMPONENT_SEPERATOR };
 
         /// <summary>
         /// The second field of an MSH segment, a HL7 message, will start with message type name.  I.E. ACK^S25^ACK.  This function goes through each message type

@@ -371,6 +371,7 @@ namespace HL7.DataTypes
             // reads positions 0 and 3, so the array needs at least four entries.
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public CNE_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
         /// <summary>
         /// Provides base for abstract method for parsing.

@@ -45,6 +45,7 @@ namespace HL7.DataTypes
         {
             this.DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public CP_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
 
         /// <summary>

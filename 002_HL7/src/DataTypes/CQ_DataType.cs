@@ -44,6 +44,7 @@ namespace HL7.DataTypes
         {
             this.DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public CQ_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         /// <summary>
         /// Piece 0 is the quantity and piece 1 the units. Empty and extra pieces are ignored. Units
         /// containing encoding characters are split here too, so only the first piece reaches the

@@ -288,6 +288,7 @@ namespace HL7.DataTypes
             // A caller-supplied array must keep this order and have at least four entries.
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public CWE_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
         /// <summary>
         /// Parser that decodes the input string to CWE (Coded with Exceptions) 

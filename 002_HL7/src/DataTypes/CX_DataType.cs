@@ -68,6 +68,7 @@ namespace HL7.DataTypes {
         public CX_DataType(string str, char[] encodingChars, bool isSubcomponent) {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public CX_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
             // Every encoding character acts as a split point, and the part's index alone selects
             // the target. Empty parts leave the property null, and anything past index 11 is

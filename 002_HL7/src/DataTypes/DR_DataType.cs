@@ -51,6 +51,7 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public DR_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
 		/// <summary>
 		/// Index 0 becomes the range start and index 1 the range end; an empty piece leaves that

@@ -44,6 +44,8 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public DTM_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
+        public DTM_DataType(string str) : this(str, false) { }
         #endregion
 
         #region "DTM_DataType Parser"

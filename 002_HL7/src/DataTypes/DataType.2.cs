@@ -30,6 +30,7 @@ namespace HL7.DataTypes
 		{
 			DataTypeParser(str, encodingChars, isSubcomponent);
 		}
+		public SI_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 		/// <summary>
 		/// With the default characters, "3^x" stores "3". Any of the four encoding characters ends
 		/// the value, and an empty first component leaves sequenceId null.

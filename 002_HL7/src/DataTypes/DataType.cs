@@ -4,7 +4,7 @@ namespace HL7.DataTypes
     /// Base for component data types: keeps the raw text, and leaves splitting and joining to the
     /// subclasses.
     /// </summary>
-    public class DataType : HL7
+    public class DataType : Core.HL7
     {
         #region properties
         public string originalDataTypeText { get; set; }
@@ -33,6 +33,11 @@ namespace HL7.DataTypes
         public virtual string ToString(char[] encodingChars, bool isSubComponent)
         {
             return DataTypeToString(encodingChars, isSubComponent);
+        }
+
+        public string ToString(char[] encodingChars)
+        {
+            return ToString(encodingChars, false);
         }
 
         protected virtual string DataTypeToString(char[] encodingChars, bool isSubComponent)

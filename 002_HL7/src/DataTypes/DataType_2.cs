@@ -30,6 +30,7 @@ namespace HL7.DataTypes
 		{
 			DataTypeParser(str, encodingChars, isSubcomponent);
 		}
+		public DT_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 		/// <summary>
 		/// Only the first piece is kept. Empty input leaves date null.
 		/// </summary>

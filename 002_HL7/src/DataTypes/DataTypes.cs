@@ -154,6 +154,7 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public UVC_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         #endregion
 		#region Methods
         /// <summary>
@@ -363,6 +364,7 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public RCD_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         #endregion
 		#region Methods
         /// <summary>
@@ -488,6 +490,7 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public PL_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         #endregion
 		#region Methods
         /// <summary>
@@ -756,6 +759,8 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public ID_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
+        public ID_DataType(string str) : this(str, false) { }
         #endregion
 		#region Methods
         /// <summary>

@@ -56,6 +56,7 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public EIP_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         #endregion
 
         #region "EIP_DataType Parser"

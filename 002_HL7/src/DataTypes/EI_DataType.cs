@@ -57,6 +57,7 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public EI_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
 		/// <summary>
 		/// Position in the split decides the part: 0 identifier, 1 namespace, 2 universal id, 3 its

@@ -27,6 +27,7 @@ public class FT_DataType : DataType
 	{DataTypeParser(str, new char[]{'^','~','\\','&'}, isSubcomponent);}
 	public FT_DataType(string str, char[] encodingChars,  bool isSubcomponent) 
 	{DataTypeParser(str, encodingChars, isSubcomponent);}
+	public FT_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 	
 	/// <summary>
 	/// Splitting on every encoding char means text containing any of them is cut at that char and

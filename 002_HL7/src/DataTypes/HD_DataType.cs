@@ -63,6 +63,7 @@ namespace HL7.DataTypes
         {
             this.DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public HD_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
         /// <summary>
         /// Splits on every encoding character. Index 0 is namespaceId, 1 is universalId and 2 is

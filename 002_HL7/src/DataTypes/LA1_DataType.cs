@@ -140,6 +140,7 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public LA1_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         #endregion
 
         #region "LA1_DataType Parser"

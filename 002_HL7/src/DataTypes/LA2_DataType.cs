@@ -40,6 +40,7 @@ namespace HL7.DataTypes
         public LA2_DataType(string str, char[] encodingChars, bool isSubcomponent) : base() {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public LA2_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
     
         public IS_DataType pointOfCare {
             get { return this._pointOfCare; }

@@ -41,6 +41,7 @@ namespace HL7.DataTypes
         {
             this.DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public MOC_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
 
         /// <summary>

@@ -199,6 +199,7 @@ namespace HL7.DataTypes
 	    {
 	        this.DataTypeParser(str, encodingChars, isSubcomponent);
 	    }
+	    public NDL_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
         /// <summary>
         /// Parse the dataType

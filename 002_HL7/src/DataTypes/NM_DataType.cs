@@ -23,6 +23,7 @@ namespace HL7.DataTypes
         public NM_DataType(string str, char[] encodingChars, bool isSubcomponent) : base() {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public NM_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
     
         public string numeric {
             get { return this._numeric; }

@@ -26,6 +26,7 @@ namespace HL7.DataTypes
         public OSP_DataType(string str, char[] encodingChars, bool isSubcomponent) : base() {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public OSP_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
     
         public CNE_DataType occurrenceSpanCode {
             get { return this._occurrenceSpanCode; }

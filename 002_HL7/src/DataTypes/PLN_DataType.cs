@@ -101,6 +101,7 @@ namespace HL7.DataTypes
 	    {
 	        this.DataTypeParser(str, encodingChars, isSubcomponent);
 	    }
+	    public PLN_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
         /// <summary>
         /// Parse the dataType

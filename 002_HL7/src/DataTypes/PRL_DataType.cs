@@ -38,6 +38,7 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public PRL_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         #endregion
 
         #region Methods

@@ -49,6 +49,7 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public ST_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         
         /// <summary>
         /// Sub-Parser method for ST_DataType Class

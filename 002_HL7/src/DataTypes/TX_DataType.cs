@@ -28,6 +28,7 @@ public class TX_DataType : DataType
 	{DataTypeParser(str, new char[]{'^','~','\\','&'}, isSubcomponent);}
 	public TX_DataType(string str, char[] encodingChars,  bool isSubcomponent) 
 	{DataTypeParser(str, encodingChars, isSubcomponent);}
+	public TX_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 	
 	protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
 	{

@@ -26,6 +26,7 @@ namespace HL7.DataTypes
         public VID_DataType(string str, char[] encodingChars, bool isSubcomponent) : base() {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public VID_DataType(string str) : this(str, false) { }
     
         public ID_DataType versionId {
             get { return this._versionId; }

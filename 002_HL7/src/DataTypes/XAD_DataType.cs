@@ -174,6 +174,7 @@ namespace HL7.DataTypes
             // position 3.
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public XAD_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
         /// <summary>
         /// Parser

@@ -314,6 +314,7 @@ namespace HL7.DataTypes{
         public XCN_DataType(string str, char[] encodingChars, bool isSubcomponent) {
             this.DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public XCN_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         #endregion
         /// <summary>
         /// Maps each delimited piece to a component by its position, 0 through 24.

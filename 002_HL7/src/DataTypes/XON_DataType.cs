@@ -96,6 +96,7 @@ namespace HL7.DataTypes
             // position 3.
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public XON_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
         /// <summary>
         /// Parser

@@ -218,6 +218,7 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public XPN_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         #endregion
 
         #region "XPN_DataType Parser"

@@ -241,6 +241,7 @@ namespace HL7.DataTypes
         {
             this.DataTypeParser(str, encodingChars, isSubcomponent);
         }
+        public XTN_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         /// <summary>
         /// Position decides the target: component 0 goes to telephoneNumber, 1 to
         /// telecommunicationUseCode, and so on up to 17 to preferenceOrder. Components past index

@@ -10,7 +10,7 @@ namespace HL7.Messages
     /// <summary>
     /// SSR_U04
     /// </summary>
-    public class SSR_U04_Message : HL7.Message
+    public class SSR_U04_Message : Message
     {
         private SFT_Segment[] _softwareSegment;
         private UAC_Segment _userAuthenticationCredential;
@@ -251,7 +251,7 @@ namespace HL7.Messages
     /// <summary>
     /// SLR_S28
     /// </summary>
-    public class SLR_S28_Message : HL7.Message
+    public class SLR_S28_Message : Message
     {
         private SFT_Segment[] _software;
         private UAC_Segment _userAuthenticationCredentialSegment;
@@ -422,7 +422,7 @@ namespace HL7.Messages
     /// <summary>
     /// RSP_K22
     /// </summary>
-    public class RSP_K22_Message : HL7.Message
+    public class RSP_K22_Message : Message
     {
         private SFT_Segment[] _softwareSegment;
         private UAC_Segment _userAuthenticationCredential;

@@ -566,6 +566,7 @@ namespace HL7.DataTypes
         {
             DataTypeParser(str, encodingChars ,isSubcomponent);
         }
+        public OCD_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         /// <summary>
         /// Component 0 is the code and component 1 is the date. Empty pieces leave null, and extra
         /// pieces are dropped.

@@ -4,7 +4,7 @@ using HL7.Segments;
 
 namespace HL7.Messages
 {
-	public class Message : HL7
+	public class Message : Core.HL7
 	{
     /// <summary>
     /// Gets or sets the original HL7 Message as an array of strings
@@ -21,6 +21,7 @@ namespace HL7.Messages
 		/// </summary>
 		protected virtual void MessageParser(string[] str)
 		{
+		  str = str.Where(s => s != "").ToArray(); // CRLF line ends and a trailing CR leave empty entries
 		  originalMessageText = str;
       // The first line must be the MSH header; its field separator and encoding characters are
       // then used to parse every other segment.

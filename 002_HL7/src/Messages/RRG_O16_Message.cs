@@ -10,7 +10,7 @@ namespace HL7.Messages
     /// <summary>
     /// RRG_O16 message: MSA, ERR, SFT, UAC and NTE are read in that fixed order after the header.
     /// </summary>
-    public class RRG_O16_Message : HL7.Message
+    public class RRG_O16_Message : Message
     {
         /// MSA - Segment - 00010 - Required
         public MSA_Segment messageAcknowledgment { get; set; }

@@ -11,7 +11,7 @@ namespace HL7.Messages
     /// UDM_Q05 message: segments are read in a fixed order after the header. Repeatable segments
     /// are kept as arrays.
     /// </summary>
-    public class UDM_Q05_Message : HL7.Message
+    public class UDM_Q05_Message : Message
     {
         /// SFT - Segment - 00016
         public SFT_Segment[] softwareSegment { get; set; }

@@ -9,7 +9,7 @@ namespace HL7.Segments
     /// AFF segment: each field maps to one property by position. The date-range field is kept as an
     /// array; the other fields hold a single value.
     /// </summary>
-    public class AFF_Segment : HL7.Segment
+    public class AFF_Segment : Segment
     {
         /// AFFSegmentDef Set Id - AFF (SI) 00287
         public HL7.DataTypes.SI_DataType setIdAff { get; set; }

@@ -12,6 +12,7 @@ namespace HL7.Segments
     /// </summary>
     public class AIG_Segment : Segment
     {
+        public const string TypeCode = "AIG";
         #region Properties
 
         /// <summary>

@@ -10,6 +10,7 @@ namespace HL7.Segments
     ///</summary>    
     public class AIP_Segment : Segment
     {
+        public const string TypeCode = "AIP";
         /// <summary>
         /// Backing fields for the AIP properties, in field order: cws holds field 1 and cxd holds
         /// field 12.

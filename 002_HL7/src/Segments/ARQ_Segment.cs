@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Text;
 using HL7.DataTypes;
-using HL7.Message;
 using HL7.Codes;
 
 namespace HL7.Segments

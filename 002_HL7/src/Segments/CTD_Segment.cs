@@ -12,6 +12,7 @@ namespace HL7.Segments
 	/// </summary>
 	public class CTD_Segment : Segment
 	{
+		public const string TypeCode = "CTD";
 		#region Constructors
 		public CTD_Segment() : base()
 		{ }

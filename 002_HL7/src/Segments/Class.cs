@@ -424,6 +424,7 @@ namespace HL7.Segments
     /// </summary>
     public class APR_Segment : Segment
     {
+        public const string TypeCode = "APR";
         private SCV_DataType[] _timeSelectionCriteria;
         private SCV_DataType[] _resourceSelectionCriteria;
         private SCV_DataType[] _locationSelectionCriteria;

@@ -12,6 +12,7 @@ namespace HL7.Segments
     /// </summary>
     public class NTE_Segment:Segment
     {
+        public const string TypeCode = "NTE";
         private SI_DataType _setIdNte;
 
         /// <summary>

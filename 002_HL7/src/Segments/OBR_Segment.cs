@@ -11,6 +11,7 @@ namespace HL7.Segments
     /// </summary>
     public class OBR_Segment : Segment
     {
+        public const string TypeCode = "OBR";
         public SI_DataType setIdObr { get; set; }
         public EI_DataType placerOrderNumber { get; set; }
         public EI_DataType fillerOrderNumber { get; set; }

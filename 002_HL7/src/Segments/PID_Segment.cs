@@ -529,7 +529,7 @@ namespace HL7.Segments
                         this.patientId = tmp[i]; // Andere Vorgaben ignorieren.
                     // 3rd Value: Patient Identifier List (CX)
                     else if (i == 2)
-                        patientIdentifierListTemp.Add(new CX_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) patientIdentifierListTemp.Add(new CX_DataType(rep, encodingChars, false)); 
                     // 4th Value: Alternate Patient ID - PID (CX)
                     else if (i == 3)
                         this.alternatePatientIdPid = tmp[i]; // Andere Vorgaben ignorieren.

@@ -131,6 +131,7 @@ namespace HL7.Segments
 	#endregion
     public class PR1_Segment : Segment
     {
+        public const string TypeCode = "PR1";
         public PR1_Segment() { }
 
 		public PR1_Segment(string str)

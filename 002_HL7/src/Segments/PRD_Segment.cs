@@ -13,6 +13,7 @@ namespace HL7.Segments
     /// </summary>
     public class PRD_Segment : Segment
     {
+        public const string TypeCode = "PRD";
         private CWE_DataType[] _providerRole;
         private XPN_DataType[] _providerName;
         private XAD_DataType[] _providerAddress;

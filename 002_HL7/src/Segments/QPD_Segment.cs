@@ -11,6 +11,7 @@ namespace HL7.Segments
     /// </summary>
     public class QPD_Segment : Segment
     {
+        public const string TypeCode = "QPD";
         private CWE_DataType _messageQueryName;
         private ST_DataType _queryTag;
         private string _userParametersInSuccessiveFields;

@@ -15,6 +15,7 @@ namespace HL7.Segments
     ///</summary>
     public class RCP_Segment : Segment
     {
+        public const string TypeCode = "RCP";
         private ID_DataType _queryPriority;
         private CQ_DataType _quantityLimitedRequest;
         private CNE_DataType _responseModality;

@@ -5,7 +5,7 @@ namespace HL7.Segments
     /// <summary>
     /// Base for one message line: keeps the text it was built from and turns itself back into text.
     /// </summary>
-    public class Segment : HL7
+    public class Segment : Core.HL7
     {
         private string _originalSegmentTextVal;
         public string originalSegmentText

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Structure=HL7.Structure;
+using Structure=HL7.Structures.Structure;
 
 namespace HL7.Structures
 { 

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace HL7.Structures
 {
-    public class Structure : HL7
+    public class Structure : Core.HL7
     {
         private string[] _originalText;
         public string[] originalStructureText

@@ -1,0 +1,64 @@
+using HL7.Messages;
+using Xunit;
+using HL7Lib = HL7.Core.HL7;
+
+public class HL7Tests
+{
+    const string AdtA01 =
+        "MSH|^~\\&|SENDAPP|SENDFAC|RECVAPP|RECVFAC|20240101120000||ADT^A01^ADT_A01|MSG00001|P|2.5\r" +
+        "EVN|A01|20240101120000\r" +
+        "PID|1||123456^^^HOSP^MR~987654321^^^SSA^SS||DOE^JOHN^Q||19800101|M|||1 MAIN ST^^TOWN^ST^12345\r" +
+        "PV1|1|I|WARD^101^1||||1234^SMITH^JANE";
+
+    [Fact]
+    public void ParsesAdtA01ReadsTheFamilyNameAndWritesItBackIdentical()
+    {
+        var msg = Assert.IsType<ADT_A01_Message>(HL7Lib.HL7MessageParse(AdtA01));
+
+        Assert.Equal("DOE", msg.patientIdentification.patientName[0].familyName.ToString());
+        Assert.Equal(AdtA01, msg.ToString());
+    }
+
+    [Fact]
+    public void IdentifiesTheMessageTypeFromTheStructureOrFromCodeAndEvent()
+    {
+        Assert.Equal(HL7Lib.ADT_A01_TYPE, HL7Lib.IdentifyMessageType(AdtA01));
+        Assert.Equal(HL7Lib.ADT_A01_TYPE, HL7Lib.IdentifyMessageType(AdtA01.Replace("ADT^A01^ADT_A01", "ADT^A04")));
+        Assert.Equal(HL7Lib.INVALID_MESSAGE_TYPE, HL7Lib.IdentifyMessageType(AdtA01.Replace("ADT^A01^ADT_A01", "ZZZ^Z99")));
+    }
+
+    [Fact]
+    public void AckSwapsSenderAndReceiverAndEchoesTheControlId()
+    {
+        ACK_Message ack = HL7Lib.HL7MessageParse(AdtA01).CreateACK();
+        string text = ack.ToString();
+
+        Assert.StartsWith("MSH|^~\\&|RECVAPP|RECVFAC|SENDAPP|SENDFAC|", text);
+        Assert.Contains("|ACK^A01^ACK|MSG00001|P|2.7", text);
+        Assert.EndsWith("\rMSA|AA|MSG00001", text);
+        Assert.Equal(HL7Lib.ACK_TYPE, HL7Lib.IdentifyMessageType(text));
+    }
+
+    [Theory]
+    [InlineData("\r\n", "")]
+    [InlineData("\r", "\r")]
+    [InlineData("\n", "\r\n")]
+    public void ParsesCrlfLineEndsAndATrailingBreak(string lineEnd, string trailing)
+    {
+        var msg = HL7Lib.HL7MessageParse(AdtA01.Replace("\r", lineEnd) + trailing);
+
+        Assert.Equal(AdtA01, msg.ToString());
+    }
+
+    [Fact]
+    public void SplitsRepeatedPatientIdentifiers()
+    {
+        var pid = ((ADT_A01_Message)HL7Lib.HL7MessageParse(AdtA01)).patientIdentification;
+
+        Assert.Equal(2, pid.patientIdentifierList.Length);
+        Assert.Equal("123456", pid.patientIdentifierList[0].idNumber.ToString());
+        Assert.Equal("MR", pid.patientIdentifierList[0].identifierTypeCode.ToString());
+        Assert.Equal("987654321", pid.patientIdentifierList[1].idNumber.ToString());
+        Assert.Equal("SS", pid.patientIdentifierList[1].identifierTypeCode.ToString());
+    }
+}
