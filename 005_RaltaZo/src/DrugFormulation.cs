@@ -2,7 +2,7 @@ namespace RaltaZo
 {
 
     using System;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Runtime.Serialization;
 	using System.Collections.Specialized;
 	using System.ComponentModel;

@@ -1,6 +1,6 @@
 namespace RaltaZo
 {
-	using System.Data.Objects;
+	using System.Data.Entity.Core.Objects;
 
 	/// <summary>
 	/// Context for the clinical database. Every constructor goes through Initialize, so every
@@ -42,7 +42,7 @@ namespace RaltaZo
 		/// Wraps an existing entity connection. Disposing the context can close or dispose this
 		/// connection along with it, so share it across contexts with care.
 		/// </summary>
-		public EMREntities(System.Data.EntityClient.EntityConnection connection)
+		public EMREntities(System.Data.Entity.Core.EntityClient.EntityConnection connection)
             : base(connection, ContainerName)
         {
             this.Initialize();

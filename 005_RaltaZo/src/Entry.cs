@@ -1,6 +1,6 @@
 namespace RaltaZo {
     using System;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Runtime.Serialization;
     using System.ComponentModel;
     using System.Collections.Generic;

@@ -3,7 +3,7 @@ namespace RaltaZo
     using System;
     using System.Collections.Specialized;
     using System.ComponentModel;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Runtime.Serialization;
     using System.Xml.Serialization;
     

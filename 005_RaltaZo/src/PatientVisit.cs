@@ -42,6 +42,15 @@ namespace RaltaZo
     [global::System.Runtime.Serialization.KnownTypeAttribute(typeof(global::RaltaZo.Pv_CodingImports))]
     public class PatientVisit : global::System.ComponentModel.INotifyPropertyChanged, global::RaltaZo.IObjectWithChangeTracker
     {
+        /// <summary>
+        /// Values of StatusID: 1 an active visit (A13 reopens to it), 3 a canceled one; 2 (closed,
+        /// A03/A09) and 0 (removed) are set as plain numbers.
+        /// </summary>
+        public enum STATUS
+        {
+            Cancel = 3,
+            Active = 1
+        }
 
         #region Primitive Properties
     

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Specialized;
-using System.Data.Objects;
-using System.Data.Objects.DataClasses;
+using System.Data.Entity.Core.Objects;
+using System.Data.Entity.Core.Objects.DataClasses;
 using System.Linq;
 
 namespace RaltaZo

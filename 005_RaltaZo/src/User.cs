@@ -2878,7 +2878,7 @@ namespace RaltaZo
             using (var context = new EMREntities())
             {
                 context.Users_Roles.Attach(role);
-                context.ObjectStateManager.ChangeObjectState(role, System.Data.EntityState.Modified);
+                context.ObjectStateManager.ChangeObjectState(role, System.Data.Entity.EntityState.Modified);
                 context.SaveChanges();
             }
         }
@@ -2904,7 +2904,7 @@ namespace RaltaZo
             using (var context = new EMREntities())
             {
                 context.Users.Attach(this);
-                context.ObjectStateManager.ChangeObjectState(this, System.Data.EntityState.Modified);
+                context.ObjectStateManager.ChangeObjectState(this, System.Data.Entity.EntityState.Modified);
                 context.SaveChanges();
             }
         }
@@ -3165,14 +3165,14 @@ namespace RaltaZo
                     this.UserTLA = ut;
                     this.Passwd = User.EncryptPassword(newPassword, ut.Value);
                     context.Users.Attach(this);
-                    context.ObjectStateManager.ChangeObjectState(this, System.Data.EntityState.Modified);
+                    context.ObjectStateManager.ChangeObjectState(this, System.Data.Entity.EntityState.Modified);
                 }
                 else if (ut != null)
                 {
                     this.UserTLA = ut;
                     this.Passwd = User.EncryptPassword(newPassword, ut.Value);
                     context.Users.Attach(this);
-                    context.ObjectStateManager.ChangeObjectState(this, System.Data.EntityState.Modified);
+                    context.ObjectStateManager.ChangeObjectState(this, System.Data.Entity.EntityState.Modified);
                 }
 
                 context.SaveChanges();
