@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
-using PlexusHL7;
+using HL7 = IxroDor.HL7;
+using PlexusHL7 = IxroDor;
 using RaltaZo;
 
 namespace HL7Parsers

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using PlexusHL7;
+using HL7 = IxroDor.HL7;
 using RaltaZo;
 using System.Text.RegularExpressions;
 

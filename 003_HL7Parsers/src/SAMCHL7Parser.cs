@@ -1,5 +1,5 @@
 using System;
-using PlexusHL7;
+using HL7 = IxroDor.HL7;
 using RaltaZo;
 
 namespace HL7Parsers

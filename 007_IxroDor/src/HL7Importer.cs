@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Xml;
 using IxroDor;
+using MinedexInterfaceDBDataContext = IxroDor.PlexusInterfaceDBDataContext;
 
 namespace IxroDor
 {

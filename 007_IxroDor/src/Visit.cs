@@ -1335,7 +1335,7 @@ namespace IxroDor
 			}
 		}
 		
-		[Association(Name="Visit_NextOfKin", Storage="_NextOfKins", ThisKey="VisitGUID", OtherKey="PatientGUID")]
+		[Association(Name="Visit_NextOfKin", Storage="_NextOfKins", ThisKey="VisitGUID", OtherKey="VisitGUID")]
 		public EntitySet<NextOfKin> NextOfKins
 		{
 			get
