@@ -240,7 +240,8 @@ CREATE TABLE FailedMessages (
 
 CREATE TABLE InMessages (
     InMessageID int IDENTITY(1,1) PRIMARY KEY,
-    Message varchar(max)
+    Message varchar(max),
+    Received datetime
 );
 
 CREATE TABLE PatientLists (

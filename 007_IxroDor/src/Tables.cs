@@ -51,8 +51,7 @@ namespace IxroDor
         public DateTime LastModified { get; set; }
     }
 
-    // The two tables below are on the context but used by no code in this part: key and one
-    // column each.
+    // InMessages is written by the service host; PatientLists is used by no code.
 
     [Table(Name = "dbo.InMessages")]
     public class InMessage
@@ -62,6 +61,9 @@ namespace IxroDor
 
         [Column(DbType = "VarChar(MAX)")]
         public string Message { get; set; }
+
+        [Column(DbType = "DateTime")]
+        public System.DateTime? Received { get; set; }
     }
 
     [Table(Name = "dbo.PatientLists")]
