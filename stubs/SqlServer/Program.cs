@@ -144,13 +144,13 @@ namespace SqlServerStandIn
                         for (int i = 0; i < row.Length; i++) row[i] = r.GetValue(i);
                         rows.Add(row);
                     }
-                    var aliases = Translate.AliasTypes(tsql);
+                    var declared = Translate.ResultTypes(tsql);
                     var cols = new List<Column>();
                     for (int i = 0; i < r.FieldCount; i++)
                     {
-                        string name = r.GetName(i), decl = r.GetDataTypeName(i), t;
-                        if (string.IsNullOrEmpty(decl) || decl.Equals("INTEGER", StringComparison.OrdinalIgnoreCase))
-                            decl = aliases.TryGetValue(name, out t) ? t : Program.ColumnTypes.TryGetValue(name, out t) ? t : decl;
+                        string name = r.GetName(i), decl = r.GetDataTypeName(i);
+                        if ((string.IsNullOrEmpty(decl) || decl.Equals("INTEGER", StringComparison.OrdinalIgnoreCase)) && declared.Length == r.FieldCount)
+                            decl = declared[i] ?? decl;
                         int col = i;
                         cols.Add(TypeOf(name, decl, rows.Select(x => x[col]).Where(v => v != null && !(v is DBNull)).ToList()));
                     }

@@ -203,10 +203,12 @@ namespace SqlServerStandIn
         void Execute(string sql, Dictionary<string, object> ps, bool rpc)
         {
             int done = rpc ? 0xFF : 0xFD;
+            long mark = o.Length;
             try
             {
                 foreach (var stmt in Translate.Split(sql))
                 {
+                    mark = o.Length;
                     var res = db.Execute(stmt, ps);
                     if (res == null) continue;
                     if (res.Columns != null) WriteResult(res);
@@ -217,6 +219,7 @@ namespace SqlServerStandIn
             }
             catch (Exception e)
             {
+                o.SetLength(mark);   // drop a half-written result
                 Console.Error.WriteLine("error: " + e.Message + "\n  in: " + sql);
                 Error(e is Mono.Data.Sqlite.SqliteException ? 102 : 50000, e.Message);
                 Done(rpc ? 0xFE : 0xFD, 2, 0, 0);

@@ -100,7 +100,7 @@ namespace SqlServerStandIn
                     s = Regex.Replace(s, @",\s*(CONSTRAINT\s+\S+\s+)?PRIMARY\s+KEY\s*(NON)?(CLUSTERED)?\s*\([^)]*\)", "", I);
                 }
                 s = Regex.Replace(s, @"\b(NON)?CLUSTERED\b|\bON\s+\[PRIMARY\]|\bASC\b", "", I);
-                s = Regex.Replace(s, @"\b((n?(var)?char|n?text|uniqueidentifier)\b(\s*\(\s*-?\d+\s*\))?)", "$1 COLLATE NOCASE", I);
+                s = Regex.Replace(s, @"([(,]\s*\[?\w+\]?\s+)((n?(var)?char|n?text|uniqueidentifier)\b(\s*\(\s*-?\d+\s*\))?)", "$1$2 COLLATE NOCASE", I);
             }
             s = Casts(s);
             // SELECT TOP (n) ... -> SELECT ... LIMIT n, at the end of that SELECT (before the parenthesis that closes it)
@@ -155,12 +155,14 @@ namespace SqlServerStandIn
         }
 
         /// <summary>The comma-separated arguments of the parenthesis opened at 'open'.</summary>
-        static List<string> Args(string s, int open, out int close)
+        static List<string> Args(string s, int open, out int close, bool selectList = false)
         {
             var res = new List<string>(); int depth = 0, start = open + 1;
             for (close = open + 1; close < s.Length; close++)
             {
                 char c = s[close];
+                if (selectList && depth == 0 && Regex.IsMatch(s.Substring(close, Math.Min(6, s.Length - close)), @"^FROM\b", I)
+                    && !char.IsLetterOrDigit(s[close - 1]) && s[close - 1] != '[') break;
                 if (c == '(') depth++;
                 else if (c == ')' && depth-- == 0) break;
                 else if (c == ',' && depth == 0) { res.Add(s.Substring(start, close - start)); start = close + 1; }
@@ -169,20 +171,41 @@ namespace SqlServerStandIn
             return res;
         }
 
-        /// <summary>Declared types of computed result columns, by alias: CAST(.. AS t) AS [a], CONVERT(t, ..) AS [a], COUNT(..) AS [a].</summary>
-        public static Dictionary<string, string> AliasTypes(string tsql)
+        /// <summary>Declared T-SQL types of the result columns that SQLite cannot name (expressions, unions):
+        /// from the outermost select list, following [X].[Alias] into the subqueries that define Alias.</summary>
+        public static string[] ResultTypes(string tsql)
         {
-            var res = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             string s = Mask(tsql, new List<string>());
-            foreach (Match m in Regex.Matches(s, @"\bAS\s+(\w+\s*(\(\s*[\w\s,]+\))?)\s*\)(\s*END\b)?\s*\)?\s*AS\s+\[?(\w+)", I))
-                res[m.Groups[4].Value] = m.Groups[1].Value;
-            foreach (Match m in Regex.Matches(s, @"\bCONVERT\s*\(\s*(\w+)[^()]*(\([^()]*\)[^()]*)*\)\s*AS\s+\[?(\w+)", I))
-                res[m.Groups[3].Value] = m.Groups[1].Value;
-            foreach (Match m in Regex.Matches(s, @"\bCOUNT(_BIG)?\s*\([^()]*\)\s*AS\s+\[?(\w+)", I))
-                res[m.Groups[2].Value] = m.Groups[1].Success ? "bigint" : "int";
-            foreach (Match m in Regex.Matches(s, @"\[\w+\]\.\[(\w+)\]\s+AS\s+\[(\w+)\]", I))   // [GroupBy1].[A1] AS [C1]
-                if (res.ContainsKey(m.Groups[1].Value) && !res.ContainsKey(m.Groups[2].Value)) res[m.Groups[2].Value] = res[m.Groups[1].Value];
-            return res;
+            var m = Regex.Match(s, @"^\s*SELECT\s+(DISTINCT\s+)?(TOP\s*(\(\s*@?\w+\s*\)|\d+)\s+)?", I);
+            if (!m.Success) return new string[0];
+            int close; var items = Args(s, m.Length - 1, out close, true);
+            return items.Select(x => TypeOf(Regex.Replace(x, @"\s+AS\s+\[?\w+\]?\s*$", "", I), s, 0)).ToArray();
+        }
+
+        static string TypeOf(string expr, string s, int depth)
+        {
+            var cast = Regex.Matches(expr, @"\bAS\s+(\w+\s*(\(\s*[\w\s,-]+\))?)\s*\)", I);
+            if (cast.Count > 0) return cast[cast.Count - 1].Groups[1].Value;
+            var m = Regex.Match(expr, @"^\s*(CONVERT\s*\(\s*(\w+)|(COUNT_BIG)\s*\(|(COUNT)\s*\()", I);
+            if (m.Success) return m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Success ? "bigint" : "int";
+            m = Regex.Match(expr, @"^\s*(\[\w+\]\.)?\[(\w+)\]\s*$");
+            if (!m.Success) return null;
+            string name = m.Groups[2].Value, t;
+            if (depth < 4)
+                foreach (Match d in Regex.Matches(s, @"\bAS\s+\[" + name + @"\]", I))
+                {
+                    int i = d.Index - 1, level = 0;   // back to the start of this select item
+                    for (; i >= 0; i--)
+                    {
+                        if (s[i] == ')') level++;
+                        else if (s[i] == '(' && level-- == 0) break;
+                        else if (s[i] == ',' && level == 0) break;
+                    }
+                    string def = Regex.Replace(s.Substring(i + 1, d.Index - i - 1), @"^\s*SELECT\s+(DISTINCT\s+)?(TOP\s*(\(\s*@?\w+\s*\)|\d+)\s+)?", "", I);
+                    if (Regex.IsMatch(def, @"^\s*(\[\w+\]\.)?\[" + name + @"\]\s*$")) continue;
+                    if ((t = TypeOf(def, s, depth + 1)) != null) return t;
+                }
+            return Program.ColumnTypes.TryGetValue(name, out t) ? t : null;
         }
     }
 }
