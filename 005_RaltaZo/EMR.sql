@@ -404,7 +404,8 @@ CREATE TABLE dbo.Doc_Files (
 );
 
 CREATE TABLE dbo.Doc_IOEntries (
-    Doc_IOEntrieGUID uniqueidentifier NOT NULL PRIMARY KEY
+    Doc_IOEntrieGUID uniqueidentifier NOT NULL PRIMARY KEY,
+    DocumentGUID uniqueidentifier NOT NULL
 );
 
 CREATE TABLE dbo.Doc_IOOrders (
@@ -418,7 +419,8 @@ CREATE TABLE dbo.Doc_MacroStatus (
 );
 
 CREATE TABLE dbo.Doc_MedEntries (
-    Doc_MedEntrieGUID uniqueidentifier NOT NULL PRIMARY KEY
+    Doc_MedEntrieGUID uniqueidentifier NOT NULL PRIMARY KEY,
+    DocumentGUID uniqueidentifier NOT NULL
 );
 
 CREATE TABLE dbo.Doc_MedOrders (

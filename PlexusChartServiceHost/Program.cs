@@ -28,12 +28,12 @@ namespace PlexusChartServiceHost
         {
             var settings = ConfigurationManager.AppSettings;
             parser = (ParserBase)Activator.CreateInstance(Type.GetType(settings["Parser"], true));
-            parser.ScheduleRegex = settings["ScheduleRegex"];
-            parser.ScheduleDateRegex = settings["ScheduleDateRegex"];
-            parser.ScheduleSegmentRegex = settings["ScheduleSegmentRegex"];
-            parser.ScheduleSurgeonRegex = settings["ScheduleSurgeonRegex"];
+            parser.ScheduleRegex = Setting("ScheduleRegex");
+            parser.ScheduleDateRegex = Setting("ScheduleDateRegex");
+            parser.ScheduleSegmentRegex = Setting("ScheduleSegmentRegex");
+            parser.ScheduleSurgeonRegex = Setting("ScheduleSurgeonRegex");
             parser.ScheduleRegexRemoveNewlines = settings["ScheduleRegexRemoveNewlines"] == "true";
-            parser.ScheduleRegexReplaceNewlines = settings["ScheduleRegexReplaceNewlines"];
+            parser.ScheduleRegexReplaceNewlines = Setting("ScheduleRegexReplaceNewlines");
             if (!string.IsNullOrEmpty(settings["TranslationDocument"]))
             {
                 translation = new XmlDocument();
@@ -48,6 +48,13 @@ namespace PlexusChartServiceHost
                 TcpClient client = listener.AcceptTcpClient();
                 new Thread(() => Serve(client)) { IsBackground = true }.Start();
             }
+        }
+
+        /// <summary>An appSetting, null when empty (GenericParser tests some of them against null).</summary>
+        static string Setting(string key)
+        {
+            string value = ConfigurationManager.AppSettings[key];
+            return string.IsNullOrEmpty(value) ? null : value;
         }
 
         static void Serve(TcpClient client)
@@ -88,13 +95,15 @@ namespace PlexusChartServiceHost
             string type = isHL7 ? hl7.MessageType : "Text";
             lock (parseLock)
             {
-                if (translation != null && isHL7 && (type.StartsWith("ADT") || type.StartsWith("ORU")))
+                if (translation != null && isHL7)
                 {
+                    // ORU goes to its importer; HL7Importer takes the rest and keeps what is not
+                    // ADT as a FailedMessage.
                     RecordInterfaceMessage(message);
-                    if (type.StartsWith("ADT"))
-                        HL7Importer.Import(message, translation);
-                    else
+                    if (type.StartsWith("ORU"))
                         HL7ORUImporter.Import(message, translation);
+                    else
+                        HL7Importer.Import(message, translation);
                 }
                 else
                 {

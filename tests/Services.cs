@@ -2,7 +2,18 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
+using System.Configuration;
+
+// Tests share one database and fixed ports, so they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ModuleInitializerAttribute : Attribute { }
+}
 
 /// <summary>
 /// Starts what the tests need once per test run: the SQL Server stand-in (stubs/SqlServer) on
@@ -14,6 +25,21 @@ public static class Services
     public const int SqlPort = 14339;
     static readonly object gate = new object();
     static Process sqlServer;
+
+    /// <summary>
+    /// Runs before any test. Under Mono, the first use of System.Web in a test host's AppDomain
+    /// (Membership in User.GenerateSalt) replaces the configuration with one that sees only
+    /// machine.config: use it once here, then put the application's configuration back.
+    /// </summary>
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void RestoreConfiguration()
+    {
+        System.Web.Security.Membership.GeneratePassword(1, 0);
+        var client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
+        if (client != null)
+            typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, Activator.CreateInstance(client, true));
+    }
 
     public static string Root
     {
@@ -42,12 +68,16 @@ public static class Services
     /// <summary>Starts a program under Mono and waits until it accepts connections on the port.</summary>
     public static Process Start(string exe, string args, int port)
     {
+        try { using (new TcpClient("127.0.0.1", port)) throw new Exception("port " + port + " is already in use"); }
+        catch (SocketException) { }
         var p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args)
         {
             UseShellExecute = false,
             WorkingDirectory = Path.GetDirectoryName(exe),
         });
-        AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { p.Kill(); } catch { } };
+        EventHandler stop = (s, e) => { try { p.Kill(); } catch { } };
+        AppDomain.CurrentDomain.ProcessExit += stop;
+        AppDomain.CurrentDomain.DomainUnload += stop;
         for (int i = 0; i < 300; i++)
         {
             if (p.HasExited) throw new Exception(exe + " exited with " + p.ExitCode);

@@ -281,9 +281,13 @@ namespace HL7Parsers
             }
 
             pv.AccountID = Value(GetAccountNumber(hl7), pv.AccountID);
-            pv.Location = Value(GetLocation(hl7), pv.Location);
 
-            string doctor = GetAttendingDoctor(hl7);
+            // Location and doctor come from the scheduling segments (AIL, AIP) through the
+            // overridable getters for SIU, and from PV1-3 and PV1-7 for ADT.
+            bool adt = hl7.MessageType.StartsWith("ADT");
+            pv.Location = Value(adt ? Location(hl7, 0, 3) : GetLocation(hl7), pv.Location);
+
+            string doctor = adt ? Doctor(hl7.Get("PV1", 7)) : GetAttendingDoctor(hl7);
             if (!string.IsNullOrEmpty(doctor))
                 pv.AttendingNPI = GetSurgeonID(doctor) ?? pv.AttendingNPI;
 
@@ -411,10 +415,7 @@ namespace HL7Parsers
 
         protected virtual string GetLocation(HL7 hl7)
         {
-            if (hl7.MessageType.StartsWith("SIU"))
-                return Component(hl7, "AIL", 3, 0);
-
-            return Location(hl7, 0, 3);
+            return Component(hl7, "AIL", 3, 0);
         }
 
         protected virtual string GetFillerAppointmentID(HL7 hl7)
@@ -423,12 +424,15 @@ namespace HL7Parsers
         }
 
         /// <summary>
-        /// "Last^First^Middle^Suffix" from AIP-3 (SIU) or PV1-7, without the ID component.
+        /// "Last^First^Middle^Suffix" from AIP-3, without the ID component.
         /// </summary>
         protected virtual string GetAttendingDoctor(HL7 hl7)
         {
-            string doc = hl7.MessageType.StartsWith("SIU") ? hl7.Get("AIP", 3) : hl7.Get("PV1", 7);
+            return Doctor(hl7.Get("AIP", 3));
+        }
 
+        static string Doctor(string doc)
+        {
             if (HL7.GetValue(doc, 1) == "")
                 return "";
 

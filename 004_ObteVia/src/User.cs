@@ -98,6 +98,7 @@ namespace ObteVia
         {
             LastModified = DateTime.Now;
             ModifiedBy = modifierID;
+            if (DataContext != null) { DataContext.SubmitChanges(); return; } // a user from GetUser is tracked by its own context
             using (ObteViaDBDataContext db = new ObteViaDBDataContext())
             {
                 db.Users.Attach(this);
@@ -301,7 +302,7 @@ namespace ObteVia
                         && o.LastModified > lastlogin.Value
                         );
 
-                if (loginCount > application.LockAfterFailedAuthentications) return true;
+                if (loginCount >= application.LockAfterFailedAuthentications) return true;
 
                 return false;
             }

@@ -1553,17 +1553,17 @@ namespace RaltaZo
         #endregion
 
         /// <summary>
-        /// Loads the application with the given id, including its settings.
+        /// Loads the application with the given id, including its settings and directory service.
         /// </summary>
         public static Application GetApplication(int appID)
         {
             using (EMREntities context = new EMREntities())
             {
-                // Only AppSettings is loaded with the application, and the other navigation
-                // properties are not filled by this query. The result is null when no application
-                // has the given ID. The context is disposed on return, so the returned entity is
-                // no longer attached to it.
-                return context.Applications.Include("AppSettings").FirstOrDefault(o => o.ApplicationID == appID);
+                // Only AppSettings and DirectoryService are loaded with the application, and the
+                // other navigation properties are not filled by this query. The result is null when
+                // no application has the given ID. The context is disposed on return, so the
+                // returned entity is no longer attached to it.
+                return context.Applications.Include("AppSettings").Include("DirectoryService").FirstOrDefault(o => o.ApplicationID == appID);
             }
         }
 

@@ -7,6 +7,7 @@ using System.Runtime.Serialization;
 namespace RaltaZo
 {
     [DataContract(IsReference = true)]
+    [KnownType(typeof(Document))]
     public class Doc_IOEntries : IObjectWithChangeTracker, INotifyPropertyChanged
     {
         #region Primitive Properties
@@ -29,6 +30,50 @@ namespace RaltaZo
             }
         }
         private System.Guid _doc_IOEntrieGUID;
+
+        [DataMember]
+        public System.Guid DocumentGUID
+        {
+            get { return _documentGUID; }
+            set
+            {
+                if (_documentGUID != value)
+                {
+                    ChangeTracker.RecordOriginalValue("DocumentGUID", _documentGUID);
+                    if (!IsDeserializing)
+                    {
+                        if (this.Document != null && this.Document.DocumentGUID != value)
+                        {
+                            this.Document = null;
+                        }
+                    }
+                    _documentGUID = value;
+                    OnPropertyChanged("DocumentGUID");
+                }
+            }
+        }
+        private System.Guid _documentGUID;
+
+        #endregion
+
+        #region Navigation Properties
+
+        [DataMember]
+        public Document Document
+        {
+            get { return _document; }
+            set
+            {
+                if (!ReferenceEquals(_document, value))
+                {
+                    var previousValue = _document;
+                    _document = value;
+                    FixupDocument(previousValue);
+                    OnNavigationPropertyChanged("Document");
+                }
+            }
+        }
+        private Document _document;
 
         #endregion
 
@@ -113,6 +158,52 @@ namespace RaltaZo
 
         protected virtual void ClearNavigationProperties()
         {
+            Document = null;
+        }
+
+        #endregion
+
+        #region Association Fixup
+
+        private void FixupDocument(Document previousValue)
+        {
+            if (IsDeserializing)
+            {
+                return;
+            }
+
+            if (previousValue != null && previousValue.Doc_IOEntries.Contains(this))
+            {
+                previousValue.Doc_IOEntries.Remove(this);
+            }
+
+            if (Document != null)
+            {
+                if (!Document.Doc_IOEntries.Contains(this))
+                {
+                    Document.Doc_IOEntries.Add(this);
+                }
+                if (DocumentGUID != Document.DocumentGUID)
+                {
+                    DocumentGUID = Document.DocumentGUID;
+                }
+            }
+            if (ChangeTracker.ChangeTrackingEnabled)
+            {
+                if (ChangeTracker.OriginalValues.ContainsKey("Document")
+                    && (ChangeTracker.OriginalValues["Document"] == Document))
+                {
+                    ChangeTracker.OriginalValues.Remove("Document");
+                }
+                else
+                {
+                    ChangeTracker.RecordOriginalValue("Document", previousValue);
+                }
+                if (Document != null && !Document.ChangeTracker.ChangeTrackingEnabled)
+                {
+                    Document.StartTracking();
+                }
+            }
         }
 
         #endregion

@@ -19,10 +19,12 @@ namespace RaltaZo
     [KnownType(typeof(Doc_DxCodes))]
     [KnownType(typeof(Doc_Entries))]
     [KnownType(typeof(Doc_Files))]
+    [KnownType(typeof(Doc_IOEntries))]
     [KnownType(typeof(Doc_IOOrders))]
     [KnownType(typeof(Doc_LabOrders))]
     [KnownType(typeof(Doc_LabResults))]
     [KnownType(typeof(Doc_MacroStatus))]
+    [KnownType(typeof(Doc_MedEntries))]
     [KnownType(typeof(Doc_MedOrders))]
     [KnownType(typeof(Doc_Problems))]
     [KnownType(typeof(Doc_ProcCodes))]
@@ -603,6 +605,41 @@ namespace RaltaZo
         private TrackableCollection<Doc_Files> _doc_Files;
 
         [DataMember]
+        public TrackableCollection<Doc_IOEntries> Doc_IOEntries
+        {
+            get
+            {
+                if (_doc_IOEntries == null)
+                {
+                    _doc_IOEntries = new TrackableCollection<Doc_IOEntries>();
+                    _doc_IOEntries.CollectionChanged += FixupDoc_IOEntries;
+                }
+                return _doc_IOEntries;
+            }
+            set
+            {
+                if (!ReferenceEquals(_doc_IOEntries, value))
+                {
+                    if (ChangeTracker.ChangeTrackingEnabled)
+                    {
+                        throw new InvalidOperationException("Cannot set the FixupChangeTrackingCollection when ChangeTracking is enabled");
+                    }
+                    if (_doc_IOEntries != null)
+                    {
+                        _doc_IOEntries.CollectionChanged -= FixupDoc_IOEntries;
+                    }
+                    _doc_IOEntries = value;
+                    if (_doc_IOEntries != null)
+                    {
+                        _doc_IOEntries.CollectionChanged += FixupDoc_IOEntries;
+                    }
+                    OnNavigationPropertyChanged("Doc_IOEntries");
+                }
+            }
+        }
+        private TrackableCollection<Doc_IOEntries> _doc_IOEntries;
+
+        [DataMember]
         public TrackableCollection<Doc_IOOrders> Doc_IOOrders
         {
             get
@@ -765,6 +802,41 @@ namespace RaltaZo
             }
         }
         private TrackableCollection<Doc_MacroStatus> _doc_MacroStatus;
+
+        [DataMember]
+        public TrackableCollection<Doc_MedEntries> Doc_MedEntries
+        {
+            get
+            {
+                if (_doc_MedEntries == null)
+                {
+                    _doc_MedEntries = new TrackableCollection<Doc_MedEntries>();
+                    _doc_MedEntries.CollectionChanged += FixupDoc_MedEntries;
+                }
+                return _doc_MedEntries;
+            }
+            set
+            {
+                if (!ReferenceEquals(_doc_MedEntries, value))
+                {
+                    if (ChangeTracker.ChangeTrackingEnabled)
+                    {
+                        throw new InvalidOperationException("Cannot set the FixupChangeTrackingCollection when ChangeTracking is enabled");
+                    }
+                    if (_doc_MedEntries != null)
+                    {
+                        _doc_MedEntries.CollectionChanged -= FixupDoc_MedEntries;
+                    }
+                    _doc_MedEntries = value;
+                    if (_doc_MedEntries != null)
+                    {
+                        _doc_MedEntries.CollectionChanged += FixupDoc_MedEntries;
+                    }
+                    OnNavigationPropertyChanged("Doc_MedEntries");
+                }
+            }
+        }
+        private TrackableCollection<Doc_MedEntries> _doc_MedEntries;
 
         [DataMember]
         public TrackableCollection<Doc_MedOrders> Doc_MedOrders
@@ -1235,10 +1307,12 @@ namespace RaltaZo
             Doc_DxCodes.Clear();
             Doc_Entries.Clear();
             Doc_Files.Clear();
+            Doc_IOEntries.Clear();
             Doc_IOOrders.Clear();
             Doc_LabOrders.Clear();
             Doc_LabResults.Clear();
             Doc_MacroStatus.Clear();
+            Doc_MedEntries.Clear();
             Doc_MedOrders.Clear();
             Doc_Problems.Clear();
             Doc_ProcCodes.Clear();
@@ -1651,6 +1725,45 @@ namespace RaltaZo
             }
         }
 
+        private void FixupDoc_IOEntries(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (IsDeserializing)
+            {
+                return;
+            }
+
+            if (e.NewItems != null)
+            {
+                foreach (Doc_IOEntries item in e.NewItems)
+                {
+                    item.Document = this;
+                    if (ChangeTracker.ChangeTrackingEnabled)
+                    {
+                        if (!item.ChangeTracker.ChangeTrackingEnabled)
+                        {
+                            item.StartTracking();
+                        }
+                        ChangeTracker.RecordAdditionToCollectionProperties("Doc_IOEntries", item);
+                    }
+                }
+            }
+
+            if (e.OldItems != null)
+            {
+                foreach (Doc_IOEntries item in e.OldItems)
+                {
+                    if (ReferenceEquals(item.Document, this))
+                    {
+                        item.Document = null;
+                    }
+                    if (ChangeTracker.ChangeTrackingEnabled)
+                    {
+                        ChangeTracker.RecordRemovalFromCollectionProperties("Doc_IOEntries", item);
+                    }
+                }
+            }
+        }
+
         private void FixupDoc_IOOrders(object sender, NotifyCollectionChangedEventArgs e)
         {
             if (IsDeserializing)
@@ -1828,6 +1941,45 @@ namespace RaltaZo
                     if (ChangeTracker.ChangeTrackingEnabled)
                     {
                         ChangeTracker.RecordRemovalFromCollectionProperties("Doc_MacroStatus", item);
+                    }
+                }
+            }
+        }
+
+        private void FixupDoc_MedEntries(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (IsDeserializing)
+            {
+                return;
+            }
+
+            if (e.NewItems != null)
+            {
+                foreach (Doc_MedEntries item in e.NewItems)
+                {
+                    item.Document = this;
+                    if (ChangeTracker.ChangeTrackingEnabled)
+                    {
+                        if (!item.ChangeTracker.ChangeTrackingEnabled)
+                        {
+                            item.StartTracking();
+                        }
+                        ChangeTracker.RecordAdditionToCollectionProperties("Doc_MedEntries", item);
+                    }
+                }
+            }
+
+            if (e.OldItems != null)
+            {
+                foreach (Doc_MedEntries item in e.OldItems)
+                {
+                    if (ReferenceEquals(item.Document, this))
+                    {
+                        item.Document = null;
+                    }
+                    if (ChangeTracker.ChangeTrackingEnabled)
+                    {
+                        ChangeTracker.RecordRemovalFromCollectionProperties("Doc_MedEntries", item);
                     }
                 }
             }

@@ -3038,7 +3038,9 @@ namespace RaltaZo
                         if (user == null)
                         {
                             user = new User();
+                            user.UserName = userName;
                             user.UserTypeID = 2;
+                            user.LastPasswordChanged = DateTime.Now;
                             user.ModifiedBy = "";
                             user.LastModified = DateTime.Now;
                             user.StatusID = 1;
@@ -3102,10 +3104,11 @@ namespace RaltaZo
         {
             using (var context = new EMREntities())
             {
+                var encrypted = this.UserTLA == null ? null : User.EncryptPassword(password, this.UserTLA.Value);
                 return this.UserTLA == null
                     ? false
                     : context.LogPasswords.Any(o => o.UserID == this.UserID 
-                        && o.Password == User.EncryptPassword(password, this.UserTLA.Value));
+                        && o.Password == encrypted);
             }
         }
 
@@ -3149,6 +3152,7 @@ namespace RaltaZo
                     }
                 }
 
+                context.LogPasswords.AddObject(new LogPassword { UserID = this.UserID, Password = this.Passwd });
                 UserTLA ut = context.UserTLAS.FirstOrDefault(o => o.ID == this.UserID);
                 if (ut == null)
                 {

@@ -522,7 +522,7 @@ namespace IxroDor
             {
                 if (targetSchema.DocumentElement.SelectSingleNode("Segment[@name='" + node.Attributes["name"].InnerText + "']") != null)
                 {
-                    foreach (XmlNode node2 in Populate(schemaDOM, node, targetSchema, targetSchema.DocumentElement.SelectSingleNode("Segment[@name=\"" + node.Attributes["name"].InnerText + "\"]")))
+                    foreach (XmlNode node2 in Populate(this.XMLDOM, node, targetSchema, targetSchema.DocumentElement.SelectSingleNode("Segment[@name=\"" + node.Attributes["name"].InnerText + "\"]")))
                     {
                         docNodes.Add(node2);
                     }

@@ -323,11 +323,11 @@ namespace IxroDor
                     }
                     if (hl7Message.GetValue("PV1", 0, "Referring Doctor") != string.Empty)
                     {
-                        visit.AttendingNPI = HandleProvider(context, hl7Message.GetValue("PV1", 0, "Referring Doctor", 0), hl7Message.GetValue("PV1", 0, "Referring Doctor", 2), hl7Message.GetValue("PV1", 0, "Referring Doctor", 3), hl7Message.GetValue("PV1", 0, "Referring Doctor", 1));
+                        visit.ReferringNPI = HandleProvider(context, hl7Message.GetValue("PV1", 0, "Referring Doctor", 0), hl7Message.GetValue("PV1", 0, "Referring Doctor", 2), hl7Message.GetValue("PV1", 0, "Referring Doctor", 3), hl7Message.GetValue("PV1", 0, "Referring Doctor", 1));
                     }
                     if (hl7Message.GetValue("PV1", 0, "Consulting Doctor") != string.Empty)
                     {
-                        visit.AttendingNPI = HandleProvider(context, hl7Message.GetValue("PV1", 0, "Consulting Doctor", 0), hl7Message.GetValue("PV1", 0, "Consulting Doctor", 2), hl7Message.GetValue("PV1", 0, "Consulting Doctor", 3), hl7Message.GetValue("PV1", 0, "Consulting Doctor", 1));
+                        visit.ConsultingNPI = HandleProvider(context, hl7Message.GetValue("PV1", 0, "Consulting Doctor", 0), hl7Message.GetValue("PV1", 0, "Consulting Doctor", 2), hl7Message.GetValue("PV1", 0, "Consulting Doctor", 3), hl7Message.GetValue("PV1", 0, "Consulting Doctor", 1));
                     }
 
                     string hospitalservicecodevalue = hl7Message.GetValue("PV1", 0, "Hospital Service");

@@ -70,6 +70,7 @@ namespace IxroDor
 				visit.AdmissionTypeID = patient.AdmissionTypeID;
 				visit.DateOfBirth = patient.DateOfBirth;
 				visit.FirstName = patient.FirstName;
+				visit.LastName = patient.LastName;
 				visit.MiddleName = patient.MiddleName;
 				visit.AddressLine1 = patient.AddressLine1;
 				visit.AddressLine2 = patient.AddressLine2;

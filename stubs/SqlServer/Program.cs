@@ -17,7 +17,7 @@ namespace SqlServerStandIn
     static class Program
     {
         static readonly Dictionary<string, string> Files = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        /// <summary>Declared T-SQL type of each column name in the schema scripts (first declaration wins).</summary>
+        /// <summary>Declared T-SQL type of each column in the schema scripts, by "catalog.table.column".</summary>
         public static readonly Dictionary<string, string> ColumnTypes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public static bool Log;
 
@@ -39,7 +39,7 @@ namespace SqlServerStandIn
             {
                 string path = Path.GetFullPath(Path.Combine(data, d[0] + ".db"));
                 var script = Translate.Split(File.ReadAllText(d[1]));
-                foreach (var stmt in script) ReadColumnTypes(stmt);
+                foreach (var stmt in script) ReadColumnTypes(d[0], stmt);
                 Files[d[0]] = path;
                 if (File.Exists(path)) continue;
                 try
@@ -77,16 +77,15 @@ namespace SqlServerStandIn
             return path;
         }
 
-        static void ReadColumnTypes(string stmt)
+        static void ReadColumnTypes(string catalog, string stmt)
         {
-            var m = Regex.Match(stmt, @"^\s*CREATE\s+TABLE[^(]*\(([\s\S]*)\)[^)]*$", RegexOptions.IgnoreCase);
+            var m = Regex.Match(stmt, @"^\s*CREATE\s+TABLE\s+([^(]*?\.)?\[?(\w+)\]?\s*\(([\s\S]*)\)[^)]*$", RegexOptions.IgnoreCase);
             if (!m.Success) return;
-            foreach (var def in Regex.Split(m.Groups[1].Value, @",(?![^()]*\))"))
+            foreach (var def in Regex.Split(m.Groups[3].Value, @",(?![^()]*\))"))
             {
                 var c = Regex.Match(def, @"^\s*\[?(\w+)\]?\s+(\w+\s*(\([^)]*\))?)");
-                if (c.Success && !Regex.IsMatch(c.Groups[1].Value, "^(CONSTRAINT|PRIMARY|FOREIGN|UNIQUE|CHECK|INDEX)$", RegexOptions.IgnoreCase)
-                    && !ColumnTypes.ContainsKey(c.Groups[1].Value))
-                    ColumnTypes[c.Groups[1].Value] = c.Groups[2].Value;
+                if (c.Success && !Regex.IsMatch(c.Groups[1].Value, "^(CONSTRAINT|PRIMARY|FOREIGN|UNIQUE|CHECK|INDEX)$", RegexOptions.IgnoreCase))
+                    ColumnTypes[catalog + "." + m.Groups[2].Value + "." + c.Groups[1].Value] = c.Groups[2].Value;
             }
         }
     }
@@ -98,11 +97,13 @@ namespace SqlServerStandIn
     class Db : IDisposable
     {
         readonly SqliteConnection c;
+        readonly string catalog;
         bool inTransaction;
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
         public Db(string catalog)
         {
+            this.catalog = catalog;
             c = new SqliteConnection("Data Source=" + Program.DbPath(catalog) + ";Default Timeout=30");
             c.Open();
         }
@@ -144,13 +145,15 @@ namespace SqlServerStandIn
                         for (int i = 0; i < row.Length; i++) row[i] = r.GetValue(i);
                         rows.Add(row);
                     }
-                    var declared = Translate.ResultTypes(tsql);
+                    var declared = Translate.ResultTypes(tsql, catalog);
                     var cols = new List<Column>();
                     for (int i = 0; i < r.FieldCount; i++)
                     {
                         string name = r.GetName(i), decl = r.GetDataTypeName(i);
-                        if ((string.IsNullOrEmpty(decl) || decl.Equals("INTEGER", StringComparison.OrdinalIgnoreCase)) && declared.Length == r.FieldCount)
-                            decl = declared[i] ?? decl;
+                        // SQLite names the declared type of a column it reads from a table; otherwise just
+                        // an affinity (upper case), and the T-SQL tells, else the values do.
+                        if (Regex.IsMatch(decl ?? "", "^(INTEGER|REAL|TEXT|BLOB|NULL)?$"))
+                            decl = declared.Length == r.FieldCount ? declared[i] : null;
                         int col = i;
                         cols.Add(TypeOf(name, decl, rows.Select(x => x[col]).Where(v => v != null && !(v is DBNull)).ToList()));
                     }

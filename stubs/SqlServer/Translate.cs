@@ -172,40 +172,57 @@ namespace SqlServerStandIn
         }
 
         /// <summary>Declared T-SQL types of the result columns that SQLite cannot name (expressions, unions):
-        /// from the outermost select list, following [X].[Alias] into the subqueries that define Alias.</summary>
-        public static string[] ResultTypes(string tsql)
+        /// from the outermost select list, following [Source].[Column] to the table or subquery named Source.</summary>
+        public static string[] ResultTypes(string tsql, string catalog)
         {
             string s = Mask(tsql, new List<string>());
-            var m = Regex.Match(s, @"^\s*SELECT\s+(DISTINCT\s+)?(TOP\s*(\(\s*@?\w+\s*\)|\d+)\s+)?", I);
-            if (!m.Success) return new string[0];
-            int close; var items = Args(s, m.Length - 1, out close, true);
-            return items.Select(x => TypeOf(Regex.Replace(x, @"\s+AS\s+\[?\w+\]?\s*$", "", I), s, 0)).ToArray();
+            return SelectList(s).Select(x => TypeOf(Regex.Replace(x, @"\s+AS\s+\[?\w+\]?\s*$", "", I), s, catalog, 0)).ToArray();
         }
 
-        static string TypeOf(string expr, string s, int depth)
+        /// <summary>The items of the select list that the text starts with (of a UNION, its first SELECT's).</summary>
+        static List<string> SelectList(string s)
+        {
+            var m = Regex.Match(s, @"^\s*SELECT\s+(DISTINCT\s+)?(TOP\s*(\(\s*@?\w+\s*\)|\d+)\s+)?", I);
+            int close;
+            return m.Success ? Args(s, m.Length - 1, out close, true) : new List<string>();
+        }
+
+        static string TypeOf(string expr, string s, string catalog, int depth)
         {
             var cast = Regex.Matches(expr, @"\bAS\s+(\w+\s*(\(\s*[\w\s,-]+\))?)\s*\)", I);
             if (cast.Count > 0) return cast[cast.Count - 1].Groups[1].Value;
             var m = Regex.Match(expr, @"^\s*(CONVERT\s*\(\s*(\w+)|(COUNT_BIG)\s*\(|(COUNT)\s*\()", I);
             if (m.Success) return m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Success ? "bigint" : "int";
-            m = Regex.Match(expr, @"^\s*(\[\w+\]\.)?\[(\w+)\]\s*$");
-            if (!m.Success) return null;
-            string name = m.Groups[2].Value, t;
-            if (depth < 4)
-                foreach (Match d in Regex.Matches(s, @"\bAS\s+\[" + name + @"\]", I))
-                {
-                    int i = d.Index - 1, level = 0;   // back to the start of this select item
-                    for (; i >= 0; i--)
-                    {
-                        if (s[i] == ')') level++;
-                        else if (s[i] == '(' && level-- == 0) break;
-                        else if (s[i] == ',' && level == 0) break;
-                    }
-                    string def = Regex.Replace(s.Substring(i + 1, d.Index - i - 1), @"^\s*SELECT\s+(DISTINCT\s+)?(TOP\s*(\(\s*@?\w+\s*\)|\d+)\s+)?", "", I);
-                    if (Regex.IsMatch(def, @"^\s*(\[\w+\]\.)?\[" + name + @"\]\s*$")) continue;
-                    if ((t = TypeOf(def, s, depth + 1)) != null) return t;
-                }
-            return Program.ColumnTypes.TryGetValue(name, out t) ? t : null;
+            m = Regex.Match(expr, @"^\s*\[(\w+)\]\.\[(\w+)\]\s*$");
+            if (!m.Success || depth > 8) return null;
+            string source = m.Groups[1].Value, name = m.Groups[2].Value, t;
+            // "... AS [Source]", the least nested one in this text (EF reuses column aliases such as
+            // [C1] at every level, but not the names of its tables and subqueries)
+            Match def = null;
+            int least = int.MaxValue;
+            foreach (Match d in Regex.Matches(s, @"\bAS\s+\[" + source + @"\]", I))
+            {
+                int level = s.Substring(0, d.Index).Count(c => c == '(') - s.Substring(0, d.Index).Count(c => c == ')');
+                if (level < least) { least = level; def = d; }
+            }
+            if (def == null) return null;
+            string before = s.Substring(0, def.Index).TrimEnd();
+            if (!before.EndsWith(")"))   // a table: its column's declared type
+                return Program.ColumnTypes.TryGetValue(catalog + "." + Regex.Match(before, @"\[?(\w+)\]?$").Groups[1].Value + "." + name, out t) ? t : null;
+            int open = before.Length - 1;
+            for (int level = 0; open >= 0; open--)
+            {
+                if (before[open] == ')') level++;
+                else if (before[open] == '(' && --level == 0) break;
+            }
+            string inner = before.Substring(open + 1, before.Length - open - 2);
+            foreach (var item in SelectList(inner))
+            {
+                var a = Regex.Match(item, @"^([\s\S]*?)(\s+AS\s+\[(\w+)\])?\s*$", I);
+                string alias = a.Groups[3].Success ? a.Groups[3].Value : Regex.Match(item, @"\[(\w+)\]\s*$").Groups[1].Value;
+                if (alias.Equals(name, StringComparison.OrdinalIgnoreCase)) return TypeOf(a.Groups[1].Value, inner, catalog, depth + 1);
+            }
+            return null;
         }
     }
 }
