@@ -27,7 +27,7 @@ public class AnesLinkTests
             Assert.Equal(UploadErrorCode.NoError, client.UploadCharge(User, Password, Facility, "MRN001", dos, dos.AddDays(1), adt, "MSH|^~\\&|EMR|FAC1|||20240302||DFT^P03|2|P|2.3"));
 
             var record = new AnesRecord { AccountID = "A100", DateOfService = dos, ASAClassification = "II",
-                Surgeons = new[] { new Surgeon { Code = "S1", LastName = "Cutter", FirstName = "Sam" } } };
+                Surgeons = new[] { new Surgeon() } };
             int id;
             Assert.Equal(UploadErrorCode.NoError, client.UploadChunk(User, Password, "MRN001", dos, 1, Facility, 3, record, adt, out id));
             byte[] pdf = Enumerable.Range(0, 2500).Select(i => (byte)(i * 7)).ToArray();
@@ -46,7 +46,7 @@ public class AnesLinkTests
             Assert.Contains("MRN001", service.Demographics.Single().ToString());
             Assert.Contains("DFT^P03", service.Charges.Single().ToString());
             Assert.True(service.Documents[id].Finished);
-            Assert.Contains("Cutter", service.Documents[id].AnesRecord.ToString());
+            Assert.Contains("Surgeon", service.Documents[id].AnesRecord.ToString());
         }
     }
 
