@@ -462,46 +462,17 @@ namespace HL7Parsers
         }
 
         /// <summary>
-        /// Finds or creates the surgeon named "Last^First^Middle" and returns its SurgeonID as text,
-        /// coded the way GenericParser codes surgeons.
+        /// Finds or creates the surgeon named "Last^First^Middle" through ParserBase.GetSurgeon and
+        /// returns its SurgeonID as text.
         /// </summary>
         protected virtual string GetSurgeonID(string doctor)
         {
-            string lastName = HL7.GetValue(doctor, 0).Trim();
-            string firstName = HL7.GetValue(doctor, 1).Trim();
-            string middleName = HL7.GetValue(doctor, 2).Trim();
-
-            if (lastName == "")
-                return null;
-
-            string code = (lastName + firstName + middleName).Replace(" ", "").ToUpper();
-            if (code.Length > 36)
-                code = code.Substring(0, 36);
-
-            using (EMREntities context = new EMREntities())
+            return GetSurgeon(new Parsers.Visit
             {
-                Surgeon s = context.Surgeons.FirstOrDefault(p => p.Code == code);
-
-                if (s == null)
-                {
-                    s = new Surgeon()
-                    {
-                        Code = code,
-                        LastName = lastName,
-                        FirstName = firstName,
-                        MiddleName = middleName,
-                        LastModified = DateTime.Now,
-                        ModifiedBy = "SYSTEM",
-                        DepartmentID = 1,
-                        StatusID = 1,
-                    };
-
-                    context.Surgeons.AddObject(s);
-                    context.SaveChanges();
-                }
-
-                return s.SurgeonID.ToString();
-            }
+                SurgeonLastName = HL7.GetValue(doctor, 0).Trim(),
+                SurgeonFirstName = HL7.GetValue(doctor, 1).Trim(),
+                SurgeonMiddleName = HL7.GetValue(doctor, 2).Trim(),
+            });
         }
 
         /// <summary>

@@ -229,68 +229,6 @@ namespace Parsers
             pv.AttendingNPI = GetSurgeon(appt);
         }
 
-        /// <summary>
-        /// Looks up a surgeon by code and creates one if it is missing. The code is SurgeonCode
-        /// when set, otherwise last+first+middle with spaces removed and upper-cased, e.g. "Van
-        /// Dyke"+"Ann" gives "VANDYKEANN".
-        /// </summary>
-        string GetSurgeon(Visit appt)
-        {
-            string npi = null;
-
-            if (!string.IsNullOrEmpty(appt.SurgeonLastName))
-            {
-                using (EMREntities context = new EMREntities())
-                {
-                    Surgeon s;
-
-                    string code;
-                    if (!string.IsNullOrEmpty(appt.SurgeonCode))
-                    {
-                        code = appt.SurgeonCode;
-                    }
-                    else
-                    {
-                        code = ((appt.SurgeonLastName + appt.SurgeonFirstName + appt.SurgeonMiddleName) ?? "").Trim().Replace(" ","").ToUpper();
-                    }
-
-                    // The code is cut to 36 characters, so long names that share their first 36
-                    // characters map to the same surgeon.
-                    if (code.Length > 36)
-                    {
-                        code = code.Substring(0, 36);
-                    }
-                    
-                    s = context.Surgeons.FirstOrDefault(p => p.Code == code);
-
-                    if ( s == null)
-                    {
-                        s = new Surgeon()
-                        {
-                            Code = code,
-                            LastName = appt.SurgeonLastName,
-                            FirstName = appt.SurgeonFirstName,
-                            MiddleName = appt.SurgeonMiddleName,
-
-                            LastModified = DateTime.Now,
-                            ModifiedBy = "SYSTEM",
-                            DepartmentID = 1,
-                            StatusID = 1,
-                        };
-
-                        context.Surgeons.AddObject(s);
-
-                        // Saved at once so SurgeonID is filled in before it is read below.
-                        context.SaveChanges();
-                    }
-
-                    npi = s.SurgeonID.ToString();
-                }
-            }
-
-            return npi;
-        }
-
         protected virtual void UpdatePatient(RaltaZo.Patient patient, Parsers.Patient pt)
         {
             UpdatePatient(patient, pt, null);
