@@ -61,12 +61,12 @@ namespace HL7.DataTypes
         }
 
         /// <summary>
-        /// Nested composites receive a single piece, since the split already cut at every encoding
-        /// character, so their own inner parts cannot arrive here intact.
+        /// Nested composites receive their whole piece, since the split cuts only at this level's
+        /// separator, so their own inner parts arrive here intact.
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            string[] splitArr = str.Split(encodingChars);
+            string[] splitArr = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (var i = 0; i < splitArr.Length; ++i)
             {
                 if (splitArr[i] != "")
@@ -102,9 +102,8 @@ namespace HL7.DataTypes
             }
             else
             {
-                // Missing components only queue a separator; it is flushed when a later component
-                // is present.
-                sectionBuilder.Append(fieldSeperator);
+                // The first component has no separator before it, so nothing is queued here; later
+                // missing components queue a separator that is flushed when a later one is present.
             }
             //Waveform Source
             if (waveformSource != null)
@@ -152,7 +151,7 @@ namespace HL7.DataTypes
             }
             else
             {
-                // For example, only a sampling frequency present yields five separators followed
+                // For example, only a sampling frequency present yields four separators followed
                 // by the value, keeping it at position 4.
                 sectionBuilder.Append(fieldSeperator);
             }
