@@ -381,10 +381,10 @@ namespace HL7.DataTypes
         /// <param name="isSubComponent"></param>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // Split breaks on every delimiter in encodingChars, not only the component one, so a
-            // part's index counts every delimiter before it. For example, "A&B^C" with the default
-            // delimiters gives three parts: A, B and C.
-            string[] fields = str.Split(encodingChars);
+            // Split breaks only on the delimiter that DataTypeToString joins parts with: the
+            // component one, or the subcomponent one inside a subcomponent. For example, "A&B^C"
+            // with the default delimiters, not as a subcomponent, gives two parts: A&B and C.
+            string[] fields = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             // The part's index alone decides which property it fills; index 0 is identifier and
             // index 21 is secondAlternateValueSetVersionId. Parts past index 21 are read but never
             // stored.
