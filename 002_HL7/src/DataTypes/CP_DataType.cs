@@ -49,12 +49,12 @@ namespace HL7.DataTypes
 
 
         /// <summary>
-        /// Splitting on all encoding characters means a component holding its own separators would
-        /// be broken into several positions.
+        /// Splitting only on this level's separator keeps a component's own separators, such as the
+        /// price's currency, inside its position.
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            string[] splitArr = str.Split(encodingChars);
+            string[] splitArr = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (var i = 0; i < splitArr.Length; ++i)
             {
                 if (splitArr[i] != "")
@@ -76,9 +76,9 @@ namespace HL7.DataTypes
         }
 
         /// <summary>
-        /// Price behaves like the date in the date-and-institution type and always writes its
-        /// separator when missing; the remaining five defer theirs until a later component is
-        /// present.
+        /// A missing price writes no separator of its own; like the remaining five, its gap is
+        /// marked by the separator of the next present component. An all-null value still gives
+        /// one separator.
         /// </summary>
         protected override string DataTypeToString(char[] encodingChars, bool isSubcomponent)
         {
@@ -94,11 +94,8 @@ namespace HL7.DataTypes
             }
             else
             {
-                // A missing price writes its separator at once, so even an all-null price gives
-                // one separator rather than an empty string.
-                sectionBuilder.Append(fieldSeperator);
-                dataTypeBuilder.Append(sectionBuilder);
-                sectionBuilder = new StringBuilder();
+                // A missing price writes nothing here; the separator after it comes with the next
+                // present component, and an all-null value still gives one separator at the end.
             }
 
             //PriceType
@@ -164,6 +161,8 @@ namespace HL7.DataTypes
                 sectionBuilder.Append(fieldSeperator);
             }
             // Separators still pending after the range type are discarded here.
+            if (price == null && dataTypeBuilder.Length == 0)
+                dataTypeBuilder.Append(fieldSeperator);
             return dataTypeBuilder.ToString();
         }
     }
