@@ -87,15 +87,15 @@ namespace HL7.DataTypes
         }
 
         /// <summary>
-        /// Splits on every encoding character at once, so each index below counts pieces cut by any
-        /// of the four characters. Empty pieces leave their field null. Pieces beyond index 22 are
-        /// ignored.
+        /// Splits only on the separator of this level, the one the writer joins with, so each index
+        /// below counts those separators. Empty pieces leave their field null. Pieces beyond index 22
+        /// are ignored.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
             // With the default characters, "2^mV^millivolt" gives three pieces. Index 0 fills
             // channelSensitivity and indexes 1 and 2 fill the unit identifier and its description.
-            string[] fields = str.Split(encodingChars);
+            string[] fields = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 
             for (int i = 0; i < fields.Length; i++)
             {
