@@ -299,9 +299,9 @@ namespace HL7.DataTypes
         /// <param name="isSubComponent">indicate whether this datatype is a subcomponent</param>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // All four separators split at the same level, so a '~', '\\' or '&' inside a part
-            // creates an extra item. Every later property then lands one position further on.
-            string[] items = str.Split(encodingChars);
+            // Parts are split only at the separator the encoder joins with: '&' (index 3) for a
+            // subcomponent and '^' (index 0) otherwise.
+            string[] items = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             // Positions 0 to 21 map to the 22 properties in declaration order. Items past 21 are
             // ignored, and a null str throws from Split.
             for (int i = 0; i < items.Length; i++)
@@ -384,7 +384,7 @@ namespace HL7.DataTypes
                 tempBuffer = new StringBuilder();
             }
             else
-                tempBuffer.Append(subcomponentSeparator);
+                tempBuffer.Append(string.Empty);
 
             // With only the first three parts set, the output is "E11^Diabetes^I10".
             if (this.text != null)
