@@ -70,10 +70,10 @@ namespace HL7.DataTypes {
         }
         public CX_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
-            // Every encoding character acts as a split point, and the part's index alone selects
+            // The divider for this level acts as the split point, and the part's index alone selects
             // the target. Empty parts leave the property null, and anything past index 11 is
             // ignored.
-            string[] components = str.Split(encodingChars);
+            string[] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < components.Length; i++) {
                 if (components[i] != "") {
                     if (i == 0)
@@ -110,14 +110,13 @@ namespace HL7.DataTypes {
             // first.
             char divider = isSubcomponent ? encodingChars[3] : encodingChars[0];
             // Most absent fields only queue a divider in temp, and it is emitted just before the
-            // next present field, so trailing empty fields produce nothing. The branches for a
-            // null idNumber and a null identifierTypeCode write their divider at once instead.
+            // next present field, so trailing empty fields produce nothing. The branch for a
+            // null identifierTypeCode writes its divider at once instead.
             if (idNumber != null) {
                 temp.Append(idNumber.ToString(encodingChars, true));
                 data.Append(temp);
                 temp = new StringBuilder();
             } else {
-                temp.Append(divider);
                 data.Append(temp);
                 temp = new StringBuilder();
             }
