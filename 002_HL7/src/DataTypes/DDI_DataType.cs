@@ -86,9 +86,9 @@ namespace HL7.DataTypes
         /// <param name="isSubComponent">indicate whether this datatype is a subcomponent</param>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // Split uses all four separators. Because MO is itself composite, its inner separators
-            // create extra items and move later positions along.
-            string[] items = str.Split(encodingChars);
+            // Split uses only the separator for this level, so the inner separators of the
+            // composite MO stay inside its item.
+            string[] items = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             // Position 0 is the delay, 1 the amount and 2 the number of days. "3^500^10" sets all
             // three, and further items are ignored.
             for (int i = 0; i < items.Length; i++)
@@ -129,7 +129,7 @@ namespace HL7.DataTypes
                 tempBuffer = new StringBuilder();
             }
             else
-                tempBuffer.Append(subcomponentSeparator);
+                tempBuffer = new StringBuilder();
 
             // The amount always gets a leading separator. When the amount is missing, a lone
             // separator keeps the days in third place, so "3^^10".
