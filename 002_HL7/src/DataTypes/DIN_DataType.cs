@@ -44,7 +44,7 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            string[] splitArr = str.Split(encodingChars);
+            string[] splitArr = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (var i = 0; i < splitArr.Length; ++i)
             {
                 if (splitArr[i] != "")
@@ -76,8 +76,8 @@ namespace HL7.DataTypes
             }
             else
             {
-                // A missing date writes one separator, and a later institution adds its own; for
-                // example, only an institution named X gives "^^X".
+                // A missing date writes one separator, which also precedes a later institution; for
+                // example, only an institution named X gives "^X".
                 sectionBuilder.Append(fieldSeperator);
                 dataTypeBuilder.Append(sectionBuilder);
                 sectionBuilder = new StringBuilder();
@@ -85,7 +85,8 @@ namespace HL7.DataTypes
             //InstitutionName
             if (institutionName != null)
             {
-                sectionBuilder.Append(fieldSeperator);
+                if (date != null)
+                    sectionBuilder.Append(fieldSeperator);
                 sectionBuilder.Append(institutionName.ToString(encodingChars, true));
                 dataTypeBuilder.Append(sectionBuilder);
                 sectionBuilder = new StringBuilder();
