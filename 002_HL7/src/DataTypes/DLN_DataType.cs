@@ -85,9 +85,9 @@ namespace HL7.DataTypes
         /// <param name="isSubComponent">indicate whether this datatype is a subcomponent</param>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // Split uses all four separators, so separators inside the CWE part break it into
-            // further items. Those items then shift the expiration date to a later position.
-            string[] items = str.Split(encodingChars);
+            // Split uses only the join character the encoder writes ('&' inside a subcomponent,
+            // '^' otherwise), so separators inside the CWE part stay within its item.
+            string[] items = str.Split((isSubComponent) ? encodingChars[3] : encodingChars[0]);
             // Only positions 0 to 2 are used. "D123^CA^20300101" fills the number, the issuer and
             // the date, and anything after that is ignored.
             for (int i = 0; i < items.Length; i++)
@@ -131,7 +131,6 @@ namespace HL7.DataTypes
             }
             else
             {
-                tempBuffer.Append(subcomponentSeparator);
                 buffer.Append(tempBuffer);
                 tempBuffer = new StringBuilder();
             }
