@@ -87,12 +87,12 @@ namespace HL7.DataTypes
 
         #region "DLT_DataType Parser"
         /// <summary>
-        /// normalRange is itself two numbers, but the split covers every encoding character. For
-        /// "1&amp;5^2", normalRange receives only "1", and "5" shifts into numericThreshold.
+        /// normalRange is itself two numbers, so the split uses only this level's separator. For
+        /// "1&amp;5^2", normalRange receives "1&amp;5", and "2" goes into numericThreshold.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] strArray = str.Split(encodingChars);
+            string[] strArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int num = 0; num < strArray.Length; num++)
             {
                 if (strArray[num] != "")
