@@ -59,9 +59,9 @@ namespace HL7.DataTypes
 		/// </summary>
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // A date-time holding any encoding character splits into more pieces, and the extras
-            // are either dropped or read as the end time.
-            string[] strA = str.Split(encodingChars);
+            // Only this level's separator splits the input, the one the writer joins the two
+            // date-times with, so other encoding characters stay inside their piece.
+            string[] strA = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < strA.Length; i++)
             {
                 if (strA[i] != "")
@@ -93,7 +93,7 @@ namespace HL7.DataTypes
             }
             if (rangeEndDateTime != null)
             {
-                strB.Append(sep);
+                if (rangeStartDateTime != null) strB.Append(sep);
                 strB.Append(rangeEndDateTime.ToString(encodingChars, true));
                 str.Append(strB);
                 strB = new StringBuilder();
