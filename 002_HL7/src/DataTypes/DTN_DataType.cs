@@ -37,9 +37,9 @@ namespace HL7.DataTypes
         }
     
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
-            // All four delimiters split the input, so "LIMIT^30" gives dayType "LIMIT" and
-            // numberOfDays "30".
-            string[] component = str.Split(encodingChars);
+            // Only this level's separator splits the input, so "LIMIT^30" gives dayType "LIMIT" and
+            // numberOfDays "30", and a dayType's own '&' parts stay with it.
+            string[] component = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < component.Length; i++) {
                 // Position counts empty pieces, so "^30" sets only numberOfDays. Pieces after the
                 // second are ignored.
@@ -74,7 +74,7 @@ namespace HL7.DataTypes
                 component = new StringBuilder();
             }
             if (numberOfDays != null) {
-                component.Append(componentSeperator);
+                if (dayType != null) component.Append(componentSeperator);
                 component.Append(this.numberOfDays.ToString(encodingChars, true));
                 result.Append(component);
                 component = new StringBuilder();
