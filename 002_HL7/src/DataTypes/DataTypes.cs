@@ -55,10 +55,10 @@ namespace HL7.DataTypes
         /// <param name="isSubComponent">true if Datatype is a subcomponent</param>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-			// Every encoding character acts as a split point, so component positions count pieces
-			// separated by any of them. For example, "1^Lead" gives channelNumber from "1" and
+			// Only this level's separator acts as a split point, so component positions count
+			// pieces separated by it. For example, "1^Lead" gives channelNumber from "1" and
 			// channelName from "Lead".
-			string[] strComponents = str.Split(encodingChars);
+			string[] strComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 
 			for (int iComponent = 0; iComponent < strComponents.Length; iComponent++)
 			{
@@ -92,7 +92,7 @@ namespace HL7.DataTypes
 				strBdr.Append(strBdrRepeatingTemp);
 				strBdrRepeatingTemp = new StringBuilder();
 			}
-			else { strBdrRepeatingTemp.Append(separatorChar); strBdr.Append(strBdrRepeatingTemp); strBdrRepeatingTemp = new StringBuilder(); }
+			else { }
 			if (channelName != null)
 			{
 				// Each later field writes its separator just before its value. A separator kept in
@@ -167,8 +167,9 @@ namespace HL7.DataTypes
         {
 			// Positions 0 to 3 map to the four properties in declaration order, and pieces past
 			// position 3 are dropped. For example, "A^^5" sets valueCode and
-			// nonMonetaryValueAmountQuantity, and leaves valueAmount null.
-			string[] strComponents = str.Split(encodingChars);
+			// nonMonetaryValueAmountQuantity, and leaves valueAmount null. Only this level's
+			// separator splits, so the '&' parts of a code or amount stay with it.
+			string[] strComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 
 			for (int iComponent = 0; iComponent < strComponents.Length; iComponent++)
 			{
@@ -201,7 +202,7 @@ namespace HL7.DataTypes
 				strBdr.Append(strBdrRepeatingTemp);
 				strBdrRepeatingTemp = new StringBuilder();
 			}
-			else { strBdrRepeatingTemp.Append(separatorChar); strBdr.Append(strBdrRepeatingTemp); strBdrRepeatingTemp = new StringBuilder(); }
+			else { }
 			if (valueAmount != null)
 			{
 				strBdrRepeatingTemp.Append(separatorChar);
@@ -376,8 +377,9 @@ namespace HL7.DataTypes
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
 			// Positions map in order to name, type and width. An empty piece leaves its field
-			// null, for example "PID-3^^20" leaves hl7DataType unset.
-			string[] strComponents = str.Split(encodingChars);
+			// null, for example "PID-3^^20" leaves hl7DataType unset. Only this level's separator
+			// splits.
+			string[] strComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 
 			for (int iComponent = 0; iComponent < strComponents.Length; iComponent++)
 			{
@@ -409,7 +411,7 @@ namespace HL7.DataTypes
 				strBdr.Append(strBdrRepeatingTemp);
 				strBdrRepeatingTemp = new StringBuilder();
 			}
-			else { strBdrRepeatingTemp.Append(separatorChar); }
+			else { }
 			if (hl7DataType != null)
 			{
 				strBdrRepeatingTemp.Append(separatorChar);
@@ -501,15 +503,16 @@ namespace HL7.DataTypes
         /// <param name="isSubComponent">true if Datatype is a subcomponent</param>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-			// Each position becomes its own typed child, built as a subcomponent. Pieces after
+			// Each position becomes its own typed child, built as a subcomponent. Only this
+			// level's separator splits, so a child's '&' parts stay with it. Pieces after
 			// position 10 are ignored.
-			string[] strComponents = str.Split(encodingChars);
+			string[] strComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 
 			for (int iComponent = 0; iComponent < strComponents.Length; iComponent++)
 			{
 				if (strComponents[iComponent] != "")
 				{
-					// Only the first piece goes to pointOfCare. For example, "W1^101^A" fills
+					// The whole first piece goes to pointOfCare. For example, "W1^101^A" fills
 					// pointOfCare, room and bed, and leaves the rest null.
 					if (iComponent == 0) pointOfCare = new HD_DataType(strComponents[iComponent], encodingChars, true);
 					else if (iComponent == 1) room = new HD_DataType(strComponents[iComponent], encodingChars, true);
@@ -543,7 +546,7 @@ namespace HL7.DataTypes
 				strBdr.Append(strBdrRepeatingTemp);
 				strBdrRepeatingTemp = new StringBuilder();
 			}
-			else { strBdrRepeatingTemp.Append(separatorChar); }
+			else { }
 			// Every field after the first writes its own leading separator. Absent fields in
 			// between keep theirs pending until a present field follows, which preserves
 			// positions.
