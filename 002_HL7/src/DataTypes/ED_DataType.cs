@@ -107,10 +107,10 @@ namespace HL7.DataTypes
         /// <param name="isSubComponent">indicate whether this datatype is a subcomponent</param>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // Split breaks on all four separators at once, so '~' or '\\' inside a part also
-            // starts a new position. "APP^TEXT^^A^body" gives five items, with an empty third
-            // item.
-            string[] items = str.Split(encodingChars);
+            // Split breaks only on the part separator, '&' as a subcomponent and '^' otherwise,
+            // so other separators stay inside their part. "APP^TEXT^^A^body" gives five items,
+            // with an empty third item.
+            string[] items = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             // Meaning comes only from position. Items past index 4 are ignored, and a null str
             // throws from Split before any field is set.
             for (int i = 0; i < items.Length; i++)
@@ -163,7 +163,9 @@ namespace HL7.DataTypes
                 tempBuffer = new StringBuilder();
             }
             else
-                tempBuffer.Append(subcomponentSeparator);
+            {
+                // An absent first part writes nothing; the next part adds its own separator.
+            }
 
             // With every part set, the output is "APP^TEXT^SUB^ENC^body" as a component, or the
             // same joined by '&' as a subcomponent.
