@@ -61,13 +61,12 @@ namespace HL7.DataTypes
 
         #region "EIP_DataType Parser"
         /// <summary>
-        /// Both identifiers are parsed as subcomponents. Because the split covers every encoding
-        /// character, an identifier with its own '&amp;' parts is cut here, and its second part
-        /// lands in the filler slot.
+        /// Both identifiers are parsed as subcomponents. The split uses only the separator of this
+        /// level, so an identifier with its own '&amp;' parts reaches its parser whole.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] strArray = str.Split(encodingChars);
+            string[] strArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int num = 0; num < strArray.Length; num++)
             {
                 if (strArray[num] != "")
