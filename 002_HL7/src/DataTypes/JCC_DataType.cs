@@ -45,13 +45,13 @@ namespace HL7.DataTypes
 
 
         /// <summary>
-        /// Pieces come from splitting on all encoding characters, so position i maps to component i
-        /// only when values contain no other encoding character. Empty pieces stay null and
+        /// Pieces come from splitting on the component separator (the subcomponent separator in
+        /// subcomponent context), so position i maps to component i. Empty pieces stay null and
         /// positions past 2 are dropped.
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            string[] splitArr = str.Split(encodingChars);
+            string[] splitArr = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (var i = 0; i < splitArr.Length; ++i)
             {
                 if (splitArr[i] != "")
@@ -83,10 +83,9 @@ namespace HL7.DataTypes
             }
             else
             {
-                // Placeholder for the missing first position; it is flushed only if a later
-                // component exists, keeping positions aligned. For example, only a job class
-                // present gives "^" plus a separator and the class.
-                sectionBuilder.Append(fieldSeperator);
+                // The missing first position needs no placeholder: the separator written before
+                // each later present component keeps positions aligned. For example, only a job
+                // class present gives "^" and the class.
             }
             //Job Class
             if (jobClass != null)
