@@ -145,13 +145,12 @@ namespace HL7.DataTypes
 
         #region "LA1_DataType Parser"
         /// <summary>
-        /// The split covers all encoding characters, so subcomponents inside facility or address
-        /// are separated here too. Only the first piece reaches HD_DataType or AD_DataType, and the
-        /// remaining pieces shift onto the following indexes.
+        /// The split uses only this type's own separator, so subcomponents inside facility or
+        /// address stay together and reach HD_DataType or AD_DataType whole.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] strArray = str.Split(encodingChars);
+            string[] strArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int num = 0; num < strArray.Length; num++)
             {
                 if (strArray[num] != "")
