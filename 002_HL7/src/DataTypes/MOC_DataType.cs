@@ -45,12 +45,12 @@ namespace HL7.DataTypes
 
 
         /// <summary>
-        /// Splits on every encoding character, not just one separator, so a repetition or escape
-        /// character inside a value also shifts positions. Empty pieces leave their component null.
+        /// Splits only on this level's separator ('&amp;' as a subcomponent, '^' otherwise), so the
+        /// monetary amount keeps its own subcomponents. Empty pieces leave their component null.
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            string[] splitArr = str.Split(encodingChars);
+            string[] splitArr = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (var i = 0; i < splitArr.Length; ++i)
             {
                 if (splitArr[i] != "")
@@ -87,7 +87,8 @@ namespace HL7.DataTypes
             //ChargeCode
             if (chargeCode != null)
             {
-                sectionBuilder.Append(fieldSeperator);
+                if (sectionBuilder.Length == 0)
+                    sectionBuilder.Append(fieldSeperator);
                 sectionBuilder.Append(chargeCode.ToString(encodingChars, true));
                 dataTypeBuilder.Append(sectionBuilder);
                 sectionBuilder = new StringBuilder();
