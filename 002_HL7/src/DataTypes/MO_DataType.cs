@@ -99,7 +99,7 @@ namespace HL7.DataTypes
                 // A separator precedes denomination only when denomination is set. Example:
                 // quantity "10" and denomination "USD" produce "10^USD", while quantity alone
                 // produces "10".
-                temp.Append(component);
+                if (temp.Length == 0) temp.Append(component);
                 temp.Append(denomination.ToString(encodingChars, true));
                 dataType.Append(temp);
                 temp = new StringBuilder();
