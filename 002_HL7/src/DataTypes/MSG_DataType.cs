@@ -76,7 +76,7 @@ namespace HL7.DataTypes
                 component = new StringBuilder();
             }
             else {
-                component.Append(componentSeperator);
+                component.Append(string.Empty);
                 result.Append(component);
                 component = new StringBuilder();
             }
