@@ -215,9 +215,9 @@ namespace HL7.DataTypes
         /// </param> 
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // Each piece is assigned by its position in the flat split over all encoding
-            // characters. Empty pieces leave the field null, and positions beyond 10 are ignored.
-            string[] fields = str.Split(encodingChars);
+            // Each piece is assigned by its position in the split over the separator the writer
+            // uses. Empty pieces leave the field null, and positions beyond 10 are ignored.
+            string[] fields = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < fields.Length; i++)
             {
                 if (fields[i] != "")
@@ -275,9 +275,8 @@ namespace HL7.DataTypes
 			}
 			else
 			{
-                // Unlike the other types, a null name does not write its separator immediately. It
-                // waits in val with the other empty slots.
-                val.Append(subCompSeparator);
+                // A null name writes nothing. Its empty slot is marked by the separator that the
+                // next non-null field writes in front of itself.
 			}
 
             if (this.startDateTime != null)
@@ -402,8 +401,8 @@ namespace HL7.DataTypes
 			else
 			{
                 // Pending separators are dropped at the end, so trailing null fields produce no
-                // output. If only room is set to "R", the output is "^^^^^R", where the five
-                // separators stand for name through pointOfCare plus room's own separator. If
+                // output. If only room is set to "R", the output is "^^^^R", where the four
+                // separators stand for startDateTime through pointOfCare plus room's own separator. If
                 // every field is null, the output is empty.
                 val.Append(subCompSeparator);
 			}
