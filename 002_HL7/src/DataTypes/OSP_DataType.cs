@@ -42,18 +42,17 @@ namespace HL7.DataTypes
         }
     
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
-            // Any of the four delimiters ends a piece. For example, "C1^20200101&20200131" gives a
-            // code and both dates.
-            string[] component = str.Split(encodingChars);
+            // Only this level's separator ends a piece. For example, "C1^20200101^20200131" gives
+            // a code and both dates.
+            string[] component = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < component.Length; i++) {
                 // Empty pieces keep their position, so "^^D" leaves the code and start date null
                 // and sets only the stop date. Extra pieces are ignored.
                 if (component[i] != "") {
                     switch (i) {
                         case 0:
-                            // Parts are parsed as subcomponents, so a code that itself contains
-                            // delimiters has already been split here. Only the first piece reaches
-                            // the code.
+                            // Parts are parsed as subcomponents, so a code written with its own
+                            // subcomponents reaches the code whole.
                             occurrenceSpanCode = new CNE_DataType(component[i], encodingChars, true);
                             break;        
                         case 1:
@@ -77,7 +76,6 @@ namespace HL7.DataTypes
                 component = new StringBuilder();
             }
             else {
-                component.Append(componentSeperator);
                 result.Append(component);
                 component = new StringBuilder();
             }
