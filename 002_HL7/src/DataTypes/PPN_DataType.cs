@@ -364,15 +364,16 @@ namespace HL7.DataTypes
         }
 
         /// <summary>
-        /// Splits on all encoding characters and assigns each piece purely by index, 0 to 25.
-        /// Pieces past index 25 are ignored. Because the split also breaks on the subcomponent
-        /// character, an HD value such as assigningAuthority only receives a single piece here. For
-        /// example, "A&amp;B" at position 8 would put "A" at index 8 and "B" at index 9.
+        /// Splits on this level's separator ('&amp;' as a subcomponent, '^' otherwise) and assigns
+        /// each piece purely by index, 0 to 25.
+        /// Pieces past index 25 are ignored. Because the split does not break on the other encoding
+        /// characters, an HD value such as assigningAuthority receives its whole text here. For
+        /// example, "A&amp;B" at position 8 is passed whole to index 8.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
             string[] componentStr;
-            componentStr = str.Split(encodingChars);
+            componentStr = str.Split((isSubComponent) ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < componentStr.Length; i++)
             {
                 // Empty pieces leave their fields null, so "^SMITH" sets only familyName and keeps
