@@ -43,13 +43,14 @@ namespace HL7.DataTypes
 
         #region Methods
         /// <summary>
-        /// Splits on every encoding character at once, not only the component separator, so a CWE
-        /// that contains sub-components shifts the later components to the wrong index. Empty
+        /// Splits only on the separator that DataTypeToString writes ('&amp;' as a sub-component,
+        /// '^' otherwise), so a CWE that contains sub-components stays whole. Empty
         /// pieces leave their property null.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] components = str.Split(encodingChars);
+            char seperator = isSubComponent ? encodingChars[3] : encodingChars[0];
+            string[] components = str.Split(new char[] { seperator });
             for (int index = 0; index < components.Length; index++)
             {
                 if (components[index] != "")
