@@ -117,10 +117,9 @@ namespace HL7.DataTypes
         /// </param> 
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // Splitting on all four encoding characters at once gives a flat list, so the position
-            // of a piece decides which PTA component it fills. Nested parts are not kept whole: a
-            // CWE with its own separators spreads over several positions.
-            string[] fields = str.Split(encodingChars);
+            // Splitting on the separator that the writer uses for this level gives one piece per
+            // PTA component, so nested parts with their own separators are kept whole.
+            string[] fields = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < fields.Length; i++)
             {
                 // Empty pieces are skipped, so an absent component keeps its previous value, which
@@ -168,9 +167,8 @@ namespace HL7.DataTypes
 			}
 			else
 			{
-                // When the first component is null, a separator is written at once, so the output
-                // starts with an empty slot.
-                val.Append(subCompSeparator);
+                // When the first component is null, nothing is written, since the next component
+                // adds its own separator in front of its value.
                 str.Append(val);
                 val = new StringBuilder();
 			}
@@ -213,8 +211,7 @@ namespace HL7.DataTypes
 			else
 			{
                 // All pending separators are flushed here, so a null last component still writes
-                // its slots. With every component null, the result is "^" plus "^^^", giving
-                // "^^^^".
+                // its slots. With every component null, the result is "^^^".
                 val.Append(subCompSeparator);
                 str.Append(val);
                 val = new StringBuilder();
