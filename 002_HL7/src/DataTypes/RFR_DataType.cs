@@ -84,9 +84,9 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            // Split breaks on every character in encodingChars, not only the component separator.
-            // The index i therefore counts pieces separated by any encoding character.
-            String[] splitComponents = str.Split(encodingChars);
+            // Split breaks only on the separator that joins this type's fields: encodingChars[3] in
+            // subcomponent mode, otherwise encodingChars[0]. The index i therefore counts fields.
+            String[] splitComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < splitComponents.Length; i++)
             {
                 // An empty piece leaves its property null. Pieces past index 6 are ignored.
@@ -148,9 +148,8 @@ namespace HL7.DataTypes
             }
             else
             {
-                // Unlike the other fields, a null numericRange commits its separator to the output
-                // at once, so that separator appears even when every other field is null.
-                temp.Append(component);
+                // A null numericRange writes nothing, because it is the first field and has no
+                // separator before it; the next written field supplies its own separator.
                 dataType.Append(temp);
                 temp = new StringBuilder();
             }
