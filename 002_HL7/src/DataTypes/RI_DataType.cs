@@ -47,12 +47,12 @@ namespace HL7.DataTypes
         }
         /// <summary>
         /// Piece 0 becomes repeatPattern and piece 1 explicitTimeInterval. Further pieces and empty
-        /// pieces are ignored. Because the split uses every encoding character, a nested repeat
-        /// pattern that contains separators is broken apart here.
+        /// pieces are ignored. The split uses only the separator for this level, so a nested
+        /// repeat pattern joined by the subcomponent separator stays whole at component level.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] components = str.Split(encodingChars);
+            string[] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int index = 0; index < components.Length; index++)
             {
                 if (components[index] != "")
