@@ -169,13 +169,14 @@ namespace HL7.DataTypes
         }
 
         /// <summary>
-        /// Splits on all encoding characters, so the array index alone maps each piece to one of
+        /// Splits on the separator DataTypeToString writes between fields (index 3 when
+        /// isSubComponent is true, else index 0), so the array index alone maps each piece to one of
         /// the eleven fields, 0 to 10. Pieces past index 10 are ignored.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
             string[] componentStr;
-            componentStr = str.Split(encodingChars);
+            componentStr = str.Split(((isSubComponent) ? encodingChars[3] : encodingChars[0]));
             for (int i = 0; i < componentStr.Length; i++)
             {
                 // An empty piece leaves its field null and does not shift later indexes. "^^3"
