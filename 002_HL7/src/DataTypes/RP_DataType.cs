@@ -36,10 +36,10 @@ namespace HL7.DataTypes {
             DataTypeParser(str, encodingChars, isSubcomponent);
         }
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
-            // The split uses all encoding characters, and parts are matched by position (0
+            // The split uses only this level's separator, and parts are matched by position (0
             // pointer, 1 application id, 2 type, 3 subtype). Empty parts stay null, and a fifth
             // part or beyond is dropped.
-            string[] components = str.Split(encodingChars);
+            string[] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < components.Length; i++) {
                 if (components[i] != "") {
                     if (i == 0)
@@ -66,8 +66,7 @@ namespace HL7.DataTypes {
                 temp.Append(pointer.ToString(encodingChars, true));
                 data.Append(temp);
                 temp = new StringBuilder();
-            } else
-                temp.Append(divider);
+            }
             if (applicationId != null) {
                 temp.Append(divider);
                 temp.Append(applicationId.ToString(encodingChars, true));
