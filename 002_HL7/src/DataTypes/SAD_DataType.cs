@@ -63,7 +63,7 @@ namespace HL7.DataTypes {
                 data.Append(temp);
                 temp = new StringBuilder();
             } else
-                temp.Append(divider);
+                temp = new StringBuilder();
             if (streetName != null) {
                 temp.Append(divider);
                 temp.Append(streetName.ToString(encodingChars, true));
