@@ -53,12 +53,12 @@ namespace HL7.DataTypes
         }
 
 		/// <summary>
-		/// Splits on all encoding characters, so parameterClass only gets the first piece even when
+		/// Splits only on this level's separator, so parameterClass gets its whole text even when
 		/// it has inner parts of its own.
 		/// </summary>
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] strA = str.Split(encodingChars);
+            string[] strA = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < strA.Length; i++)
             {
                 if (strA[i] != "")
@@ -94,9 +94,9 @@ namespace HL7.DataTypes
             }
             if (parameterValue != null)
             {
-                // Pending separators plus this one keep the position. Example: class null and
-                // value "5" gives "^5".
-                strB.Append(sep);
+                // The pending separator, or this one after a present class, keeps the position.
+                // Example: class null and value "5" gives "^5".
+                if (parameterClass != null) strB.Append(sep);
                 strB.Append(parameterValue.ToString(encodingChars, true));
                 str.Append(strB);
                 strB = new StringBuilder();
