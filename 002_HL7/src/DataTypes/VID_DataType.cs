@@ -42,9 +42,9 @@ namespace HL7.DataTypes
         }
     
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
-            // Every delimiter character splits the input, not just the component separator, so
-            // "2.7^X&Y" fills all three parts.
-            string[] component = str.Split(encodingChars);
+            // Only this level's separator splits the input, so "2.7^X&Y" fills versionId and a
+            // two-part internationalizationCode.
+            string[] component = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < component.Length; i++) {
                 // Position counts empty pieces, so "^^Z" sets only internationalVersionId. Pieces
                 // beyond the third are dropped.
@@ -77,7 +77,6 @@ namespace HL7.DataTypes
                 component = new StringBuilder();
             }
             else {
-                component.Append(componentSeperator);
                 result.Append(component);
                 component = new StringBuilder();
             }
