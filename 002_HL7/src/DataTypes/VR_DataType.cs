@@ -70,7 +70,7 @@ namespace HL7.DataTypes
                 component.Append(componentSeperator);
             }
             if (lastDataCodeValue != null) {
-                component.Append(componentSeperator);
+                if (firstDataCodeValue != null) component.Append(componentSeperator);
                 component.Append(this.lastDataCodeValue.ToString(encodingChars, true));
                 result.Append(component);
                 component = new StringBuilder();
