@@ -181,9 +181,9 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            // Split breaks on every character in encodingChars, not only the component separator.
-            // The index i therefore counts pieces separated by any encoding character.
-            String[] splitComponents = str.Split(encodingChars);
+            // Split breaks only on the separator that DataTypeToString joins with, so other
+            // encoding characters stay inside their piece. The index i therefore counts components.
+            String[] splitComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < splitComponents.Length; i++)
             {
                 // An empty piece leaves its property null. DataTypeToString later writes a null
@@ -318,7 +318,9 @@ namespace HL7.DataTypes
                 temp = new StringBuilder();
             }
             else
-                temp.Append(component);
+            {
+                // A null first field adds no separator of its own.
+            }
             if (otherDesignation != null)
             {
                 temp.Append(component);
