@@ -320,10 +320,10 @@ namespace HL7.DataTypes{
         /// Maps each delimited piece to a component by its position, 0 through 24.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
-            // Splits on every encoding character at once, not only the component separator. Any of
-            // the four characters therefore advances the position counter. For example, "A&B^C"
-            // gives three pieces, and C lands at index 2.
-            string[] subcomponents = str.Split(encodingChars);
+            // Splits only on the component separator for this context, the same one that
+            // DataTypeToString writes. Subcomponents and escape sequences stay inside their piece
+            // for the child type. For example, "A&B^C" gives two pieces, and C lands at index 1.
+            string[] subcomponents = str.Split((isSubComponent) ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; (i < subcomponents.Length); i = (i + 1)) {
                 // An empty piece leaves its property untouched, so it stays null on a fresh
                 // instance. Consecutive separators keep later components at their correct
@@ -435,9 +435,8 @@ namespace HL7.DataTypes{
                     tempBuffer = new System.Text.StringBuilder();
                 }
                 else {
-                    // A deferred separator for the absent component. It is only emitted if a later
-                    // component turns up.
-                    tempBuffer.Append(componentSeparator);
+                    // The first component has no leading separator, so nothing is deferred for it.
+                    // The next present component's own separator keeps it at its position.
                 }
                 if ((this.familyName != null)) {
                     // The leading separator, together with any pending separators already in
