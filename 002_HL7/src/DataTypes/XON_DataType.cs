@@ -103,9 +103,9 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            // Split breaks on every character in encodingChars, not only the component separator.
-            // The index i therefore counts pieces separated by any encoding character.
-            String[] splitComponents = str.Split(encodingChars);
+            // Split breaks only on the component separator, or on encodingChars[3] in subcomponent mode.
+            // The index i therefore counts pieces separated by that one character.
+            String[] splitComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < splitComponents.Length; i++)
             {
                 // An empty piece leaves its property null. DataTypeToString later writes a null
@@ -187,8 +187,6 @@ namespace HL7.DataTypes
                 // appended twice.
                 temp = new StringBuilder();
             }
-            else
-                temp.Append(component);
             if (organizationNameTypeCode != null)
             {
                 temp.Append(component);
