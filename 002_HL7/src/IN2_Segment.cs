@@ -191,8 +191,8 @@ namespace HL7
 		protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
 		{
 			// The lists collect values for the repeating fields and become arrays at the end. Each
-			// position is visited once, so every list gets at most one entry. That entry is built
-			// from the whole field text, including any repetition separators inside it.
+			// position is visited once, and its text is split on the repetition separator so
+			// every repetition becomes its own entry.
 			List<CX_DataType> insuredSEmployeeIdList = new List<CX_DataType>();
 			List<XCN_DataType> insuredSEmployerSNameAndIdList = new List<XCN_DataType>();
 			List<CWE_DataType> mailClaimPartyList = new List<CWE_DataType>();
@@ -238,23 +238,23 @@ namespace HL7
 					// every later field onto the wrong property, and the write order in
 					// SegmentToString must change to match.
 					if (i == 0)
-						insuredSEmployeeIdList.Add( new CX_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSEmployeeIdList.Add( new CX_DataType(rep, encodingChars, false));
 					else if (i == 1)
 						insuredSSocialSecurityNumber= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 2)
-						insuredSEmployerSNameAndIdList.Add( new XCN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSEmployerSNameAndIdList.Add( new XCN_DataType(rep, encodingChars, false));
 					else if (i == 3)
 						employerInformationData= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 4)
-						mailClaimPartyList.Add( new CWE_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) mailClaimPartyList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 5)
 						medicareHealthInsCardNumber= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 6)
-						medicaidCaseNameList.Add( new XPN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) medicaidCaseNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 7)
 						medicaidCaseNumber= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 8)
-						militarySponsorNameList.Add( new XPN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) militarySponsorNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 9)
 						militaryIdNumber= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 10)
@@ -280,29 +280,29 @@ namespace HL7
 					else if (i == 20)
 						bloodDeductible= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 21)
-						specialCoverageApprovalNameList.Add( new XPN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) specialCoverageApprovalNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 22)
 						specialCoverageApprovalTitle= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 23)
-						nonCoveredInsuranceCodeList.Add( new CWE_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) nonCoveredInsuranceCodeList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 24)
-						payorIdList.Add( new CX_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) payorIdList.Add( new CX_DataType(rep, encodingChars, false));
 					else if (i == 25)
-						payorSubscriberIdList.Add( new CX_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) payorSubscriberIdList.Add( new CX_DataType(rep, encodingChars, false));
 					else if (i == 26)
 						eligibilitySource= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 27)
-						roomCoverageTypeAmountList.Add( new RMC_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) roomCoverageTypeAmountList.Add( new RMC_DataType(rep, encodingChars, false));
 					else if (i == 28)
-						policyTypeAmountList.Add( new PTA_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) policyTypeAmountList.Add( new PTA_DataType(rep, encodingChars, false));
 					else if (i == 29)
 						dailyDeductible= new DDI_DataType(sA[i], encodingChars, false);
 					else if (i == 30)
 						livingDependency= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 31)
-						ambulatoryStatusList.Add( new CWE_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) ambulatoryStatusList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 32)
-						citizenshipList.Add( new CWE_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) citizenshipList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 33)
 						primaryLanguage= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 34)
@@ -316,13 +316,13 @@ namespace HL7
 					else if (i == 38)
 						religion= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 39)
-						motherSMaidenNameList.Add( new XPN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) motherSMaidenNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 40)
 						nationality= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 41)
-						ethnicGroupList.Add( new CWE_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) ethnicGroupList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 42)
-						maritalStatusList.Add( new CWE_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) maritalStatusList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 43)
 						insuredSEmploymentStartDate= new DT_DataType(sA[i], encodingChars, false);
 					else if (i == 44)
@@ -334,25 +334,25 @@ namespace HL7
 					else if (i == 47)
 						jobStatus= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 48)
-						employerContactPersonNameList.Add( new XPN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) employerContactPersonNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 49)
-						employerContactPersonPhoneNumberList.Add( new XTN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) employerContactPersonPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
 					else if (i == 50)
 						employerContactReason= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 51)
-						insuredSContactPersonSNameList.Add( new XPN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSContactPersonSNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 52)
-						insuredSContactPersonPhoneNumberList.Add( new XTN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSContactPersonPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
 					else if (i == 53)
-						insuredSContactPersonReasonList.Add( new CWE_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSContactPersonReasonList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 54)
 						relationshipToThePatientStartDate= new DT_DataType(sA[i], encodingChars, false);
 					else if (i == 55)
-						relationshipToThePatientStopDateList.Add( new DT_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) relationshipToThePatientStopDateList.Add( new DT_DataType(rep, encodingChars, false));
 					else if (i == 56)
 						insuranceCoContactReason= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 57)
-						insuranceCoContactPhoneNumberList.Add( new XTN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) insuranceCoContactPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
 					else if (i == 58)
 						policyScope= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 59)
@@ -362,9 +362,9 @@ namespace HL7
 					else if (i == 61)
 						guarantorSRelationshipToInsured= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 62)
-						insuredSPhoneNumberHomeList.Add( new XTN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSPhoneNumberHomeList.Add( new XTN_DataType(rep, encodingChars, false));
 					else if (i == 63)
-						insuredSEmployerPhoneNumberList.Add( new XTN_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSEmployerPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
 					else if (i == 64)
 						militaryHandicappedProgram= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 65)
@@ -374,11 +374,11 @@ namespace HL7
 					else if (i == 67)
 						stoplossLimitFlag= new ID_DataType(sA[i], encodingChars, false);
 					else if (i == 68)
-						insuredOrganizationNameAndIdList.Add( new XON_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) insuredOrganizationNameAndIdList.Add( new XON_DataType(rep, encodingChars, false));
 					else if (i == 69)
-						insuredEmployerOrganizationNameAndIdList.Add( new XON_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) insuredEmployerOrganizationNameAndIdList.Add( new XON_DataType(rep, encodingChars, false));
 					else if (i == 70)
-						raceList.Add( new CWE_DataType(sA[i], encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[1])) raceList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 71)
 						patientSRelationshipToInsured= new CWE_DataType(sA[i], encodingChars, false);
 				}
