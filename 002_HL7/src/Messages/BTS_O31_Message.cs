@@ -42,7 +42,7 @@ namespace HL7.Messages {
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars) {
             int i = 1;
             // Substring(0, 3) assumes every segment inspected has at least three characters.
-            string name = segments[i].Substring(0, 3);
+            string name = i < segments.Length ? segments[i].Substring(0, 3) : "";
             List<SFT_Segment> sFTs = new List<SFT_Segment>();
             List<NTE_Segment> NTEs = new List<NTE_Segment>();
             while (name == "SFT") {
