@@ -529,7 +529,8 @@ namespace HL7.DataTypes
             }
             if(sequencing != null)
             {
-                tempmsg.Append(divChar);
+                if(sortByField != null)
+                    tempmsg.Append(divChar);
                 tempmsg.Append(sequencing.ToString(encodingChars,true));
                 message.Append(tempmsg);
                 tempmsg = new StringBuilder();
@@ -610,7 +611,8 @@ namespace HL7.DataTypes
             }
             if(occurrenceDate != null)
             {
-                tempmsg.Append(divChar);
+                if(occurrenceCode != null)
+                    tempmsg.Append(divChar);
                 tempmsg.Append(occurrenceDate.ToString(encodingChars,true));
                 message.Append(tempmsg);
                 tempmsg = new StringBuilder();
