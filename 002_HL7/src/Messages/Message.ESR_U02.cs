@@ -38,14 +38,14 @@ namespace HL7.Messages
             MessageParser(message);
         }
         /// <summary>
-        /// Index 0 is assumed to be MSH. A message that has only MSH throws when index 1 is read.
+        /// Index 0 is assumed to be MSH. A message that has only MSH yields no further segments.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int i = 1;
             // Segments shorter than three characters throw. The CR/LF split yields empty entries
-            // for CRLF text.
-            string seg = segments[i].Substring(0, 3);
+            // for CRLF text, which MessageParser drops.
+            string seg = i < segments.Length ? segments[i].Substring(0, 3) : "";
             List<SFT_Segment> isoftwareSegment = new List<SFT_Segment>();
             // The property comment says at most 8 SFT segments, but this loop accepts any number.
             while (seg == "SFT")
