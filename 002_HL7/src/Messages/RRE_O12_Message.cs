@@ -45,7 +45,7 @@ namespace HL7.Messages
         public RRE_O12_Message(string message)
         {
             // Splitting on both CR and LF means a CRLF pair leaves an empty string between
-            // segments, and Substring(0, 3) on that entry would throw if the parser reaches it.
+            // segments, which MessageParser drops before the parser reaches it.
             this.MessageParser(message.Split(new char[] { '\r', '\n' }));
         }
         public RRE_O12_Message(string[] message)
@@ -57,11 +57,11 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Index 0 is the MSH header, so the body starts at 1; a message with only a header
-            // line throws here because segments[1] does not exist.
+            // line gets an empty name here, so every group stays empty.
             int position = 1;
                         // Every segment line is assumed to be at least three characters; a shorter
                         // line makes Substring throw.
-                        string segmentName = segments[position].Substring(0, 3);
+                        string segmentName = position < segments.Length ? segments[position].Substring(0, 3) : "";
             
             List<ERR_Segment> tempError = new List<ERR_Segment>();
             List<SFT_Segment> tempSoftware = new List<SFT_Segment>();
