@@ -253,14 +253,15 @@ namespace HL7.Segments
 		                        break;
 		                    case 3: adjustmentCategory = new CWE_DataType(splitSegment[cnt], encodingChars, false);
 		                        break;
-		                    // Each non-empty value at this position is added as one amount;
-		                    // repetitions are not split on '~' here, so this list only ever gets
-		                    // one entry per call.
-		                    case 4: adjAMount.Add(new CP_DataType(splitSegment[cnt], encodingChars, false));
+		                    // The value at this position is split on the repetition character and
+		                    // each repetition is added as one amount.
+		                    case 4: foreach (string rep in splitSegment[cnt].Split(encodingChars[1]))
+		                                adjAMount.Add(new CP_DataType(rep, encodingChars, false));
 		                        break;
 		                    case 5: adjustmentQuantity = new CQ_DataType(splitSegment[cnt], encodingChars, false);
 		                        break;
-		                    case 6: adjReasonCode.Add(new CWE_DataType(splitSegment[cnt], encodingChars, false));
+		                    case 6: foreach (string rep in splitSegment[cnt].Split(encodingChars[1]))
+		                                adjReasonCode.Add(new CWE_DataType(rep, encodingChars, false));
 		                        break;
 		                    case 7: adjustmentDescription = new ST_DataType(splitSegment[cnt], encodingChars, false);
 		                        break;
