@@ -51,9 +51,9 @@ namespace HL7.Segments
                     if (i == 0) this.setIdAff = new HL7.DataTypes.SI_DataType(strArr[i], encodingChars);
                     if (i == 1) this.professionalOrganization = new HL7.DataTypes.XON_DataType(strArr[i], encodingChars);
                     if (i == 2) this.professionalOrganizationAddress = new HL7.DataTypes.XAD_DataType(strArr[i], encodingChars);
-                    // Each occurrence of field index 3 adds one DR built from the whole field
-                    // text.
-                    if (i == 3) professionalOrganizationAffiliationDateRange__list.Add(new HL7.DataTypes.DR_DataType(strArr[i], encodingChars));
+                    // Field index 3 adds one DR per repetition, split on the repetition
+                    // separator.
+                    if (i == 3) foreach (string rep in strArr[i].Split(encodingChars[1])) professionalOrganizationAffiliationDateRange__list.Add(new HL7.DataTypes.DR_DataType(rep, encodingChars));
                     if (i == 4) this.professionalAffiliationAdditionalInformation = new HL7.DataTypes.ST_DataType(strArr[i], encodingChars);
                 }
             }
@@ -73,7 +73,7 @@ namespace HL7.Segments
             sb.Append("AFF" + delimiter);
 
             if (setIdAff != null) { strFt.Append(setIdAff.ToString(encodingChars)); sb.Append(strFt); strFt = new StringBuilder(); } 
-            else { strFt.Append(fieldSeperator); sb.Append(strFt); strFt = new StringBuilder(); }
+            else { sb.Append(strFt); strFt = new StringBuilder(); }
             
 
             if (professionalOrganization != null) { strFt.Append(fieldSeperator); strFt.Append(professionalOrganization.ToString(encodingChars)); sb.Append(strFt); strFt = new StringBuilder(); }
