@@ -158,9 +158,9 @@ namespace HL7.Segments
                         case 1: segmentActionCode = new ID_DataType(strArr[i],encodingChars); break;
                         case 2: resourceId = new CWE_DataType(strArr[i],encodingChars); break;
                         case 3: resourceType = new CWE_DataType(strArr[i],encodingChars); break;
-                        // The whole field text becomes one CWE value, so the list gets at most one
-                        // element per parse.
-                        case 4: list_resourceGroup.Add(new CWE_DataType(strArr[i],encodingChars)); break;
+                        // The field text is split on the repetition separator, and each repetition
+                        // becomes one CWE value in the list.
+                        case 4: foreach (string strRep in strArr[i].Split(encodingChars[1])) list_resourceGroup.Add(new CWE_DataType(strRep,encodingChars)); break;
                         case 5: resourceQuantity = new NM_DataType(strArr[i],encodingChars); break;
                         case 6: resourceQuantityUnits = new CNE_DataType(strArr[i],encodingChars); break;
                         case 7: startDateTime = new DTM_DataType(strArr[i],encodingChars); break;
@@ -198,8 +198,7 @@ namespace HL7.Segments
             }
             else
             {
-                // An absent AIG-1 is written at once rather than held in strBld.
-                strBld.Append(delims);
+                // An absent AIG-1 adds nothing, since the header already holds its separator.
                 strRtn.Append(strBld); strBld = new StringBuilder();
             }
 
