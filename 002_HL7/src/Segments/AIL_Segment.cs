@@ -203,7 +203,8 @@ namespace HL7.Segments
                         segmentActionCode = new ID_DataType(sF[i], encodingChars);
 
                     else if (i == 2)
-                        _locationResourceIdList.Add(new PL_DataType(sF[i], encodingChars));
+                        foreach (string rep in sF[i].Split(encodingChars[1]))
+                            _locationResourceIdList.Add(new PL_DataType(rep, encodingChars));
 
                     else if (i == 3)
                         locationTypeAil = new CWE_DataType(sF[i], encodingChars);
@@ -234,8 +235,8 @@ namespace HL7.Segments
 
                 }//end if 
             }//end for
-            // Only one PL value is ever added, even when the field carries repeats, so this array
-            // holds at most one element after parsing.
+            // One PL value is added for each repeat in the field, so this array holds every
+            // location after parsing.
             locationResourceId = _locationResourceIdList.ToArray();
         }//end Parser
 
