@@ -155,7 +155,7 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars){
             // Collects the Personnel Resource ID values before they are stored in the array
-            // property. Field 2 is added as a single XCN element.
+            // property. Each repetition of field 2 is added as its own XCN element.
             List<HL7.DataTypes.XCN_DataType> lcwu = new List<HL7.DataTypes.XCN_DataType>();
             // Index 0 here is the first field after the segment name, so i matches the field
             // number minus one. For example, "AIP|1|A" gives fields[0] = "1" and fields[1] = "A".
@@ -170,7 +170,9 @@ namespace HL7.Segments
                     } else  if(i == 1) {
                         this.segmentActionCode = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
                     } else  if(i == 2) {
-                        lcwu.Add(new HL7.DataTypes.XCN_DataType(fields[i], encodingChars, false));
+                        foreach(string rep in fields[i].Split(encodingChars[1])) {
+                            lcwu.Add(new HL7.DataTypes.XCN_DataType(rep, encodingChars, false));
+                        }
                     } else  if(i == 3) {
                         this.resourceType = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     } else  if(i == 4) {
@@ -217,8 +219,7 @@ namespace HL7.Segments
                 sb.Append(segFields);
                 segFields = new StringBuilder();
             } else {
-                segFields.Append(fs);
-                sb.Append(segFields);
+                // Field 2 supplies its own leading separator, so nothing is queued here.
                 segFields = new StringBuilder();
             }
             
