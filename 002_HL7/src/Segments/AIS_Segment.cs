@@ -130,8 +130,8 @@ namespace HL7.Segments
                         case 7: this.durationUnits=new HL7.DataTypes.CNE_DataType(fields[i],encodingChars, false); break;
                         case 8: this.allowSubstitutionCode=new HL7.DataTypes.CWE_DataType(fields[i],encodingChars, false); break;
                         case 9: this.fillerStatusCode=new HL7.DataTypes.CWE_DataType(fields[i],encodingChars, false); break;
-                        case 10: _placerSupplementalServiceInformation.Add(new HL7.DataTypes.CWE_DataType(fields[i],encodingChars, false)); break;
-                        case 11: _fillerSupplementalServiceInformation.Add(new HL7.DataTypes.CWE_DataType(fields[i],encodingChars, false)); break;
+                        case 10: foreach(string rep in fields[i].Split(encodingChars[1])) _placerSupplementalServiceInformation.Add(new HL7.DataTypes.CWE_DataType(rep,encodingChars, false)); break;
+                        case 11: foreach(string rep in fields[i].Split(encodingChars[1])) _fillerSupplementalServiceInformation.Add(new HL7.DataTypes.CWE_DataType(rep,encodingChars, false)); break;
                     }
                 }
             }
@@ -146,11 +146,12 @@ namespace HL7.Segments
             System.Text.StringBuilder segmentStr = new System.Text.StringBuilder();
             System.Text.StringBuilder helpStr = new System.Text.StringBuilder();
             char tempFieldSeperator = fieldSeperator;
-            // The name and the first separator come first. setIdAis is appended with no separator
+            // The name comes first. Each field, setIdAis included, writes its own separator
             // in front.
-            segmentStr.Append("AIS"+tempFieldSeperator);
+            segmentStr.Append("AIS");
             if(this.setIdAis!=null)
             {
+                helpStr.Append(tempFieldSeperator);
                 helpStr.Append(this.setIdAis.ToString(encodingChars, false));
                 segmentStr.Append(helpStr);
                 helpStr = new System.Text.StringBuilder();
