@@ -142,7 +142,8 @@ namespace HL7.Segments
                     else if (fieldNo == 3)
                         this.allergySeverityCode = new CWE_DataType(fields[fieldNo], encodingChars, false);
                     else if (fieldNo == 4)
-                        tempAllergyReactionCode.Add(new ST_DataType(fields[fieldNo], encodingChars, false));
+                        foreach (string rep in fields[fieldNo].Split(encodingChars[1]))
+                            tempAllergyReactionCode.Add(new ST_DataType(rep, encodingChars, false));
                     else if (fieldNo == 5)
                         this.identificationDate = fields[fieldNo];
                 }
@@ -176,7 +177,6 @@ namespace HL7.Segments
             }
             else
             {
-                sb1.Append(fs);
                 sb.Append(sb1);
                 sb1 = new StringBuilder();
             }
