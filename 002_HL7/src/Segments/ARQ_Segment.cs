@@ -233,9 +233,8 @@ namespace HL7.Segments
     /// </summary>
     protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
     {
-      // One list per repeatable field. Each list gets at most one entry per parse, because the
-      // line is split only on the field separator. The whole field text, repetition separators
-      // included, goes to a single constructor.
+      // One list per repeatable field. The field text is split on the repetition separator,
+      // encodingChars[1], and each repetition goes to its own constructor and list entry.
       List<DR_DataType> cntrl0 = new List<DR_DataType>();
       List<XCN_DataType> cntrl1 = new List<XCN_DataType>();
       List<XTN_DataType> cntrl2 = new List<XTN_DataType>();
@@ -274,7 +273,7 @@ namespace HL7.Segments
           else if (i == 9)
             appointmentDurationUnits = new CNE_DataType(values[i], encodingChars, false);
           else if (i == 10)
-            cntrl0.Add(new DR_DataType(values[i], encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) cntrl0.Add(new DR_DataType(rep, encodingChars, false));
           else if (i == 11)
             priorityArq = new ST_DataType(values[i], encodingChars, false);
           else if (i == 12)
@@ -282,17 +281,17 @@ namespace HL7.Segments
           else if (i == 13)
             repeatingIntervalDuration = new ST_DataType(values[i], encodingChars, false);
           else if (i == 14)
-            cntrl1.Add(new XCN_DataType(values[i], encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) cntrl1.Add(new XCN_DataType(rep, encodingChars, false));
           else if (i == 15)
-            cntrl2.Add(new XTN_DataType(values[i], encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) cntrl2.Add(new XTN_DataType(rep, encodingChars, false));
           else if (i == 16)
-            cntrl3.Add(new XAD_DataType(values[i], encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) cntrl3.Add(new XAD_DataType(rep, encodingChars, false));
           else if (i == 17)
             placerContactLocation = new PL_DataType(values[i], encodingChars, false);
           else if (i == 18)
-            cntrl4.Add(new XCN_DataType(values[i], encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) cntrl4.Add(new XCN_DataType(rep, encodingChars, false));
           else if (i == 19)
-            cntrl5.Add(new XTN_DataType(values[i], encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) cntrl5.Add(new XTN_DataType(rep, encodingChars, false));
           else if (i == 20)
             enteredByLocation = new PL_DataType(values[i], encodingChars, false);
           else if (i == 21)
@@ -300,9 +299,9 @@ namespace HL7.Segments
           else if (i == 22)
             parentFillerAppointmentId = new EI_DataType(values[i], encodingChars, false);
           else if (i == 23)
-            cntrl6.Add(new EI_DataType(values[i], encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) cntrl6.Add(new EI_DataType(rep, encodingChars, false));
           else if (i == 24)
-            cntrl7.Add(new EI_DataType(values[i], encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) cntrl7.Add(new EI_DataType(rep, encodingChars, false));
         }
       }
       // The array properties are always reassigned here, so after a parse they are never null. A
