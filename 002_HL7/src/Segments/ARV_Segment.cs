@@ -110,15 +110,21 @@ namespace HL7.Segments
                             {
                                 if ((i == 3))
                                 {
-                                    // Each repeating field adds at most one entry per parse,
-                                    // holding the whole field text.
-                                    accessRestrictionReasonList.Add(new CWE_DataType(segarr[i], encodingChars, false));
+                                    // Each repeating field adds one entry per repetition,
+                                    // split on the repetition character.
+                                    foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                    {
+                                        accessRestrictionReasonList.Add(new CWE_DataType(rep, encodingChars, false));
+                                    }
                                 }
                                 else
                                 {
                                     if ((i == 4))
                                     {
-                                        specialInstructionsList.Add(new ST_DataType(segarr[i], encodingChars, false));
+                                        foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                        {
+                                            specialInstructionsList.Add(new ST_DataType(rep, encodingChars, false));
+                                        }
                                     }
                                     else
                                     {
