@@ -270,8 +270,8 @@ namespace HL7.Segments
             {
                 if (strArr[i] != "")
                 {
-                    // A repeating field's whole text, including any repetition characters, becomes
-                    // a single element.
+                    // A repeating field's text is split at the repetition character, and each
+                    // repetition becomes its own element.
                     if (i == 0)
                         authorizingPayorPlanId = new CWE_DataType(strArr[i], encodingChars);
                     else if (i == 1)
@@ -293,9 +293,11 @@ namespace HL7.Segments
                     else if (i == 9)
                         processDate = new DTM_DataType(strArr[i], encodingChars);
                     else if (i == 10)
-                        temp0054.Add(new CWE_DataType(strArr[i], encodingChars));
+                        foreach (string rep in strArr[i].Split(encodingChars[1]))
+                            temp0054.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 11)
-                        temp0055.Add(new CWE_DataType(strArr[i], encodingChars));
+                        foreach (string rep in strArr[i].Split(encodingChars[1]))
+                            temp0055.Add(new CWE_DataType(rep, encodingChars));
                 }
             }
             // These overwrite any arrays set before parsing, even with empty arrays.
