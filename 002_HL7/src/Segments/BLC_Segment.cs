@@ -69,7 +69,7 @@ namespace HL7.Segments
 			}
 			if (bloodAmount != null)
 			{
-				bldStr.Append(CurrentSegmentFormat);
+				if (bldStr.Length == 0) bldStr.Append(CurrentSegmentFormat);
 				bldStr.Append(bloodAmount.ToString(encodingChars));
 				segmentString.Append(bldStr);
 				bldStr = new StringBuilder();
