@@ -156,8 +156,8 @@ namespace HL7.Segments
 			List<CWE_DataType> units = new List<CWE_DataType>();
 			List<CWE_DataType> indicationsForUse = new List<CWE_DataType>();
 			List<ID_DataType> informedConsentIndicators = new List<ID_DataType>();
-			// The split uses only the field separator. Each list therefore gets at most one entry
-			// per parse, and that entry receives the whole field text, '~' repeats included.
+			// The split uses only the field separator. Repeating fields are then split on the
+			// repetition character, and each repetition becomes its own entry.
 			string[] split = RemoveSegHeadAndSplit(str, fieldSeperator);
 			for(int i = 0; i < split.Length; i++)
 			{
@@ -169,10 +169,12 @@ namespace HL7.Segments
 							setIdBpo = new SI_DataType(split[i], encodingChars, false);	
 							break;
 						case 1:
-							universalServiceIdentifiers.Add(new CWE_DataType(split[i], encodingChars, false));	
+							foreach(string rep in split[i].Split(encodingChars[1]))
+								universalServiceIdentifiers.Add(new CWE_DataType(rep, encodingChars, false));
 							break;
 						case 2:
-							processingRequirements.Add(new CWE_DataType(split[i], encodingChars, false));	
+							foreach(string rep in split[i].Split(encodingChars[1]))
+								processingRequirements.Add(new CWE_DataType(rep, encodingChars, false));
 							break;
 						case 3:
 							bpQuantity = new NM_DataType(split[i], encodingChars, false);	
@@ -181,7 +183,8 @@ namespace HL7.Segments
 							bpAmount = new NM_DataType(split[i], encodingChars, false);	
 							break;
 						case 5:
-							units.Add(new CWE_DataType(split[i], encodingChars, false));	
+							foreach(string rep in split[i].Split(encodingChars[1]))
+								units.Add(new CWE_DataType(rep, encodingChars, false));
 							break;
 						case 6:
 							bpIntendedUseDateTime = new DTM_DataType(split[i], encodingChars, false);	
@@ -202,10 +205,12 @@ namespace HL7.Segments
 							bpRequestedDispenseToAddress = new XAD_DataType(split[i], encodingChars, false);	
 							break;
 						case 12:
-							indicationsForUse.Add(new CWE_DataType(split[i], encodingChars, false));	
+							foreach(string rep in split[i].Split(encodingChars[1]))
+								indicationsForUse.Add(new CWE_DataType(rep, encodingChars, false));
 							break;
 						case 13:
-							informedConsentIndicators.Add(new ID_DataType(split[i], encodingChars, false));	
+							foreach(string rep in split[i].Split(encodingChars[1]))
+								informedConsentIndicators.Add(new ID_DataType(rep, encodingChars, false));
 							break;
 					}
 				}
@@ -243,7 +248,6 @@ namespace HL7.Segments
 			}
 			else
 			{
-				segstring.Append(fs);
 				returnString.Append(segstring);
 				segstring = new StringBuilder();
 			}
