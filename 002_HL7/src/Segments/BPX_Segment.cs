@@ -252,9 +252,8 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            // Collects the special testing values. Each non-empty field 11 adds exactly one item
-            // built from the whole field text, so this list holds zero or one entries after
-            // parsing.
+            // Collects the special testing values. A non-empty field 11 adds one item for each
+            // repetition, split on encodingChars[1].
             System.Collections.Generic.List<CNE_DataType> tmp_bcSpecialTesting = new System.Collections.Generic.List<CNE_DataType>();
             string[] fields = RemoveSegHeadAndSplit(str, fieldSeperator);
             for (int i = 0; i < fields.Length; i++)
@@ -272,7 +271,7 @@ namespace HL7.Segments
                     else if (i == 8) cpManufacturer = new XON_DataType(fields[i], encodingChars);
                     else if (i == 9) cpLotNumber = new EI_DataType(fields[i], encodingChars);
                     else if (i == 10) bpBloodGroup = new CNE_DataType(fields[i], encodingChars);
-                    else if (i == 11) tmp_bcSpecialTesting.Add(new CNE_DataType(fields[i], encodingChars));
+                    else if (i == 11) foreach (string rep in fields[i].Split(encodingChars[1])) tmp_bcSpecialTesting.Add(new CNE_DataType(rep, encodingChars));
                     else if (i == 12) bpExpirationDateTime = new DTM_DataType(fields[i], encodingChars);
                     else if (i == 13) bpQuantity = new NM_DataType(fields[i], encodingChars);
                     else if (i == 14) bpAmount = new NM_DataType(fields[i], encodingChars);
@@ -313,8 +312,7 @@ namespace HL7.Segments
             }
             else
             {
-                // A null set ID still emits a separator here, right after the "BPX|" header.
-                sb.Append(c);
+                // A null set ID writes nothing here; the "BPX|" header already holds its position.
                 ret.Append(sb);
                 sb = new StringBuilder();
             }
