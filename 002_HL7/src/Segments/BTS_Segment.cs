@@ -77,7 +77,7 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            // The split uses the field separator only, so this list gets at most one total.
+            // BTS-3 is split again on the repetition character, so this list can hold several totals.
             List<NM_DataType> temp = new List<NM_DataType>();
             string[] tempStr = base.RemoveSegHeadAndSplit(str, fieldSeperator);
             for (int i = 0; i < tempStr.Length; i++)
@@ -89,7 +89,8 @@ namespace HL7.Segments
                     else if (i == 1)
                         this.batchComment = new ST_DataType(tempStr[i], encodingChars, false);
                     else if (i == 2)
-                        temp.Add(new NM_DataType(tempStr[i], encodingChars, false));
+                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                            temp.Add(new NM_DataType(rep, encodingChars, false));
                 }
             }
             // BTS-3 is always assigned, so it is an empty array rather than null after parsing.
@@ -119,7 +120,7 @@ namespace HL7.Segments
             }
             else
             {
-                tempStr.Append(fs);
+                // BTS-1's separator was already written after "BTS".
             }
             //2. Batch Comment O B/Y ST 80
             if (this.batchComment != null)
