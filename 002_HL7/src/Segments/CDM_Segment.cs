@@ -158,8 +158,8 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            // One list per repeating field (CDM-2, 6, 7, 9, 11, 12). The line is split only on the
-            // field separator, so each list receives at most one element.
+            // One list per repeating field (CDM-2, 6, 7, 9, 11, 12). Each field is split again on
+            // the repetition character, so each list receives one element per repetition.
             List<CWE_DataType> temp1 = new List<CWE_DataType>();
             List<CWE_DataType> temp2 = new List<CWE_DataType>();
             List<CNE_DataType> temp3 = new List<CNE_DataType>();
@@ -176,7 +176,8 @@ namespace HL7.Segments
                     if (i == 0)
                         this.primaryKeyValueCdm = new CWE_DataType(tempStr[i], encodingChars, false);
                     else if (i == 1)
-                        temp1.Add(new CWE_DataType(tempStr[i], encodingChars, false));
+                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                            temp1.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 2)
                         this.chargeDescriptionShort = new ST_DataType(tempStr[i], encodingChars, false);
                     else if (i == 3)
@@ -184,19 +185,24 @@ namespace HL7.Segments
                     else if (i == 4)
                         this.descriptionOverrideIndicator = new CWE_DataType(tempStr[i], encodingChars, false);
                     else if (i == 5)
-                        temp2.Add(new CWE_DataType(tempStr[i], encodingChars, false));
+                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                            temp2.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 6)
-                        temp3.Add(new CNE_DataType(tempStr[i], encodingChars, false));
+                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                            temp3.Add(new CNE_DataType(rep, encodingChars, false));
                     else if (i == 7)
                         this.activeInactiveFlag = new ID_DataType(tempStr[i], encodingChars, false);
                     else if (i == 8)
-                        temp4.Add(new CWE_DataType(tempStr[i], encodingChars, false));
+                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                            temp4.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 9)
                         this.resourceLoad = new NM_DataType(tempStr[i], encodingChars, false);
                     else if (i == 10)
-                        temp5.Add(new CX_DataType(tempStr[i], encodingChars, false));
+                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                            temp5.Add(new CX_DataType(rep, encodingChars, false));
                     else if (i == 11)
-                        temp6.Add(new XON_DataType(tempStr[i], encodingChars, false));
+                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                            temp6.Add(new XON_DataType(rep, encodingChars, false));
                     else if (i == 12)
                         this.roomFeeIndicator = new ID_DataType(tempStr[i], encodingChars, false);
                 }
@@ -235,8 +241,6 @@ namespace HL7.Segments
             }
             else
             {
-                tempStr.Append(fs);
-                str.Append(tempStr);
                 tempStr = new StringBuilder();
             }
             //2. Charge Code Alias R Y 1651 0132 
