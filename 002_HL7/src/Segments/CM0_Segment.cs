@@ -202,11 +202,13 @@ namespace HL7.Segments
                     else if (i == 1)
                         this.sponsorStudyId = new EI_DataType(arrData[i], encodingChars, false);
                     else if (i == 2)
-                        _alternateStudyIdList.Add(new EI_DataType(arrData[i], encodingChars, false));
+                        foreach (string rep in arrData[i].Split(encodingChars[1]))
+                            _alternateStudyIdList.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 3)
                         this.titleOfStudy = new ST_DataType(arrData[i], encodingChars, false);
                     else if (i == 4)
-                        _chairmanOfStudyList.Add(new XCN_DataType(arrData[i], encodingChars, false));
+                        foreach (string rep in arrData[i].Split(encodingChars[1]))
+                            _chairmanOfStudyList.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 5)
                         this.lastIrbApprovalDate = new DT_DataType(arrData[i], encodingChars, false);
                     else if (i == 6)
@@ -214,11 +216,13 @@ namespace HL7.Segments
                     else if (i == 7)
                         this.lastAccrualDate = new DT_DataType(arrData[i], encodingChars, false);
                     else if (i == 8)
-                        _contactForStudyList.Add(new XCN_DataType(arrData[i], encodingChars, false));
+                        foreach (string rep in arrData[i].Split(encodingChars[1]))
+                            _contactForStudyList.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 9)
                         this.contactSTelephoneNumber = new XTN_DataType(arrData[i], encodingChars, false);
                     else if (i == 10)
-                        _contactSAddressList.Add(new XAD_DataType(arrData[i], encodingChars, false));
+                        foreach (string rep in arrData[i].Split(encodingChars[1]))
+                            _contactSAddressList.Add(new XAD_DataType(rep, encodingChars, false));
                 }
             }
 
