@@ -109,7 +109,7 @@ namespace HL7.Segments
         /// <returns>"CM1" Segment String</returns>
         protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
         {
-            // In this segment every absent field writes its separator immediately rather than
+            // In this segment every absent field after the first writes its separator immediately rather than
             // deferring it. The output therefore always contains a separator position for each of
             // the three fields, trailing ones included.
             StringBuilder commonStr = new StringBuilder();
@@ -124,9 +124,9 @@ namespace HL7.Segments
             }
             else
             {
-                // When Set ID is absent, one separator is written. It stands for the empty first
-                // field, and the next field then adds its own leading separator.
-                fieldValueStr.Append(c);
+                // When Set ID is absent, nothing is written. The separator after the segment name
+                // already stands for the empty first field, and the next field then adds its own leading separator.
+                fieldValueStr.Append(string.Empty);
                 commonStr.Append(fieldValueStr);
                 fieldValueStr = new StringBuilder();
             }
