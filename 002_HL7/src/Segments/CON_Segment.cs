@@ -229,9 +229,8 @@ namespace HL7.Segments
 		/// <param name="encodingChars">The encoding charecters</param>
 		protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
 		{
-			// One list per repeating field. Each list gets at most one entry, because each index
-			// is visited only once per pass. That single entry is the whole field text, still
-			// holding any repetition separators, handed to the element constructor.
+			// One list per repeating field. The field text is split on the repetition separator
+			// and each repetition is handed to the element constructor as its own entry.
 			var cTextTmp = new List<DataTypes.FT_DataType>();
 			var scTextTmp = new List<DataTypes.FT_DataType>();
 			var cBITmp = new List<DataTypes.FT_DataType>();
@@ -255,11 +254,11 @@ namespace HL7.Segments
 					else if (i == 1) consentType = new DataTypes.CWE_DataType(fromParser[i], encodingChars);
 					else if (i == 2) consentFormIdAndVersion = new DataTypes.ST_DataType(fromParser[i], encodingChars);
 					else if (i == 3) consentFormNumber = new DataTypes.EI_DataType(fromParser[i], encodingChars);
-					else if (i == 4) cTextTmp.Add(new DataTypes.FT_DataType(fromParser[i], encodingChars));
-					else if (i == 5) scTextTmp.Add(new DataTypes.FT_DataType(fromParser[i], encodingChars));
-					else if (i == 6) cBITmp.Add(new DataTypes.FT_DataType(fromParser[i], encodingChars));
-					else if (i == 7) sCBITmp.Add(new DataTypes.FT_DataType(fromParser[i], encodingChars));
-					else if (i == 8) cILTmp.Add(new DataTypes.FT_DataType(fromParser[i], encodingChars));
+					else if (i == 4) cTextTmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
+					else if (i == 5) scTextTmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
+					else if (i == 6) cBITmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
+					else if (i == 7) sCBITmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
+					else if (i == 8) cILTmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
 					else if (i == 9) consentMode = new DataTypes.CNE_DataType(fromParser[i], encodingChars);
 					else if (i == 10) consentStatus = new DataTypes.CNE_DataType(fromParser[i], encodingChars);
 					else if (i == 11) consentDiscussionDateTime = new DataTypes.DTM_DataType(fromParser[i], encodingChars);
@@ -274,8 +273,8 @@ namespace HL7.Segments
 					else if (i == 20) consentDisclosureLevel = new DataTypes.ID_DataType(fromParser[i], encodingChars);
 					else if (i == 21) consentNonDisclosureReason = new DataTypes.CWE_DataType(fromParser[i], encodingChars);
 					else if (i == 22) nonSubjectConsenterReason = new DataTypes.CWE_DataType(fromParser[i], encodingChars);
-					else if (i == 23) consTmp.Add(new DataTypes.XPN_DataType(fromParser[i], encodingChars));
-					else if (i == 24) relTmp.Add(new DataTypes.CWE_DataType(fromParser[i], encodingChars));
+					else if (i == 23) consTmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.XPN_DataType(s, encodingChars)));
+					else if (i == 24) relTmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.CWE_DataType(s, encodingChars)));
 				}
 			}
 
@@ -318,7 +317,6 @@ namespace HL7.Segments
 				rstStrBld.Append(tmpStrBld);
 				tmpStrBld = new StringBuilder();
 			} else {
-				tmpStrBld.Append(fS);
 				rstStrBld.Append(tmpStrBld);
 				tmpStrBld = new StringBuilder();
 			}
