@@ -196,10 +196,10 @@ namespace HL7.Segments
                         dateTimeOfPatientStudyRegistration = new DTM_DataType(fieldArray[count], encodingChars);
                    
                     else if (count == 6)
-                        tempList1.Add(new XCN_DataType(fieldArray[count], encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) tempList1.Add(new XCN_DataType(rep, encodingChars));
                         
                     else if (count == 7)
-                        tempList2.Add(new XCN_DataType(fieldArray[count], encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) tempList2.Add(new XCN_DataType(rep, encodingChars));
                         
                     else if (count == 8)
                         dateTimePatientStudyConsentSigned = new DTM_DataType(fieldArray[count], encodingChars);
@@ -208,13 +208,13 @@ namespace HL7.Segments
                         patientStudyEligibilityStatus = new CWE_DataType(fieldArray[count], encodingChars);
                    
                     else if (count == 10)
-                        tempList3.Add(new DTM_DataType(fieldArray[count], encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) tempList3.Add(new DTM_DataType(rep, encodingChars));
                         
                     else if (count == 11)
-                        tempList4.Add(new CWE_DataType(fieldArray[count], encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) tempList4.Add(new CWE_DataType(rep, encodingChars));
                         
                     else if (count == 12)
-                        tempList5.Add(new CWE_DataType(fieldArray[count], encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) tempList5.Add(new CWE_DataType(rep, encodingChars));
                         
                     else if (count == 13)
                         patientEvaluabilityStatus = new CWE_DataType(fieldArray[count], encodingChars);
