@@ -93,7 +93,7 @@ namespace HL7.Segments {
                         // Study Scheduled Patient Time Point
                         case 1: studyScheduledPatientTimePoint = new DTM_DataType(strFields[i], encodingChars, false); break;
                         // Study Quality Control Codes
-                        case 2: _studyQualityControlCodes.Add(new CWE_DataType(strFields[i], encodingChars, false)); break;
+                        case 2: foreach (string rep in strFields[i].Split(encodingChars[1])) _studyQualityControlCodes.Add(new CWE_DataType(rep, encodingChars, false)); break;
                     }
                 }
 
@@ -125,8 +125,6 @@ namespace HL7.Segments {
                 completeSeg.Append(segStrSB);
                 segStrSB = new StringBuilder();
             } else {
-                segStrSB.Append(fs);
-                completeSeg.Append(segStrSB);
                 segStrSB = new StringBuilder();
             }
             // Study Scheduled Patient Time Point
