@@ -389,10 +389,12 @@ namespace HL7.Segments
                     }
                     if(i == 15)
                     {
-                        // The whole field text becomes a single XCN item. It is not split on the
-                        // repetition character here, so the list holds at most one entry from a
-                        // parse.
-                        tempDiagnosingClinician.Add(new XCN_DataType( tempMessage[i], encodingChars, false));
+                        // The field text is split on the repetition character and each repeat
+                        // becomes one XCN item.
+                        foreach (string rep in tempMessage[i].Split(encodingChars[1]))
+                        {
+                            tempDiagnosingClinician.Add(new XCN_DataType( rep, encodingChars, false));
+                        }
                     }
                     if(i == 16)
                     {
@@ -467,9 +469,8 @@ namespace HL7.Segments
             }
             else
             {
-                // When Set ID is absent, one separator is written at once. It becomes the empty
-                // first field, and the next field then adds its own leading separator.
-                fieldValueStr.Append(c);
+                // When Set ID is absent, nothing is written for it. The separator after the segment
+                // name already marks the empty first field, and the next field adds its own leading separator.
                 commonStr.Append(fieldValueStr);
                 fieldValueStr = new StringBuilder();
             }
