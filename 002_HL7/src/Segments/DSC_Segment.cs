@@ -86,7 +86,7 @@ namespace HL7.Segments
             // Continuation Style
             if (continuationStyle != null)
             {
-                strBdr.Append(_Fs);
+                if (strBdr.Length == 0) strBdr.Append(_Fs);
                 strBdr.Append(continuationStyle.ToString(encodingChars));
                 sgtStr.Append(strBdr);
                 strBdr = new StringBuilder();
