@@ -96,7 +96,7 @@ namespace HL7.Segments
                     else if (i == 1) this.remoteControlCommand = new CWE_DataType(f[i], encodingChars);
                     else if (i == 2) this.responseRequired = new ID_DataType(f[i], encodingChars);
                     else if (i == 3) this.requestedCompletionTime = f[i];
-                    else if (i == 4) _Parameters.Add(new TX_DataType(f[i], encodingChars));
+                    else if (i == 4) foreach (string rep in f[i].Split(encodingChars[1])) _Parameters.Add(new TX_DataType(rep, encodingChars));
                 }
             }
 
@@ -124,7 +124,6 @@ namespace HL7.Segments
             }
             else
             {
-                strBdr.Append(_Fs);
                 sgtStr.Append(strBdr);
                 strBdr = new StringBuilder();
             }
