@@ -100,7 +100,6 @@ namespace HL7.Segments
             }
             else
             {
-                helpStr.Append(tempFieldSeperator);
                 segmentStr.Append(helpStr);
                 helpStr = new System.Text.StringBuilder();
             }
