@@ -736,17 +736,25 @@ namespace HL7.Segments
                     }
                     else if (i == 18)
                     {
-                        // The whole field text is wrapped as one element; this loop adds at most
-                        // one entry to each repeating list.
-                        diagnosisCodes.Add(new CWE_DataType(fields[i], encodingChars, false));
+                        // Each repeat, separated by the repetition character, becomes one element.
+                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        {
+                            diagnosisCodes.Add(new CWE_DataType(repeat, encodingChars, false));
+                        }
                     }
                     else if (i == 19)
                     {
-                        performedByCodes.Add(new XCN_DataType(fields[i], encodingChars, false));
+                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        {
+                            performedByCodes.Add(new XCN_DataType(repeat, encodingChars, false));
+                        }
                     }
                     else if (i == 20)
                     {
-                        orderedByCodes.Add(new XCN_DataType(fields[i], encodingChars, false));
+                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        {
+                            orderedByCodes.Add(new XCN_DataType(repeat, encodingChars, false));
+                        }
                     }
                     else if (i == 21)
                     {
@@ -758,7 +766,10 @@ namespace HL7.Segments
                     }
                     else if (i == 23)
                     {
-                        enteredByCodes.Add(new XCN_DataType(fields[i], encodingChars, false));
+                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        {
+                            enteredByCodes.Add(new XCN_DataType(repeat, encodingChars, false));
+                        }
                     }
                     else if (i == 24)
                     {
@@ -766,7 +777,10 @@ namespace HL7.Segments
                     }
                     else if (i == 25)
                     {
-                        procedureCodeModifiers.Add(new CNE_DataType(fields[i], encodingChars, false));
+                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        {
+                            procedureCodeModifiers.Add(new CNE_DataType(repeat, encodingChars, false));
+                        }
                     }
                     else if (i == 26)
                     {
@@ -786,11 +800,17 @@ namespace HL7.Segments
                     }
                     else if (i == 30)
                     {
-                        transactionReferenceKeys.Add(new SI_DataType(fields[i], encodingChars, false));
+                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        {
+                            transactionReferenceKeys.Add(new SI_DataType(repeat, encodingChars, false));
+                        }
                     }
                     else if (i == 31)
                     {
-                        performingFacilities.Add(new XON_DataType(fields[i], encodingChars, false));
+                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        {
+                            performingFacilities.Add(new XON_DataType(repeat, encodingChars, false));
+                        }
                     }
                     else if (i == 32)
                     {
@@ -806,7 +826,10 @@ namespace HL7.Segments
                     }
                     else if (i == 35)
                     {
-                        specialProcessingCodes.Add(new CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        {
+                            specialProcessingCodes.Add(new CWE_DataType(repeat, encodingChars, false));
+                        }
                     }
                     else if (i == 36)
                     {
@@ -874,9 +897,8 @@ namespace HL7.Segments
             }
             else
             {
-                // Owes one separator for the absent set id. The next present field flushes it
-                // together with its own separator.
-                fieldBuilder.Append(separator);
+                // The separator for the absent set id was already written after the segment
+                // name, so nothing is owed here.
             }
             if (this.transactionId != null)
             {
