@@ -449,8 +449,8 @@ namespace HL7.Segments
                 if (strArr[i] != "")
                 {
                     // Each field text is given to its type's constructor whole. For a repeating
-                    // field, the whole text, including any repetition characters, becomes a single
-                    // list element.
+                    // field, the text is split at encodingChars[1] and each repetition becomes its
+                    // own list element.
                     if (i == 0)
                         actionCode = new ID_DataType(strArr[i], encodingChars);
                     else if (i == 1)
@@ -484,15 +484,18 @@ namespace HL7.Segments
                     else if (i == 15)
                         goalEvaluation = new CWE_DataType(strArr[i], encodingChars);
                     else if (i == 16)
-                        temp0004.Add(new ST_DataType(strArr[i], encodingChars));
+                        foreach (string rep in strArr[i].Split(encodingChars[1]))
+                            temp0004.Add(new ST_DataType(rep, encodingChars));
                     else if (i == 17)
                         goalLifeCycleStatus = new CWE_DataType(strArr[i], encodingChars);
                     else if (i == 18)
                         goalLifeCycleStatusDateTime = new DTM_DataType(strArr[i], encodingChars);
                     else if (i == 19)
-                        temp0006.Add(new CWE_DataType(strArr[i], encodingChars));
+                        foreach (string rep in strArr[i].Split(encodingChars[1]))
+                            temp0006.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 20)
-                        temp0007.Add(new XPN_DataType(strArr[i], encodingChars));
+                        foreach (string rep in strArr[i].Split(encodingChars[1]))
+                            temp0007.Add(new XPN_DataType(rep, encodingChars));
                     else if (i == 21)
                         moodCode = new CNE_DataType(strArr[i], encodingChars);
                 }
