@@ -82,8 +82,8 @@ namespace HL7.Segments
 		}
         /// <summary>
         /// Parser always replaces this with a new array, which is empty when field 4 is blank.
-        /// Field 4 is added as a single value and is not split on the repetition character, so
-        /// parsing yields at most one element.
+        /// Field 4 is split on the repetition character, so parsing yields one element per
+        /// repetition.
         /// </summary>
         private ST_DataType[] allergyReactionCodeField;
 
@@ -586,9 +586,9 @@ namespace HL7.Segments
 					}
 					else if(index == 4)
 					{
-						// The raw field text becomes one ST value, even if it contains
-						// '~'-separated repetitions.
-						allergyReactionCode_collection.Add(new ST_DataType(field[index], encodingChars, false));
+						// Each repetition, separated by encodingChars[1], becomes its own ST value.
+						foreach(string allergyReactionCode_rep in field[index].Split(encodingChars[1]))
+							allergyReactionCode_collection.Add(new ST_DataType(allergyReactionCode_rep, encodingChars, false));
 						continue;
 					}
 					else if(index == 5)
