@@ -220,10 +220,12 @@ namespace HL7.Segments
                             break;
 
                         case 14:
-                            // The whole field text becomes one entry, because only the field
-                            // separator splits it here. The parsed array therefore holds at most
-                            // one element.
-                            procCodeModifierList.Add(new CNE_DataType(segMembers[i], encodingChars, false));
+                            // The field text is split on the repetition character, so each
+                            // repetition becomes one entry.
+                            foreach (string rep in segMembers[i].Split(encodingChars[1]))
+                            {
+                                procCodeModifierList.Add(new CNE_DataType(rep, encodingChars, false));
+                            }
                             break;
                     }
                 }
@@ -260,9 +262,8 @@ namespace HL7.Segments
             }
             else
             {
-                // This separator and the next one are written at once, not held as the later ones
-                // are.
-                dtMembers.Append(c);
+                // Nothing is written here. The next field's separator, written at once rather than
+                // held as the later ones are, marks this field as empty.
 
                 encodedSegMemberString.Append(dtMembers);
 
