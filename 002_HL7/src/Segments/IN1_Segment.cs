@@ -738,23 +738,23 @@ namespace HL7.Segments
                     else if (1 == i)
                         healthPlanId = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (2 == i)
-                    lInsuranceCompanyId.Add( new CX_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuranceCompanyId.Add( new CX_DataType(rep, encodingChars, false));
                     else if (3 == i)
-                    lInsuranceCompanyName.Add( new XON_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuranceCompanyName.Add( new XON_DataType(rep, encodingChars, false));
                     else if (4 == i)
-                    lInsuranceCompanyAddress.Add( new XAD_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuranceCompanyAddress.Add( new XAD_DataType(rep, encodingChars, false));
                     else if (5 == i)
-                    lInsuranceCoContactPerson.Add( new XPN_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuranceCoContactPerson.Add( new XPN_DataType(rep, encodingChars, false));
                     else if (6 == i)
-                    lInsuranceCoPhoneNumber.Add( new XTN_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuranceCoPhoneNumber.Add( new XTN_DataType(rep, encodingChars, false));
                     else if (7 == i)
                         groupNumber = new ST_DataType(strFields[i], encodingChars, false);
                     else if (8 == i)
-                    lGroupName.Add( new XON_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lGroupName.Add( new XON_DataType(rep, encodingChars, false));
                     else if (9 == i)
-                    lInsuredSGroupEmpId.Add( new CX_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuredSGroupEmpId.Add( new CX_DataType(rep, encodingChars, false));
                     else if (10 == i)
-                    lInsuredSGroupEmpName.Add( new XON_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuredSGroupEmpName.Add( new XON_DataType(rep, encodingChars, false));
                     else if (11 == i)
                         planEffectiveDate = new DT_DataType(strFields[i], encodingChars, false);
                     else if (12 == i)
@@ -764,13 +764,13 @@ namespace HL7.Segments
                     else if (14 == i)
                         planType = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (15 == i)
-                    lNameOfInsured.Add( new XPN_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lNameOfInsured.Add( new XPN_DataType(rep, encodingChars, false));
                     else if (16 == i)
                         insuredSRelationshipToPatient = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (17 == i)
                         insuredSDateOfBirth = new DTM_DataType(strFields[i], encodingChars, false);
                     else if (18 == i)
-                    lInsuredSAddress.Add( new XAD_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuredSAddress.Add( new XAD_DataType(rep, encodingChars, false));
                     else if (19 == i)
                         assignmentOfBenefits = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (20 == i)
@@ -792,7 +792,7 @@ namespace HL7.Segments
                     else if (28 == i)
                         verificationDateTime = new DTM_DataType(strFields[i], encodingChars, false);
                     else if (29 == i)
-                    lVerificationBy.Add( new XCN_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lVerificationBy.Add( new XCN_DataType(rep, encodingChars, false));
                     else if (30 == i)
                         typeOfAgreementCode = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (31 == i)
@@ -820,7 +820,7 @@ namespace HL7.Segments
                     else if (42 == i)
                         insuredSAdministrativeSex = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (43 == i)
-                    lInsuredSEmployerSAddress.Add( new XAD_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuredSEmployerSAddress.Add( new XAD_DataType(rep, encodingChars, false));
                     else if (44 == i)
                         verificationStatus = new ST_DataType(strFields[i], encodingChars, false);
                     else if (45 == i)
@@ -830,7 +830,7 @@ namespace HL7.Segments
                     else if (47 == i)
                         handicap = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (48 == i)
-                    lInsuredSIdNumber.Add( new CX_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuredSIdNumber.Add( new CX_DataType(rep, encodingChars, false));
                     else if (49 == i)
                         signatureCode = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (50 == i)
@@ -840,7 +840,7 @@ namespace HL7.Segments
                     else if (52 == i)
                         vipIndicator = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (53 == i)
-                    lExternalHealthPlanIdentifiers.Add( new CX_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1])) lExternalHealthPlanIdentifiers.Add( new CX_DataType(rep, encodingChars, false));
                 }
             }
 
