@@ -242,9 +242,9 @@ namespace HL7.Segments
                     }
                     else if (i == 1)
                     {
-                        // The whole text of field 2 becomes a single element, so this list holds
-                        // at most one entry per parse.
-                        substanceStatus_.Add(new CWE_DataType(fields[i], encodingChars, false));
+                        // Each repeat in field 2 becomes its own element.
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            substanceStatus_.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 2)
                     {
@@ -298,8 +298,9 @@ namespace HL7.Segments
                     }
                     else if (i == 14)
                     {
-                        // As with field 2, the whole text of field 15 becomes a single element.
-                        testFluidIdentifierS_.Add(new CWE_DataType(fields[i], encodingChars, false));
+                        // As with field 2, each repeat in field 15 becomes its own element.
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            testFluidIdentifierS_.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 15)
                     {
@@ -366,9 +367,8 @@ namespace HL7.Segments
             }
             else
             {
-                // Unlike fields 3 to 20, fields 1 and 2 flush their separator at once instead of
-                // deferring it. So at least "INV||" precedes any later value.
-                sbAux.Append(fs);
+                // Unlike fields 3 to 20, field 2 flushes its separator at once instead of
+                // deferring it, and field 1 has none of its own. So at least "INV||" precedes any later value.
                 MessageString.Append(sbAux);
                 sbAux = new StringBuilder();
             }
