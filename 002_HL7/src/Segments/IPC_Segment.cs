@@ -139,13 +139,15 @@ namespace HL7.Segments
                         modality = new CWE_DataType(fieldArray[count], encodingChars);
                    
                     else if (count == 5)
-                        tempList1.Add(new CWE_DataType(fieldArray[count], encodingChars));
+                        foreach (string repetition in fieldArray[count].Split(encodingChars[1]))
+                            tempList1.Add(new CWE_DataType(repetition, encodingChars));
                         
                     else if (count == 6)
                         scheduledStationName = new EI_DataType(fieldArray[count], encodingChars);
                    
                     else if (count == 7)
-                        tempList2.Add(new CWE_DataType(fieldArray[count], encodingChars));
+                        foreach (string repetition in fieldArray[count].Split(encodingChars[1]))
+                            tempList2.Add(new CWE_DataType(repetition, encodingChars));
                         
                     else if (count == 8)
                         scheduledStationAeTitle = new ST_DataType(fieldArray[count], encodingChars);
