@@ -113,7 +113,6 @@ namespace HL7.Segments
             }
             else
             {
-                str.Append(delimiter);
                 strRet.Append(str);
                 str = new StringBuilder();
             }
