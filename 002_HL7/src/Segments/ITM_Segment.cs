@@ -290,11 +290,11 @@ namespace HL7.Segments
                     else if (i == 14)
                         this.supplyRiskCodes = new CWE_DataType(fieldList[i], encodingChars, false);
                     else if (i == 15)
-                        l_approvingRegulatoryAgency.Add(new XON_DataType(fieldList[i], encodingChars, false));
+                        l_approvingRegulatoryAgency.AddRange(fieldList[i].Split(encodingChars[1]).Select(s => new XON_DataType(s, encodingChars, false)));
                     else if (i == 16)
                         this.latexIndicator = new CNE_DataType(fieldList[i], encodingChars, false);
                     else if (i == 17)
-                        l_rulingAct.Add(new CWE_DataType(fieldList[i], encodingChars, false));
+                        l_rulingAct.AddRange(fieldList[i].Split(encodingChars[1]).Select(s => new CWE_DataType(s, encodingChars, false)));
                     else if (i == 18)
                         this.itemNaturalAccountCode = new CWE_DataType(fieldList[i], encodingChars, false);
                     else if (i == 19)
@@ -314,7 +314,7 @@ namespace HL7.Segments
                     else if (i == 26)
                         this.procedureCode = new CNE_DataType(fieldList[i], encodingChars, false);
                     else if (i == 27)
-                        l_procedureCodeModifier.Add(new CNE_DataType(fieldList[i], encodingChars, false));
+                        l_procedureCodeModifier.AddRange(fieldList[i].Split(encodingChars[1]).Select(s => new CNE_DataType(s, encodingChars, false)));
                     else if (i == 28)
                         this.specialHandlingCode = new CWE_DataType(fieldList[i], encodingChars, false);
                 }
@@ -351,7 +351,6 @@ namespace HL7.Segments
             }
             else
             {
-                sb_temp.Append(c);
                 sb.Append(sb_temp.ToString());
                 sb_temp = new StringBuilder();
             }
