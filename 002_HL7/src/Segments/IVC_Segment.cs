@@ -233,9 +233,12 @@ namespace HL7.Segments
 		case 20: this.invoicePrepaidAmount = new CP_DataType(pHL7Values[i], encodingChars, false); break;
 		case 21: this.totalInvoiceAmountWithoutPrepaidAmount = new CP_DataType(pHL7Values[i], encodingChars, false); break;
 		case 22: this.totalAmountOfVat = new CP_DataType(pHL7Values[i], encodingChars, false); break;
-		// Only this position accumulates. Each non-empty element at index 23 adds one entry
-		// instead of overwriting the previous one.
-		case 23: vatRatesAppliedList.Add(new NM_DataType(pHL7Values[i], encodingChars, false)); break;
+		// Only this position accumulates. Each repetition at index 23 adds one entry instead of
+		// overwriting the previous one.
+		case 23:
+			foreach (var rep in pHL7Values[i].Split(encodingChars[1]))
+				vatRatesAppliedList.Add(new NM_DataType(rep, encodingChars, false));
+			break;
 		case 24: this.benefitGroup = new CWE_DataType(pHL7Values[i], encodingChars, false); break;
 		case 25: this.providerTaxId = new ST_DataType(pHL7Values[i], encodingChars, false); break;
 		case 26: this.payerTaxId = new ST_DataType(pHL7Values[i], encodingChars, false); break;
@@ -273,10 +276,8 @@ namespace HL7.Segments
 		}
 		else
 		{
-		    // The first field is the only one whose absence is written as a bare separator. That
-		    // separator takes the place of the leading separator every later present field adds
-		    // for itself.
-		    fieldValue.Append(fieldSep); 	
+		    // The first field's absence adds nothing. The separator after the segment name already
+		    // marks its position, and every later present field adds its own leading separator.
 			strHL7.Append(fieldValue);
 			fieldValue = new StringBuilder();
 		}
