@@ -138,9 +138,10 @@ namespace HL7.Segments
 					}
 					else if (i == 6)
 					{
-						// Only the one component at this index goes into the list. Any further
-						// splitting into repetitions is left to EI_DataType.
-						binLocationIdentifierList.Add(new EI_DataType(splitString[i], encodingChars, false));
+						// The component at this index is split into repetitions on encodingChars[1],
+						// and each repetition goes into the list.
+						foreach (string rep in splitString[i].Split(encodingChars[1]))
+							binLocationIdentifierList.Add(new EI_DataType(rep, encodingChars, false));
 					}
 					else if (i == 7)
 					{
@@ -188,7 +189,8 @@ namespace HL7.Segments
 					}
 					else if (i == 18)
 					{
-						substituteItemIdentifierList.Add(new EI_DataType(splitString[i], encodingChars, false));
+						foreach (string rep in splitString[i].Split(encodingChars[1]))
+							substituteItemIdentifierList.Add(new EI_DataType(rep, encodingChars, false));
 					}
 					else if (i == 19)
 					{
