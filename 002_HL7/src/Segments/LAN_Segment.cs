@@ -71,7 +71,8 @@ namespace HL7.Segments
                     else if (i == 1)
                         languageCode = new CWE_DataType(strArray[i], encodingChars, false);
                     else if (i == 2)
-                        LanguageAbilityCodetemp.Add(new CWE_DataType(strArray[i], encodingChars, false));
+                        foreach (string rep in strArray[i].Split(encodingChars[1]))
+                            LanguageAbilityCodetemp.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 3)
                         languageProficiencyCode = new CWE_DataType(strArray[i], encodingChars, false);
             }
@@ -91,9 +92,10 @@ namespace HL7.Segments
             StringBuilder str = new StringBuilder();
             char delimiter = fieldSeperator;
 
-            strRet.Append("LAN" + delimiter);
+            strRet.Append("LAN");
             if (setIdLan != null)
             {
+                str.Append(delimiter);
                 str.Append(setIdLan.ToString(encodingChars, false));
                 strRet.Append(str);
                 str = new StringBuilder();
