@@ -38,8 +38,8 @@ namespace HL7.Segments
             List<CWE_DataType> accommodationType = new List<CWE_DataType>();
             List<CWE_DataType> chargeCode = new List<CWE_DataType>();
 
-            // Index 0 is the first field after "LCC". Each array receives at most one element
-            // because each field is read only once.
+            // Index 0 is the first field after "LCC". Array fields are split on the repeat
+            // character, so each array receives one element per repeat.
             string[] cmpAry = RemoveSegHeadAndSplit(str, fieldSeperator);
             for (int i = 0; i < cmpAry.Length; i++)
             {
@@ -48,8 +48,8 @@ namespace HL7.Segments
                 {
                     if (i == 0) this.primaryKeyValueLcc = new PL_DataType(cmpAry[i], encodingChars, false);
                     else if (i == 1) this.locationDepartment = new CWE_DataType(cmpAry[i], encodingChars, false);
-                    else if (i == 2) accommodationType.Add(new CWE_DataType(cmpAry[i], encodingChars, false));
-                    else if (i == 3) chargeCode.Add(new CWE_DataType(cmpAry[i], encodingChars, false));
+                    else if (i == 2) foreach (string rep in cmpAry[i].Split(encodingChars[1])) accommodationType.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (i == 3) foreach (string rep in cmpAry[i].Split(encodingChars[1])) chargeCode.Add(new CWE_DataType(rep, encodingChars, false));
                 }
             }
             // Both arrays are always set after parsing, so callers can test Length instead of
@@ -76,7 +76,6 @@ namespace HL7.Segments
             }
             else
             {
-                component.Append(fs);
                 output.Append(component);
                 component = new StringBuilder();
             }
