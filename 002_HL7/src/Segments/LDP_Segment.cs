@@ -163,17 +163,20 @@ namespace HL7.Segments
                     }
                     else if (i == 2)
                     {
-                        _locationServiceList.Add(new CWE_DataType(s, encodingChars, false));
+                        foreach (string rep in s.Split(encodingChars[1]))
+                            _locationServiceList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 3)
                     {
-                        _specialtyTypeList.Add(new CWE_DataType(s, encodingChars, false));
+                        foreach (string rep in s.Split(encodingChars[1]))
+                            _specialtyTypeList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 4)
                     {
-                        _validPatientClassesList.Add(new CWE_DataType(s, encodingChars, false));
+                        foreach (string rep in s.Split(encodingChars[1]))
+                            _validPatientClassesList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 5)
@@ -198,7 +201,8 @@ namespace HL7.Segments
                     }
                     else if (i == 9)
                     {
-                        _visitingHoursList.Add(new VH_DataType(s, encodingChars, false));
+                        foreach (string rep in s.Split(encodingChars[1]))
+                            _visitingHoursList.Add(new VH_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 10)
@@ -244,7 +248,6 @@ namespace HL7.Segments
             }
             else
             {
-                sb1.Append(FS);
                 sb.Append(sb1);
                 sb1 = new StringBuilder();
             }
