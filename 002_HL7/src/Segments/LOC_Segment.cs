@@ -147,32 +147,38 @@ namespace HL7.Segments
                     }
                     else if (i == 2)
                     {
-                        _locationTypeLocList.Add(new CWE_DataType(s, encodingChars, false));
+                        foreach (string rep in s.Split(encodingChars[1]))
+                            _locationTypeLocList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 3)
                     {
-                        _organizationNameLocList.Add(new XON_DataType(s, encodingChars, false));
+                        foreach (string rep in s.Split(encodingChars[1]))
+                            _organizationNameLocList.Add(new XON_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 4)
                     {
-                        _locationAddressList.Add(new XAD_DataType(s, encodingChars, false));
+                        foreach (string rep in s.Split(encodingChars[1]))
+                            _locationAddressList.Add(new XAD_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 5)
                     {
-                        _locationPhoneList.Add(new XTN_DataType(s, encodingChars, false));
+                        foreach (string rep in s.Split(encodingChars[1]))
+                            _locationPhoneList.Add(new XTN_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 6)
                     {
-                        _licenseNumberList.Add(new CWE_DataType(s, encodingChars, false));
+                        foreach (string rep in s.Split(encodingChars[1]))
+                            _licenseNumberList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 7)
                     {
-                        _locationEquipmentList.Add(new CWE_DataType(s, encodingChars, false));
+                        foreach (string rep in s.Split(encodingChars[1]))
+                            _locationEquipmentList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 8)
@@ -214,7 +220,6 @@ namespace HL7.Segments
             }
             else
             {
-                sb1.Append(FS);
                 sb.Append(sb1);
                 sb1 = new StringBuilder();
             }
