@@ -58,9 +58,11 @@ namespace HL7.Segments
 						case 1: segmentActionCode = new ID_DataType(arrLine[i], encodingChars); break;
 						case 2: segmentUniqueKey = new EI_DataType(arrLine[i], encodingChars); break;
 						case 3: locationRelationshipId = new CWE_DataType(arrLine[i], encodingChars); break;
-						// Each field position holds one string here, so the list gets at most one
-						// entry per parse.
-						case 4: organizationalLocationRelationshipValueList.Add(new XON_DataType(arrLine[i], encodingChars)); break;
+						// Repetitions in this field are split on encodingChars[1], one entry each.
+						case 4:
+							foreach (String repetition in arrLine[i].Split(encodingChars[1]))
+								organizationalLocationRelationshipValueList.Add(new XON_DataType(repetition, encodingChars));
+							break;
 						case 5: patientLocationRelationshipValue = new PL_DataType(arrLine[i], encodingChars); break;
 					}
 				}
@@ -86,9 +88,7 @@ namespace HL7.Segments
 			}
 			else
 			{
-				bldStr.Append(CurrentSegmentFormat);
-				segmentString.Append(bldStr);
-				bldStr = new StringBuilder();
+				// The separator after the segment name already stands for this field.
 			}
 			if (segmentActionCode != null)
 			{
