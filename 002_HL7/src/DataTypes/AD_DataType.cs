@@ -186,9 +186,9 @@ namespace HL7.DataTypes
          *  @param isSubComponent Boolean flag is passed in as input to know whetther this type is a subcomponent.
          */
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
-            // Any of the four encoding characters ends a piece, so the eight positions are counted
-            // across all of them.
-            string[] ADArray = str.Split(encodingChars);
+            // Only this level's separator ends a piece, the one the writer joins with, so the
+            // eight positions are counted across those separators alone.
+            string[] ADArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int index = 0; (index < ADArray.Length); index = (index + 1)) {
                 // Empty pieces are skipped, so "Main St^^Town" sets the street and the city and
                 // leaves otherDesignation null.

@@ -74,10 +74,10 @@ namespace HL7.DataTypes
 		/// <param name="isSubComponent">Defines if the string is a subcomponent in the encoding hierarchy.</param>
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent) 
 		{
-			// Splitting on every encoding character at once means a repetition or escape character
-			// inside a value also starts a new item; only the first two items are kept and the
-			// rest are ignored.
-			string[] items = str.Split(encodingChars);
+			// Splitting only on this level's separator means a repetition or escape character
+			// inside a value stays in its item; only the first two items are kept and the rest
+			// are ignored.
+			string[] items = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 			for(int i = 0; i < items.Length; i++) 
 			{
 				// Empty items leave their property null, so "^20240101" yields a date/time with no
@@ -115,9 +115,8 @@ namespace HL7.DataTypes
 			} 
 			else 
 			{
-				// A missing invocation event writes only a delimiter, so the date/time that
-				// follows starts after two delimiters.
-				returnStringTemp.Append(delim);
+				// A missing invocation event writes nothing, so the date/time that follows
+				// starts after its own single delimiter.
 				returnString.Append(returnStringTemp);
 				returnStringTemp = new StringBuilder();
 			}

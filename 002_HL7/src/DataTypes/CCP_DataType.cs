@@ -101,9 +101,9 @@ namespace HL7.DataTypes
          *  @param isSubComponent Boolean flag is passed in as input to know whetther this type is a subcomponent.
          */
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
-            // All four encoding characters split, so the three positions are counted across any
-            // mix of them, for example "1.5^^0.2" gives factor 1.5, no baseline, and skew 0.2.
-            string[] CCPArray = str.Split(encodingChars);
+            // Only this level's separator splits, so the three positions are counted across those
+            // separators, for example "1.5^^0.2" gives factor 1.5, no baseline, and skew 0.2.
+            string[] CCPArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int index = 0; (index < CCPArray.Length); index = (index + 1)) {
                 // An empty piece leaves the matching property null, which keeps the positions
                 // fixed.

@@ -85,9 +85,9 @@ namespace HL7.DataTypes
 		/// </summary>
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // Splitting flattens all levels, so a part that itself contains separators lands in
-            // the following positions and moves every later part.
-            string[] strA = str.Split(encodingChars);
+            // Splitting only on this level's separator keeps any other separator inside its part,
+            // so every later part stays in its position.
+            string[] strA = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < strA.Length; i++)
             {
                 if (strA[i] != "")
@@ -123,10 +123,10 @@ namespace HL7.DataTypes
             }
             else
             {
-                // Missing parts add separators to strB that are written only once a later part is
+                // The first part has no separator before it, so a missing one adds nothing; later
+                // missing parts add separators to strB that are written only once a later part is
                 // present, so the position of each present part matches its parse index on
                 // read-back.
-                strB.Append(sep);
             }
             if (familyName != null)
             {

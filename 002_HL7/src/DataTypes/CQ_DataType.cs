@@ -46,13 +46,13 @@ namespace HL7.DataTypes
         }
         public CQ_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
         /// <summary>
-        /// Piece 0 is the quantity and piece 1 the units. Empty and extra pieces are ignored. Units
-        /// containing encoding characters are split here too, so only the first piece reaches the
-        /// CWE constructor.
+        /// Piece 0 is the quantity and piece 1 the units. Empty and extra pieces are ignored. Only
+        /// this level's separator splits, so units with their own '&amp;' parts reach the CWE
+        /// constructor whole.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] components = str.Split(encodingChars);
+            string[] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int index = 0; index < components.Length; index++)
             {
                 if (components[index] != "")

@@ -116,12 +116,12 @@ namespace HL7.DataTypes
 			DataTypeParser(str, encodingChars, isSubcomponent);
 		}
 		/// <summary>
-		/// The text is split on every encoding character, not only the component one. A position's
-		/// index counts pieces, so "a&amp;b^c" puts "b" at index 1.
+		/// The text is split only on this level's separator. A position's index counts those
+		/// separators, so "a&amp;b^c" puts "c" at index 1.
 		/// </summary>
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
 		{
-			string[] strCmp = str.Split(encodingChars);
+			string[] strCmp = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 			for (int index = 0; index < strCmp.Length; index++)
 			{
 				if (strCmp[index] != "")
@@ -136,7 +136,7 @@ namespace HL7.DataTypes
 		/// <summary>
 		/// A missing middle component leaves its separator pending in sbTemp. It is written only
 		/// when a later component is present, so trailing empty components add nothing. With only
-		/// coverageAmount "5" set, the result is "^^^5".
+		/// coverageAmount "5" set, the result is "^^5".
 		/// </summary>
 		protected override string DataTypeToString(char[] encodingChars, bool isSubcomponent)
 		{
@@ -152,7 +152,6 @@ namespace HL7.DataTypes
 			}
 			else
 			{
-				sbTemp.Append(componentSeperator);
 				sb.Append(sbTemp);
 				sbTemp = new StringBuilder();
 			}

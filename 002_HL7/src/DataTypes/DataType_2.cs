@@ -108,7 +108,7 @@ namespace HL7.DataTypes
 		}
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
 		{
-			string[] strCmp = str.Split(encodingChars);
+			string[] strCmp = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 			for (int index = 0; index < strCmp.Length; index++)
 			{
 				if (strCmp[index] != "")
@@ -138,7 +138,7 @@ namespace HL7.DataTypes
 			}
 			else
 			{
-				sbTemp.Append(componentSeperator);
+				// The first component has no separator before it, so nothing is queued here.
 			}
 			// Date
 			if (date != null)

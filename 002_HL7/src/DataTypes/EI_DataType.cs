@@ -65,9 +65,9 @@ namespace HL7.DataTypes
 		/// </summary>
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // Splitting on every encoding character, including repetition and escape, means any of
-            // them in the text also shifts later parts to new positions.
-            string[] strA = str.Split(encodingChars);
+            // Splitting only on this level's separator, the one the writer joins with, means a
+            // repetition or escape character in the text does not shift later parts.
+            string[] strA = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < strA.Length; i++)
             {
                 if (strA[i] != "")
@@ -96,10 +96,10 @@ namespace HL7.DataTypes
             }
             else
             {
-                // Separators for missing parts build up in strB and are flushed only before the
-                // next present part. Example: identifier "A", namespace null, universal id "B"
+                // The first part has no separator before it, so a missing one adds nothing.
+                // Separators for later missing parts build up in strB and are flushed only before
+                // the next present part. Example: identifier "A", namespace null, universal id "B"
                 // gives "A^^B".
-                strB.Append(sep);
             }
             if (namespaceId != null)
             {

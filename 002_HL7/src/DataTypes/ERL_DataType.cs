@@ -46,10 +46,9 @@ public NM_DataType subComponentNumber { get { return _subComponentNumber; } set 
 
 		protected override void Parser(string str,char[] encodingChars,bool isSubComponent) 
 		{
-			// Splitting on every encoding character at once means a subcomponent or repetition
-			// delimiter inside the text also starts a new position, so the index counts pieces,
-			// not only components.
-			string[] components = str.Split(encodingChars);
+			// Splitting only on this level's separator means a subcomponent or repetition
+			// delimiter inside the text stays in its position, so the index counts components.
+			string[] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 			for (int componentNumber = 0; componentNumber < components.Length; componentNumber++) 
 			{
 				// Empty pieces leave the member null, which the encoder later writes back as an
@@ -102,9 +101,8 @@ public NM_DataType subComponentNumber { get { return _subComponentNumber; } set 
 			}
 			else
 			{
-				// A missing segment id still emits a delimiter, so the output starts with a
-				// delimiter and later positions shift by one relative to a present id.
-				component.Append(delimiter);
+				// A missing segment id emits nothing; the next member's own delimiter marks the
+				// empty first position, so later positions stay where they are.
 				result.Append(component);
 				component = new StringBuilder();
 			}

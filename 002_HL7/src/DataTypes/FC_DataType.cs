@@ -26,9 +26,9 @@ namespace HL7.DataTypes
 
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
 		{
-		    // The split uses every encoding character, so the position counts separators of any
-		    // kind. Only the first two pieces are read.
-		    string [] components = str.Split(encodingChars);
+		    // The split uses the separator for this nesting level, so the position counts only
+		    // those separators. Only the first two pieces are read.
+		    string [] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 		    for(int x = 0; x < components.Length; x++)
 		    {
 		        // An empty piece leaves the property null, and the writer treats it as absent.
@@ -62,7 +62,6 @@ namespace HL7.DataTypes
 	        }
 	        else
 	        {
-	            sb.Append(componentSep);
 	            st.Append(sb);
 	            sb = new StringBuilder();
 	        }

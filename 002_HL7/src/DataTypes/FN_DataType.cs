@@ -51,8 +51,8 @@ public class FN_DataType : DataType
 	
 	protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
 	{
-		// Split on all possible separators
-		string[] strings = str.Split(encodingChars);
+		// Split on this level's separator only
+		string[] strings = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 		for (int i=0; i<strings.Length; i++ )
 		{
 			// Empty positions stay null, so "A^^C" sets surname and ownSurname and leaves
@@ -88,9 +88,8 @@ public class FN_DataType : DataType
 		}
 		else 
 		{ 
-			// A null surname still writes one separator, so output always begins with it even when
-			// every part is null.
-			sbTemp.Append(component);
+			// A null surname writes nothing; the next present part's own separator marks its
+			// empty position, and an all-null value gives an empty string.
 			sb.Append(sbTemp);
 			sbTemp  = new StringBuilder();
 		}

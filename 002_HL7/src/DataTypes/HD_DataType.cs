@@ -66,14 +66,14 @@ namespace HL7.DataTypes
         public HD_DataType(string str, char[] encodingChars) : this(str, encodingChars, false) { }
 
         /// <summary>
-        /// Splits on every encoding character. Index 0 is namespaceId, 1 is universalId and 2 is
+        /// Splits on this level's separator. Index 0 is namespaceId, 1 is universalId and 2 is
         /// universalIdType, so "LAB&amp;1.2.3&amp;ISO" parsed as a subcomponent fills all three.
         /// Pieces past index 2 are ignored.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
             string[] componentStr;
-            componentStr = str.Split(encodingChars);
+            componentStr = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < componentStr.Length; i++)
             {
                 // An empty piece leaves its field null without moving later indexes, so "^1.2.3"

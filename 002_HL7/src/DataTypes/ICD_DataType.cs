@@ -38,9 +38,9 @@ namespace HL7.DataTypes
 
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
 		{
-		    // The split uses every encoding character, so a component's position counts separators
-		    // of any kind. Positions past 2 are ignored.
-		    string [] components = str.Split(encodingChars);
+		    // The split uses the separator for this nesting level, so a component's position
+		    // counts only those separators. Positions past 2 are ignored.
+		    string [] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
 		    for(int x = 0; x < components.Length; x++)
 		    {
 		        // An empty piece leaves its property null, so an absent component and an empty one
@@ -78,7 +78,7 @@ namespace HL7.DataTypes
 	        }
 	        else
 	        {
-	            sb.Append(componentSep);
+	            // The first component has no separator before it, so nothing is queued here.
 	        }
 	        if (certificationRequired != null)
 	        {

@@ -108,10 +108,9 @@ namespace HL7.DataTypes
         }
     
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
-            // Because every delimiter splits the input, a facility or other part that contains its
-            // own subcomponents uses up more than one position. The parts after it then shift to
-            // later indexes.
-            string[] component = str.Split(encodingChars);
+            // Only this level's separator splits the input, so a facility or other part that
+            // contains its own subcomponents stays in one position and reaches its type whole.
+            string[] component = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < component.Length; i++) {
                 // Empty pieces still advance the index, so "^^^^^^^^Main St" sets only
                 // streetAddress. Pieces past index 15 are ignored.
@@ -130,8 +129,8 @@ namespace HL7.DataTypes
                             bed = new IS_DataType(component[i], encodingChars, true);
                             break;        
                         case 3:
-                            // Facility is the only HD part. It receives a single piece here, since
-                            // the split above has already removed its inner delimiters.
+                            // Facility is the only HD part. It receives its whole text here,
+                            // subcomponents included.
                             facility = new HD_DataType(component[i], encodingChars, true);
                             break;        
                         case 4:
@@ -190,7 +189,8 @@ namespace HL7.DataTypes
                 component = new StringBuilder();
             }
             else {
-                component.Append(componentSeperator);
+                // A null first part writes nothing. Its empty slot is marked by the separator
+                // that the next present part writes in front of itself.
             }
             if (room != null) {
                 // Each part from room onward carries its own leading separator, so its position

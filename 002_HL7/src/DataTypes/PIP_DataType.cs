@@ -87,10 +87,10 @@ namespace HL7.DataTypes{
         }
         #endregion
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
-            // Splitting on every encoding character means a delimiter of any kind moves the
-            // position forward. For example, "P^C^^20200101" places the value at index 3,
+            // Splitting only on this level's separator keeps a child's subcomponents in its own
+            // piece. For example, "P^C^^20200101" places the value at index 3,
             // activationDate, and leaves expirationDate null.
-            string[] subcomponents = str.Split(encodingChars);
+            string[] subcomponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; (i < subcomponents.Length); i = (i + 1)) {
                 // Empty pieces are skipped, so the matching property keeps its null value.
                 if ((subcomponents[i] != "")) {
@@ -133,11 +133,8 @@ namespace HL7.DataTypes{
                     tempBuffer = new System.Text.StringBuilder();
                 }
                 else {
-                    // An absent first component flushes its separator to finalResult immediately
-                    // instead of deferring it.
-                    tempBuffer.Append(componentSeparator);
-                    finalResult.Append(tempBuffer);
-                    tempBuffer = new System.Text.StringBuilder();
+                    // An absent first component writes nothing. The next present component's own
+                    // separator keeps it at its position.
                 }
                 if ((this.privilegeClass != null)) {
                     // The pending separators plus this one keep privilegeClass at position 1.

@@ -117,10 +117,10 @@ namespace HL7.DataTypes
         /// </param> 
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // Pieces map to PLN components by position after splitting on every encoding
-            // character. Empty pieces leave that component unset, and anything past position 3 is
-            // dropped.
-            string[] fields = str.Split(encodingChars);
+            // Pieces map to PLN components by position after splitting on the separator the
+            // writer uses for this level. Empty pieces leave that component unset, and anything
+            // past position 3 is dropped.
+            string[] fields = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int i = 0; i < fields.Length; i++)
             {
                 if (fields[i] != "")
@@ -164,9 +164,8 @@ namespace HL7.DataTypes
 			}
 			else
 			{
-                // A null ID number still writes its separator, so the second component stays in
-                // the second slot.
-                val.Append(subCompSeparator);
+                // A null ID number writes nothing, since the second component adds its own
+                // separator in front of its value and so stays in the second slot.
                 str.Append(val);
                 val = new StringBuilder();
 			}
@@ -180,7 +179,7 @@ namespace HL7.DataTypes
 			}
 			else
 			{
-                // A null type-of-ID also writes its separator immediately.
+                // A null type-of-ID writes its separator immediately.
                 val.Append(subCompSeparator);
                 str.Append(val);
                 val = new StringBuilder();

@@ -85,12 +85,8 @@ namespace HL7.DataTypes{
                     tempBuffer = new System.Text.StringBuilder();
                 }
                 else {
-                    // Unlike the later components, an absent first component writes its separator
-                    // straight into finalResult rather than holding it back. The output therefore
-                    // starts with a separator even if sourceTwoName is also null.
-                    tempBuffer.Append(componentSeparator);
-                    finalResult.Append(tempBuffer);
-                    tempBuffer = new System.Text.StringBuilder();
+                    // An absent first component writes nothing. sourceTwoName's own separator
+                    // keeps it at position 1, and with both null the output is empty.
                 }
                 if ((this.sourceTwoName != null)) {
                     // The leading separator places this value at position 1.

@@ -223,14 +223,14 @@ namespace HL7.DataTypes
 
         #region "XPN_DataType Parser"
         /// <summary>
-        /// Splits on every encoding character at once, so component, repetition, escape and
-        /// subcomponent marks all count as the same boundary. A piece's index is its position among
-        /// all of them. Empty pieces are skipped and leave their property unchanged, usually null.
+        /// Splits only on the separator DataTypeToString writes for this level ('&amp;' as a
+        /// subcomponent, '^' otherwise), so a family name with subcomponents stays in one piece.
+        /// Empty pieces are skipped and leave their property unchanged, usually null.
         /// Pieces past index 14 are ignored.
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] strArray = str.Split(encodingChars);
+            string[] strArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int num = 0; num < strArray.Length; num++)
             {
                 if (strArray[num] != "")

@@ -250,10 +250,10 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // The split uses every encoding character, not just the component separator. With the
-            // default set, '^', '~', '\\' and '&' all end a piece, so text holding any of them
-            // moves later pieces to higher indices.
-            string[] components = str.Split(encodingChars);
+            // The split uses only the separator for this level, encodingChars[3] in subcomponent
+            // mode and encodingChars[0] otherwise, so a nested value keeps its subcomponents and
+            // later pieces stay at their indices.
+            string[] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
             for (int index = 0; index < components.Length; index++)
             {
                 // Skipping empty pieces keeps the index count intact. An empty slot still uses up
