@@ -273,9 +273,8 @@ namespace HL7.Segments
 			}
 			else
 			{
-				// A null first field leaves one pending separator. The next non-null field adds
-				// its own separator after it, which yields the empty first position.
-				dataTypeString.Append(separator);
+				// A null first field adds nothing. The separator after the segment name already
+				// marks its empty position, and the next non-null field adds its own separator.
 			}
 			if ((this.accidentCode != null))
 			{

@@ -258,9 +258,9 @@ namespace HL7.Segments
             }
             else
             {
-                // Unlike the later fields, a null BHS-1 or BHS-2 writes its separator into str
-                // immediately instead of leaving it pending.
-                tempStr.Append(fs);
+                // A null BHS-1 writes nothing; its separator was already written after "BHS".
+                // Unlike the later fields, a null BHS-2 writes its separator into str immediately
+                // instead of leaving it pending.
                 str.Append(tempStr);
                 tempStr = new StringBuilder();
             }

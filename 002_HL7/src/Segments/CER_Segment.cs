@@ -72,9 +72,9 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            // These lists back the three array-typed fields. Each index is visited once and the
-            // split uses only the field separator, so each list ends up with at most one element.
-            // Any repetitions stay inside that one string handed to the CWE constructor.
+            // These lists back the three array-typed fields. Each index is visited once and its
+            // text is split on the repetition separator, so each repetition becomes its own
+            // element.
             List<CWE_DataType> subjectDirectoryAttributeExtension = new List<CWE_DataType>();
             List<CWE_DataType> crlDistributionPoint = new List<CWE_DataType>();
             List<CWE_DataType> jurisdictionBreadth = new List<CWE_DataType>();
@@ -113,7 +113,8 @@ namespace HL7.Segments
                     else if (i == 12)
                         this.subjectName = new ST_DataType(strs[i], encodingChars, false);
                     else if (i == 13)
-                        subjectDirectoryAttributeExtension.Add(new CWE_DataType(strs[i], encodingChars, false));
+                        foreach (string rep in strs[i].Split(encodingChars[1]))
+                            subjectDirectoryAttributeExtension.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 14)
                         this.subjectPublicKeyInfo = new CWE_DataType(strs[i], encodingChars, false);
                     else if (i == 15)
@@ -121,7 +122,8 @@ namespace HL7.Segments
                     else if (i == 16)
                         this.basicConstraint = new ID_DataType(strs[i], encodingChars, false);
                     else if (i == 17)
-                        crlDistributionPoint.Add(new CWE_DataType(strs[i], encodingChars, false));
+                        foreach (string rep in strs[i].Split(encodingChars[1]))
+                            crlDistributionPoint.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 18)
                         this.jurisdictionCountry = new ID_DataType(strs[i], encodingChars, false);
                     else if (i == 19)
@@ -129,7 +131,8 @@ namespace HL7.Segments
                     else if (i == 20)
                         this.jurisdictionCountyParish = new CWE_DataType(strs[i], encodingChars, false);
                     else if (i == 21)
-                        jurisdictionBreadth.Add(new CWE_DataType(strs[i], encodingChars, false));
+                        foreach (string rep in strs[i].Split(encodingChars[1]))
+                            jurisdictionBreadth.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 22)
                         this.grantingDate = new DTM_DataType(strs[i], encodingChars, false);
                     else if (i == 23)

@@ -171,10 +171,9 @@ namespace HL7.Segments
             }
             else
             {
-                // When the first field is absent, its separator is held back rather than written.
-                // If a later field is present, it is flushed with that field, which keeps the
-                // later field in its position.
-                fieldValueStr.Append(c);
+                // When the first field is absent, nothing is written. The separator after the
+                // segment name already stands for it, and a later present field adds its own
+                // leading separator, which keeps the later field in its position.
             }
             if( this.endingNotificationReferenceNumber != null )
             {

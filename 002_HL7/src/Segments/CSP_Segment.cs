@@ -109,8 +109,7 @@ namespace HL7.Segments
             }
             else
             {
-                // An absent first field is written directly, not left pending.
-                strBld.Append(delims);
+                // An absent first field adds nothing, since the header already holds its separator.
                 strRtn.Append(strBld); strBld = new StringBuilder();
             }
 
@@ -122,7 +121,7 @@ namespace HL7.Segments
             }
             else
             {
-                // An absent CSP-2 is also flushed at once, so its separator always appears in the
+                // An absent CSP-2 is flushed at once, so its separator always appears in the
                 // output.
                 strBld.Append(delims);
                 strRtn.Append(strBld); strBld = new StringBuilder();

@@ -59,13 +59,13 @@ namespace HL7.Segments
 				{
 					switch (i)
 					{
-						case 0: contactRoleList.Add(new CWE_DataType(arrLine[i], encodingChars)); break;
-						case 1: contactNameList.Add(new XPN_DataType(arrLine[i], encodingChars)); break;
-						case 2: contactAddressList.Add(new XAD_DataType(arrLine[i], encodingChars)); break;
+						case 0: foreach (string rep in arrLine[i].Split(encodingChars[1])) contactRoleList.Add(new CWE_DataType(rep, encodingChars)); break;
+						case 1: foreach (string rep in arrLine[i].Split(encodingChars[1])) contactNameList.Add(new XPN_DataType(rep, encodingChars)); break;
+						case 2: foreach (string rep in arrLine[i].Split(encodingChars[1])) contactAddressList.Add(new XAD_DataType(rep, encodingChars)); break;
 						case 3: contactLocation = new PL_DataType(arrLine[i], encodingChars); break;
-						case 4: contactCommunicationInformationList.Add(new XTN_DataType(arrLine[i], encodingChars)); break;
+						case 4: foreach (string rep in arrLine[i].Split(encodingChars[1])) contactCommunicationInformationList.Add(new XTN_DataType(rep, encodingChars)); break;
 						case 5: preferredMethodOfContact = new CWE_DataType(arrLine[i], encodingChars); break;
-						case 6: contactIdentifiersList.Add(new PLN_DataType(arrLine[i], encodingChars)); break;
+						case 6: foreach (string rep in arrLine[i].Split(encodingChars[1])) contactIdentifiersList.Add(new PLN_DataType(rep, encodingChars)); break;
 					}
 				}
 			}
@@ -105,14 +105,13 @@ namespace HL7.Segments
 				}
 				else
 				{
-					bldStr.Append(CurrentSegmentFormat);
+					// An absent first field adds nothing; the "CTD|" prefix already holds its position.
 					segmentString.Append(bldStr);
 					bldStr = new StringBuilder();
 				}
 			}
 			else
 			{
-				bldStr.Append(CurrentSegmentFormat);
 				segmentString.Append(bldStr);
 				bldStr = new StringBuilder();
 			}

@@ -90,7 +90,6 @@ namespace HL7.Segments
             }
             else
             {
-                strBdr.Append(_Fs);
                 sgtStr.Append(strBdr);
                 strBdr = new StringBuilder();
             }

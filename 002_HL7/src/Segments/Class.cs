@@ -130,7 +130,8 @@ namespace HL7.Segments
                 else if (i == 7)
                     schoolAddress = new XAD_DataType(arrstr[i], encodingChars, false);
                 else if (i == 8)
-                    list0.Add(new CWE_DataType(arrstr[i], encodingChars, false));
+                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                        list0.Add(new CWE_DataType(rep, encodingChars, false));
             }
             // The array is always set, even when field 9 is absent. In that case it is empty
             // rather than null.
@@ -322,8 +323,8 @@ namespace HL7.Segments
         }
 
         /// <summary>
-        /// Fields map to 1 through 4. Field 4 is taken as one element, so
-        /// eventsScheduledThisTimePoint ends up with zero or one entry, never null.
+        /// Fields map to 1 through 4. Field 4 is split on the repetition separator, so
+        /// eventsScheduledThisTimePoint gets one entry per repetition, never null.
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
@@ -340,7 +341,8 @@ namespace HL7.Segments
                 else if (i == 2)
                     descriptionOfTimePoint = new ST_DataType(arrstr[i], encodingChars, false);
                 else if (i == 3)
-                    list0.Add(new CWE_DataType(arrstr[i], encodingChars, false));
+                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                        list0.Add(new CWE_DataType(rep, encodingChars, false));
             }
             eventsScheduledThisTimePoint = list0.ToArray();
         }
@@ -476,9 +478,9 @@ namespace HL7.Segments
         }
 
         /// <summary>
-        /// Fields 1, 2, 3 and 5 each produce a list holding at most one SCV_DataType, because the
-        /// field text is not split on repetitions here. Field 4 is the single numeric spacing
-        /// value. All four arrays are assigned even when their fields are empty.
+        /// Fields 1, 2, 3 and 5 each produce a list holding one SCV_DataType per repetition,
+        /// because the field text is split on the repetition separator. Field 4 is the single
+        /// numeric spacing value. All four arrays are assigned even when their fields are empty.
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
@@ -492,15 +494,19 @@ namespace HL7.Segments
                 if (!(arrstr[i] != ""))
                     continue;
                 if (i == 0)
-                    list0.Add(new SCV_DataType(arrstr[i], encodingChars, false));
+                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                        list0.Add(new SCV_DataType(rep, encodingChars, false));
                 else if (i == 1)
-                    list1.Add(new SCV_DataType(arrstr[i], encodingChars, false));
+                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                        list1.Add(new SCV_DataType(rep, encodingChars, false));
                 else if (i == 2)
-                    list2.Add(new SCV_DataType(arrstr[i], encodingChars, false));
+                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                        list2.Add(new SCV_DataType(rep, encodingChars, false));
                 else if (i == 3)
                     slotSpacingCriteria = new NM_DataType(arrstr[i], encodingChars, false);
                 else if (i == 4)
-                    list3.Add(new SCV_DataType(arrstr[i], encodingChars, false));
+                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                        list3.Add(new SCV_DataType(rep, encodingChars, false));
             }
             timeSelectionCriteria = list0.ToArray();
             resourceSelectionCriteria = list1.ToArray();

@@ -137,9 +137,9 @@ namespace HL7.Segments
             }
             else
             {
-                // Held. Example: with only the relative weight set, four held separators come out
+                // Nothing is held; the separator after "DMI" already marks this field. Example:
+                // with only the relative weight set, three held separators and its own come out
                 // before it, giving "DMI|||||<weight>".
-                dtMembers.Append(c);
             }
             if (majorDiagnosticCategory != null)
             {

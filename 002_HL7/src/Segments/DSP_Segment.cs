@@ -132,9 +132,8 @@ namespace HL7.Segments
             }
             else
             {
-                // Held, not written. Example: with only the display level set, the result is
-                // "DSP||<level>".
-                dtMembers.Append(c);
+                // Nothing is held; the separator after "DSP" already marks this field. Example:
+                // with only the display level set, the result is "DSP||<level>".
             }
             if (displayLevel != null)
             {

@@ -82,9 +82,12 @@ namespace HL7.Segments
                         {
                             if ((i == 2))
                             {
-                                // The whole field becomes one list entry, because this loop does
-                                // not split on the repetition character.
-                                commandResponseParametersList.Add(new TX_DataType(segarr[i], encodingChars, false));
+                                // Each repetition, split on the repetition character, becomes
+                                // one list entry.
+                                foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                {
+                                    commandResponseParametersList.Add(new TX_DataType(rep, encodingChars, false));
+                                }
                             }
                         }
                     }

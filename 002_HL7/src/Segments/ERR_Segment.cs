@@ -150,10 +150,12 @@ namespace HL7.Segments
                     {
                         if ((i == 1))
                         {
-                            // The whole field text becomes one element of the list. This loop
-                            // never splits it on the repetition character, so each list receives
-                            // at most one entry here.
-                            errorLocationList.Add(new ERL_DataType(segarr[i], encodingChars, false));
+                            // The field text is split on the repetition character, and each
+                            // repetition becomes one element of the list.
+                            foreach (string rep in segarr[i].Split(encodingChars[1]))
+                            {
+                                errorLocationList.Add(new ERL_DataType(rep, encodingChars, false));
+                            }
                         }
                         else
                         {
@@ -177,7 +179,10 @@ namespace HL7.Segments
                                     {
                                         if ((i == 5))
                                         {
-                                            applicationErrorParameterList.Add(new ST_DataType(segarr[i], encodingChars, false));
+                                            foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                            {
+                                                applicationErrorParameterList.Add(new ST_DataType(rep, encodingChars, false));
+                                            }
                                         }
                                         else
                                         {
@@ -195,7 +200,10 @@ namespace HL7.Segments
                                                 {
                                                     if ((i == 8))
                                                     {
-                                                        informPersonIndicatorList.Add(new CWE_DataType(segarr[i], encodingChars, false));
+                                                        foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                                        {
+                                                            informPersonIndicatorList.Add(new CWE_DataType(rep, encodingChars, false));
+                                                        }
                                                     }
                                                     else
                                                     {
@@ -207,13 +215,19 @@ namespace HL7.Segments
                                                         {
                                                             if ((i == 10))
                                                             {
-                                                                overrideReasonCodeList.Add(new CWE_DataType(segarr[i], encodingChars, false));
+                                                                foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                                                {
+                                                                    overrideReasonCodeList.Add(new CWE_DataType(rep, encodingChars, false));
+                                                                }
                                                             }
                                                             else
                                                             {
                                                                 if ((i == 11))
                                                                 {
-                                                                    helpDeskContactPointList.Add(new XTN_DataType(segarr[i], encodingChars, false));
+                                                                    foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                                                    {
+                                                                        helpDeskContactPointList.Add(new XTN_DataType(rep, encodingChars, false));
+                                                                    }
                                                                 }
                                                             }
                                                         }

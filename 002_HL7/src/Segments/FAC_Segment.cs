@@ -138,17 +138,17 @@ namespace HL7.Segments
                         // symmetric.
                         case 0: this.facilityIdFac=new HL7.DataTypes.EI_DataType(fields[i],encodingChars, false); break;
                         case 1: this.facilityType=new HL7.DataTypes.ID_DataType(fields[i],encodingChars, false); break;
-                        // The whole field text goes in as one item. Any '~' inside it is left for
-                        // XAD_DataType to handle.
-                        case 2: _facilityAddress.Add(new HL7.DataTypes.XAD_DataType(fields[i],encodingChars, false)); break;
+                        // Repeating fields are split on the repetition character, one item per
+                        // repetition.
+                        case 2: foreach(string rep in fields[i].Split(encodingChars[1])) _facilityAddress.Add(new HL7.DataTypes.XAD_DataType(rep,encodingChars, false)); break;
                         case 3: this.facilityTelecommunication=new HL7.DataTypes.XTN_DataType(fields[i],encodingChars, false); break;
-                        case 4: _contactPerson.Add(new HL7.DataTypes.XCN_DataType(fields[i],encodingChars, false)); break;
-                        case 5: _contactTitle.Add(new HL7.DataTypes.ST_DataType(fields[i],encodingChars, false)); break;
-                        case 6: _contactAddress.Add(new HL7.DataTypes.XAD_DataType(fields[i],encodingChars, false)); break;
-                        case 7: _contactTelecommunication.Add(new HL7.DataTypes.XTN_DataType(fields[i],encodingChars, false)); break;
-                        case 8: _signatureAuthority.Add(new HL7.DataTypes.XCN_DataType(fields[i],encodingChars, false)); break;
+                        case 4: foreach(string rep in fields[i].Split(encodingChars[1])) _contactPerson.Add(new HL7.DataTypes.XCN_DataType(rep,encodingChars, false)); break;
+                        case 5: foreach(string rep in fields[i].Split(encodingChars[1])) _contactTitle.Add(new HL7.DataTypes.ST_DataType(rep,encodingChars, false)); break;
+                        case 6: foreach(string rep in fields[i].Split(encodingChars[1])) _contactAddress.Add(new HL7.DataTypes.XAD_DataType(rep,encodingChars, false)); break;
+                        case 7: foreach(string rep in fields[i].Split(encodingChars[1])) _contactTelecommunication.Add(new HL7.DataTypes.XTN_DataType(rep,encodingChars, false)); break;
+                        case 8: foreach(string rep in fields[i].Split(encodingChars[1])) _signatureAuthority.Add(new HL7.DataTypes.XCN_DataType(rep,encodingChars, false)); break;
                         case 9: this.signatureAuthorityTitle=new HL7.DataTypes.ST_DataType(fields[i],encodingChars, false); break;
-                        case 10: _signatureAuthorityAddress.Add(new HL7.DataTypes.XAD_DataType(fields[i],encodingChars, false)); break;
+                        case 10: foreach(string rep in fields[i].Split(encodingChars[1])) _signatureAuthorityAddress.Add(new HL7.DataTypes.XAD_DataType(rep,encodingChars, false)); break;
                         case 11: this.signatureAuthorityTelecommunication=new HL7.DataTypes.XTN_DataType(fields[i],encodingChars, false); break;
                     }
                 }
@@ -180,9 +180,8 @@ namespace HL7.Segments
             }
             else
             {
-                // Unlike the later else branches, this one writes the separator immediately
-                // instead of holding it.
-                helpStr.Append(tempFieldSeperator);
+                // An absent first field writes nothing; the "FAC|" header already holds its
+                // position.
                 segmentStr.Append(helpStr);
                 helpStr = new System.Text.StringBuilder();
             }

@@ -317,8 +317,8 @@ namespace HL7.Segments
             }
             else
             {
-                // Fields 1 and 2 flush their separators immediately. Fields 3 to 14 defer theirs.
-                sbAux.Append(fs);
+                // Field 1 adds nothing; its separator was already written after "FHS". Field 2
+                // flushes its separator immediately. Fields 3 to 14 defer theirs.
                 MessageString.Append(sbAux);
                 sbAux = new StringBuilder();
             }

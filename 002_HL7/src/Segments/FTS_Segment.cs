@@ -139,10 +139,9 @@ namespace HL7.Segments
             }
             else
             {
-                // Deferred. If the comment is also missing, this separator is dropped and the
-                // output is just "FTS|". If the comment is present, the output becomes
-                // "FTS||comment".
-                sbAux.Append(fs);
+                // Nothing is owed; the separator after "FTS" already marks this field. If the
+                // comment is also missing, the output is just "FTS|". If the comment is present,
+                // the output becomes "FTS||comment".
             }
 
             //Index 2

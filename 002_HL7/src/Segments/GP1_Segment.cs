@@ -84,11 +84,13 @@ namespace HL7.Segments
 					if( i == 0 )
 						this.typeOfBillCode = new CWE_DataType( firstParse[i], encodingChars, false );
 					else if( i == 1 )
-						revenueCode_lst0.Add( new CWE_DataType( firstParse[i], encodingChars, false ) );
+						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+							revenueCode_lst0.Add( new CWE_DataType( rep, encodingChars, false ) );
 					else if( i == 2 )
 						this.overallClaimDispositionCode = new CWE_DataType( firstParse[i], encodingChars, false );
 					else if( i == 3 )
-						oceEditsPerVisitCode_lst0.Add( new CWE_DataType( firstParse[i], encodingChars, false ) );
+						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+							oceEditsPerVisitCode_lst0.Add( new CWE_DataType( rep, encodingChars, false ) );
 					else if( i == 4 )
 						this.outlierCost = new CP_DataType( firstParse[i], encodingChars, false );
 				}
@@ -120,7 +122,6 @@ namespace HL7.Segments
 			}
 			else
 			{
-				fieldBuilder.Append(fS);
 				builder.Append( fieldBuilder );
 				fieldBuilder = new StringBuilder();
 			}

@@ -155,17 +155,20 @@ namespace HL7.Segments
 					else if (i==1)
 						numberOfServiceUnits = new HL7.DataTypes.NM_DataType(s[i], encodingChars);
 					else if (i==2)
-						tempchargeList.Add(new HL7.DataTypes.CP_DataType(s[i], encodingChars));
+						foreach (string rep in s[i].Split(encodingChars[1]))
+							tempchargeList.Add(new HL7.DataTypes.CP_DataType(rep, encodingChars));
 					else if (i==3)
 						reimbursementActionCode = new HL7.DataTypes.CWE_DataType(s[i], encodingChars);
 					else if (i==4)
 						denialOrRejectionCode = new HL7.DataTypes.CWE_DataType(s[i], encodingChars);
 					else if (i==5)
-						tempoceEditCodeList.Add(new HL7.DataTypes.CWE_DataType(s[i], encodingChars));
+						foreach (string rep in s[i].Split(encodingChars[1]))
+							tempoceEditCodeList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars));
 					else if (i==6)
 						ambulatoryPaymentClassificationCode = new HL7.DataTypes.CWE_DataType(s[i], encodingChars);
 					else if (i==7)
-						tempmodifierEditCodeList.Add(new HL7.DataTypes.CWE_DataType(s[i], encodingChars));
+						foreach (string rep in s[i].Split(encodingChars[1]))
+							tempmodifierEditCodeList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars));
 					else if (i==8)
 						paymentAdjustmentCode = new HL7.DataTypes.CWE_DataType(s[i], encodingChars);
 					else if (i==9)

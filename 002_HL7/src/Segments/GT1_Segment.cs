@@ -731,9 +731,9 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            // There is one list per repeatable property. Each gets at most one element, because
-            // every field index is visited once and its whole text goes to a single data-type
-            // constructor.
+            // There is one list per repeatable property. Each gets one element per repetition,
+            // because a repeatable field's text is split on encodingChars[1] and each repetition
+            // goes to its own data-type constructor.
             List<HL7.DataTypes.CX_DataType> numberList = new List<HL7.DataTypes.CX_DataType>();
             List<HL7.DataTypes.XPN_DataType> nameList = new List<HL7.DataTypes.XPN_DataType>();
             List<HL7.DataTypes.XPN_DataType> spouseNameList = new List<HL7.DataTypes.XPN_DataType>();
@@ -772,22 +772,22 @@ namespace HL7.Segments
                         this.setIdGt1 = new HL7.DataTypes.SI_DataType(fields[i], encodingChars, false);
                     else
                         if (i == 1)
-                            numberList.Add(new HL7.DataTypes.CX_DataType(fields[i], encodingChars, false));
+                            foreach (string rep in fields[i].Split(encodingChars[1])) numberList.Add(new HL7.DataTypes.CX_DataType(rep, encodingChars, false));
                         else
                             if (i == 2)
-                                nameList.Add(new HL7.DataTypes.XPN_DataType(fields[i], encodingChars, false));
+                                foreach (string rep in fields[i].Split(encodingChars[1])) nameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
                             else
                                 if (i == 3)
-                                    spouseNameList.Add(new HL7.DataTypes.XPN_DataType(fields[i], encodingChars, false));
+                                    foreach (string rep in fields[i].Split(encodingChars[1])) spouseNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
                                 else
                                     if (i == 4)
-                                        addressList.Add(new HL7.DataTypes.XAD_DataType(fields[i], encodingChars, false));
+                                        foreach (string rep in fields[i].Split(encodingChars[1])) addressList.Add(new HL7.DataTypes.XAD_DataType(rep, encodingChars, false));
                                     else
                                         if (i == 5)
-                                            phoneHomeList.Add(new HL7.DataTypes.XTN_DataType(fields[i], encodingChars, false));
+                                            foreach (string rep in fields[i].Split(encodingChars[1])) phoneHomeList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
                                         else
                                             if (i == 6)
-                                                phoneBusinessList.Add(new HL7.DataTypes.XTN_DataType(fields[i], encodingChars, false));
+                                                foreach (string rep in fields[i].Split(encodingChars[1])) phoneBusinessList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
                                             else
                                                 if (i == 7)
                                                     this.guarantorDateTimeOfBirth = new HL7.DataTypes.DTM_DataType(fields[i], encodingChars, false);
@@ -814,22 +814,22 @@ namespace HL7.Segments
                                                                                 this.guarantorPriority = new HL7.DataTypes.NM_DataType(fields[i], encodingChars, false);
                                                                             else
                                                                                 if (i == 15)
-                                                                                    employerNameList.Add(new HL7.DataTypes.XPN_DataType(fields[i], encodingChars, false));
+                                                                                    foreach (string rep in fields[i].Split(encodingChars[1])) employerNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
                                                                                 else
                                                                                     if (i == 16)
-                                                                                        employerAddressList.Add(new HL7.DataTypes.XAD_DataType(fields[i], encodingChars, false));
+                                                                                        foreach (string rep in fields[i].Split(encodingChars[1])) employerAddressList.Add(new HL7.DataTypes.XAD_DataType(rep, encodingChars, false));
                                                                                     else
                                                                                         if (i == 17)
-                                                                                            employerPhoneList.Add(new HL7.DataTypes.XTN_DataType(fields[i], encodingChars, false));
+                                                                                            foreach (string rep in fields[i].Split(encodingChars[1])) employerPhoneList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
                                                                                         else
                                                                                             if (i == 18)
-                                                                                                employeeIdList.Add(new HL7.DataTypes.CX_DataType(fields[i], encodingChars, false));
+                                                                                                foreach (string rep in fields[i].Split(encodingChars[1])) employeeIdList.Add(new HL7.DataTypes.CX_DataType(rep, encodingChars, false));
                                                                                             else
                                                                                                 if (i == 19)
                                                                                                     this.guarantorEmploymentStatus = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                                                                                                 else
                                                                                                     if (i == 20)
-                                                                                                        organizationNameList.Add(new HL7.DataTypes.XON_DataType(fields[i], encodingChars, false));
+                                                                                                        foreach (string rep in fields[i].Split(encodingChars[1])) organizationNameList.Add(new HL7.DataTypes.XON_DataType(rep, encodingChars, false));
                                                                                                     else
                                                                                                         if (i == 21)
                                                                                                             this.guarantorBillingHoldFlag = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
@@ -853,7 +853,7 @@ namespace HL7.Segments
                                                                                                                                     this.guarantorHouseholdSize = new HL7.DataTypes.NM_DataType(fields[i], encodingChars, false);
                                                                                                                                 else
                                                                                                                                     if (i == 28)
-                                                                                                                                        employerIdList.Add(new HL7.DataTypes.CX_DataType(fields[i], encodingChars, false));
+                                                                                                                                        foreach (string rep in fields[i].Split(encodingChars[1])) employerIdList.Add(new HL7.DataTypes.CX_DataType(rep, encodingChars, false));
                                                                                                                                     else
                                                                                                                                         if (i == 29)
                                                                                                                                             this.guarantorMaritalStatusCode = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
@@ -868,10 +868,10 @@ namespace HL7.Segments
                                                                                                                                                         this.livingDependency = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                                                                                                                                                     else
                                                                                                                                                         if (i == 33)
-                                                                                                                                                            ambulatoryStatusList.Add(new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                                                                                                                                                            foreach (string rep in fields[i].Split(encodingChars[1])) ambulatoryStatusList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                                                                                                                                                         else
                                                                                                                                                             if (i == 34)
-                                                                                                                                                                citizenshipList.Add(new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                                                                                                                                                                foreach (string rep in fields[i].Split(encodingChars[1])) citizenshipList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                                                                                                                                                             else
                                                                                                                                                                 if (i == 35)
                                                                                                                                                                     this.primaryLanguage = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
@@ -892,19 +892,19 @@ namespace HL7.Segments
                                                                                                                                                                                         this.religion = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                                                                                                                                                                                     else
                                                                                                                                                                                         if (i == 41)
-                                                                                                                                                                                            maidenNameList.Add(new HL7.DataTypes.XPN_DataType(fields[i], encodingChars, false));
+                                                                                                                                                                                            foreach (string rep in fields[i].Split(encodingChars[1])) maidenNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
                                                                                                                                                                                         else
                                                                                                                                                                                             if (i == 42)
                                                                                                                                                                                                 this.nationality = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                                                                                                                                                                                             else
                                                                                                                                                                                                 if (i == 43)
-                                                                                                                                                                                                    ethnicGroupList.Add(new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                                                                                                                                                                                                    foreach (string rep in fields[i].Split(encodingChars[1])) ethnicGroupList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                                                                                                                                                                                                 else
                                                                                                                                                                                                     if (i == 44)
-                                                                                                                                                                                                        contactNameList.Add(new HL7.DataTypes.XPN_DataType(fields[i], encodingChars, false));
+                                                                                                                                                                                                        foreach (string rep in fields[i].Split(encodingChars[1])) contactNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
                                                                                                                                                                                                     else
                                                                                                                                                                                                         if (i == 45)
-                                                                                                                                                                                                            contactPhoneList.Add(new HL7.DataTypes.XTN_DataType(fields[i], encodingChars, false));
+                                                                                                                                                                                                            foreach (string rep in fields[i].Split(encodingChars[1])) contactPhoneList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
                                                                                                                                                                                                         else
                                                                                                                                                                                                             if (i == 46)
                                                                                                                                                                                                                 this.contactReason = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
@@ -919,7 +919,7 @@ namespace HL7.Segments
                                                                                                                                                                                                                             this.jobCodeClass = new HL7.DataTypes.JCC_DataType(fields[i], encodingChars, false);
                                                                                                                                                                                                                         else
                                                                                                                                                                                                                             if (i == 50)
-                                                                                                                                                                                                                                employerOrganizationNameList.Add(new HL7.DataTypes.XON_DataType(fields[i], encodingChars, false));
+                                                                                                                                                                                                                                foreach (string rep in fields[i].Split(encodingChars[1])) employerOrganizationNameList.Add(new HL7.DataTypes.XON_DataType(rep, encodingChars, false));
                                                                                                                                                                                                                             else
                                                                                                                                                                                                                                 if (i == 51)
                                                                                                                                                                                                                                     this.handicap = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
@@ -931,7 +931,7 @@ namespace HL7.Segments
                                                                                                                                                                                                                                             this.guarantorFinancialClass = new HL7.DataTypes.FC_DataType(fields[i], encodingChars, false);
                                                                                                                                                                                                                                         else
                                                                                                                                                                                                                                             if (i == 54)
-                                                                                                                                                                                                                                                raceList.Add(new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                                                                                                                                                                                                                                                foreach (string rep in fields[i].Split(encodingChars[1])) raceList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                                                                                                                                                                                                                                             else
                                                                                                                                                                                                                                                 if (i == 55)
                                                                                                                                                                                                                                                     this.guarantorBirthPlace = new HL7.DataTypes.ST_DataType(fields[i], encodingChars, false);

@@ -197,9 +197,8 @@ namespace HL7.Segments
             }
             else
             {
-                // Unlike the later absent fields, this separator is written out at once instead of
-                // being held.
-                dtMembers.Append(c);
+                // Nothing is written here. The next field's separator, written at once rather than
+                // held as the later ones are, marks this field as empty.
 
                 encodedSegMemberString.Append(dtMembers);
 

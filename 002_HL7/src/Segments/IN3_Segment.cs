@@ -192,7 +192,8 @@ namespace HL7.Segments
 			List<XCN_DataType> secondOpinionPhysician_lst0 = new List<XCN_DataType>();
 
 			// The split is on the field separator only. Each entry is one whole field, and it goes
-			// to the data type constructor with the encoding characters still in it.
+			// to the data type constructor with the encoding characters still in it. A repeating
+			// field is first split on encodingChars[1], one constructor call per repetition.
 			string[] firstParse = this.RemoveSegHeadAndSplit(str,fieldSeperator);
 
 			for (int i = 0; i < firstParse.Length; i++)
@@ -209,7 +210,8 @@ namespace HL7.Segments
 					else if( i == 1 )
 						this.certificationNumber = new CX_DataType( firstParse[i], encodingChars, false );
 					else if( i == 2 )
-						certifiedBy_lst0.Add( new XCN_DataType( firstParse[i], encodingChars, false ) );
+						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+							certifiedBy_lst0.Add( new XCN_DataType( rep, encodingChars, false ) );
 					else if( i == 3 )
 						this.certificationRequired = new ID_DataType( firstParse[i], encodingChars, false );
 					else if( i == 4 )
@@ -219,7 +221,8 @@ namespace HL7.Segments
 					else if( i == 6 )
 						this.certificationModifyDateTime = new DTM_DataType( firstParse[i], encodingChars, false );
 					else if( i == 7 )
-						operator__lst0.Add( new XCN_DataType( firstParse[i], encodingChars, false ) );
+						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+							operator__lst0.Add( new XCN_DataType( rep, encodingChars, false ) );
 					else if( i == 8 )
 						this.certificationBeginDate = new DT_DataType( firstParse[i], encodingChars, false );
 					else if( i == 9 )
@@ -231,19 +234,23 @@ namespace HL7.Segments
 					else if( i == 12 )
 						this.nonConcurEffectiveDateTime = new DTM_DataType( firstParse[i], encodingChars, false );
 					else if( i == 13 )
-						physicianReviewer_lst0.Add( new XCN_DataType( firstParse[i], encodingChars, false ) );
+						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+							physicianReviewer_lst0.Add( new XCN_DataType( rep, encodingChars, false ) );
 					else if( i == 14 )
 						this.certificationContact = new ST_DataType( firstParse[i], encodingChars, false );
 					else if( i == 15 )
-						certificationContactPhoneNumber_lst0.Add( new XTN_DataType( firstParse[i], encodingChars, false ) );
+						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+							certificationContactPhoneNumber_lst0.Add( new XTN_DataType( rep, encodingChars, false ) );
 					else if( i == 16 )
 						this.appealReason = new CWE_DataType( firstParse[i], encodingChars, false );
 					else if( i == 17 )
 						this.certificationAgency = new CWE_DataType( firstParse[i], encodingChars, false );
 					else if( i == 18 )
-						certificationAgencyPhoneNumber_lst0.Add( new XTN_DataType( firstParse[i], encodingChars, false ) );
+						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+							certificationAgencyPhoneNumber_lst0.Add( new XTN_DataType( rep, encodingChars, false ) );
 					else if( i == 19 )
-						preCertificationRequirement_lst0.Add( new ICD_DataType( firstParse[i], encodingChars, false ) );
+						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+							preCertificationRequirement_lst0.Add( new ICD_DataType( rep, encodingChars, false ) );
 					else if( i == 20 )
 						this.caseManager = new ST_DataType( firstParse[i], encodingChars, false );
 					else if( i == 21 )
@@ -251,9 +258,11 @@ namespace HL7.Segments
 					else if( i == 22 )
 						this.secondOpinionStatus = new CWE_DataType( firstParse[i], encodingChars, false );
 					else if( i == 23 )
-						secondOpinionDocumentationReceived_lst0.Add( new CWE_DataType( firstParse[i], encodingChars, false ) );
+						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+							secondOpinionDocumentationReceived_lst0.Add( new CWE_DataType( rep, encodingChars, false ) );
 					else if( i == 24 )
-						secondOpinionPhysician_lst0.Add( new XCN_DataType( firstParse[i], encodingChars, false ) );
+						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+							secondOpinionPhysician_lst0.Add( new XCN_DataType( rep, encodingChars, false ) );
 				}
 			}
 			// Repeating fields that had no text become empty arrays rather than null.
@@ -293,7 +302,6 @@ namespace HL7.Segments
 			}
 			else
 			{
-				fieldBuilder.Append(fS);
 				builder.Append( fieldBuilder );
 				fieldBuilder = new StringBuilder();
 			}

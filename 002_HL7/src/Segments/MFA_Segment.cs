@@ -140,9 +140,10 @@ namespace HL7.Segments
                     else if (i == 3)
                         this.mfnRecordLevelErrorReturn = new CWE_DataType(arrData[i], encodingChars, false);
                     else if (i == 4)
-                        _primaryKeyValueMfaList.Add(arrData[i]);
+                        _primaryKeyValueMfaList.AddRange(arrData[i].Split(encodingChars[1]));
                     else if (i == 5)
-                        _primaryKeyValueTypeMfaList.Add(new ID_DataType(arrData[i], encodingChars, false));
+                        foreach (string rep in arrData[i].Split(encodingChars[1]))
+                            _primaryKeyValueTypeMfaList.Add(new ID_DataType(rep, encodingChars, false));
                 }
             }
 

@@ -107,11 +107,10 @@ namespace HL7.Segments
                         case 0: recordLevelEventCode = new ID_DataType(strArr[i],encodingChars); break;
                         case 1: mfnControlId = new ST_DataType(strArr[i],encodingChars); break;
                         case 2: effectiveDateTime = new DTM_DataType(strArr[i],encodingChars); break;
-                        // The whole raw field text is stored as one element, so this list holds at
-                        // most one entry per parse. Repetition separators inside it stay in the
-                        // string.
-                        case 3: list_primaryKeyValueMfe.Add(strArr[i]); break;
-                        case 4: list_primaryKeyValueType.Add(new ID_DataType(strArr[i],encodingChars)); break;
+                        // The raw field text is split on encodingChars[1], and each repetition is
+                        // stored as one element.
+                        case 3: list_primaryKeyValueMfe.AddRange(strArr[i].Split(encodingChars[1])); break;
+                        case 4: foreach (string rep in strArr[i].Split(encodingChars[1])) list_primaryKeyValueType.Add(new ID_DataType(rep,encodingChars)); break;
                         case 5: enteredDateTime = new DTM_DataType(strArr[i],encodingChars); break;
                         case 6: enteredBy = new XCN_DataType(strArr[i],encodingChars); break;
                     }
@@ -143,9 +142,8 @@ namespace HL7.Segments
             }
             else
             {
-                // Unlike the later fields, an absent first field is written straight away instead
-                // of waiting in strBld.
-                strBld.Append(delims);
+                // An absent first field adds nothing. The separator after "MFE" already marks its
+                // position, and the next field writes its own.
                 strRtn.Append(strBld); strBld = new StringBuilder();
             }
 

@@ -17,7 +17,7 @@ namespace HL7.Segments
         /// </summary>
         public CWE_DataType masterFileIdentifier { get; set; }
         /// <summary>
-        /// Repeating field. After Parser runs it is never null and holds at most one entry.
+        /// Repeating field. After Parser runs it is never null and holds one entry per repetition.
         /// </summary>
         public HD_DataType[] masterFileApplicationIdentifier { get; set; }
         public ID_DataType fileLevelEventCode { get; set; }
@@ -63,7 +63,8 @@ namespace HL7.Segments
                     if (i == 0)
                         masterFileIdentifier = new CWE_DataType(fields[i], encodingChars);
                     else if (i == 1)
-                        masterFileApplicationIdentifierList.Add(new HD_DataType(fields[i], encodingChars));
+                        foreach (String rep in fields[i].Split(encodingChars[1]))
+                            masterFileApplicationIdentifierList.Add(new HD_DataType(rep, encodingChars));
                     else if (i == 2)
                         fileLevelEventCode = new ID_DataType(fields[i], encodingChars);
                     else if (i == 3)

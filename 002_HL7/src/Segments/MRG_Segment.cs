@@ -84,7 +84,8 @@ namespace HL7.Segments
                 if (fieldValues[i] != "")
                 {
                     if (i == 0)
-                        pplList.Add(new DataTypes.CX_DataType(fieldValues[i], encodingChars, false));
+                        foreach (string rep in fieldValues[i].Split(encodingChars[1]))
+                            pplList.Add(new DataTypes.CX_DataType(rep, encodingChars, false));
                     else if (i == 1)
                         priorAlternatePatientId = fieldValues[i];
                     else if (i == 2)
@@ -96,7 +97,8 @@ namespace HL7.Segments
                     else if (i == 5)
                         priorAlternateVisitId = new DataTypes.CX_DataType(fieldValues[i], encodingChars, false);
                     else if (i == 6)
-                        ppnList.Add(new DataTypes.XPN_DataType(fieldValues[i], encodingChars, false));
+                        foreach (string rep in fieldValues[i].Split(encodingChars[1]))
+                            ppnList.Add(new DataTypes.XPN_DataType(rep, encodingChars, false));
                 }
             }
             // Both repeating properties end up as empty arrays, never null, when their fields are

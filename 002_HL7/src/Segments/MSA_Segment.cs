@@ -163,7 +163,6 @@ namespace HL7.Segments
             }
             else
             {
-                sb.Append(c);
                 ret.Append(sb);
                 sb = new StringBuilder();
             }

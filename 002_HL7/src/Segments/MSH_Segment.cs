@@ -83,12 +83,12 @@ namespace HL7.Segments
                     if (i == 14) { this.acceptAcknowledgmentType = new ID_DataType(strs[i], encodingChars, false); }
                     if (i == 15) { this.applicationAcknowledgmentType = new ID_DataType(strs[i], encodingChars, false); }
                     if (i == 16) { this.countryCode = new ID_DataType(strs[i], encodingChars, false); }
-                    // Only one character set is read, so the array holds at most one entry.
-                    // Repeats inside the field are left to the data type.
-                    if (i == 17) { cS.Add(new ID_DataType(strs[i], encodingChars, false)); }
+                    // The field is split on encodingChars[1], so each repeated character set
+                    // becomes one entry.
+                    if (i == 17) { foreach (string rep in strs[i].Split(encodingChars[1])) { cS.Add(new ID_DataType(rep, encodingChars, false)); } }
                     if (i == 18) { this.principalLanguageOfMessage = new CWE_DataType(strs[i], encodingChars, false); }
                     if (i == 19) { this.alternateCharacterSetHandlingScheme = new ID_DataType(strs[i], encodingChars, false); }
-                    if (i == 20) { mPI.Add(new EI_DataType(strs[i], encodingChars, false)); }
+                    if (i == 20) { foreach (string rep in strs[i].Split(encodingChars[1])) { mPI.Add(new EI_DataType(rep, encodingChars, false)); } }
                     if (i == 21) { this.sendingResponsibleOrganization = new XON_DataType(strs[i], encodingChars, false); }
                     if (i == 22) { this.receivingResponsibleOrganization = new XON_DataType(strs[i], encodingChars, false); }
                     if (i == 23) { this.sendingNetworkAddress = new HD_DataType(strs[i], encodingChars, false); }

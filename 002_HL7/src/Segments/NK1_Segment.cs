@@ -772,9 +772,8 @@ namespace HL7.Segments
             List<DataTypes.CX_DataType> nextOfKinAssociatedPartySIdentifiers = new List<DataTypes.CX_DataType>();
             List<DataTypes.CWE_DataType> race = new List<DataTypes.CWE_DataType>();
             // The repeating fields collect into these lists and are copied into arrays at the end.
-            // Each index is visited once, so each list gets at most one entry per parse. The whole
-            // field text, including any repetition characters, goes to the single data-type
-            // constructor.
+            // Each index is visited once, and its text is split on the repetition character, so
+            // each repetition becomes its own entry in the list.
             string[] items = RemoveSegHeadAndSplit(str, fieldSeperator);
             for (int i = 0; i < items.Length; i++)
             {
@@ -789,15 +788,19 @@ namespace HL7.Segments
                     if (i == 0)
                         setIdNk1 = new DataTypes.SI_DataType(items[i], encodingChars);
                     else if (i == 1)
-                        name.Add(new DataTypes.XPN_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            name.Add(new DataTypes.XPN_DataType(rep, encodingChars));
                     else if (i == 2)
                         relationship = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 3)
-                        address.Add(new DataTypes.XAD_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            address.Add(new DataTypes.XAD_DataType(rep, encodingChars));
                     else if (i == 4)
-                        phoneNumber.Add(new DataTypes.XTN_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            phoneNumber.Add(new DataTypes.XTN_DataType(rep, encodingChars));
                     else if (i == 5)
-                        businessPhoneNumber.Add(new DataTypes.XTN_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            businessPhoneNumber.Add(new DataTypes.XTN_DataType(rep, encodingChars));
                     else if (i == 6)
                         contactRole = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 7)
@@ -811,7 +814,8 @@ namespace HL7.Segments
                     else if (i == 11)
                         nextOfKinAssociatedPartiesEmployeeNumber = new DataTypes.CX_DataType(items[i], encodingChars);
                     else if (i == 12)
-                        organizationNameNk1.Add(new DataTypes.XON_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            organizationNameNk1.Add(new DataTypes.XON_DataType(rep, encodingChars));
                     else if (i == 13)
                         maritalStatus = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 14)
@@ -819,11 +823,14 @@ namespace HL7.Segments
                     else if (i == 15)
                         dateTimeOfBirth = new DataTypes.DTM_DataType(items[i], encodingChars);
                     else if (i == 16)
-                        livingDependency.Add(new DataTypes.CWE_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            livingDependency.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 17)
-                        ambulatoryStatus.Add(new DataTypes.CWE_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            ambulatoryStatus.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 18)
-                        citizenship.Add(new DataTypes.CWE_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            citizenship.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 19)
                         primaryLanguage = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 20)
@@ -837,25 +844,33 @@ namespace HL7.Segments
                     else if (i == 24)
                         religion = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 25)
-                        motherSMaidenName.Add(new DataTypes.XPN_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            motherSMaidenName.Add(new DataTypes.XPN_DataType(rep, encodingChars));
                     else if (i == 26)
                         nationality = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 27)
-                        ethnicGroup.Add(new DataTypes.CWE_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            ethnicGroup.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 28)
-                        contactReason.Add(new DataTypes.CWE_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            contactReason.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 29)
-                        contactPersonSName.Add(new DataTypes.XPN_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            contactPersonSName.Add(new DataTypes.XPN_DataType(rep, encodingChars));
                     else if (i == 30)
-                        contactPersonSTelephoneNumber.Add(new DataTypes.XTN_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            contactPersonSTelephoneNumber.Add(new DataTypes.XTN_DataType(rep, encodingChars));
                     else if (i == 31)
-                        contactPersonSAddress.Add(new DataTypes.XAD_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            contactPersonSAddress.Add(new DataTypes.XAD_DataType(rep, encodingChars));
                     else if (i == 32)
-                        nextOfKinAssociatedPartySIdentifiers.Add(new DataTypes.CX_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            nextOfKinAssociatedPartySIdentifiers.Add(new DataTypes.CX_DataType(rep, encodingChars));
                     else if (i == 33)
                         jobStatus = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 34)
-                        race.Add(new DataTypes.CWE_DataType(items[i], encodingChars));
+                        foreach (string rep in items[i].Split(encodingChars[1]))
+                            race.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 35)
                         handicap = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 36)

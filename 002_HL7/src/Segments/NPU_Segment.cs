@@ -77,7 +77,6 @@ StringBuilder strB = new StringBuilder();StringBuilder fieldb = new StringBuilde
 fieldb.Append(this.bedLocation.ToString(encodingChars,false));
 strB.Append(fieldb);fieldb = new StringBuilder();}
     else {
-fieldb.Append(f);
 strB.Append(fieldb);fieldb = new StringBuilder();}
 
     if (this.bedStatus != null)

@@ -130,7 +130,6 @@ namespace HL7.Segments
             }
             else
             {
-                str.Append(delimiter);
                 strRet.Append(str);
                 str = new StringBuilder();
             }

@@ -163,11 +163,10 @@ namespace HL7.Segments
                              { this.sourceOfComment = new ID_DataType(fields[i], encodingChars, false); }
                         break;
      
-                    // The whole comment field is kept as one FT value and is not split on the
-                    // repeat separator here. Text such as "a~b" becomes one element whose content
-                    // is left to FT_DataType's own parsing.
+                    // The comment field is split on the repeat separator, encodingChars[1]. Text
+                    // such as "a~b" becomes two FT elements, "a" and "b".
                     case 2 : if(fields[i] != "")
-                             { tempComment.Add(new FT_DataType(fields[i], encodingChars, false)); }
+                             { foreach(string rep in fields[i].Split(encodingChars[1])) tempComment.Add(new FT_DataType(rep, encodingChars, false)); }
                         break;
      
                     case 3 : if(fields[i] != "")

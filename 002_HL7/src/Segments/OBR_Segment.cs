@@ -158,7 +158,8 @@ namespace HL7.Segments
                     else if (i == 8)
                         collectionVolume = new CQ_DataType(fieldSep[i], encodingChars);//FIELD:  Collection Volume
                     else if (i == 9)
-                        collectorIdentifierTemp.Add(new XCN_DataType(fieldSep[i], encodingChars));//FIELD:  Collector Identifier
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            collectorIdentifierTemp.Add(new XCN_DataType(rep, encodingChars));//FIELD:  Collector Identifier
                     else if (i == 10)
                         specimenActionCode = new ID_DataType(fieldSep[i], encodingChars);//FIELD:  Specimen Action Code
                     else if (i == 11)
@@ -170,9 +171,11 @@ namespace HL7.Segments
                     else if (i == 14)
                         specimenSource = fieldSep[i]; //FIELD:  Specimen Source
                     else if (i == 15)
-                        orderingProviderTemp.Add(new XCN_DataType(fieldSep[i], encodingChars));//FIELD:  Ordering Provider
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            orderingProviderTemp.Add(new XCN_DataType(rep, encodingChars));//FIELD:  Ordering Provider
                     else if (i == 16)
-                        orderCallbackPhoneNumberTemp.Add(new XTN_DataType(fieldSep[i], encodingChars));//FIELD:  Order Callback Phone Number
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            orderCallbackPhoneNumberTemp.Add(new XTN_DataType(rep, encodingChars));//FIELD:  Order Callback Phone Number
                     else if (i == 17)
                         placerField1 = new ST_DataType(fieldSep[i], encodingChars);//FIELD:  Placer Field 1
                     else if (i == 18)
@@ -192,31 +195,39 @@ namespace HL7.Segments
                     else if (i == 25)
                         parentResult = new PRL_DataType(fieldSep[i], encodingChars);//FIELD:  Parent Result 
                     else if (i == 26)
-                        quantityTimingTemp.Add(fieldSep[i]); //FIELD:  Quantity/Timing
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            quantityTimingTemp.Add(rep); //FIELD:  Quantity/Timing
                     else if (i == 27)
-                        resultCopiesToTemp.Add(new XCN_DataType(fieldSep[i], encodingChars));//FIELD:  Result Copies To 
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            resultCopiesToTemp.Add(new XCN_DataType(rep, encodingChars));//FIELD:  Result Copies To 
                     else if (i == 28)
                         parent = new EIP_DataType(fieldSep[i], encodingChars);//FIELD:  Parent - Applb 
                     else if (i == 29)
                         transportationMode = new ID_DataType(fieldSep[i], encodingChars);//FIELD:  Transportation Mode 
                     else if (i == 30)
-                        reasonForStudyTemp.Add(new CWE_DataType(fieldSep[i], encodingChars));//FIELD:  Reason for Study 
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            reasonForStudyTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Reason for Study 
                     else if (i == 31)
                         principalResultInterpreter = new NDL_DataType(fieldSep[i], encodingChars);//FIELD:  Principal Result Interpreter
                     else if (i == 32)
-                        assistantResultInterpreterTemp.Add(new NDL_DataType(fieldSep[i], encodingChars));//FIELD:  Assistant Result Interpreter
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            assistantResultInterpreterTemp.Add(new NDL_DataType(rep, encodingChars));//FIELD:  Assistant Result Interpreter
                     else if (i == 33)
-                        technicianTemp.Add(new NDL_DataType(fieldSep[i], encodingChars));//FIELD:  Technician
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            technicianTemp.Add(new NDL_DataType(rep, encodingChars));//FIELD:  Technician
                     else if (i == 34)
-                        transcriptionistTemp.Add(new NDL_DataType(fieldSep[i], encodingChars));//FIELD:  Transcriptionist
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            transcriptionistTemp.Add(new NDL_DataType(rep, encodingChars));//FIELD:  Transcriptionist
                     else if (i == 35)
                         scheduledDateTime = new DTM_DataType(fieldSep[i], encodingChars);//FIELD:  Scheduled Date/Time
                     else if (i == 36)
                         numberOfSampleContainers = new NM_DataType(fieldSep[i], encodingChars);//FIELD:  Number of Sample Containers
                     else if (i == 37)
-                        transportLogisticsOfCollectedSampleTemp.Add(new CWE_DataType(fieldSep[i], encodingChars));//FIELD:  Transport Logistics of Collected Sample 
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            transportLogisticsOfCollectedSampleTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Transport Logistics of Collected Sample 
                     else if (i == 38)
-                        collectorSCommentTemp.Add(new CWE_DataType(fieldSep[i], encodingChars));//FIELD:  Collector's Comment
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            collectorSCommentTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Collector's Comment
                     else if (i == 39)
                         transportArrangementResponsibility = new CWE_DataType(fieldSep[i], encodingChars);//FIELD:  Transport Arrangement Responsibility
                     else if (i == 40)
@@ -224,15 +235,19 @@ namespace HL7.Segments
                     else if (i == 41)
                         escortRequired = new ID_DataType(fieldSep[i], encodingChars);//FIELD:  Escort Required
                     else if (i == 42)
-                        plannedPatientTransportCommentTemp.Add(new CWE_DataType(fieldSep[i], encodingChars));//FIELD:  Planned Patient Transport Comment
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            plannedPatientTransportCommentTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Planned Patient Transport Comment
                     else if (i == 43)
                         procedureCode = new CNE_DataType(fieldSep[i], encodingChars);//FIELD:  Procedure Code
                     else if (i == 44)
-                        procedureCodeModifierTemp.Add(new CNE_DataType(fieldSep[i], encodingChars));//FIELD:  Procedure Code Modifier
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            procedureCodeModifierTemp.Add(new CNE_DataType(rep, encodingChars));//FIELD:  Procedure Code Modifier
                     else if (i == 45)
-                        placerSupplementalServiceInformationTemp.Add(new CWE_DataType(fieldSep[i], encodingChars));//FIELD:  Placer Supplemental Service Information 
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            placerSupplementalServiceInformationTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Placer Supplemental Service Information 
                     else if (i == 46)
-                        fillerSupplementalServiceInformationTemp.Add(new CWE_DataType(fieldSep[i], encodingChars));//FIELD:  Filler Supplemental Service Information
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            fillerSupplementalServiceInformationTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Filler Supplemental Service Information
                     else if (i == 47)
                         medicallyNecessaryDuplicateProcedureReason = new CWE_DataType(fieldSep[i], encodingChars);//FIELD:  Medically Necessary Duplicate Procedure Reason 
                     else if (i == 48)
@@ -244,7 +259,8 @@ namespace HL7.Segments
                     else if (i == 51)
                         parentObservationGroupId = new EI_DataType(fieldSep[i], encodingChars);//FIELD:  Parent Observation Group ID
                     else if (i == 52)
-                        alternatePlacerOrderNumberTemp.Add(new CX_DataType(fieldSep[i], encodingChars));//FIELD:  Alternate Placer Order Number 
+                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                            alternatePlacerOrderNumberTemp.Add(new CX_DataType(rep, encodingChars));//FIELD:  Alternate Placer Order Number 
                 }
             }
 

@@ -24,7 +24,7 @@ namespace HL7.Segments
         public ST_DataType referencesRange { get; set; }
         /// <summary>
         /// Repeating fields are held as arrays. Parser leaves them empty rather than null when the
-        /// field is blank, and never gives them more than one element.
+        /// field is blank, and gives them one element per repetition.
         /// </summary>
         public CWE_DataType[] interpretationCodes { get; set; }
         public NM_DataType probability { get; set; }
@@ -79,8 +79,8 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(String str, char fieldSeperator, char[] encodingChars)
         {
-            // Each repeating field gets a list. Every index is visited once, so a list ends with
-            // zero or one entry, holding the whole field text as a single value.
+            // Each repeating field gets a list. Every index is visited once, and its text is split
+            // on the repetition character, so a list gets one entry per repetition.
             List<CWE_DataType> interpretationCodesList = new List<CWE_DataType>();
             List<XCN_DataType> responsibleObserverList = new List<XCN_DataType>();
             List<CWE_DataType> observationMethodList = new List<CWE_DataType>();
@@ -114,7 +114,8 @@ namespace HL7.Segments
                     else if (i == 6)
                         referencesRange = new ST_DataType(fields[i], encodingChars);
                     else if (i == 7)
-                        interpretationCodesList.Add(new CWE_DataType(fields[i], encodingChars));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            interpretationCodesList.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 8)
                         probability = new NM_DataType(fields[i], encodingChars);
                     else if (i == 9)
@@ -130,25 +131,32 @@ namespace HL7.Segments
                     else if (i == 14)
                         producerSId = new CWE_DataType(fields[i], encodingChars);
                     else if (i == 15)
-                        responsibleObserverList.Add(new XCN_DataType(fields[i], encodingChars));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            responsibleObserverList.Add(new XCN_DataType(rep, encodingChars));
                     else if (i == 16)
-                        observationMethodList.Add(new CWE_DataType(fields[i], encodingChars));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            observationMethodList.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 17)
-                        equipmentInstanceIdentifierList.Add(new EI_DataType(fields[i], encodingChars));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            equipmentInstanceIdentifierList.Add(new EI_DataType(rep, encodingChars));
                     else if (i == 18)
                         dateTimeOfTheAnalysis = new DTM_DataType(fields[i], encodingChars);
                     else if (i == 19)
-                        observationSiteList.Add(new CWE_DataType(fields[i], encodingChars));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            observationSiteList.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 20)
                         observationInstanceIdentifier = new EI_DataType(fields[i], encodingChars);
                     else if (i == 21)
                         moodCode = new CNE_DataType(fields[i], encodingChars);
                     else if (i == 22)
-                        performingOrganizationNameList.Add(new XON_DataType(fields[i], encodingChars));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            performingOrganizationNameList.Add(new XON_DataType(rep, encodingChars));
                     else if (i == 23)
-                        performingOrganizationAddressList.Add(new XAD_DataType(fields[i], encodingChars));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            performingOrganizationAddressList.Add(new XAD_DataType(rep, encodingChars));
                     else if (i == 24)
-                        performingOrganizationMedicalDirectorList.Add(new XCN_DataType(fields[i], encodingChars));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            performingOrganizationMedicalDirectorList.Add(new XCN_DataType(rep, encodingChars));
                 }
             }
 

@@ -30,8 +30,8 @@ namespace HL7.Segments
         }
 
         /// <summary>
-        /// Each field is read once. The three list fields therefore hold at most one element after
-        /// parsing, even though they are exposed as arrays.
+        /// Each field is read once. The three list fields are split on the repetition character,
+        /// so they hold one element per repetition after parsing.
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
@@ -51,9 +51,9 @@ namespace HL7.Segments
                     // Any index past 3 is ignored, so extra trailing fields are dropped without
                     // notice.
                     if (i == 0) this.type = new ID_DataType(cmpAry[i], encodingChars, false);
-                    else if (i == 1) servicePeriod.Add(new CWE_DataType(cmpAry[i], encodingChars, false));
-                    else if (i == 2) dietSupplementOrPreferenceCode.Add(new CWE_DataType(cmpAry[i], encodingChars, false));
-                    else if (i == 3) textInstruction.Add(new ST_DataType(cmpAry[i], encodingChars, false));
+                    else if (i == 1) foreach (string rep in cmpAry[i].Split(encodingChars[1])) servicePeriod.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (i == 2) foreach (string rep in cmpAry[i].Split(encodingChars[1])) dietSupplementOrPreferenceCode.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (i == 3) foreach (string rep in cmpAry[i].Split(encodingChars[1])) textInstruction.Add(new ST_DataType(rep, encodingChars, false));
                 }
             }
             // The arrays are always assigned, never null, after parsing. When the field was absent
@@ -81,7 +81,6 @@ namespace HL7.Segments
             }
             else
             {
-                component.Append(fs);
                 output.Append(component);
                 component = new StringBuilder();
             }

@@ -70,7 +70,8 @@ namespace HL7.Segments
                     if (x == 0)
                         trayType = new CWE_DataType(ss[x], encodingChars, false);
                     else if (x == 1)
-                        servicePeriod1.Add(new CWE_DataType(ss[x], encodingChars, false));
+                        foreach (string rep in ss[x].Split(encodingChars[1]))
+                            servicePeriod1.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (x == 2)
                         textInstruction = new ST_DataType(ss[x], encodingChars, false);
                 }

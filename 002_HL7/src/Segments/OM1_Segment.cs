@@ -624,8 +624,8 @@ namespace HL7.Segments
             List<HL7.DataTypes.XAD_DataType> outsideSiteAddressList = new List<HL7.DataTypes.XAD_DataType>();
             List<HL7.DataTypes.CWE_DataType> reflexTestsList = new List<HL7.DataTypes.CWE_DataType>();
             List<HL7.DataTypes.ST_DataType> performanceScheduleList = new List<HL7.DataTypes.ST_DataType>();
-            // Split only on the field separator, so a repeating field's text reaches its list as a
-            // single string, repetition characters included.
+            // Split on the field separator here. A repeating field's text is then split on the
+            // repetition character, so each repetition reaches its list as its own entry.
             String[] fields = RemoveSegHeadAndSplit(str, fieldSeperator);
             for (int i = 0; i < fields.Length; i++)
             {
@@ -641,7 +641,8 @@ namespace HL7.Segments
                     else if (i == 1)
                         this.producerSServiceTestObservationId = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 2)
-                        permittedDataTypesList.Add(new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            permittedDataTypesList.Add(new HL7.DataTypes.ID_DataType(rep, encodingChars, false));
                     else if (i == 3)
                         this.specimenRequired = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
                     else if (i == 4)
@@ -651,7 +652,8 @@ namespace HL7.Segments
                     else if (i == 6)
                         this.otherServiceTestObservationIdsForTheObservation = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 7)
-                        otherNamesList.Add(new HL7.DataTypes.ST_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            otherNamesList.Add(new HL7.DataTypes.ST_DataType(rep, encodingChars, false));
                     else if (i == 8)
                         this.preferredReportNameForTheObservation = new HL7.DataTypes.ST_DataType(fields[i], encodingChars, false);
                     else if (i == 9)
@@ -661,13 +663,16 @@ namespace HL7.Segments
                     else if (i == 11)
                         this.orderability = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
                     else if (i == 12)
-                        instrumentList.Add(new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            instrumentList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 13)
-                        methodList.Add(new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            methodList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 14)
                         this.portableDeviceIndicator = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
                     else if (i == 15)
-                        departmentList.Add(new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            departmentList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 16)
                         this.telephoneNumberOfSection = new HL7.DataTypes.XTN_DataType(fields[i], encodingChars, false);
                     else if (i == 17)
@@ -685,13 +690,16 @@ namespace HL7.Segments
                     else if (i == 23)
                         this.processingTime = new HL7.DataTypes.NM_DataType(fields[i], encodingChars, false);
                     else if (i == 24)
-                        processingPriorityList.Add(new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            processingPriorityList.Add(new HL7.DataTypes.ID_DataType(rep, encodingChars, false));
                     else if (i == 25)
                         this.reportingPriority = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
                     else if (i == 26)
-                        outsideSiteList.Add(new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            outsideSiteList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 27)
-                        outsideSiteAddressList.Add(new HL7.DataTypes.XAD_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            outsideSiteAddressList.Add(new HL7.DataTypes.XAD_DataType(rep, encodingChars, false));
                     else if (i == 28)
                         this.phoneNumberOfOutsideSite = new HL7.DataTypes.XTN_DataType(fields[i], encodingChars, false);
                     else if (i == 29)
@@ -703,7 +711,8 @@ namespace HL7.Segments
                     else if (i == 32)
                         this.contraindicationsToObservations = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 33)
-                        reflexTestsList.Add(new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            reflexTestsList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 34)
                         this.rulesThatTriggerReflexTesting = new HL7.DataTypes.TX_DataType(fields[i], encodingChars, false);
                     else if (i == 35)
@@ -715,7 +724,8 @@ namespace HL7.Segments
                     else if (i == 38)
                         this.factorsThatMayAffectTheObservation = new HL7.DataTypes.TX_DataType(fields[i], encodingChars, false);
                     else if (i == 39)
-                        performanceScheduleList.Add(new HL7.DataTypes.ST_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            performanceScheduleList.Add(new HL7.DataTypes.ST_DataType(rep, encodingChars, false));
                     else if (i == 40)
                         this.descriptionOfTestMethods = new HL7.DataTypes.TX_DataType(fields[i], encodingChars, false);
                     else if (i == 41)
@@ -771,7 +781,6 @@ namespace HL7.Segments
                 segAsString.Append(subSegStr);
                 subSegStr = new System.Text.StringBuilder();
             } else {
-                subSegStr.Append(c);
                 segAsString.Append(subSegStr);
                 subSegStr = new System.Text.StringBuilder();
             }

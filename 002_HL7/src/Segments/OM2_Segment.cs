@@ -128,19 +128,23 @@ namespace HL7.Segments
                     else if (i == 1)
                         this.unitsOfMeasure = new DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 2)
-                        rangeOfDecimalPrecisionList.Add(new DataTypes.NM_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            rangeOfDecimalPrecisionList.Add(new DataTypes.NM_DataType(rep, encodingChars, false));
                     else if (i == 3)
                         this.correspondingSiUnitsOfMeasure = new DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 4)
                         this.siConversionFactor = new DataTypes.TX_DataType(fields[i], encodingChars, false);
                     else if (i == 5)
-                        referenceNormalRangeForOrdinalAndContinuousObservationsList.Add(new DataTypes.RFR_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            referenceNormalRangeForOrdinalAndContinuousObservationsList.Add(new DataTypes.RFR_DataType(rep, encodingChars, false));
                     else if (i == 6)
-                        criticalRangeForOrdinalAndContinuousObservationsList.Add(new DataTypes.RFR_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            criticalRangeForOrdinalAndContinuousObservationsList.Add(new DataTypes.RFR_DataType(rep, encodingChars, false));
                     else if (i == 7)
                         this.absoluteRangeForOrdinalAndContinuousObservations = new DataTypes.RFR_DataType(fields[i], encodingChars, false);
                     else if (i == 8)
-                        deltaCheckCriteriaList.Add(new DataTypes.DLT_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            deltaCheckCriteriaList.Add(new DataTypes.DLT_DataType(rep, encodingChars, false));
                     else if (i == 9)
                         this.minimumMeaningfulIncrements = new DataTypes.NM_DataType(fields[i], encodingChars, false);
                 }
@@ -204,8 +208,8 @@ namespace HL7.Segments
                 repeats = new StringBuilder();
                 foreach (DataTypes.NM_DataType nM_DataType in this.rangeOfDecimalPrecision)
                 {
-                    // Puts the repeat character only between elements. A single element, as
-                    // produced by Parser, is written with no repeat character.
+                    // Puts the repeat character only between elements. A single element is
+                    // written with no repeat character.
                     if (repeats.Length != 0) repeats.Append(encodingChars[1]);
                     repeats.Append(nM_DataType.ToString(encodingChars, false));
                 }

@@ -89,10 +89,10 @@ namespace HL7.Segments
                 {
                     if (i == 0) sequenceNumberTestObservationMasterFile = (new NM_DataType(values[i], encodingChars));
                     else if (i == 1) preferredCodingSystem = (new CWE_DataType(values[i], encodingChars));
-                    else if (i == 2) lst_validCodedAnswers.Add((new CWE_DataType(values[i], encodingChars)));
-                    else if (i == 3) lst_normalTextCodesForCategoricalObservations.Add((new CWE_DataType(values[i], encodingChars)));
-                    else if (i == 4) lst_abnormalTextCodesForCategoricalObservations.Add((new CWE_DataType(values[i], encodingChars)));
-                    else if (i == 5) lst_criticalTextCodesForCategoricalObservations.Add((new CWE_DataType(values[i], encodingChars)));
+                    else if (i == 2) foreach (string rep in values[i].Split(encodingChars[1])) lst_validCodedAnswers.Add((new CWE_DataType(rep, encodingChars)));
+                    else if (i == 3) foreach (string rep in values[i].Split(encodingChars[1])) lst_normalTextCodesForCategoricalObservations.Add((new CWE_DataType(rep, encodingChars)));
+                    else if (i == 4) foreach (string rep in values[i].Split(encodingChars[1])) lst_abnormalTextCodesForCategoricalObservations.Add((new CWE_DataType(rep, encodingChars)));
+                    else if (i == 5) foreach (string rep in values[i].Split(encodingChars[1])) lst_criticalTextCodesForCategoricalObservations.Add((new CWE_DataType(rep, encodingChars)));
                     else if (i == 6) valueType = (new ID_DataType(values[i], encodingChars));
                 }
             }

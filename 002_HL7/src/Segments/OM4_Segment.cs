@@ -158,7 +158,8 @@ namespace HL7.Segments
                     else if (i == 11)
                         specimenRequirements = new DataTypes.TX_DataType(fieldValues[i], encodingChars, false);
                     else if (i == 12)
-                        spList.Add(new DataTypes.ID_DataType(fieldValues[i], encodingChars, false));
+                        foreach (string rep in fieldValues[i].Split(encodingChars[1]))
+                            spList.Add(new DataTypes.ID_DataType(rep, encodingChars, false));
                     else if (i == 13)
                         specimenRetentionTime = new DataTypes.CQ_DataType(fieldValues[i], encodingChars, false);
                 }

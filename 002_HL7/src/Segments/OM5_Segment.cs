@@ -80,8 +80,9 @@ namespace HL7.Segments
                     }
                     if (i == 1)
                     {
-                        // The whole field text becomes a single list entry.
-                        testObservationsIncludedWithinAnOrderedTestBattery_l.Add(new CWE_DataType(strFields[i], encodingChars, false));
+                        // Each repetition, split on encodingChars[1], becomes its own list entry.
+                        foreach (string rep in strFields[i].Split(encodingChars[1]))
+                            testObservationsIncludedWithinAnOrderedTestBattery_l.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     if (i == 2)
                     {

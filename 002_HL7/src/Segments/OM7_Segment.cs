@@ -193,7 +193,7 @@ namespace HL7.Segments
 		protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
 		{
 		 // Repeating fields are collected into lists first and turned into arrays after the loop.
-		 // Each index adds at most one entry, so every array ends up with either zero or one item.
+		 // Each index's text is split on the repetition character, so every repetition becomes one item.
 		 List<CWE_DataType> temp_categoryIdentifier = new List<CWE_DataType>();
 		 List<ST_DataType> temp_categorySynonym = new List<ST_DataType>();
 		 List<PL_DataType> temp_orderableAtLocation = new List<PL_DataType>();
@@ -213,13 +213,15 @@ namespace HL7.Segments
 						universalServiceIdentifier = new CWE_DataType(splits[i], encodingChars, false);
 					
 					else if (i == 2)
-						temp_categoryIdentifier.Add(new CWE_DataType(splits[i], encodingChars, false));
+						foreach (string rep in splits[i].Split(encodingChars[1]))
+							temp_categoryIdentifier.Add(new CWE_DataType(rep, encodingChars, false));
 					
 					else if (i == 3)
 						categoryDescription = new TX_DataType(splits[i], encodingChars, false);
 					
 					else if (i == 4)
-						temp_categorySynonym.Add(new ST_DataType(splits[i], encodingChars, false));
+						foreach (string rep in splits[i].Split(encodingChars[1]))
+							temp_categorySynonym.Add(new ST_DataType(rep, encodingChars, false));
 					
 					else if (i == 5)
 						effectiveTestServiceStartDateTime = new DTM_DataType(splits[i], encodingChars, false);
@@ -267,7 +269,8 @@ namespace HL7.Segments
 						enteredBy = new XCN_DataType(splits[i], encodingChars, false);
 					
 					else if (i == 20)
-						temp_orderableAtLocation.Add(new PL_DataType(splits[i], encodingChars, false));
+						foreach (string rep in splits[i].Split(encodingChars[1]))
+							temp_orderableAtLocation.Add(new PL_DataType(rep, encodingChars, false));
 					
 					else if (i == 21)
 						formularyStatus = new CWE_DataType(splits[i], encodingChars, false);
@@ -276,7 +279,8 @@ namespace HL7.Segments
 						specialOrderIndicator = new ID_DataType(splits[i], encodingChars, false);
 					
 					else if (i == 23)
-						temp_primaryKeyValueCdm.Add(new CWE_DataType(splits[i], encodingChars, false));
+						foreach (string rep in splits[i].Split(encodingChars[1]))
+							temp_primaryKeyValueCdm.Add(new CWE_DataType(rep, encodingChars, false));
 					
 				}
 			}

@@ -174,7 +174,8 @@ namespace HL7.Segments
                     else if (x == 11)
                         primaryCarePhysicianIndicator = new ID_DataType(ss[x], encodingChars, false);
                     else if (x == 12)
-                        costCenterCode1.Add(new CWE_DataType(ss[x], encodingChars, false));
+                        foreach (string rep in ss[x].Split(encodingChars[1]))
+                            costCenterCode1.Add(new CWE_DataType(rep, encodingChars, false));
                 }
             }
             // Always assigned, even when no cost centre codes were found. The property is then an

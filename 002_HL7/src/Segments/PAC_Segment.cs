@@ -98,16 +98,16 @@ namespace HL7.Segments {
     // null.
     if (strfields[i] != "")
                 {
-      // The whole field string is handed to the data type constructor. Any component splitting
-      // happens there.
-      if (i == 0) setIdPacList.Add(new SI_DataType(strfields[i], encodingChars, false)); 
-      else if (i == 1) packageIdList.Add(new EI_DataType(strfields[i], encodingChars, false)); 
-      else if (i == 2) parentPackageIdList.Add(new EI_DataType(strfields[i], encodingChars, false)); 
-      else if (i == 3) positionInParentPackageList.Add(new NA_DataType(strfields[i], encodingChars, false)); 
-      else if (i == 4) packageTypeList.Add(new CWE_DataType(strfields[i], encodingChars, false)); 
-      else if (i == 5) packageConditionList.Add(new CWE_DataType(strfields[i], encodingChars, false)); 
-      else if (i == 6) packageHandlingCodeList.Add(new CWE_DataType(strfields[i], encodingChars, false)); 
-      else if (i == 7) packageRiskCodeList.Add(new CWE_DataType(strfields[i], encodingChars, false)); 
+      // The field string is split on the repetition character and each repetition is handed to
+      // the data type constructor. Any component splitting happens there.
+      if (i == 0) foreach (string rep in strfields[i].Split(encodingChars[1])) setIdPacList.Add(new SI_DataType(rep, encodingChars, false)); 
+      else if (i == 1) foreach (string rep in strfields[i].Split(encodingChars[1])) packageIdList.Add(new EI_DataType(rep, encodingChars, false)); 
+      else if (i == 2) foreach (string rep in strfields[i].Split(encodingChars[1])) parentPackageIdList.Add(new EI_DataType(rep, encodingChars, false)); 
+      else if (i == 3) foreach (string rep in strfields[i].Split(encodingChars[1])) positionInParentPackageList.Add(new NA_DataType(rep, encodingChars, false)); 
+      else if (i == 4) foreach (string rep in strfields[i].Split(encodingChars[1])) packageTypeList.Add(new CWE_DataType(rep, encodingChars, false)); 
+      else if (i == 5) foreach (string rep in strfields[i].Split(encodingChars[1])) packageConditionList.Add(new CWE_DataType(rep, encodingChars, false)); 
+      else if (i == 6) foreach (string rep in strfields[i].Split(encodingChars[1])) packageHandlingCodeList.Add(new CWE_DataType(rep, encodingChars, false)); 
+      else if (i == 7) foreach (string rep in strfields[i].Split(encodingChars[1])) packageRiskCodeList.Add(new CWE_DataType(rep, encodingChars, false)); 
                 }
             }
 
@@ -140,7 +140,6 @@ fieldb.Append(item.ToString(encodingChars,false));
                 }
 strB.Append(fieldb);fieldb = new StringBuilder();}
     else {
-fieldb.Append(f);
 strB.Append(fieldb);fieldb = new StringBuilder();}
 
     if ((this.packageId != null) && (this.packageId.Count() != 0))

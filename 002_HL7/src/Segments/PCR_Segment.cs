@@ -275,9 +275,10 @@ namespace HL7.Segments
                     }
                     if (i == 11)
                     {
-                        // The whole field text becomes a single list entry. Any further entries
-                        // can only come from code outside this loop.
-                        productSerialLotNumber_l.Add(new ST_DataType(strFields[i], encodingChars, false));
+                        // The field text is split on the repetition character, and each
+                        // repetition becomes its own list entry.
+                        foreach (string rep in strFields[i].Split(encodingChars[1]))
+                            productSerialLotNumber_l.Add(new ST_DataType(rep, encodingChars, false));
                     }
                     if (i == 12)
                     {
@@ -313,17 +314,20 @@ namespace HL7.Segments
                     }
                     if (i == 20)
                     {
-                        // Like index 11, the whole field text is added as one entry of this
+                        // Like index 11, each repetition is added as its own entry of this
                         // repeating field.
-                        actionTakenInResponseToTheEvent_l.Add(new ID_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1]))
+                            actionTakenInResponseToTheEvent_l.Add(new ID_DataType(rep, encodingChars, false));
                     }
                     if (i == 21)
                     {
-                        eventCausalityObservations_l.Add(new ID_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1]))
+                            eventCausalityObservations_l.Add(new ID_DataType(rep, encodingChars, false));
                     }
                     if (i == 22)
                     {
-                        indirectExposureMechanism_l.Add(new ID_DataType(strFields[i], encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[1]))
+                            indirectExposureMechanism_l.Add(new ID_DataType(rep, encodingChars, false));
                     }
                 }
             }

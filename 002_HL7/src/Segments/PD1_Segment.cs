@@ -182,15 +182,16 @@ namespace HL7.Segments
                 // field as empty.
                 if (arrLine[i] != "")
                 {
-                // Each repeating field gets the whole field text as one element. The text is not
-                // split on the repeat character here, so each list holds at most one item after
-                // parsing.
+                // Each repeating field's text is split on the repeat character here, so each list
+                // holds one item per repetition after parsing.
                 if (i == 0)
-                    livingDependency.Add(new CWE_DataType(arrLine[i], encodingChars));
+                    foreach (string rep in arrLine[i].Split(encodingChars[1]))
+                        livingDependency.Add(new CWE_DataType(rep, encodingChars));
                 else if (i == 1)
                     livingArrangement = new CWE_DataType(arrLine[i], encodingChars);
                 else if (i == 2)
-                    patientPrimaryFacility.Add(new XON_DataType(arrLine[i], encodingChars));
+                    foreach (string rep in arrLine[i].Split(encodingChars[1]))
+                        patientPrimaryFacility.Add(new XON_DataType(rep, encodingChars));
                 else if (i == 3)
                     patientPrimaryCareProviderNameIdNo = arrLine[i];
                 else if (i == 4)
@@ -204,7 +205,8 @@ namespace HL7.Segments
                 else if (i == 8)
                     separateBill = new ID_DataType(arrLine[i], encodingChars);
                 else if (i == 9)
-                    duplicatePatient.Add(new CX_DataType(arrLine[i], encodingChars));
+                    foreach (string rep in arrLine[i].Split(encodingChars[1]))
+                        duplicatePatient.Add(new CX_DataType(rep, encodingChars));
                 else if (i == 10)
                     publicityCode = new CWE_DataType(arrLine[i], encodingChars);
                 else if (i == 11)
@@ -212,9 +214,11 @@ namespace HL7.Segments
                 else if (i == 12)
                     protectionIndicatorEffectiveDate = new DT_DataType(arrLine[i], encodingChars);
                 else if (i == 13)
-                    placeOfWorship.Add(new XON_DataType(arrLine[i], encodingChars));
+                    foreach (string rep in arrLine[i].Split(encodingChars[1]))
+                        placeOfWorship.Add(new XON_DataType(rep, encodingChars));
                 else if (i == 14)
-                    advanceDirectiveCode.Add(new CWE_DataType(arrLine[i], encodingChars));
+                    foreach (string rep in arrLine[i].Split(encodingChars[1]))
+                        advanceDirectiveCode.Add(new CWE_DataType(rep, encodingChars));
                 else if (i == 15)
                     immunizationRegistryStatus = new CWE_DataType(arrLine[i], encodingChars);
                 else if (i == 16)

@@ -97,9 +97,9 @@ namespace HL7.Segments
                 // record is written again, such a field comes out as empty.
                 if (values[i] != "")
                 {
-                    // The whole field text becomes one CWE element. Repeat separators inside the
-                    // field are not split at this level.
-                    if (i == 0) lst_deathCauseCode.Add((new CWE_DataType(values[i], encodingChars)));
+                    // The field text is split on the repeat separator, encodingChars[1], and each
+                    // repetition becomes one CWE element.
+                    if (i == 0) foreach (string rep in values[i].Split(encodingChars[1])) lst_deathCauseCode.Add((new CWE_DataType(rep, encodingChars)));
                     else if (i == 1) deathLocation = (new PL_DataType(values[i], encodingChars));
                     else if (i == 2) deathCertifiedIndicator = (new ID_DataType(values[i], encodingChars));
                     else if (i == 3) deathCertificateSignedDateTime = (new DTM_DataType(values[i], encodingChars));

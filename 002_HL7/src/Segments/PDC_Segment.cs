@@ -148,16 +148,17 @@ namespace HL7.Segments {
     // null.
     if (strfields[i] != "")
                 {
-      // Each field string is passed whole to the data type constructor along with encodingChars.
-      // Splitting into components is left to that type.
-      if (i == 0) manufacturerDistributorList.Add(new XON_DataType(strfields[i], encodingChars, false)); 
+      // Each field string, or each repetition of a repeating field split on encodingChars[1], is
+      // passed to the data type constructor along with encodingChars. Splitting into components is
+      // left to that type.
+      if (i == 0) foreach (string rep in strfields[i].Split(encodingChars[1])) manufacturerDistributorList.Add(new XON_DataType(rep, encodingChars, false)); 
       else if (i == 1) this.country = new CWE_DataType(strfields[i], encodingChars, false); 
       else if (i == 2) this.brandName = new ST_DataType(strfields[i], encodingChars, false); 
       else if (i == 3) this.deviceFamilyName = new ST_DataType(strfields[i], encodingChars, false); 
       else if (i == 4) this.genericName = new CWE_DataType(strfields[i], encodingChars, false); 
-      else if (i == 5) modelIdentifierList.Add(new ST_DataType(strfields[i], encodingChars, false)); 
+      else if (i == 5) foreach (string rep in strfields[i].Split(encodingChars[1])) modelIdentifierList.Add(new ST_DataType(rep, encodingChars, false)); 
       else if (i == 6) this.catalogueIdentifier = new ST_DataType(strfields[i], encodingChars, false); 
-      else if (i == 7) otherIdentifierList.Add(new ST_DataType(strfields[i], encodingChars, false)); 
+      else if (i == 7) foreach (string rep in strfields[i].Split(encodingChars[1])) otherIdentifierList.Add(new ST_DataType(rep, encodingChars, false)); 
       else if (i == 8) this.productCode = new CWE_DataType(strfields[i], encodingChars, false); 
       else if (i == 9) this.marketingBasis = new ID_DataType(strfields[i], encodingChars, false); 
       else if (i == 10) this.marketingApprovalId = new ST_DataType(strfields[i], encodingChars, false); 
@@ -199,7 +200,6 @@ fieldb.Append(item.ToString(encodingChars,false));
 // Copies the joined repetitions into the segment and clears fieldb for the next field.
 strB.Append(fieldb);fieldb = new StringBuilder();}
     else {
-fieldb.Append(f);
 strB.Append(fieldb);fieldb = new StringBuilder();}
 
     // Single-valued fields write the field separator and then the value, so each field's position

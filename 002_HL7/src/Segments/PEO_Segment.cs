@@ -73,8 +73,8 @@ namespace HL7.Segments
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
             // Each repeatable field collects into a list that becomes an array after the loop.
-            // Only one element is added per field position, because the whole field text goes to a
-            // single data-type constructor.
+            // The field text is split on the repetition character, and each repetition goes to its
+            // own data-type constructor.
             List<CWE_DataType> eventIdentifiersUsedList = new List<CWE_DataType>();
             List<CWE_DataType> eventSymptomDiagnosisCodeList = new List<CWE_DataType>();
             List<XAD_DataType> eventLocationOccurredAddressList = new List<XAD_DataType>();
@@ -100,27 +100,27 @@ namespace HL7.Segments
                 {
                     // The branch index is the field position in the split array. Positions past 24
                     // are ignored, so extra trailing fields are dropped without an error.
-                    if (i == 0) { eventIdentifiersUsedList.Add(new CWE_DataType(strFldAry[i], encodingChars, false)); }
-                    else if (i == 1) { eventSymptomDiagnosisCodeList.Add(new CWE_DataType(strFldAry[i], encodingChars, false)); }
+                    if (i == 0) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventIdentifiersUsedList.Add(new CWE_DataType(rep, encodingChars, false)); }
+                    else if (i == 1) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventSymptomDiagnosisCodeList.Add(new CWE_DataType(rep, encodingChars, false)); }
                     else if (i == 2) { eventOnsetDateTime = new DTM_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 3) { eventExacerbationDateTime = new DTM_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 4) { eventImprovedDateTime = new DTM_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 5) { eventEndedDataTime = new DTM_DataType(strFldAry[i], encodingChars, false); }
-                    else if (i == 6) { eventLocationOccurredAddressList.Add(new XAD_DataType(strFldAry[i], encodingChars, false)); }
-                    else if (i == 7) { eventQualificationList.Add(new ID_DataType(strFldAry[i], encodingChars, false)); }
+                    else if (i == 6) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventLocationOccurredAddressList.Add(new XAD_DataType(rep, encodingChars, false)); }
+                    else if (i == 7) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventQualificationList.Add(new ID_DataType(rep, encodingChars, false)); }
                     else if (i == 8) { eventSerious = new ID_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 9) { eventExpected = new ID_DataType(strFldAry[i], encodingChars, false); }
-                    else if (i == 10) { eventOutcomeList.Add(new ID_DataType(strFldAry[i], encodingChars, false)); }
+                    else if (i == 10) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventOutcomeList.Add(new ID_DataType(rep, encodingChars, false)); }
                     else if (i == 11) { patientOutcome = new ID_DataType(strFldAry[i], encodingChars, false); }
-                    else if (i == 12) { eventDescriptionFromOthersList.Add(new FT_DataType(strFldAry[i], encodingChars, false)); }
-                    else if (i == 13) { eventDescriptionFromOriginalReporterList.Add(new FT_DataType(strFldAry[i], encodingChars, false)); }
-                    else if (i == 14) { eventDescriptionFromPatientList.Add(new FT_DataType(strFldAry[i], encodingChars, false)); }
-                    else if (i == 15) { eventDescriptionFromPractitionerList.Add(new FT_DataType(strFldAry[i], encodingChars, false)); }
-                    else if (i == 16) { eventDescriptionFromAutopsyList.Add(new FT_DataType(strFldAry[i], encodingChars, false)); }
-                    else if (i == 17) { causeOfDeathList.Add(new CWE_DataType(strFldAry[i], encodingChars, false)); }
-                    else if (i == 18) { primaryObserverNameList.Add(new XPN_DataType(strFldAry[i], encodingChars, false)); }
-                    else if (i == 19) { primaryObserverAddressList.Add(new XAD_DataType(strFldAry[i], encodingChars, false)); }
-                    else if (i == 20) { primaryObserverTelephoneList.Add(new XTN_DataType(strFldAry[i], encodingChars, false)); }
+                    else if (i == 12) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventDescriptionFromOthersList.Add(new FT_DataType(rep, encodingChars, false)); }
+                    else if (i == 13) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventDescriptionFromOriginalReporterList.Add(new FT_DataType(rep, encodingChars, false)); }
+                    else if (i == 14) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventDescriptionFromPatientList.Add(new FT_DataType(rep, encodingChars, false)); }
+                    else if (i == 15) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventDescriptionFromPractitionerList.Add(new FT_DataType(rep, encodingChars, false)); }
+                    else if (i == 16) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventDescriptionFromAutopsyList.Add(new FT_DataType(rep, encodingChars, false)); }
+                    else if (i == 17) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) causeOfDeathList.Add(new CWE_DataType(rep, encodingChars, false)); }
+                    else if (i == 18) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) primaryObserverNameList.Add(new XPN_DataType(rep, encodingChars, false)); }
+                    else if (i == 19) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) primaryObserverAddressList.Add(new XAD_DataType(rep, encodingChars, false)); }
+                    else if (i == 20) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) primaryObserverTelephoneList.Add(new XTN_DataType(rep, encodingChars, false)); }
                     else if (i == 21) { primaryObserverSQualification = new ID_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 22) { confirmationProvidedBy = new ID_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 23) { primaryObserverAwareDateTime = new DTM_DataType(strFldAry[i], encodingChars, false); }
@@ -180,9 +180,8 @@ namespace HL7.Segments
             }
             else
             {
-                // For an empty field 0 only the pending separator is recorded. It reaches the
-                // output only if some later field has a value.
-                eachFld.Append(fS);
+                // For an empty field 0 nothing is recorded. The separator after the name already
+                // marks it, and the next field adds its own leading separator.
             }
             if (eventSymptomDiagnosisCode != null && eventSymptomDiagnosisCode.Count() != 0)
             {

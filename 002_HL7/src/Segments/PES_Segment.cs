@@ -63,8 +63,8 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            // Each list gets at most one entry here, because a field is never split on the
-            // repetition character. The whole raw field text goes to one data type constructor.
+            // Each list gets one entry per repetition here, because a field is split on the
+            // repetition character. Each repetition goes to its own data type constructor.
             var senderOrganizationName = new List<XON_DataType>();
             var senderIndividualName = new List<XCN_DataType>();
             var senderAddress = new List<XAD_DataType>();
@@ -84,19 +84,24 @@ namespace HL7.Segments
                 if (pesArr[i] != "")
                 {
                     if (i == 0)
-                        senderOrganizationName.Add(new XON_DataType(pesArr[i], encodingChars, false));
+                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                            senderOrganizationName.Add(new XON_DataType(rep, encodingChars, false));
                     else if (i == 1)
-                        senderIndividualName.Add(new XCN_DataType(pesArr[i], encodingChars, false));
+                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                            senderIndividualName.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 2)
-                        senderAddress.Add(new XAD_DataType(pesArr[i], encodingChars, false));
+                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                            senderAddress.Add(new XAD_DataType(rep, encodingChars, false));
                     else if (i == 3)
-                        senderTelephone.Add(new XTN_DataType(pesArr[i], encodingChars, false));
+                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                            senderTelephone.Add(new XTN_DataType(rep, encodingChars, false));
                     else if (i == 4)
                         this.senderEventIdentifier = new EI_DataType(pesArr[i], encodingChars, false);
                     else if (i == 5)
                         this.senderSequenceNumber = new NM_DataType(pesArr[i], encodingChars, false);
                     else if (i == 6)
-                        senderEventDescription.Add(new FT_DataType(pesArr[i], encodingChars, false));
+                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                            senderEventDescription.Add(new FT_DataType(rep, encodingChars, false));
                     else if (i == 7)
                         this.senderComment = new FT_DataType(pesArr[i], encodingChars, false);
                     else if (i == 8)
@@ -104,11 +109,13 @@ namespace HL7.Segments
                     else if (i == 9)
                         this.eventReportDate = new DTM_DataType(pesArr[i], encodingChars, false);
                     else if (i == 10)
-                        eventReportTimingType.Add(new ID_DataType(pesArr[i], encodingChars, false));
+                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                            eventReportTimingType.Add(new ID_DataType(rep, encodingChars, false));
                     else if (i == 11)
                         this.eventReportSource = new ID_DataType(pesArr[i], encodingChars, false);
                     else if (i == 12)
-                        eventReportedTo.Add(new ID_DataType(pesArr[i], encodingChars, false));
+                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                            eventReportedTo.Add(new ID_DataType(rep, encodingChars, false));
                 }
             }
 

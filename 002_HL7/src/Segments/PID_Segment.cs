@@ -27,8 +27,7 @@ namespace HL7.Segments
         private string       _patientId;
         /// <summary>
         /// Repeatable fields are arrays. After Parser runs they are never null, but they may be
-        /// empty. Parser adds at most one element per field, so the length is always 0 or 1 after
-        /// parsing.
+        /// empty. Parser adds one element per repetition, splitting each field on encodingChars[1].
         /// </summary>
         private CX_DataType[] _patientIdentifierList;
         private string       _alternatePatientIdPid;
@@ -535,10 +534,10 @@ namespace HL7.Segments
                         this.alternatePatientIdPid = tmp[i]; // Andere Vorgaben ignorieren.
                     // 5th Value: Patient Name (XPN)
                     else if (i == 4)
-                        patientNameTemp.Add(new XPN_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) patientNameTemp.Add(new XPN_DataType(rep, encodingChars, false)); 
                     // 6th Value: Mother's Maiden Name (XPN)
                     else if (i == 5)
-                        motherSMaidenNameTemp.Add(new XPN_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) motherSMaidenNameTemp.Add(new XPN_DataType(rep, encodingChars, false)); 
                     // 7th Value: Date/Time of Birth (DTM)
                     else if (i == 6)
                         this.dateTimeOfBirth = new DTM_DataType(tmp[i], encodingChars, false); 
@@ -550,19 +549,19 @@ namespace HL7.Segments
                         this.patientAlias = tmp[i]; // Andere Vorgaben ignorieren.
                     // 10th Value: Race (CWE)
                     else if (i == 9)
-                        raceTemp.Add(new CWE_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) raceTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 11th Value: Patient Address (XAD)
                     else if (i == 10)
-                        patientAddressTemp.Add(new XAD_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) patientAddressTemp.Add(new XAD_DataType(rep, encodingChars, false)); 
                     // 12th Value: County Code (IS)
                     else if (i == 11)
                         this.countyCode = tmp[i]; // Andere Vorgaben ignorieren.
                     // 13th Value: Phone Number - Home (XTN)
                     else if (i == 12)
-                        phoneNumberHomeTemp.Add(new XTN_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) phoneNumberHomeTemp.Add(new XTN_DataType(rep, encodingChars, false)); 
                     // 14th Value: Phone Number - Business (XTN)
                     else if (i == 13)
-                        phoneNumberBusinessTemp.Add(new XTN_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) phoneNumberBusinessTemp.Add(new XTN_DataType(rep, encodingChars, false)); 
                     // 15th Value: Primary Language (CWE)
                     else if (i == 14)
                         this.primaryLanguage = new CWE_DataType(tmp[i], encodingChars, false); 
@@ -583,10 +582,10 @@ namespace HL7.Segments
                         this.driverSLicenseNumberPatient = tmp[i]; // Andere Vorgaben ignorieren.
                     // 21st Value: Mother's Identifier (CX)
                     else if (i == 20)
-                        motherSIdentifierTemp.Add(new CX_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) motherSIdentifierTemp.Add(new CX_DataType(rep, encodingChars, false)); 
                     // 22nd Value: Ethnic Group (CWE)
                     else if (i == 21)
-                        ethnicGroupTemp.Add(new CWE_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) ethnicGroupTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 23rd Value: Birth Place (ST)
                     else if (i == 22)
                         this.birthPlace = new ST_DataType(tmp[i], encodingChars, false); 
@@ -598,7 +597,7 @@ namespace HL7.Segments
                         this.birthOrder = new NM_DataType(tmp[i], encodingChars, false); 
                     // 26th Value: Citizenship (CWE)
                     else if (i == 25)
-                        citizenshipTemp.Add(new CWE_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) citizenshipTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 27th Value: Veterans Military Status (CWE)
                     else if (i == 26)
                         this.veteransMilitaryStatus = new CWE_DataType(tmp[i], encodingChars, false); 
@@ -616,7 +615,7 @@ namespace HL7.Segments
                         this.identityUnknownIndicator = new ID_DataType(tmp[i], encodingChars, false); 
                     // 32nd Value: Identity Reliability Code (CWE)
                     else if (i == 31)
-                        identityReliabilityCodeTemp.Add(new CWE_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) identityReliabilityCodeTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 33rd Value: Last Update Date/Time (DTM)
                     else if (i == 32)
                         this.lastUpdateDateTime = new DTM_DataType(tmp[i], encodingChars, false); 
@@ -634,13 +633,13 @@ namespace HL7.Segments
                         this.strain = new ST_DataType(tmp[i], encodingChars, false); 
                     // 38th Value: Production Class Code (CWE)
                     else if (i == 37)
-                        productionClassCodeTemp.Add(new CWE_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) productionClassCodeTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 39th Value: Tribal Citizenship (CWE)
                     else if (i == 38)
-                        tribalCitizenshipTemp.Add(new CWE_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) tribalCitizenshipTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 40th Value: Patient Telecommunication Information (XTN)
                     else if (i == 39)
-                        patientTelecommunicationInformationTemp.Add(new XTN_DataType(tmp[i], encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[1])) patientTelecommunicationInformationTemp.Add(new XTN_DataType(rep, encodingChars, false)); 
                     
                 }
 
@@ -649,8 +648,8 @@ namespace HL7.Segments
             /* Add the List with Repeats as separeted Fields to the List */
             /*-----------------------------------------------------------*/
             this.patientIdentifierList              = patientIdentifierListTemp.ToArray();
-            // The whole field text, including any repetition characters, became a single element
-            // in the loop. Whatever splitting happens is left to the data type constructor.
+            // Each repetition, split on encodingChars[1] in the loop, became its own element.
+            // Splitting into components is left to the data type constructor.
             this.patientName                        = patientNameTemp.ToArray();
             this.motherSMaidenName                  = motherSMaidenNameTemp.ToArray();
             this.race                               = raceTemp.ToArray();

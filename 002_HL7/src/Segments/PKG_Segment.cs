@@ -158,7 +158,6 @@ namespace HL7.Segments
             }
             else
             {
-                fieldWithSecondsComponent.Append(seperatorChar);
                 str.Append(fieldWithSecondsComponent);
                 fieldWithSecondsComponent = new StringBuilder();
             }

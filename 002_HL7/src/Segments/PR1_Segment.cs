@@ -152,7 +152,8 @@ namespace HL7.Segments
 		protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
 		{
 			// These lists gather values for the three array properties. The loop visits each index
-			// once, so each list ends with at most one entry, built from the whole field text.
+			// once and splits its text on the repetition character, so each list gets one entry per
+			// repetition.
 			List<CNE_DataType> PR1_15 = new List<CNE_DataType>();
 			List<CWE_DataType> PR1_17 = new List<CWE_DataType>();
 			List<PL_DataType> PR1_22 = new List<PL_DataType>();
@@ -184,14 +185,14 @@ namespace HL7.Segments
 						case 12: consentCode = new CWE_DataType(aFields[i], encodingChars, false); break;
 						case 13: procedurePriority = new NM_DataType(aFields[i], encodingChars, false); break;
 						case 14: associatedDiagnosisCode = new CWE_DataType(aFields[i], encodingChars, false); break;
-						case 15: PR1_15.Add(new CNE_DataType(aFields[i], encodingChars, false)); break;
+						case 15: foreach (string rep in aFields[i].Split(encodingChars[1])) PR1_15.Add(new CNE_DataType(rep, encodingChars, false)); break;
 						case 16: procedureDrgType = new CWE_DataType(aFields[i], encodingChars, false); break;
-						case 17: PR1_17.Add(new CWE_DataType(aFields[i], encodingChars, false)); break;
+						case 17: foreach (string rep in aFields[i].Split(encodingChars[1])) PR1_17.Add(new CWE_DataType(rep, encodingChars, false)); break;
 						case 18: procedureIdentifier = new EI_DataType(aFields[i], encodingChars, false); break;
 						case 19: procedureActionCode = new ID_DataType(aFields[i], encodingChars, false); break;
 						case 20: drgProcedureDeterminationStatus = new CWE_DataType(aFields[i], encodingChars, false); break;
 						case 21: drgProcedureRelevance = new CWE_DataType(aFields[i], encodingChars, false); break;
-						case 22: PR1_22.Add(new PL_DataType(aFields[i], encodingChars, false)); break;
+						case 22: foreach (string rep in aFields[i].Split(encodingChars[1])) PR1_22.Add(new PL_DataType(rep, encodingChars, false)); break;
 						case 23: respiratoryWithinSurgery = new ID_DataType(aFields[i], encodingChars, false); break;
 						case 24: parentProcedureId = new EI_DataType(aFields[i], encodingChars, false); break;
 					}

@@ -143,17 +143,22 @@ namespace HL7.Segments
                     if (i == 0)
                         this.primaryKeyValuePra = new DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 1)
-                        practitionerGroupList.Add(new DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            practitionerGroupList.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 2)
-                        practitionerCategoryList.Add(new DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            practitionerCategoryList.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 3)
                         this.providerBilling = new DataTypes.ID_DataType(fields[i], encodingChars, false);
                     else if (i == 4)
-                        specialtyList.Add(new DataTypes.SPD_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            specialtyList.Add(new DataTypes.SPD_DataType(rep, encodingChars, false));
                     else if (i == 5)
-                        practitionerIdNumbersList.Add(new DataTypes.PLN_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            practitionerIdNumbersList.Add(new DataTypes.PLN_DataType(rep, encodingChars, false));
                     else if (i == 6)
-                        privilegesList.Add(new DataTypes.PIP_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            privilegesList.Add(new DataTypes.PIP_DataType(rep, encodingChars, false));
                     else if (i == 7)
                         this.dateEnteredPractice = new DataTypes.DT_DataType(fields[i], encodingChars, false);
                     else if (i == 8)
@@ -161,7 +166,8 @@ namespace HL7.Segments
                     else if (i == 9)
                         this.dateLeftPractice = new DataTypes.DT_DataType(fields[i], encodingChars, false);
                     else if (i == 10)
-                        governmentReimbursementBillingEligibilityList.Add(new DataTypes.CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            governmentReimbursementBillingEligibilityList.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 11)
                         this.setIdPra = new DataTypes.SI_DataType(fields[i], encodingChars, false);
                 }

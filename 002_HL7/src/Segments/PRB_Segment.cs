@@ -352,8 +352,8 @@ namespace HL7.Segments {
         /// fields[27] to moodCode. Positions past 27 are ignored.
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars) {
-            // These collect fields 10 and 19, which are stored as arrays. Each list gets at most
-            // one entry here, holding the whole field text.
+            // These collect fields 10 and 19, which are stored as arrays. Each list gets one entry
+            // here per repetition, split on encodingChars[1].
             System.Collections.Generic.List<global::HL7.DataTypes.CWE_DataType> disciplineList = new System.Collections.Generic.List<global::HL7.DataTypes.CWE_DataType>();
             System.Collections.Generic.List<global::HL7.DataTypes.NM_DataType> probabilityList = new System.Collections.Generic.List<global::HL7.DataTypes.NM_DataType>();
             string[] fields = base.RemoveSegHeadAndSplit(str, fieldSeperator);
@@ -408,10 +408,10 @@ namespace HL7.Segments {
                                                         }
                                                         else {
                                                             if ((fieldIndex == 10)) {
-                                                                // The whole text of field 10 becomes a single
-                                                                // element. No splitting on encodingChars[1] happens
-                                                                // in this method.
-                                                                disciplineList.Add(new global::HL7.DataTypes.CWE_DataType(fields[fieldIndex], encodingChars, false));
+                                                                // The text of field 10 is split on encodingChars[1],
+                                                                // and each repetition becomes one element.
+                                                                foreach (string rep in fields[fieldIndex].Split(encodingChars[1]))
+                                                                    disciplineList.Add(new global::HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                                                             }
                                                             else {
                                                                 if ((fieldIndex == 11)) {
@@ -454,10 +454,11 @@ namespace HL7.Segments {
                                                                                             }
                                                                                             else {
                                                                                                 if ((fieldIndex == 19)) {
-                                                                                                    // As with field 10, the complete field text becomes
-                                                                                                    // one array element.
-                                                                                                    probabilityList.Add(
-                                                                                                            new global::HL7.DataTypes.NM_DataType(fields[fieldIndex], encodingChars, false));
+                                                                                                    // As with field 10, each repetition becomes one
+                                                                                                    // array element.
+                                                                                                    foreach (string rep in fields[fieldIndex].Split(encodingChars[1]))
+                                                                                                        probabilityList.Add(
+                                                                                                                new global::HL7.DataTypes.NM_DataType(rep, encodingChars, false));
                                                                                                 }
                                                                                                 else {
                                                                                                     if ((fieldIndex == 20)) {

@@ -85,15 +85,20 @@ namespace HL7.Segments
 					if (i == 0) 
 						primaryKeyValuePrc = new DataTypes.CWE_DataType(fields[i], encodingChars, false);
 					else if (i == 1) 
-						_facilityIdPrc.Add(new DataTypes.CWE_DataType(fields[i], encodingChars, false));
+						foreach (string rep in fields[i].Split(encodingChars[1]))
+							_facilityIdPrc.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if (i == 2) 
-						_department.Add(new DataTypes.CWE_DataType(fields[i], encodingChars, false));
+						foreach (string rep in fields[i].Split(encodingChars[1]))
+							_department.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if (i == 3) 
-						_validPatientClasses.Add(new DataTypes.CWE_DataType(fields[i], encodingChars, false));
+						foreach (string rep in fields[i].Split(encodingChars[1]))
+							_validPatientClasses.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if (i == 4) 
-						_price.Add(new DataTypes.CP_DataType(fields[i], encodingChars, false));
+						foreach (string rep in fields[i].Split(encodingChars[1]))
+							_price.Add(new DataTypes.CP_DataType(rep, encodingChars, false));
 					else if (i == 5) 
-						_formula.Add(new DataTypes.ST_DataType(fields[i], encodingChars, false));
+						foreach (string rep in fields[i].Split(encodingChars[1]))
+							_formula.Add(new DataTypes.ST_DataType(rep, encodingChars, false));
 					else if (i == 6) 
 						minimumQuantity = new DataTypes.NM_DataType(fields[i], encodingChars, false);
 					else if (i == 7) 
@@ -109,7 +114,8 @@ namespace HL7.Segments
 					else if (i == 12) 
 						priceOverrideFlag = new DataTypes.CWE_DataType(fields[i], encodingChars, false);
 					else if (i == 13) 
-						_billingCategory.Add(new DataTypes.CWE_DataType(fields[i], encodingChars, false));
+						foreach (string rep in fields[i].Split(encodingChars[1]))
+							_billingCategory.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if (i == 14) 
 						chargeableFlag = new DataTypes.ID_DataType(fields[i], encodingChars, false);
 					else if (i == 15) 

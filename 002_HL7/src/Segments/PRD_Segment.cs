@@ -151,37 +151,48 @@ namespace HL7.Segments
                 // keeps whatever value it had before.
                 if (segArray[i] != "")
                 {
-                    // Each field string is passed whole to its data type, with the encoding
-                    // characters, and counts as one element. This method never splits repetitions
-                    // itself.
+                    // Each field string is passed to its data type, with the encoding characters.
+                    // A repeating field is first split on encodingChars[1], and each repetition
+                    // counts as one element.
                     if (i == 0)
-                        provRole.Add(new CWE_DataType(segArray[i], encodingChars));
+                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                            provRole.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 1)
-                        provName.Add(new XPN_DataType(segArray[i], encodingChars));
+                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                            provName.Add(new XPN_DataType(rep, encodingChars));
                     else if (i == 2)
-                        provAdd.Add(new XAD_DataType(segArray[i], encodingChars));
+                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                            provAdd.Add(new XAD_DataType(rep, encodingChars));
                     else if (i == 3)
                         providerLocation = new PL_DataType(segArray[i], encodingChars);
                     else if (i == 4)
-                        provComInfo.Add(new XTN_DataType(segArray[i], encodingChars));
+                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                            provComInfo.Add(new XTN_DataType(rep, encodingChars));
                     else if (i == 5)
                         preferredMethodOfContact = new CWE_DataType(segArray[i], encodingChars);
                     else if (i == 6)
-                        provIden.Add(new PLN_DataType(segArray[i], encodingChars));
+                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                            provIden.Add(new PLN_DataType(rep, encodingChars));
                     else if (i == 7)
                         effectiveStartDateOfProviderRole = new DTM_DataType(segArray[i], encodingChars);
                     else if (i == 8)
-                        effedDateOfProRole.Add(new DTM_DataType(segArray[i], encodingChars));
+                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                            effedDateOfProRole.Add(new DTM_DataType(rep, encodingChars));
                     else if (i == 9)
-                        provOrgNameAndId.Add(new XON_DataType(segArray[i], encodingChars));
+                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                            provOrgNameAndId.Add(new XON_DataType(rep, encodingChars));
                     else if (i == 10)
-                        provOrgAdd.Add(new XAD_DataType(segArray[i], encodingChars));
+                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                            provOrgAdd.Add(new XAD_DataType(rep, encodingChars));
                     else if (i == 11)
-                        provOrgInfo.Add(new PL_DataType(segArray[i], encodingChars));
+                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                            provOrgInfo.Add(new PL_DataType(rep, encodingChars));
                     else if (i == 12)
-                        provOrgComInfo.Add(new XTN_DataType(segArray[i], encodingChars));
+                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                            provOrgComInfo.Add(new XTN_DataType(rep, encodingChars));
                     else if (i == 13)
-                        provOrgMethodOfCont.Add(new CWE_DataType(segArray[i], encodingChars));
+                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                            provOrgMethodOfCont.Add(new CWE_DataType(rep, encodingChars));
                 }
             }
 

@@ -177,10 +177,11 @@ namespace HL7.Segments
                 // no element.
                 if (fields[i] != "")
                 {
-                    // A repeating field adds exactly one element per field index. The whole raw
-                    // text of the field goes to a single data type instance.
+                    // A repeating field is split on encodingChars[1], and each repetition goes
+                    // to its own data type instance.
                     if (i == 0)
-                        EI_DataType___list_0.Add(new EI_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            EI_DataType___list_0.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 1)
                         actionCode = new ID_DataType(fields[i], encodingChars, false);
                     else if (i == 2)
@@ -188,17 +189,21 @@ namespace HL7.Segments
                     else if (i == 3)
                         participation = new CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 4)
-                        XCN_DataType___list_4.Add(new XCN_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            XCN_DataType___list_4.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 5)
                         participationPersonProviderType = new CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 6)
                         participantOrganizationUnitType = new CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 7)
-                        XON_DataType___list_7.Add(new XON_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            XON_DataType___list_7.Add(new XON_DataType(rep, encodingChars, false));
                     else if (i == 8)
-                        PL_DataType___list_8.Add(new PL_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            PL_DataType___list_8.Add(new PL_DataType(rep, encodingChars, false));
                     else if (i == 9)
-                        EI_DataType___list_9.Add(new EI_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            EI_DataType___list_9.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 10)
                         participationBeginDateTimeArrivalTime = new DTM_DataType(fields[i], encodingChars, false);
                     else if (i == 11)
@@ -206,9 +211,11 @@ namespace HL7.Segments
                     else if (i == 12)
                         participationQualitativeDuration = new CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 13)
-                        XAD_DataType___list_13.Add(new XAD_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            XAD_DataType___list_13.Add(new XAD_DataType(rep, encodingChars, false));
                     else if (i == 14)
-                        XTN_DataType___list_14.Add(new XTN_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            XTN_DataType___list_14.Add(new XTN_DataType(rep, encodingChars, false));
 
                 }
             }
@@ -266,9 +273,8 @@ namespace HL7.Segments
             }
             else
             {
-                // This separator stays pending until a later field is present. A trailing empty
-                // field therefore leaves no separators.
-                fieldWithSecondsComponent.Append(seperatorChar);
+                // Nothing is held for an empty first field. The separator after the header already
+                // marks it, and the next field adds its own leading separator.
             }
 
             if (actionCode != null)

@@ -222,9 +222,11 @@ namespace HL7.Segments
                     else if (i == 11)
                         this.quantityInUseComment = new FT_DataType(fields[i], encodingChars, false);
                     else if (i == 12)
-                        numberOfProductExperienceReportsFiledByFacilityList.Add(new NM_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            numberOfProductExperienceReportsFiledByFacilityList.Add(new NM_DataType(rep, encodingChars, false));
                     else if (i == 13)
-                        numberOfProductExperienceReportsFiledByDistributorList.Add(new NM_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            numberOfProductExperienceReportsFiledByDistributorList.Add(new NM_DataType(rep, encodingChars, false));
                 }
             }
             // Both repeating properties are always non-null after parsing, and empty when their
@@ -250,12 +252,11 @@ namespace HL7.Segments
             }
             else
             {
-                field.Append(fs);
                 segment.Append(field);
                 field = new StringBuilder();
             }
-            // When reportType was missing, its separator is already in the segment and the buffer
-            // is empty. This field then adds only its own separator.
+            // When reportType was missing, nothing was written for it: the separator after the
+            // name already marks it. This field then adds only its own separator.
             if (reportFormIdentifier != null)
             {
                 field.Append(fs);

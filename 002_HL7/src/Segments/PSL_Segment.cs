@@ -573,7 +573,8 @@ namespace HL7.Segments
 					else if (i == 6)
 						productServiceCode = new CWE_DataType(fields[i], encodingChars, false);
 					else if (i == 7)
-						codeModifiers.Add(new CWE_DataType(fields[i], encodingChars, false));
+						foreach (string rep in fields[i].Split(encodingChars[1]))
+							codeModifiers.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 8)
 						productServiceCodeDescription = new ST_DataType(fields[i], encodingChars, false);
 					else if (i == 9)
@@ -591,13 +592,17 @@ namespace HL7.Segments
 					else if (i == 15)
 						productServiceBilledAmount = new CP_DataType(fields[i], encodingChars, false);
 					else if (i == 16)
-						clarificationCodeTypes.Add(new CWE_DataType(fields[i], encodingChars, false));
+						foreach (string rep in fields[i].Split(encodingChars[1]))
+							clarificationCodeTypes.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 17)
-						clarificationCodeValues.Add(new ST_DataType(fields[i], encodingChars, false));
+						foreach (string rep in fields[i].Split(encodingChars[1]))
+							clarificationCodeValues.Add(new ST_DataType(rep, encodingChars, false));
 					else if (i == 18)
-						documentReferenceIdentifiers.Add(new EI_DataType(fields[i], encodingChars, false));
+						foreach (string rep in fields[i].Split(encodingChars[1]))
+							documentReferenceIdentifiers.Add(new EI_DataType(rep, encodingChars, false));
 					else if (i == 19)
-						considerationCodes.Add(new CWE_DataType(fields[i], encodingChars, false));
+						foreach (string rep in fields[i].Split(encodingChars[1]))
+							considerationCodes.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 20)
 						restrictedDisclosureIndicator = new ID_DataType(fields[i], encodingChars, false);
 					else if (i == 21)

@@ -704,8 +704,8 @@ namespace HL7.Segments
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
             // The repeating fields are collected in lists while the loop runs and are copied into
-            // the array properties only at the end. Each one gets at most one entry per parse,
-            // because a field's text is never split on the repetition character here.
+            // the array properties only at the end. Each one gets one entry per repetition,
+            // because a field's text is split on the repetition character here.
             List<XCN_DataType> attendingDoctors = new List<XCN_DataType>();
             List<XCN_DataType> referringDoctors = new List<XCN_DataType>();
             List<XCN_DataType> consultingDoctors = new List<XCN_DataType>();
@@ -755,17 +755,20 @@ namespace HL7.Segments
                     }
                     else if(i == 6)
                     {
-                        // The whole field text, including any '~' repeats it contains, goes into a
-                        // single XCN value. The same holds for every other list field below.
-                        attendingDoctors.Add(new XCN_DataType(fields[i], encodingChars, false));
+                        // The field text is split on its '~' repeats, and each repeat goes into
+                        // its own XCN value. The same holds for every other list field below.
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            attendingDoctors.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if(i == 7)
                     {
-                        referringDoctors.Add(new XCN_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            referringDoctors.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if(i == 8)
                     {
-                        consultingDoctors.Add(new XCN_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            consultingDoctors.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if(i == 9)
                     {
@@ -789,7 +792,8 @@ namespace HL7.Segments
                     }
                     else if(i == 14)
                     {
-                        ambulatoryStatuses.Add(new CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            ambulatoryStatuses.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if(i == 15)
                     {
@@ -797,7 +801,8 @@ namespace HL7.Segments
                     }
                     else if(i == 16)
                     {
-                        admittingDoctors.Add(new XCN_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            admittingDoctors.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if(i == 17)
                     {
@@ -809,7 +814,8 @@ namespace HL7.Segments
                     }
                     else if(i == 19)
                     {
-                        financialClasses.Add(new FC_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            financialClasses.Add(new FC_DataType(rep, encodingChars, false));
                     }
                     else if(i == 20)
                     {
@@ -825,19 +831,23 @@ namespace HL7.Segments
                     }
                     else if(i == 23)
                     {
-                        contractCodes.Add(new CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            contractCodes.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if(i == 24)
                     {
-                        contractEffectiveDates.Add(new DT_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            contractEffectiveDates.Add(new DT_DataType(rep, encodingChars, false));
                     }
                     else if(i == 25)
                     {
-                        contractAmounts.Add(new NM_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            contractAmounts.Add(new NM_DataType(rep, encodingChars, false));
                     }
                     else if(i == 26)
                     {
-                        contractPeriods.Add(new NM_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                            contractPeriods.Add(new NM_DataType(rep, encodingChars, false));
                     }
                     else if(i == 27)
                     {
@@ -992,9 +1002,8 @@ namespace HL7.Segments
             }
             else
             {
-                // This separator stays pending and only becomes part of the output if a later
-                // field is written.
-                field.Append(separator);
+                // Nothing is held for a missing set ID. The separator after "PV1" already marks
+                // it, and the next field adds its own leading separator.
             }
             // Unlike most branches, the null case here flushes its separator at once instead of
             // leaving it pending.

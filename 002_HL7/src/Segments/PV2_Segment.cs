@@ -547,9 +547,9 @@ namespace HL7.Segments
 		protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
 		{
 			// Repeating fields are gathered in lists and copied to the array properties after the
-			// loop. Each list gets at most one entry here, because each field index appears once
-			// in strArr. The array properties are therefore never null after parsing; a field that
-			// is absent or empty gives an empty array.
+			// loop. Each list gets one entry per repetition here, because each field's text is
+			// split on the repetition character. The array properties are therefore never null
+			// after parsing; a field that is absent or empty gives an empty array.
 			var patientValuablesList = new List<ST_DataType>();
 			var visitUserCodeList = new List<CWE_DataType>();
 			var referralSourceCodeList = new List<XCN_DataType>();
@@ -578,11 +578,13 @@ namespace HL7.Segments
 					else if (i == 3)
 						this.transferReason = new CWE_DataType(fieldValue, encodingChars, false);
 					else if (i == 4)
-						patientValuablesList.Add(new ST_DataType(fieldValue, encodingChars, false));
+						foreach (string rep in fieldValue.Split(encodingChars[1]))
+							patientValuablesList.Add(new ST_DataType(rep, encodingChars, false));
 					else if (i == 5)
 						this.patientValuablesLocation = new ST_DataType(fieldValue, encodingChars, false);
 					else if (i == 6)
-						visitUserCodeList.Add(new CWE_DataType(fieldValue, encodingChars, false));
+						foreach (string rep in fieldValue.Split(encodingChars[1]))
+							visitUserCodeList.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 7)
 						this.expectedAdmitDateTime = new DTM_DataType(fieldValue, encodingChars, false);
 					else if (i == 8)
@@ -594,7 +596,8 @@ namespace HL7.Segments
 					else if (i == 11)
 						this.visitDescription = new ST_DataType(fieldValue, encodingChars, false);
 					else if (i == 12)
-						referralSourceCodeList.Add(new XCN_DataType(fieldValue, encodingChars, false));
+						foreach (string rep in fieldValue.Split(encodingChars[1]))
+							referralSourceCodeList.Add(new XCN_DataType(rep, encodingChars, false));
 					else if (i == 13)
 						this.previousServiceDate = new DT_DataType(fieldValue, encodingChars, false);
 					else if (i == 14)
@@ -614,7 +617,8 @@ namespace HL7.Segments
 					else if (i == 21)
 						this.visitProtectionIndicator = new ID_DataType(fieldValue, encodingChars, false);
 					else if (i == 22)
-						clinicOrganizationNameList.Add(new XON_DataType(fieldValue, encodingChars, false));
+						foreach (string rep in fieldValue.Split(encodingChars[1]))
+							clinicOrganizationNameList.Add(new XON_DataType(rep, encodingChars, false));
 					else if (i == 23)
 						this.patientStatusCode = new CWE_DataType(fieldValue, encodingChars, false);
 					else if (i == 24)
@@ -646,11 +650,13 @@ namespace HL7.Segments
 					else if (i == 37)
 						this.modeOfArrivalCode = new CWE_DataType(fieldValue, encodingChars, false);
 					else if (i == 38)
-						recreationalDrugUseCodeList.Add(new CWE_DataType(fieldValue, encodingChars, false));
+						foreach (string rep in fieldValue.Split(encodingChars[1]))
+							recreationalDrugUseCodeList.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 39)
 						this.admissionLevelOfCareCode = new CWE_DataType(fieldValue, encodingChars, false);
 					else if (i == 40)
-						precautionCodeList.Add(new CWE_DataType(fieldValue, encodingChars, false));
+						foreach (string rep in fieldValue.Split(encodingChars[1]))
+							precautionCodeList.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 41)
 						this.patientConditionCode = new CWE_DataType(fieldValue, encodingChars, false);
 					else if (i == 42)
@@ -658,7 +664,8 @@ namespace HL7.Segments
 					else if (i == 43)
 						this.organDonorCode = new CWE_DataType(fieldValue, encodingChars, false);
 					else if (i == 44)
-						advanceDirectiveCodeList.Add(new CWE_DataType(fieldValue, encodingChars, false));
+						foreach (string rep in fieldValue.Split(encodingChars[1]))
+							advanceDirectiveCodeList.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 45)
 						this.patientStatusEffectiveDate = new DT_DataType(fieldValue, encodingChars, false);
 					else if (i == 46)
@@ -666,7 +673,8 @@ namespace HL7.Segments
 					else if (i == 47)
 						this.expectedPreAdmissionTestingDateTime = new DTM_DataType(fieldValue, encodingChars, false);
 					else if (i == 48)
-						notifyClergyCodeList.Add(new CWE_DataType(fieldValue, encodingChars, false));
+						foreach (string rep in fieldValue.Split(encodingChars[1]))
+							notifyClergyCodeList.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 49)
 						this.advanceDirectiveLastVerifiedDate = new DT_DataType(fieldValue, encodingChars, false);
 				}

@@ -150,17 +150,20 @@ namespace HL7.Segments
                     }
                     else if (counter == 3)
                     {
-                        // The whole field text goes to one XON value. It is not split on the
-                        // repetition character here, so the list has at most one entry.
-                        workpayeeIdentificationList.Add(new XON_DataType(fields[counter], encodingChars, false));
+                        // The field text is split on the repetition character here, and each
+                        // repetition goes to its own XON value.
+                        foreach (string rep in fields[counter].Split(encodingChars[1]))
+                            workpayeeIdentificationList.Add(new XON_DataType(rep, encodingChars, false));
                     }
                     else if (counter == 4)
                     {
-                        workpayeePersonName.Add(new XPN_DataType(fields[counter], encodingChars, false));
+                        foreach (string rep in fields[counter].Split(encodingChars[1]))
+                            workpayeePersonName.Add(new XPN_DataType(rep, encodingChars, false));
                     }
                     else if (counter == 5)
                     {
-                        workpayeeAddress.Add(new XAD_DataType(fields[counter], encodingChars, false));
+                        foreach (string rep in fields[counter].Split(encodingChars[1]))
+                            workpayeeAddress.Add(new XAD_DataType(rep, encodingChars, false));
                     }
                     else if (counter == 6)
                     {

@@ -106,7 +106,8 @@ namespace HL7.Segments
             }
             else
             {
-                sb.Append(c);
+                // An absent messageQueryName adds nothing, since the header already holds its
+                // separator.
                 ret.Append(sb);
                 sb = new StringBuilder();
             }

@@ -85,7 +85,7 @@ namespace HL7.Segments
                     if (i == 0)
                         this.candidateConfidence = new NM_DataType(fields[i], encodingChars, false);
                     else if (i == 1)
-                        matchReasonCodeList.Add(new CWE_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1])) matchReasonCodeList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 2)
                         this.algorithmDescriptor = new CWE_DataType(fields[i], encodingChars, false);
                 }
@@ -108,8 +108,8 @@ namespace HL7.Segments
                 segment.Append(field);
                 field = new StringBuilder();
             }
-            else
-                field.Append(fs);
+            // An absent candidate confidence adds nothing, since the header already holds its
+            // separator.
             // Null and an empty array are both treated as an absent field. Example: confidence
             // "90", no reasons, descriptor "D" gives "QRI|90||D".
             if (matchReasonCode != null && matchReasonCode.Count() != 0)

@@ -138,9 +138,9 @@ namespace HL7.Segments
                     else if (i == 4)
                         this.modifyIndicator = new ID_DataType(fields[i], encodingChars, false);
                     else if (i == 5)
-                        sortByFieldList.Add(new SRT_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1])) sortByFieldList.Add(new SRT_DataType(rep, encodingChars, false));
                     else if (i == 6)
-                        segmentGroupInclusionList.Add(new ID_DataType(fields[i], encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[1])) segmentGroupInclusionList.Add(new ID_DataType(rep, encodingChars, false));
                 }
             }
             // Both arrays are always assigned, even when empty, so after parsing they are never
@@ -163,8 +163,7 @@ namespace HL7.Segments
                 segment.Append(field);
                 field = new StringBuilder();
             }
-            else
-                field.Append(fs);
+            // An absent queryPriority adds nothing, since the header already holds its separator.
             if (quantityLimitedRequest != null)
             {
                 field.Append(fs);

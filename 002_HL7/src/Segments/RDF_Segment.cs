@@ -51,7 +51,7 @@ namespace HL7.Segments {
         if (i == 0)
           numberOfColumnsPerRow = new NM_DataType(fields[i], encodingChars);
         else if (i == 1)
-          columnDescription_builder.Add(new RCD_DataType(fields[i], encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[1])) columnDescription_builder.Add(new RCD_DataType(rep, encodingChars));
       }
 
       //use this to convert stuff that was REPEATABLE

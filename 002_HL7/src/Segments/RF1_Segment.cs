@@ -232,7 +232,7 @@ namespace HL7.Segments
 					else if(i == 2)
 						referralType = new DataTypes.CWE_DataType(strArrRemSegHead[i], encodingChars, false);
 					else if(i == 3)
-						listReferralDisposition.Add(new DataTypes.CWE_DataType(strArrRemSegHead[i], encodingChars, false));
+						foreach (string rep in strArrRemSegHead[i].Split(encodingChars[1])) listReferralDisposition.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if(i == 4)
 						referralCategory = new DataTypes.CWE_DataType(strArrRemSegHead[i], encodingChars, false);
 					else if(i == 5)
@@ -244,9 +244,9 @@ namespace HL7.Segments
 					else if(i == 8)
 						processDate = new DataTypes.DTM_DataType(strArrRemSegHead[i], encodingChars, false);
 					else if(i == 9)
-						listReferralReason.Add(new DataTypes.CWE_DataType(strArrRemSegHead[i], encodingChars, false));
+						foreach (string rep in strArrRemSegHead[i].Split(encodingChars[1])) listReferralReason.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if(i == 10)
-						listExternalReferralIdentifier.Add(new DataTypes.EI_DataType(strArrRemSegHead[i], encodingChars, false));
+						foreach (string rep in strArrRemSegHead[i].Split(encodingChars[1])) listExternalReferralIdentifier.Add(new DataTypes.EI_DataType(rep, encodingChars, false));
 					else if(i == 11)
 						referralDocumentationCompletionStatus = new DataTypes.CWE_DataType(strArrRemSegHead[i], encodingChars, false);
 				}

@@ -134,7 +134,8 @@ namespace HL7.Segments
             }
             else
             {
-                fieldWithSecondsComponent.Append(seperatorChar);
+                // An absent requestDate adds nothing, since the header already holds its
+                // separator.
                 str.Append(fieldWithSecondsComponent);
                 fieldWithSecondsComponent = new StringBuilder();
             }

@@ -133,8 +133,7 @@ namespace HL7.Segments
                 str.Append(tempStr);
                 tempStr = new StringBuilder();
             }
-            else
-                tempStr.Append(delimiter);
+            // An absent RMI.1 adds nothing, since the header already holds its separator.
             #endregion
 
             #region Field RMI.2

@@ -284,7 +284,7 @@ namespace HL7.Segments
 
 					else if(i == 2) 	roleRol = new CWE_DataType(tmp[i],encodingChars,false);//字串轉換物件
 
-					else if(i == 3) 	rolePerson_list.Add( new XCN_DataType(tmp[i],encodingChars,false) );//字串轉換物件
+					else if(i == 3) 	foreach (string rep in tmp[i].Split(encodingChars[1])) rolePerson_list.Add( new XCN_DataType(rep,encodingChars,false) );//字串轉換物件
 
 					else if(i == 4) 	roleBeginDateTime = new DTM_DataType(tmp[i],encodingChars,false);//字串轉換物件
 
@@ -294,13 +294,13 @@ namespace HL7.Segments
 
 					else if(i == 7) 	roleActionReason = new CWE_DataType(tmp[i],encodingChars,false);//字串轉換物件
 
-					else if(i == 8) 	providerType_list.Add( new CWE_DataType(tmp[i],encodingChars,false) );//字串轉換物件
+					else if(i == 8) 	foreach (string rep in tmp[i].Split(encodingChars[1])) providerType_list.Add( new CWE_DataType(rep,encodingChars,false) );//字串轉換物件
 
 					else if(i == 9) 	organizationUnitType = new CWE_DataType(tmp[i],encodingChars,false);//字串轉換物件
 
-					else if(i == 10) 	officeHomeAddressBirthplace_list.Add( new XAD_DataType(tmp[i],encodingChars,false) );//字串轉換物件
+					else if(i == 10) 	foreach (string rep in tmp[i].Split(encodingChars[1])) officeHomeAddressBirthplace_list.Add( new XAD_DataType(rep,encodingChars,false) );//字串轉換物件
 
-					else if(i == 11) 	phone_list.Add( new XTN_DataType(tmp[i],encodingChars,false) );//字串轉換物件
+					else if(i == 11) 	foreach (string rep in tmp[i].Split(encodingChars[1])) phone_list.Add( new XTN_DataType(rep,encodingChars,false) );//字串轉換物件
 
 					else if(i == 12) 	personSLocation = new PL_DataType(tmp[i],encodingChars,false);//字串轉換物件
 

@@ -244,17 +244,17 @@ namespace HL7.Segments {
                     else if (i == 5) { administeredAmount = new NM_DataType(fields[i], encodingChars); }
                     else if (i == 6) { administeredUnits = new CWE_DataType(fields[i], encodingChars); }
                     else if (i == 7) { administeredDosageForm = new CWE_DataType(fields[i], encodingChars); }
-                    else if (i == 8) { administrationNotesList.Add(new CWE_DataType(fields[i], encodingChars)); }
-                    else if (i == 9) { administeringProviderList.Add(new XCN_DataType(fields[i], encodingChars)); }
+                    else if (i == 8) { foreach (string rep in fields[i].Split(encodingChars[1])) administrationNotesList.Add(new CWE_DataType(rep, encodingChars)); }
+                    else if (i == 9) { foreach (string rep in fields[i].Split(encodingChars[1])) administeringProviderList.Add(new XCN_DataType(rep, encodingChars)); }
                     else if (i == 10) { administeredAtLocation = new LA2_DataType(fields[i], encodingChars); }
                     else if (i == 11) { administeredPerTimeUnit = new ST_DataType(fields[i], encodingChars); }
                     else if (i == 12) { administeredStrength = new NM_DataType(fields[i], encodingChars); }
                     else if (i == 13) { administeredStrengthUnits = new CWE_DataType(fields[i], encodingChars); }
-                    else if (i == 14) { substanceLotNumberList.Add(new ST_DataType(fields[i], encodingChars)); }
-                    else if (i == 15) { substanceExpirationDateList.Add(new DTM_DataType(fields[i], encodingChars)); }
-                    else if (i == 16) { substanceManufacturerNameList.Add(new CWE_DataType(fields[i], encodingChars)); }
-                    else if (i == 17) { substanceTreatmentRefusalReasonList.Add(new CWE_DataType(fields[i], encodingChars)); }
-                    else if (i == 18) { indicationList.Add(new CWE_DataType(fields[i], encodingChars)); }
+                    else if (i == 14) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceLotNumberList.Add(new ST_DataType(rep, encodingChars)); }
+                    else if (i == 15) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceExpirationDateList.Add(new DTM_DataType(rep, encodingChars)); }
+                    else if (i == 16) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceManufacturerNameList.Add(new CWE_DataType(rep, encodingChars)); }
+                    else if (i == 17) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceTreatmentRefusalReasonList.Add(new CWE_DataType(rep, encodingChars)); }
+                    else if (i == 18) { foreach (string rep in fields[i].Split(encodingChars[1])) indicationList.Add(new CWE_DataType(rep, encodingChars)); }
                     else if (i == 19) { completionStatus = new ID_DataType(fields[i], encodingChars); }
                     else if (i == 20) { actionCodeRxa = new ID_DataType(fields[i], encodingChars); }
                     else if (i == 21) { systemEntryDateTime = new DTM_DataType(fields[i], encodingChars); }

@@ -136,7 +136,7 @@ namespace HL7.Segments
                     else if (x == 5)
                         componentStrengthUnits = new CWE_DataType(ss[x], encodingChars, false);
                     else if (x == 6)
-                        supplementaryCode1.Add(new CWE_DataType(ss[x], encodingChars, false));
+                        foreach (string rep in ss[x].Split(encodingChars[1])) supplementaryCode1.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (x == 7)
                         componentDrugStrengthVolume = new NM_DataType(ss[x], encodingChars, false);
                     else if (x == 8)

@@ -269,23 +269,23 @@ else if ( i == 4 ) { actualDispenseUnits = new CWE_DataType(fields[i], encodingC
 else if ( i == 5 ) { actualDosageForm = new CWE_DataType(fields[i], encodingChars, false); }
 else if ( i == 6 ) { prescriptionNumber = new ST_DataType(fields[i], encodingChars, false); }
 else if ( i == 7 ) { numberOfRefillsRemaining = new NM_DataType(fields[i], encodingChars, false); }
-else if ( i == 8 ) { dispenseNotesList.Add(new ST_DataType(fields[i], encodingChars, false)); }
-else if ( i == 9 ) { dispensingProviderList.Add(new XCN_DataType(fields[i], encodingChars, false)); }
+else if ( i == 8 ) { foreach (string rep in fields[i].Split(encodingChars[1])) dispenseNotesList.Add(new ST_DataType(rep, encodingChars, false)); }
+else if ( i == 9 ) { foreach (string rep in fields[i].Split(encodingChars[1])) dispensingProviderList.Add(new XCN_DataType(rep, encodingChars, false)); }
 else if ( i == 10 ) { substitutionStatus = new ID_DataType(fields[i], encodingChars, false); }
 else if ( i == 11 ) { totalDailyDose = new CQ_DataType(fields[i], encodingChars, false); }
 else if ( i == 12 ) { dispenseToLocation = new LA2_DataType(fields[i], encodingChars, false); }
 else if ( i == 13 ) { needsHumanReview = new ID_DataType(fields[i], encodingChars, false); }
-else if ( i == 14 ) { dispensingInstructionsList.Add(new CWE_DataType(fields[i], encodingChars, false)); }
+else if ( i == 14 ) { foreach (string rep in fields[i].Split(encodingChars[1])) dispensingInstructionsList.Add(new CWE_DataType(rep, encodingChars, false)); }
 else if ( i == 15 ) { actualStrength = new NM_DataType(fields[i], encodingChars, false); }
 else if ( i == 16 ) { actualStrengthUnit = new CWE_DataType(fields[i], encodingChars, false); }
-else if ( i == 17 ) { substanceLotNumberList.Add(new ST_DataType(fields[i], encodingChars, false)); }
-else if ( i == 18 ) { substanceExpirationDateList.Add(new DTM_DataType(fields[i], encodingChars, false)); }
-else if ( i == 19 ) { substanceManufacturerNameList.Add(new CWE_DataType(fields[i], encodingChars, false)); }
-else if ( i == 20 ) { indicationList.Add(new CWE_DataType(fields[i], encodingChars, false)); }
+else if ( i == 17 ) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceLotNumberList.Add(new ST_DataType(rep, encodingChars, false)); }
+else if ( i == 18 ) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceExpirationDateList.Add(new DTM_DataType(rep, encodingChars, false)); }
+else if ( i == 19 ) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceManufacturerNameList.Add(new CWE_DataType(rep, encodingChars, false)); }
+else if ( i == 20 ) { foreach (string rep in fields[i].Split(encodingChars[1])) indicationList.Add(new CWE_DataType(rep, encodingChars, false)); }
 else if ( i == 21 ) { dispensePackageSize = new NM_DataType(fields[i], encodingChars, false); }
 else if ( i == 22 ) { dispensePackageSizeUnit = new CWE_DataType(fields[i], encodingChars, false); }
 else if ( i == 23 ) { dispensePackageMethod = new ID_DataType(fields[i], encodingChars, false); }
-else if ( i == 24 ) { supplementaryCodeList.Add(new CWE_DataType(fields[i], encodingChars, false)); }
+else if ( i == 24 ) { foreach (string rep in fields[i].Split(encodingChars[1])) supplementaryCodeList.Add(new CWE_DataType(rep, encodingChars, false)); }
 else if ( i == 25 ) { initiatingLocation = new CWE_DataType(fields[i], encodingChars, false); }
 else if ( i == 26 ) { packagingAssemblyLocation = new CWE_DataType(fields[i], encodingChars, false); }
 else if ( i == 27 ) { actualDrugStrengthVolume = new NM_DataType(fields[i], encodingChars, false); }
@@ -294,7 +294,7 @@ else if ( i == 29 ) { dispenseToPharmacy = new CWE_DataType(fields[i], encodingC
 else if ( i == 30 ) { dispenseToPharmacyAddress = new XAD_DataType(fields[i], encodingChars, false); }
 else if ( i == 31 ) { pharmacyOrderType = new ID_DataType(fields[i], encodingChars, false); }
 else if ( i == 32 ) { dispenseType = new CWE_DataType(fields[i], encodingChars, false); }
-else if ( i == 33 ) { pharmacyPhoneNumberList.Add(new XTN_DataType(fields[i], encodingChars, false)); }
+else if ( i == 33 ) { foreach (string rep in fields[i].Split(encodingChars[1])) pharmacyPhoneNumberList.Add(new XTN_DataType(rep, encodingChars, false)); }
 }// end if (fields[i]!="")
 }// end for(int i=0; i < fields.Length; i++ )
 // These arrays are assigned even when nothing was read. After parsing, the repeating properties

@@ -377,8 +377,8 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            // Collects the repeating fields. Each non-empty field adds exactly one element holding
-            // the whole field text, so every list ends with zero or one element.
+            // Collects the repeating fields. Each non-empty field is split on the repetition
+            // separator, and every repetition adds one element.
             List<CWE_DataType> providerSAdministrationInstructionsL = new List<CWE_DataType>();
             List<XCN_DataType> orderingProviderSDeaNumberL = new List<XCN_DataType>();
             List<XCN_DataType> pharmacistTreatmentSupplierSVerifierIdL = new List<XCN_DataType>();
@@ -426,7 +426,7 @@ namespace HL7.Segments
                     }
                     else if (i == 6)
                     {
-                        providerSAdministrationInstructionsL.Add(new CWE_DataType(segField[i], encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[1])) providerSAdministrationInstructionsL.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 7)
                     {
@@ -450,11 +450,11 @@ namespace HL7.Segments
                     }
                     else if (i == 12)
                     {
-                        orderingProviderSDeaNumberL.Add(new XCN_DataType(segField[i], encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[1])) orderingProviderSDeaNumberL.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if (i == 13)
                     {
-                        pharmacistTreatmentSupplierSVerifierIdL.Add(new XCN_DataType(segField[i], encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[1])) pharmacistTreatmentSupplierSVerifierIdL.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if (i == 14)
                     {
@@ -482,7 +482,7 @@ namespace HL7.Segments
                     }
                     else if (i == 20)
                     {
-                        pharmacyTreatmentSupplierSSpecialDispensingInstructionsL.Add(new CWE_DataType(segField[i], encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[1])) pharmacyTreatmentSupplierSSpecialDispensingInstructionsL.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 21)
                     {
@@ -506,7 +506,7 @@ namespace HL7.Segments
                     }
                     else if (i == 26)
                     {
-                        giveIndicationL.Add(new CWE_DataType(segField[i], encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[1])) giveIndicationL.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 27)
                     {
@@ -522,7 +522,7 @@ namespace HL7.Segments
                     }
                     else if (i == 30)
                     {
-                        supplementaryCodeL.Add(new CWE_DataType(segField[i], encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[1])) supplementaryCodeL.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 31)
                     {
@@ -546,7 +546,7 @@ namespace HL7.Segments
                     }
                     else if (i == 36)
                     {
-                        pharmaceuticalSubstanceAlternativeL.Add(new CWE_DataType(segField[i], encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[1])) pharmaceuticalSubstanceAlternativeL.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 37)
                     {
@@ -578,7 +578,7 @@ namespace HL7.Segments
                     }
                     else if (i == 44)
                     {
-                        pharmacyPhoneNumberL.Add(new XTN_DataType(segField[i], encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[1])) pharmacyPhoneNumberL.Add(new XTN_DataType(rep, encodingChars, false));
                     }
                 }
             }

@@ -150,9 +150,8 @@ namespace HL7.Segments {
         if (fields[i] == "")
           continue;
 
-        // Each branch hands the whole field text to the data type constructor. The repeating
-        // branches add exactly one element per field, so this loop itself never splits a field on
-        // the repetition character.
+        // Each branch hands the field text to the data type constructor. The repeating branches
+        // split the field on the repetition character and add one element per repetition.
         if (i == 0)
           giveSubIdCounter = new NM_DataType(fields[i], encodingChars);
         else if (i == 1)
@@ -170,7 +169,7 @@ namespace HL7.Segments {
         else if (i == 7)
           giveDosageForm = new CWE_DataType(fields[i], encodingChars);
         else if (i == 8)
-          administrationNotes_builder.Add(new CWE_DataType(fields[i], encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[1])) administrationNotes_builder.Add(new CWE_DataType(rep, encodingChars));
         else if (i == 9)
           substitutionStatus = new ID_DataType(fields[i], encodingChars);
         else if (i == 10)
@@ -178,7 +177,7 @@ namespace HL7.Segments {
         else if (i == 11)
           needsHumanReview = new ID_DataType(fields[i], encodingChars);
         else if (i == 12)
-          pharmacyTreatmentSupplierSSpecialAdministrationInstructions_builder.Add(new CWE_DataType(fields[i], encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[1])) pharmacyTreatmentSupplierSSpecialAdministrationInstructions_builder.Add(new CWE_DataType(rep, encodingChars));
         else if (i == 13)
           givePerTimeUnit = new ST_DataType(fields[i], encodingChars);
         else if (i == 14)
@@ -190,13 +189,13 @@ namespace HL7.Segments {
         else if (i == 17)
           giveStrengthUnits = new CWE_DataType(fields[i], encodingChars);
         else if (i == 18)
-          substanceLotNumber_builder.Add(new ST_DataType(fields[i], encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[1])) substanceLotNumber_builder.Add(new ST_DataType(rep, encodingChars));
         else if (i == 19)
-          substanceExpirationDate_builder.Add(new DTM_DataType(fields[i], encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[1])) substanceExpirationDate_builder.Add(new DTM_DataType(rep, encodingChars));
         else if (i == 20)
-          substanceManufacturerName_builder.Add(new CWE_DataType(fields[i], encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[1])) substanceManufacturerName_builder.Add(new CWE_DataType(rep, encodingChars));
         else if (i == 21)
-          indication_builder.Add(new CWE_DataType(fields[i], encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[1])) indication_builder.Add(new CWE_DataType(rep, encodingChars));
         else if (i == 22)
           giveDrugStrengthVolume = new NM_DataType(fields[i], encodingChars);
         else if (i == 23)

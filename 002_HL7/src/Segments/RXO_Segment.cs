@@ -283,9 +283,9 @@ namespace HL7.Segments
                 // nothing".
                 if (_fields[c] != "")
                 {
-                    // Each index is read at most once. So a repeating field gets at most one
-                    // element here, and any repetition separators inside it go unsplit into that
-                    // element's constructor.
+                    // Each index is read at most once. A repeating field is split on the
+                    // repetition separator, and each repetition goes to its own element's
+                    // constructor.
                     if (c == 0)
                         this.requestedGiveCode = new CWE_DataType(_fields[c], encodingChars);
                     else if (c == 1)
@@ -297,9 +297,9 @@ namespace HL7.Segments
                     else if (c == 4)
                         this.requestedDosageForm = new CWE_DataType(_fields[c], encodingChars);
                     else if (c == 5)
-                        pharmacyTreatmentInstructionsList.Add(new CWE_DataType(_fields[c], encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[1])) pharmacyTreatmentInstructionsList.Add(new CWE_DataType(rep, encodingChars));
                     else if (c == 6)
-                        administrationInstructionsList.Add(new CWE_DataType(_fields[c], encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[1])) administrationInstructionsList.Add(new CWE_DataType(rep, encodingChars));
                     else if (c == 7)
                         this.deliverToLocation = new LA1_DataType(_fields[c], encodingChars);
                     else if (c == 8)
@@ -313,9 +313,9 @@ namespace HL7.Segments
                     else if (c == 12)
                         this.numberOfRefills = new NM_DataType(_fields[c], encodingChars);
                     else if (c == 13)
-                        deaNumberList.Add(new XCN_DataType(_fields[c], encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[1])) deaNumberList.Add(new XCN_DataType(rep, encodingChars));
                     else if (c == 14)
-                        verifierIdList.Add(new XCN_DataType(_fields[c], encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[1])) verifierIdList.Add(new XCN_DataType(rep, encodingChars));
                     else if (c == 15)
                         this.needsHumanReview = new ID_DataType(_fields[c], encodingChars);
                     else if (c == 16)
@@ -325,7 +325,7 @@ namespace HL7.Segments
                     else if (c == 18)
                         this.requestedGiveStrengthUnits = new CWE_DataType(_fields[c], encodingChars);
                     else if (c == 19)
-                        indicationList.Add(new CWE_DataType(_fields[c], encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[1])) indicationList.Add(new CWE_DataType(rep, encodingChars));
                     else if (c == 20)
                         this.requestedGiveRateAmount = new ST_DataType(_fields[c], encodingChars);
                     else if (c == 21)
@@ -333,7 +333,7 @@ namespace HL7.Segments
                     else if (c == 22)
                         this.totalDailyDose = new CQ_DataType(_fields[c], encodingChars);
                     else if (c == 23)
-                        supplementaryCodeList.Add(new CWE_DataType(_fields[c], encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[1])) supplementaryCodeList.Add(new CWE_DataType(rep, encodingChars));
                     else if (c == 24)
                         this.requestedDrugStrengthVolume = new NM_DataType(_fields[c], encodingChars);
                     else if (c == 25)
@@ -357,7 +357,7 @@ namespace HL7.Segments
                     else if (c == 34)
                         this.deliverToAddress = new XAD_DataType(_fields[c], encodingChars);
                     else if (c == 35)
-                        pharmacyPhoneNumberList.Add(new XTN_DataType(_fields[c], encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[1])) pharmacyPhoneNumberList.Add(new XTN_DataType(rep, encodingChars));
                }
             }
             // ToArray on an empty list gives a zero-length array, not null. SegmentToString treats
@@ -394,8 +394,8 @@ namespace HL7.Segments
                 // copied into str again by the next non-null field.
                 _field = new StringBuilder();
             }
-            else
-                _field.Append(_fieldSep);
+            // An absent requestedGiveCode adds nothing, since the header already holds its
+            // separator.
             if (this.requestedGiveAmountMinimum != null)
             {
                 // This separator ends the previous field. Any separators for earlier empty fields

@@ -230,7 +230,7 @@ public class RXR_Segment : Segment
         }
         else
         {
-            buffer.Append(cField);
+            // An absent route adds nothing, since the header already holds its separator.
             workingString.Append(buffer);
             buffer = new StringBuilder();
         }

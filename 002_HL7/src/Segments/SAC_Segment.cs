@@ -316,9 +316,10 @@ namespace HL7.Segments
 				// An empty field leaves its property unchanged and adds nothing to a repeating
 				// list. As a result, an absent field and an empty one parse the same way.
 				if(fields[i] != ""){
-						// Each field text, with its encoding characters, is handed whole to the
-						// constructor of its data type. The false argument is passed the same way
-						// for every type here and in SegmentToString.
+						// Each field text, with its encoding characters, is handed to the
+						// constructor of its data type; a repeating field is first split on the
+						// repetition separator, one constructor per repetition. The false argument
+						// is passed the same way for every type here and in SegmentToString.
 						if (i == 0) { externalAccessionIdentifier = new EI_DataType(fields[i], encodingChars, false);
 					}
 						else if (i == 1) { accessionIdentifier = new EI_DataType(fields[i], encodingChars, false);
@@ -347,7 +348,7 @@ namespace HL7.Segments
 					}
 						else if (i == 13) { positionInTray = new NA_DataType(fields[i], encodingChars, false);
 					}
-						else if (i == 14) { location.Add(new CWE_DataType(fields[i], encodingChars, false));
+						else if (i == 14) { foreach (string rep in fields[i].Split(encodingChars[1])) location.Add(new CWE_DataType(rep, encodingChars, false));
 				}
 						else if (i == 15) { containerHeight = new NM_DataType(fields[i], encodingChars, false);
 					}
@@ -371,7 +372,7 @@ namespace HL7.Segments
 					}
 						else if (i == 25) { capType = new CWE_DataType(fields[i], encodingChars, false);
 					}
-						else if (i == 26) { additive.Add(new CWE_DataType(fields[i], encodingChars, false));
+						else if (i == 26) { foreach (string rep in fields[i].Split(encodingChars[1])) additive.Add(new CWE_DataType(rep, encodingChars, false));
 				}
 						else if (i == 27) { specimenComponent = new CWE_DataType(fields[i], encodingChars, false);
 					}
@@ -397,15 +398,15 @@ namespace HL7.Segments
 					}
 						else if (i == 38) { fibrinIndexUnits = new CWE_DataType(fields[i], encodingChars, false);
 					}
-						else if (i == 39) { systemInducedContaminants.Add(new CWE_DataType(fields[i], encodingChars, false));
+						else if (i == 39) { foreach (string rep in fields[i].Split(encodingChars[1])) systemInducedContaminants.Add(new CWE_DataType(rep, encodingChars, false));
 				}
-						else if (i == 40) { drugInterference.Add(new CWE_DataType(fields[i], encodingChars, false));
+						else if (i == 40) { foreach (string rep in fields[i].Split(encodingChars[1])) drugInterference.Add(new CWE_DataType(rep, encodingChars, false));
 				}
 						else if (i == 41) { artificialBlood = new CWE_DataType(fields[i], encodingChars, false);
 					}
-						else if (i == 42) { specialHandlingCode.Add(new CWE_DataType(fields[i], encodingChars, false));
+						else if (i == 42) { foreach (string rep in fields[i].Split(encodingChars[1])) specialHandlingCode.Add(new CWE_DataType(rep, encodingChars, false));
 				}
-						else if (i == 43) { otherEnvironmentalFactors.Add(new CWE_DataType(fields[i], encodingChars, false));
+						else if (i == 43) { foreach (string rep in fields[i].Split(encodingChars[1])) otherEnvironmentalFactors.Add(new CWE_DataType(rep, encodingChars, false));
 				}
 				
 				}

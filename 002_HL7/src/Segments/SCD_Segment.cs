@@ -396,7 +396,7 @@ namespace HL7.Segments
                     else if (i == 31)
                         procedureCode = new CNE_DataType(val[i], encodingChars, false);
                     else if (i == 32)
-                        tmppatientIdentifierList.Add(new CX_DataType(val[i], encodingChars, false));
+                        foreach (string rep in val[i].Split(encodingChars[1])) tmppatientIdentifierList.Add(new CX_DataType(rep, encodingChars, false));
                     else if (i == 33)
                         attendingDoctor = new XCN_DataType(val[i], encodingChars, false);
                     else if (i == 34)

@@ -110,22 +110,22 @@ namespace HL7.Segments
                     else if (i == 8) appointmentDuration = parts[i];
                     else if (i == 9) appointmentDurationUnits = new CNE_DataType(parts[i], encodingChars);
                     else if (i == 10) appointmentTimingQuantity = parts[i];
-                    else if (i == 11) placerContactPerson.Add(new XCN_DataType(parts[i], encodingChars));
+                    else if (i == 11) foreach (string rep in parts[i].Split(encodingChars[1])) placerContactPerson.Add(new XCN_DataType(rep, encodingChars));
                     else if (i == 12) placerContactPhoneNumber = new XTN_DataType(parts[i], encodingChars);
-                    else if (i == 13) placerContactAddress.Add(new XAD_DataType(parts[i], encodingChars));
+                    else if (i == 13) foreach (string rep in parts[i].Split(encodingChars[1])) placerContactAddress.Add(new XAD_DataType(rep, encodingChars));
                     else if (i == 14) placerContactLocation = new PL_DataType(parts[i], encodingChars);
-                    else if (i == 15) fillerContactPerson.Add(new XCN_DataType(parts[i], encodingChars));
+                    else if (i == 15) foreach (string rep in parts[i].Split(encodingChars[1])) fillerContactPerson.Add(new XCN_DataType(rep, encodingChars));
                     else if (i == 16) fillerContactPhoneNumber = new XTN_DataType(parts[i], encodingChars);
-                    else if (i == 17) fillerContactAddress.Add(new XAD_DataType(parts[i], encodingChars));
+                    else if (i == 17) foreach (string rep in parts[i].Split(encodingChars[1])) fillerContactAddress.Add(new XAD_DataType(rep, encodingChars));
                     else if (i == 18) fillerContactLocation = new PL_DataType(parts[i], encodingChars);
-                    else if (i == 19) enteredByPerson.Add(new XCN_DataType(parts[i], encodingChars));
-                    else if (i == 20) enteredByPhoneNumber.Add(new XTN_DataType(parts[i], encodingChars));
+                    else if (i == 19) foreach (string rep in parts[i].Split(encodingChars[1])) enteredByPerson.Add(new XCN_DataType(rep, encodingChars));
+                    else if (i == 20) foreach (string rep in parts[i].Split(encodingChars[1])) enteredByPhoneNumber.Add(new XTN_DataType(rep, encodingChars));
                     else if (i == 21) enteredByLocation = new PL_DataType(parts[i], encodingChars);
                     else if (i == 22) parentPlacerAppointmentId = new EI_DataType(parts[i], encodingChars);
                     else if (i == 23) parentFillerAppointmentId = new EI_DataType(parts[i], encodingChars);
                     else if (i == 24) fillerStatusCode = new CWE_DataType(parts[i], encodingChars);
-                    else if (i == 25) placerOrderNumber.Add(new EI_DataType(parts[i], encodingChars));
-                    else if (i == 26) fillerOrderNumber.Add(new EI_DataType(parts[i], encodingChars));
+                    else if (i == 25) foreach (string rep in parts[i].Split(encodingChars[1])) placerOrderNumber.Add(new EI_DataType(rep, encodingChars));
+                    else if (i == 26) foreach (string rep in parts[i].Split(encodingChars[1])) fillerOrderNumber.Add(new EI_DataType(rep, encodingChars));
                 }
             }
 

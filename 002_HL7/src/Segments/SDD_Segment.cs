@@ -169,8 +169,7 @@ namespace HL7.Segments
                 // not written twice.
                 field = new StringBuilder();
             }
-            else
-                field.Append(fs);
+            // An absent lotNumber adds nothing, since the header already holds its separator.
             if (deviceNumber != null)
             {
                 field.Append(fs);

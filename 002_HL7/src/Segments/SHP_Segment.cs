@@ -62,8 +62,8 @@ namespace HL7.Segments
             // subStr[i] is matched to property i in declaration order, so index 0 goes to
             // shipmentId and index 10 to shipmentRiskCode.
             string[] subStr = RemoveSegHeadAndSplit(str, fieldSeperator);
-            // Indexes past 10 match no branch and are dropped. Each index adds at most one
-            // element, holding the whole field text as given.
+            // Indexes past 10 match no branch and are dropped. Each index adds one element per
+            // repetition, split on the repetition separator.
             for (int i = 0; i < subStr.Length; ++i)
             {
                 // An empty field adds nothing. Its array then ends up with length zero rather than
@@ -71,27 +71,27 @@ namespace HL7.Segments
                 if (subStr[i] != "")
                 {
                     if (i == 0)
-                        l0.Add(new EI_DataType(subStr[i], encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) l0.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 1)
-                        l1.Add(new EI_DataType(subStr[i], encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) l1.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 2)
-                        l2.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) l2.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 3)
-                        l3.Add(new DTM_DataType(subStr[i], encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) l3.Add(new DTM_DataType(rep, encodingChars, false));
                     else if (i == 4)
-                        l4.Add(new TX_DataType(subStr[i], encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) l4.Add(new TX_DataType(rep, encodingChars, false));
                     else if (i == 5)
-                        l5.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) l5.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 6)
-                        l6.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) l6.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 7)
-                        l7.Add(new NM_DataType(subStr[i], encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) l7.Add(new NM_DataType(rep, encodingChars, false));
                     else if (i == 8)
-                        l8.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) l8.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 9)
-                        l9.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) l9.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 10)
-                        l10.Add(new CWE_DataType(subStr[i], encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) l10.Add(new CWE_DataType(rep, encodingChars, false));
                 }
             }
 
@@ -139,9 +139,8 @@ namespace HL7.Segments
             }
             else                
             {
-                // When shipmentId is absent, a separator goes into sb at once instead of being
-                // held back.
-                fieldsb.Append(sep);
+                // An absent shipmentId adds nothing, since the header already holds its
+                // separator.
                 sb.Append(fieldsb);
                 fieldsb = new StringBuilder();
             }

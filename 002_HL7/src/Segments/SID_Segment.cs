@@ -112,12 +112,8 @@ namespace HL7.Segments
             	encodedMessage.Append(escape);
                 escape= new StringBuilder();
 			}
-			else
-			{
-               	// Deferred even for the first field. If every field is null, the output is just
-               	// "SID" followed by one separator.
-               	escape.Append(Delim);
-			}
+			// An absent first field adds nothing, since the header already holds its separator.
+			// If every field is null, the output is just "SID" followed by one separator.
 			if(substanceLotNumber != null)
 			{
             	// The buffered separators for earlier null fields are written out together with

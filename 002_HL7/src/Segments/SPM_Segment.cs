@@ -191,43 +191,42 @@ namespace HL7.Segments
                 // This is what lets serialisation skip such fields.
                 if (strSplitArray[j] != "")
                 {
-                    // The whole field text, delimiters included, is handed to the data type
-                    // constructor along with the encoding characters. Splitting into components,
-                    // and for list fields anything beyond the one entry added here, is left to
-                    // that type. Each list therefore receives at most one entry per call, because
-                    // every j is visited once.
+                    // The field text is handed to the data type constructor along with the
+                    // encoding characters, and splitting into components is left to that type.
+                    // List fields are first split on the repetition separator, and each
+                    // repetition becomes one entry.
                     if (j == 0) setIdSpm = new SI_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 1) specimenId = new EIP_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 2) specimenParentIdsList.Add(new EIP_DataType(strSplitArray[j], encodingChars, false));
+                    else if (j == 2) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenParentIdsList.Add(new EIP_DataType(rep, encodingChars, false));
                     else if (j == 3) specimenType = new CWE_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 4) specimenTypeModifierList.Add(new CWE_DataType(strSplitArray[j], encodingChars, false));
-                    else if (j == 5) specimenAdditivesList.Add(new CWE_DataType(strSplitArray[j], encodingChars, false));
+                    else if (j == 4) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenTypeModifierList.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (j == 5) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenAdditivesList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 6) specimenCollectionMethod = new CWE_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 7) specimenSourceSite = new CWE_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 8) specimenSourceSiteModifierList.Add(new CWE_DataType(strSplitArray[j], encodingChars, false));
+                    else if (j == 8) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenSourceSiteModifierList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 9) specimenCollectionSite = new CWE_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 10) specimenRoleList.Add(new CWE_DataType(strSplitArray[j], encodingChars, false));
+                    else if (j == 10) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenRoleList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 11) specimenCollectionAmount = new CQ_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 12) groupedSpecimenCount = new NM_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 13) specimenDescriptionList.Add(new ST_DataType(strSplitArray[j], encodingChars, false));
-                    else if (j == 14) specimenHandlingCodeList.Add(new CWE_DataType(strSplitArray[j], encodingChars, false));
-                    else if (j == 15) specimenRiskCodeList.Add(new CWE_DataType(strSplitArray[j], encodingChars, false));
+                    else if (j == 13) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenDescriptionList.Add(new ST_DataType(rep, encodingChars, false));
+                    else if (j == 14) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenHandlingCodeList.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (j == 15) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenRiskCodeList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 16) specimenCollectionDateTime = new DR_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 17) specimenReceivedDateTime = new DTM_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 18) specimenExpirationDateTime = new DTM_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 19) specimenAvailability = new ID_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 20) specimenRejectReasonList.Add(new CWE_DataType(strSplitArray[j], encodingChars, false));
+                    else if (j == 20) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenRejectReasonList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 21) specimenQuality = new CWE_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 22) specimenAppropriateness = new CWE_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 23) specimenConditionList.Add(new CWE_DataType(strSplitArray[j], encodingChars, false));
+                    else if (j == 23) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenConditionList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 24) specimenCurrentQuantity = new CQ_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 25) numberOfSpecimenContainers = new NM_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 26) containerType = new CWE_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 27) containerCondition = new CWE_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 28) specimenChildRole = new CWE_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 29) accessionIdList.Add(new CX_DataType(strSplitArray[j], encodingChars, false));
-                    else if (j == 30) otherSpecimenIdList.Add(new CX_DataType(strSplitArray[j], encodingChars, false));
-                    else if (j == 31) shipmentIdList.Add(new EI_DataType(strSplitArray[j], encodingChars, false));
+                    else if (j == 29) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) accessionIdList.Add(new CX_DataType(rep, encodingChars, false));
+                    else if (j == 30) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) otherSpecimenIdList.Add(new CX_DataType(rep, encodingChars, false));
+                    else if (j == 31) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) shipmentIdList.Add(new EI_DataType(rep, encodingChars, false));
                 }
             }
             // ToArray runs even for lists that stayed empty. Afterwards the repeating properties

@@ -72,10 +72,9 @@ namespace HL7.Segments
                 // current value and adds nothing to a list.
                 if (fields[i] != "")
                 {
-                    // Indexes above 40 match no case and are ignored without error. Each index
-                    // adds at most one element to its list in this method. Whether a repetition
-                    // separator inside the text is split further is left to the data-type
-                    // constructor.
+                    // Indexes above 40 match no case and are ignored without error. A list field
+                    // is split on the repetition separator, and each repetition adds one element
+                    // to its list.
                     switch (i)
                     {
                         case 0:
@@ -84,11 +83,11 @@ namespace HL7.Segments
                             // List fields collect into a buffer here rather than being assigned
                             // directly. This lets the array be built once, after all fields are
                             // read.
-                            staffIdentifierListList.Add(new CX_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) staffIdentifierListList.Add(new CX_DataType(rep, encodingChars, false)); break;
                         case 2:
-                            staffNameList.Add(new XPN_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) staffNameList.Add(new XPN_DataType(rep, encodingChars, false)); break;
                         case 3:
-                            staffTypeList.Add(new CWE_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) staffTypeList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 4:
                             administrativeSex = new CWE_DataType(fields[i], encodingChars, false); break;
                         case 5:
@@ -96,21 +95,21 @@ namespace HL7.Segments
                         case 6:
                             activeInactiveFlag = new ID_DataType(fields[i], encodingChars, false); break;
                         case 7:
-                            departmentList.Add(new CWE_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) departmentList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 8:
-                            hospitalServiceStfList.Add(new CWE_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) hospitalServiceStfList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 9:
-                            phoneList.Add(new XTN_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) phoneList.Add(new XTN_DataType(rep, encodingChars, false)); break;
                         case 10:
-                            officeHomeAddressBirthplaceList.Add(new XAD_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) officeHomeAddressBirthplaceList.Add(new XAD_DataType(rep, encodingChars, false)); break;
                         case 11:
-                            institutionActivationDateList.Add(new DIN_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) institutionActivationDateList.Add(new DIN_DataType(rep, encodingChars, false)); break;
                         case 12:
-                            institutionInactivationDateList.Add(new DIN_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) institutionInactivationDateList.Add(new DIN_DataType(rep, encodingChars, false)); break;
                         case 13:
-                            backupPersonIdList.Add(new CWE_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) backupPersonIdList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 14:
-                            eMailAddressList.Add(new ST_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) eMailAddressList.Add(new ST_DataType(rep, encodingChars, false)); break;
                         case 15:
                             preferredMethodOfContact = new CWE_DataType(fields[i], encodingChars, false); break;
                         case 16:
@@ -140,7 +139,7 @@ namespace HL7.Segments
                         case 28:
                             reActivationApprovalIndicator = new ID_DataType(fields[i], encodingChars, false); break;
                         case 29:
-                            citizenshipList.Add(new CWE_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) citizenshipList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 30:
                             dateTimeOfDeath = new DTM_DataType(fields[i], encodingChars, false); break;
                         case 31:
@@ -152,13 +151,13 @@ namespace HL7.Segments
                         case 34:
                             expectedReturnDate = new DT_DataType(fields[i], encodingChars, false); break;
                         case 35:
-                            costCenterCodeList.Add(new CWE_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) costCenterCodeList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 36:
                             genericClassificationIndicator = new ID_DataType(fields[i], encodingChars, false); break;
                         case 37:
                             inactiveReasonCode = new CWE_DataType(fields[i], encodingChars, false); break;
                         case 38:
-                            genericResourceTypeOrCategoryList.Add(new CWE_DataType(fields[i], encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[1])) genericResourceTypeOrCategoryList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 39:
                             religion = new CWE_DataType(fields[i], encodingChars, false); break;
                         case 40:
@@ -207,7 +206,8 @@ namespace HL7.Segments
              sb.Append("STF" + delimit);
              // The first field is appended with no leading delimiter, because the separator after
              // "STF" already comes before it.
-             if (primaryKeyValueStf != null) { value.Append(primaryKeyValueStf.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             // An absent first field adds nothing, since the header already holds its separator.
+             if (primaryKeyValueStf != null) { value.Append(primaryKeyValueStf.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); }
              // Repeating fields are written only when the array is non-null and has at least one
              // element. Null and empty arrays are treated the same way and just add a pending
              // delimiter.

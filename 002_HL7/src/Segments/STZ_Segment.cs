@@ -132,8 +132,8 @@ namespace HL7.Segments
                 segment.Append(fieldsString);
                 fieldsString = new System.Text.StringBuilder();
             }
-            else
-                fieldsString.Append(fldEnd);
+            // An absent sterilizationType adds nothing, since the header already holds its
+            // separator.
 
             if (sterilizationCycle != null)
             {

@@ -208,7 +208,7 @@ namespace HL7.Segments
           else if (i==16)
             bpTransfusionEndDateTimeOfStatus=new DTM_DataType(fields[i], encodingChars, false);
           else if (i==17)
-            tAdverseReactionType.Add(new CWE_DataType(fields[i], encodingChars, false));
+            foreach (string rep in fields[i].Split(encodingChars[1])) tAdverseReactionType.Add(new CWE_DataType(rep, encodingChars, false));
           else if (i==18)
             bpTransfusionInterruptedReason=new CWE_DataType(fields[i], encodingChars, false);
         }

@@ -97,7 +97,7 @@ namespace HL7.Segments
           else if (i==1)
             disabledPersonCode=new CWE_DataType(fields[i], encodingChars, false);
           else if (i==2)
-            tDisabledPersonIdentifier.Add(new CX_DataType(fields[i], encodingChars, false));
+            foreach (string rep in fields[i].Split(encodingChars[1])) tDisabledPersonIdentifier.Add(new CX_DataType(rep, encodingChars, false));
           else if (i==3)
             disabilityIndicator=new ID_DataType(fields[i], encodingChars, false);
           else if (i==4)

@@ -95,7 +95,7 @@ namespace HL7.Segments
           else if (i==3)
             eventReasonCode=new CWE_DataType(fields[i], encodingChars, false);
           else if (i==4)
-            tOperatorId.Add(new XCN_DataType(fields[i], encodingChars, false));
+            foreach (string rep in fields[i].Split(encodingChars[1])) tOperatorId.Add(new XCN_DataType(rep, encodingChars, false));
           else if (i==5)
             eventOccurred=new DTM_DataType(fields[i], encodingChars, false);
           else if (i==6)

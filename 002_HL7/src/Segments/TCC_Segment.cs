@@ -271,9 +271,7 @@ namespace HL7.Segments
             }
             else
             {
-                // A null TCC.1 writes its separator straight to the output. This is different from
-                // the fields below, which leave it pending.
-                tempStr.Append(delimiter);
+                // A null TCC.1 adds nothing, since the header already holds its separator.
                 str.Append(tempStr);
                 tempStr = new StringBuilder();
             }

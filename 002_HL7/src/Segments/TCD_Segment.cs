@@ -171,9 +171,8 @@ namespace HL7.Segments
 			}
 			else
 			{
-            	// The first field is written straight to the output even when it is absent. Later
-            	// empty fields are held back in the buffer.
-            	escape.Append(Delim);
+            	// An absent first field adds nothing, since the header already holds its
+            	// separator. Later empty fields are held back in the buffer.
             	encodedMessage.Append(escape);
                 escape= new StringBuilder();
 			}

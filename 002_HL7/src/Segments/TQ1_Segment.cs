@@ -178,8 +178,8 @@ namespace HL7.Segments
         /// <param name="encodingChars">Encoding characters</param>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            // These lists collect the repeating fields. Each field index is seen once, so each
-            // list ends with at most one element, built from the whole field text.
+            // These lists collect the repeating fields. Each field is split on the repetition
+            // separator, and each repetition becomes one element.
             List<RPT_DataType> repeatPattern_list = new List<RPT_DataType>();
             List<TM_DataType> explicitTime_list = new List<TM_DataType>();
             List<CQ_DataType> relativeTimeAndUnits_list = new List<CQ_DataType>();
@@ -202,15 +202,15 @@ namespace HL7.Segments
                             quantity = new CQ_DataType(fields[i], encodingChars, false);
                             break;
                         case 2:
-                            // The full field text, with any repetition separators still inside it,
-                            // goes to a single RPT_DataType.
-                            repeatPattern_list.Add(new RPT_DataType(fields[i], encodingChars, false));
+                            // Each repetition, split on the repetition separator, goes to its own
+                            // RPT_DataType.
+                            foreach (string rep in fields[i].Split(encodingChars[1])) repeatPattern_list.Add(new RPT_DataType(rep, encodingChars, false));
                             break;
                         case 3:
-                            explicitTime_list.Add(new TM_DataType(fields[i], encodingChars, false));
+                            foreach (string rep in fields[i].Split(encodingChars[1])) explicitTime_list.Add(new TM_DataType(rep, encodingChars, false));
                             break;
                         case 4:
-                            relativeTimeAndUnits_list.Add(new CQ_DataType(fields[i], encodingChars, false));
+                            foreach (string rep in fields[i].Split(encodingChars[1])) relativeTimeAndUnits_list.Add(new CQ_DataType(rep, encodingChars, false));
                             break;
                         case 5:
                             serviceDuration = new CQ_DataType(fields[i], encodingChars, false);
@@ -222,7 +222,7 @@ namespace HL7.Segments
                             endDateTime = new DTM_DataType(fields[i], encodingChars, false);
                             break;
                         case 8:
-                            priority_list.Add(new CWE_DataType(fields[i], encodingChars, false));
+                            foreach (string rep in fields[i].Split(encodingChars[1])) priority_list.Add(new CWE_DataType(rep, encodingChars, false));
                             break;
                         case 9:
                             conditionText = new TX_DataType(fields[i], encodingChars, false);

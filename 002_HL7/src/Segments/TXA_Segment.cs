@@ -275,9 +275,8 @@ namespace HL7.Segments
             // number i + 1, as RemoveSegHeadAndSplit returns it.
             string[] getData = RemoveSegHeadAndSplit(str, fieldSeperator);
 
-            // Every index appears once in the split, so each repeating list gets at most one entry
-            // here. The whole field text, with any repetition separators in it, goes to a single
-            // datatype constructor.
+            // Every index appears once in the split. A repeating field's text is split on the
+            // repetition separator, and each repetition goes to its own datatype constructor.
             for (int i = 0; i < getData.Length; i++)
             {
                 // An empty field is skipped, and the matching property keeps its earlier value. On
@@ -295,25 +294,25 @@ namespace HL7.Segments
                     else if (i == 3)
                         activityDateTime = new DTM_DataType(getData[i], encodingChars, false);
                     else if (i == 4)
-                        dynamicprimaryActivityProviderCodeName.Add(new XCN_DataType(getData[i], encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicprimaryActivityProviderCodeName.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 5)
                         originationDateTime = new DTM_DataType(getData[i], encodingChars, false);
                     else if (i == 6)
                         transcriptionDateTime = new DTM_DataType(getData[i], encodingChars, false);
                     else if (i == 7)
-                        dynamiceditDateTime.Add(new DTM_DataType(getData[i], encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamiceditDateTime.Add(new DTM_DataType(rep, encodingChars, false));
                     else if (i == 8)
-                        dynamicoriginatorCodeName.Add(new XCN_DataType(getData[i], encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicoriginatorCodeName.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 9)
-                        dynamicassignedDocumentAuthenticator.Add(new XCN_DataType(getData[i], encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicassignedDocumentAuthenticator.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 10)
-                        dynamictranscriptionistCodeName.Add(new XCN_DataType(getData[i], encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamictranscriptionistCodeName.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 11)
                         uniqueDocumentNumber = new EI_DataType(getData[i], encodingChars, false);
                     else if (i == 12)
                         parentDocumentNumber = new EI_DataType(getData[i], encodingChars, false);
                     else if (i == 13)
-                        dynamicplacerOrderNumber.Add(new EI_DataType(getData[i], encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicplacerOrderNumber.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 14)
                         fillerOrderNumber = new EI_DataType(getData[i], encodingChars, false);
                     else if (i == 15)
@@ -329,13 +328,13 @@ namespace HL7.Segments
                     else if (i == 20)
                         documentChangeReason = new ST_DataType(getData[i], encodingChars, false);
                     else if (i == 21)
-                        dynamicauthenticationPersonTimeStampSet.Add(new PPN_DataType(getData[i], encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicauthenticationPersonTimeStampSet.Add(new PPN_DataType(rep, encodingChars, false));
                     else if (i == 22)
-                        dynamicdistributedCopiesCodeAndNameOfRecipientS.Add(new XCN_DataType(getData[i], encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicdistributedCopiesCodeAndNameOfRecipientS.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 23)
-                        dynamicfolderAssignment.Add(new CWE_DataType(getData[i], encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicfolderAssignment.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 24)
-                        dynamicdocumentTitle.Add(new ST_DataType(getData[i], encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicdocumentTitle.Add(new ST_DataType(rep, encodingChars, false));
                     else if (i == 25)
                         agreedDueDateTime = new DTM_DataType(getData[i], encodingChars, false);
                 }

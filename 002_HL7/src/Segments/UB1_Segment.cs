@@ -259,8 +259,8 @@ namespace HL7.Segments
         /// <param name="encodingChars">Encoding characters</param>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            // These lists gather the repeating fields while scanning. Each holds at most one
-            // entry, because each field index is visited once.
+            // These lists gather the repeating fields while scanning. Each field's text is split
+            // on the repetition separator, so every repetition becomes its own entry.
             List<string> conditionCode_list = new List<string>();
             List<string> valueAmountCode_list = new List<string>();
             List<string> occurrence_list = new List<string>();
@@ -295,9 +295,9 @@ namespace HL7.Segments
                             coInsuranceDays = fields[i];
                             break;
                         case 6:
-                            // The whole field text goes in as a single element, with any
-                            // repetition separators left inside it.
-                            conditionCode_list.Add(fields[i]);
+                            // Each repetition, split on the repetition separator, goes in as
+                            // its own element.
+                            foreach (string rep in fields[i].Split(encodingChars[1])) conditionCode_list.Add(rep);
                             break;
                         case 7:
                             coveredDays = fields[i];
@@ -306,7 +306,7 @@ namespace HL7.Segments
                             nonCoveredDays = fields[i];
                             break;
                         case 9:
-                            valueAmountCode_list.Add(fields[i]);
+                            foreach (string rep in fields[i].Split(encodingChars[1])) valueAmountCode_list.Add(rep);
                             break;
                         case 10:
                             numberOfGraceDays = fields[i];
@@ -324,7 +324,7 @@ namespace HL7.Segments
                             psroUrApprovedStayTo = fields[i];
                             break;
                         case 15:
-                            occurrence_list.Add(fields[i]);
+                            foreach (string rep in fields[i].Split(encodingChars[1])) occurrence_list.Add(rep);
                             break;
                         case 16:
                             occurrenceSpan = fields[i];

@@ -65,9 +65,8 @@ namespace HL7.Segments
             // Positions past index 16 are read by the loop but ignored, so extra trailing fields
             // are dropped without an error.
             string[] __parser = RemoveSegHeadAndSplit(str, fieldSeperator);
-            // Each position is handled once per call, and each repeating-field list gets at most
-            // one element here. The whole raw field text, including any repetition characters,
-            // goes to that single data type's constructor.
+            // Each position is handled once per call. A repeating field's text is split on the
+            // repetition character, and each repetition goes to its own data type's constructor.
             for (int i = 0; i < __parser.Length; i++) {
                 // An empty field is skipped instead of being built as an empty data type. This
                 // keeps null as the only marker for "not present", which SegmentToString relies
@@ -75,20 +74,20 @@ namespace HL7.Segments
                 if (__parser[i] != "") {
                     if (i == 0) setIdUb2 = new SI_DataType(__parser[i], encodingChars);
                     else if (i == 1) coInsuranceDays9 = new ST_DataType(__parser[i], encodingChars);
-                    else if (i == 2) _conditionCode2430.Add(new CWE_DataType(__parser[i], encodingChars));
+                    else if (i == 2) foreach (string rep in __parser[i].Split(encodingChars[1])) _conditionCode2430.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 3) coveredDays7 = new ST_DataType(__parser[i], encodingChars);
                     else if (i == 4) nonCoveredDays8 = new ST_DataType(__parser[i], encodingChars);
-                    else if (i == 5) _valueAmountCode.Add(new UVC_DataType(__parser[i], encodingChars));
-                    else if (i == 6) _occurrenceCodeDate3235.Add(new OCD_DataType(__parser[i], encodingChars));
-                    else if (i == 7) _occurrenceSpanCodeDates36.Add(new OSP_DataType(__parser[i], encodingChars));
-                    else if (i == 8) _uniformBillingLocator2State.Add(new ST_DataType(__parser[i], encodingChars));
-                    else if (i == 9) _uniformBilling11State.Add(new ST_DataType(__parser[i], encodingChars));
+                    else if (i == 5) foreach (string rep in __parser[i].Split(encodingChars[1])) _valueAmountCode.Add(new UVC_DataType(rep, encodingChars));
+                    else if (i == 6) foreach (string rep in __parser[i].Split(encodingChars[1])) _occurrenceCodeDate3235.Add(new OCD_DataType(rep, encodingChars));
+                    else if (i == 7) foreach (string rep in __parser[i].Split(encodingChars[1])) _occurrenceSpanCodeDates36.Add(new OSP_DataType(rep, encodingChars));
+                    else if (i == 8) foreach (string rep in __parser[i].Split(encodingChars[1])) _uniformBillingLocator2State.Add(new ST_DataType(rep, encodingChars));
+                    else if (i == 9) foreach (string rep in __parser[i].Split(encodingChars[1])) _uniformBilling11State.Add(new ST_DataType(rep, encodingChars));
                     else if (i == 10) uniformBilling31National = new ST_DataType(__parser[i], encodingChars);
-                    else if (i == 11) _documentControlNumber.Add(new ST_DataType(__parser[i], encodingChars));
-                    else if (i == 12) _uniformBilling49National.Add(new ST_DataType(__parser[i], encodingChars));
-                    else if (i == 13) _uniformBilling56State.Add(new ST_DataType(__parser[i], encodingChars));
+                    else if (i == 11) foreach (string rep in __parser[i].Split(encodingChars[1])) _documentControlNumber.Add(new ST_DataType(rep, encodingChars));
+                    else if (i == 12) foreach (string rep in __parser[i].Split(encodingChars[1])) _uniformBilling49National.Add(new ST_DataType(rep, encodingChars));
+                    else if (i == 13) foreach (string rep in __parser[i].Split(encodingChars[1])) _uniformBilling56State.Add(new ST_DataType(rep, encodingChars));
                     else if (i == 14) uniformBilling57National = new ST_DataType(__parser[i], encodingChars);
-                    else if (i == 15) _uniformBilling78State.Add(new ST_DataType(__parser[i], encodingChars));
+                    else if (i == 15) foreach (string rep in __parser[i].Split(encodingChars[1])) _uniformBilling78State.Add(new ST_DataType(rep, encodingChars));
                     else if (i == 16) specialVisitCount = new NM_DataType(__parser[i], encodingChars);
                 }
             }

@@ -169,10 +169,8 @@ namespace HL7.Segments
                 SegString.Append(StringFieldtemp);
                 StringFieldtemp = new StringBuilder();
             }
-            else
-                StringFieldtemp.Append(f);
-            // For a null set id this writes a lone separator at once. For a non-null one the
-            // buffer was just reset, so this appends nothing.
+            // A null set id adds nothing, since the header already holds its separator. The
+            // buffer is empty here either way, so this appends nothing.
             SegString.Append(StringFieldtemp);
             StringFieldtemp = new StringBuilder();
 
