@@ -56,7 +56,7 @@ namespace HL7.Messages
 
         /// <summary>
         /// Splitting on both CR and LF means a CRLF line break leaves an empty entry between
-        /// segments, and that empty entry will stop the parse.
+        /// segments; MessageParser drops such empty entries before parsing.
         /// </summary>
         public ADT_A02_Message(string message)
         {

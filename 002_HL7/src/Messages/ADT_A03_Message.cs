@@ -44,8 +44,8 @@ namespace HL7.Messages
         public ADT_A03_Message(string message)
             : base()
         {
-            // Splitting on both '\r' and '\n' turns a "\r\n" pair into an empty entry, and an
-            // empty entry fails the three-character Substring in Parser.
+            // Splitting on both '\r' and '\n' turns a "\r\n" pair into an empty entry, which
+            // MessageParser drops before the three-character Substring in Parser.
             MessageParser(message.Split('\r', '\n'));
         }
 

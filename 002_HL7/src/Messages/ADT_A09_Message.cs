@@ -82,7 +82,7 @@ namespace HL7.Messages
 
     /// <summary>
     /// Splitting on both CR and LF turns a CRLF pair into an empty entry. That entry has no
-    /// three-letter name, so Substring(0,3) on it throws.
+    /// three-letter name, so MessageParser drops it before parsing.
     /// </summary>
     public ADT_A09_Message (string message)
     {

@@ -46,8 +46,8 @@ namespace HL7.Messages
         public ADT_A12_Message() { }
 
         /// <summary>
-        /// Splits on both CR and LF, so CRLF input yields empty entries between segments; an empty
-        /// entry reaching Substring(0, 3) throws.
+        /// Splits on both CR and LF, so CRLF input yields empty entries between segments, which
+        /// MessageParser drops before Substring(0, 3) is reached.
         /// </summary>
         public ADT_A12_Message(String message)
         {

@@ -58,7 +58,7 @@ namespace HL7.Messages
 		public ADT_A16_Message(string message)
 		{
 			// Splitting on both CR and LF turns a CRLF separator into an empty entry between
-			// segments, and an empty entry throws when its first three characters are taken.
+			// segments, which MessageParser drops before their first three characters are taken.
 			MessageParser(message.Split(new[] {'\r', '\n'}));
 		}
 

@@ -69,8 +69,8 @@ namespace HL7.Messages
         }
         public ADT_A21_Message(string message)
         {
-            // A CR LF line ending produces empty entries, which make Substring(0, 3) throw during
-            // parsing.
+            // A CR LF line ending produces empty entries, which MessageParser drops before
+            // Substring(0, 3) is reached.
             MessageParser(message.Split(new char[2] { '\r', '\n' }));
         }
         public ADT_A21_Message(string[] message)

@@ -100,8 +100,8 @@ namespace HL7.Messages
         public ADT_A24_Message(string message) 
         {
             // Splitting on both CR and LF separately means a CRLF pair yields an empty entry
-            // between segments, and Substring(0,3) on an empty or short entry in Parser would
-            // throw.
+            // between segments, which MessageParser drops; Substring(0,3) on a short entry in
+            // Parser would throw.
             MessageParser(message.Split(new char[]{'\r','\n'}));
         }
         /// <summary>

@@ -65,7 +65,7 @@ namespace HL7.Messages
 		public ADT_A43_Message(string message)
 		{
 			// Splitting on both CR and LF handles either line ending. A CR LF pair leaves an empty
-			// entry between the two characters, and that entry has fewer than three characters.
+			// entry between the two characters, which MessageParser drops before parsing.
 			this.MessageParser(message.Split(new char[] { '\r', '\n' }));
 		}
         /// <summary>

@@ -76,7 +76,7 @@ namespace HL7.Messages
         public BAR_P01_Message(string message) : base()
         {
             // Splitting on both CR and LF means a CRLF line ending yields an empty entry between
-            // segments, and Substring(0, 3) on that empty entry throws in Parser.
+            // segments, which MessageParser drops before Substring(0, 3) in Parser.
             base.MessageParser(message.Split(new[] { '\r', '\n' }));
 
         }

@@ -169,8 +169,8 @@ namespace HL7.Messages
 		public BAR_P05_Message(string message) : base()
 		{
 			// Splitting on both carriage return and line feed turns a CRLF pair into an empty
-			// entry between segments. The segment parser then calls Substring(0, 3) on that entry,
-			// so input with CRLF line endings needs care here.
+			// entry between segments. MessageParser drops such entries before the segment parser
+			// calls Substring(0, 3).
 			MessageParser(message.Split(new char[] { '\r', '\n' }));
 		}
 

@@ -96,7 +96,7 @@ namespace HL7.Messages
         public CCM_I21_Message(string message)
         {
             // The split treats \r and \n as separate separators, so CRLF input produces empty
-            // strings between segments. An empty string reaching Substring(0, 3) throws.
+            // strings between segments, which MessageParser drops before Substring(0, 3).
             this.MessageParser(message.Split(new char[] { '\r', '\n' }));
         }
         /// <summary>

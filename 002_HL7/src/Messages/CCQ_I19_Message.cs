@@ -87,8 +87,8 @@ namespace HL7.Messages
 		///</summary>
 		public CCQ_I19_Message(string message)
 		{
-			// A CRLF line ending yields an empty entry between segments, and Parser's Substring(0,
-			// 3) throws on it.
+			// A CRLF line ending yields an empty entry between segments, which MessageParser drops
+			// before Parser's Substring(0, 3).
 			MessageParser(message.Split('\r','\n'));
 		}
 	

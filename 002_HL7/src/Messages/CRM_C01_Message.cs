@@ -28,8 +28,8 @@ namespace HL7.Messages
         public CRM_C01_Message(){}
         public CRM_C01_Message(string message)
         {
-            // CRLF input leaves empty entries, which throw at Substring(0, 3) if parsing reaches
-            // them.
+            // CRLF input leaves empty entries, which MessageParser drops before Substring(0, 3)
+            // is reached.
             this.MessageParser(message.Split(new char[] { '\r', '\n' }));
         }
         public CRM_C01_Message(string[] message)

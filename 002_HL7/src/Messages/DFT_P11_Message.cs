@@ -123,8 +123,8 @@ namespace HL7.Messages
         
         public DFT_P11_Message(string message)
         {
-            // Splitting on both CR and LF makes an empty entry for every CRLF pair. The
-            // Substring(0, 3) calls in Parser throw on such an entry.
+            // Splitting on both CR and LF makes an empty entry for every CRLF pair. MessageParser
+            // drops such entries before the Substring(0, 3) calls in Parser.
             MessageParser(message.Split('\r', '\n'));
         }
 

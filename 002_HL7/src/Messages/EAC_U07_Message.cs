@@ -25,7 +25,8 @@ namespace HL7.Messages
 		public EAC_U07_Message(string message)
 		{
 			// Splitting on both CR and LF turns a CRLF pair into an empty line between segments,
-			// and Substring(0, 3) throws on any line shorter than three characters.
+			// which MessageParser drops; Substring(0, 3) throws on any other line shorter than
+			// three characters.
 			this.MessageParser(message.Split(new char[] { '\r', '\n' }));
 		}
 

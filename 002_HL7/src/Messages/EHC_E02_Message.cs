@@ -65,8 +65,8 @@ namespace HL7.Messages
 		///</summary>
 		public EHC_E02_Message(string message)
 		{
-			// A CRLF line ending yields an empty entry between segments, and Parser's Substring(0,
-			// 3) throws on it.
+			// A CRLF line ending yields an empty entry between segments, which MessageParser drops
+			// before Parser's Substring(0, 3).
 			MessageParser(message.Split('\r','\n'));
 		}
 	

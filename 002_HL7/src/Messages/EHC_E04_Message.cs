@@ -86,8 +86,8 @@ namespace HL7.Messages
                 public EHC_E04_Message(string message)
                     : base()
 		{
-			// Splitting on both CR and LF turns a CRLF pair into an empty entry; Substring(0, 3)
-			// in the parser would throw on such an entry if it is reached.
+			// Splitting on both CR and LF turns a CRLF pair into an empty entry; MessageParser
+			// drops such entries before Substring(0, 3) in the parser is reached.
 			this.MessageParser(message.Split('\r', '\n'));
 		}
 		

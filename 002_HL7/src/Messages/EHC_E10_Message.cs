@@ -98,7 +98,7 @@ namespace HL7.Messages
 		public EHC_E10_Message(String message)
 		{
 			// Splits on both carriage return and line feed. A CR LF pair leaves an empty entry,
-			// which throws if the parser reaches it.
+			// which MessageParser drops before the parser reaches it.
 			this.MessageParser(message.Split(new char[]{'\r','\n'}));
 		}
 		

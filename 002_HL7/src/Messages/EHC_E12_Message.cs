@@ -80,8 +80,8 @@ namespace HL7.Messages
         public EHC_E12_Message(string message)
         {
 			// Split on both CR and LF so that CR, LF and CRLF line ends all yield one segment per
-			// entry. A CRLF pair leaves an empty entry between segments, and that entry has no
-			// three-character name to read.
+			// entry. A CRLF pair leaves an empty entry between segments, which MessageParser drops
+			// before any three-character name is read.
 			MessageParser(message.Split(new char[2] { '\r', '\n' }));
         }
 

@@ -26,7 +26,7 @@ namespace HL7.Messages
 		public EHC_E21_Message() { }
 		public EHC_E21_Message(string message)
 		{
-			// CRLF input gives empty entries, and Substring(0, 3) throws when it reaches one.
+			// CRLF input gives empty entries, which MessageParser drops before Substring(0, 3).
 			MessageParser(message.Split(new char[] { '\r', '\n' }));
 		}
 		public EHC_E21_Message(string[] message)

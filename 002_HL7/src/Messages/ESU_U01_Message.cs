@@ -88,8 +88,8 @@ namespace HL7.Messages
 		public ESU_U01_Message(string message)
 		{
 			// Splitting on both '\r' and '\n' turns a CRLF pair into an empty entry between
-			// segments, and Parser's Substring(0, 3) throws on an entry shorter than three
-			// characters.
+			// segments, which MessageParser drops; Parser's Substring(0, 3) throws on any other
+			// entry shorter than three characters.
 			MessageParser(message.Split('\r','\n'));
 		}
 	

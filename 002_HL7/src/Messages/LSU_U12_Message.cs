@@ -109,8 +109,7 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int i = 1; // Skip the first one (MSH_Segment).
-            // This throws when only MSH is present or the second entry is under three characters,
-            // as empty lines from the CR LF split are.
+            // This throws when only MSH is present or the second entry is under three characters.
             string segmentType = segments[i].Substring(0,3);
             List<SFT_Segment> login_Item = new List<SFT_Segment>();
             List<EQP_Segment> equipmentLogService_Item3 = new List<EQP_Segment>();

@@ -56,8 +56,7 @@ namespace HL7.Messages
         public MDM_T01_Message() { }
         /// <summary>
         /// Splitting on both '\r' and '\n' leaves an empty element between the two characters of a
-        /// CRLF pair. Substring(0, 3) throws on that element, so input must use single-character
-        /// line breaks.
+        /// CRLF pair. MessageParser drops that element, so CRLF line breaks are accepted.
         /// </summary>
         public MDM_T01_Message(string message) { this.MessageParser(message.Split(new char[] { '\r', '\n' })); }
         public MDM_T01_Message(string[] message) { this.MessageParser(message); }

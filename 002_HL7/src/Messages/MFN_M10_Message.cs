@@ -79,8 +79,7 @@ namespace HL7.Messages
 		public MFN_M10_Message(String message)
 		{
 			// Splits on both carriage return and line feed, so a CR LF pair leaves an empty entry
-			// between them. An empty entry that the parser reaches throws when its three-character
-			// id is read.
+			// between them, which MessageParser drops before any three-character id is read.
 			this.MessageParser(message.Split(new char[]{'\r','\n'}));
 		}
 		

@@ -28,8 +28,8 @@ namespace HL7.Messages
 		public MFN_M12_Message() { }
 		public MFN_M12_Message(string message)
 		{
-			// Splitting on both CR and LF leaves an empty entry between CRLF pairs, and
-			// Substring(0, 3) throws on that entry.
+			// Splitting on both CR and LF leaves an empty entry between CRLF pairs, which
+			// MessageParser drops before Substring(0, 3) is reached.
 			MessageParser(message.Split(new char[] { '\r', '\n' }));
 		}
 		public MFN_M12_Message(string[] message)

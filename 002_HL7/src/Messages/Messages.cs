@@ -68,8 +68,8 @@ set { _guarantorInsurance = value; }
 public RQI_I01_Message() { }
 public RQI_I01_Message(string message)
 {
-// Splitting on both CR and LF turns a CRLF pair into an empty entry between segments. Substring(0,
-// 3) on that empty entry or any line shorter than three characters throws inside Parser.
+// Splitting on both CR and LF turns a CRLF pair into an empty entry between segments, which
+// MessageParser drops. Substring(0, 3) on any line shorter than three characters throws inside Parser.
 MessageParser(message.Split(new char[] {'\r','\n'}));
 }
 

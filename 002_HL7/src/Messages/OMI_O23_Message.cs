@@ -47,9 +47,9 @@ namespace HL7.Messages
         
         public OMI_O23_Message(string message)
         {
-            // Splitting on both CR and LF turns a CRLF line ending into an empty entry. The parser
-            // takes the first three characters of each entry, so an empty or short line throws
-            // there.
+            // Splitting on both CR and LF turns a CRLF line ending into an empty entry, which
+            // MessageParser drops. The parser takes the first three characters of each entry, so a
+            // short line throws there.
             MessageParser(message.Split('\r', '\n'));
         }
 

@@ -73,8 +73,8 @@ namespace HL7.Messages
 		/// <param name="message">System.String message to parse</param>
 		public ORD_O04_Message(string message)
 		{
-			// Splitting on both CR and LF gives an empty entry for each CRLF, and Substring(0, 3)
-			// throws on it.
+			// Splitting on both CR and LF gives an empty entry for each CRLF, which MessageParser
+			// drops before Substring(0, 3).
 			this.MessageParser(message.Split('\r', '\n'));
 		} // end constructor
 		

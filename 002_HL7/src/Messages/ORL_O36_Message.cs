@@ -51,7 +51,8 @@ namespace HL7.Messages
         public ORL_O36_Message(string message)
             : base()
         {
-            // Splitting a CRLF message leaves empty strings that throw when their tag is read.
+            // Splitting a CRLF message leaves empty strings, which MessageParser drops before any
+            // tag is read.
             MessageParser(message.Split(new char[2] { '\r', '\n' }));
         }
 

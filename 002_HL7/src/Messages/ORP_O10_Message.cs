@@ -66,8 +66,8 @@ namespace HL7.Messages
 		/// <param name="message">System.String message to parse</param>
 		public ORP_O10_Message(string message)
 		{
-			// Splitting on both CR and LF leaves an empty entry for each CRLF, and Substring(0, 3)
-			// throws on a line shorter than three characters.
+			// Splitting on both CR and LF leaves an empty entry for each CRLF, which MessageParser
+			// drops; Substring(0, 3) throws on any other line shorter than three characters.
 			this.MessageParser(message.Split('\r', '\n'));
 		} // end constructor
 		

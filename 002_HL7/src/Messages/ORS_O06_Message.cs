@@ -37,8 +37,9 @@ namespace HL7.Messages
         public ORS_O06_Message(string message)
             : base()
         {
-            // Splitting on both CR and LF accepts either line ending. Every line must hold at
-            // least three characters, because the segment name is read with Substring(0, 3).
+            // Splitting on both CR and LF accepts either line ending. Empty lines are dropped;
+            // every other line must hold at least three characters, because the segment name is
+            // read with Substring(0, 3).
             MessageParser(message.Split(new char[] { '\x0D', '\x0A'}));
         }
 

@@ -61,7 +61,8 @@ namespace HL7.Messages
         public OUL_R23_Message(string message)
             : base()
         {
-            // CRLF input yields empty entries that break the three-character tag read.
+            // CRLF input yields empty entries, which MessageParser drops before the three-character
+            // tag read.
             MessageParser(message.Split(new char[2] { '\r', '\n' }));
         }
 

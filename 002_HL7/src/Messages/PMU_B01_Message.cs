@@ -159,7 +159,7 @@ namespace HL7.Messages
         public PMU_B01_Message() : base() { }
         /// <summary>
         /// Splits on both '\r' and '\n', so "\r\n" endings give an empty string between segments,
-        /// which the segment code lookup in Parser cannot handle.
+        /// which MessageParser drops before the segment code lookup in Parser.
         /// </summary>
         public PMU_B01_Message(string message) : this()
         {
@@ -180,8 +180,7 @@ namespace HL7.Messages
             // Starts at 1 because index 0 is taken to be the MSH header, which the base class
             // handles; with fewer than two entries the next line throws.
             int i = 1;
-            // Substring(0, 3) throws on any segment shorter than three characters, including the
-            // empty entries that Split leaves between a "\r\n" pair.
+            // Substring(0, 3) throws on any segment shorter than three characters.
             string segmentCode = segments[i].Substring(0, 3);
             List<SFT_Segment> softwareList = new List<SFT_Segment>();
             List<PRA_Segment> practitionerList = new List<PRA_Segment>();

@@ -64,8 +64,8 @@ namespace HL7.Messages
         /// <param name="message"></param>
         public PPG_PCG_Message(string message)
         {
-            // CR and LF both split, so CRLF input leaves empty entries and the Substring in Parser
-            // throws on them.
+            // CR and LF both split, so CRLF input leaves empty entries, which MessageParser drops
+            // before the Substring in Parser.
             MessageParser(message.Split(new char[] { '\r', '\n' }));
         }
 

@@ -34,8 +34,8 @@ namespace HL7.Messages
         public QCN_J01_Message(){}
         public QCN_J01_Message(string message)
         {
-            // CRLF input yields empty entries, and Substring(0, 3) throws on them when one is
-            // reached during parsing.
+            // CRLF input yields empty entries, which MessageParser drops before Substring(0, 3)
+            // is reached during parsing.
             this.MessageParser(message.Split(new char[] { '\r', '\n' }));
         }
         public QCN_J01_Message(string[] message)

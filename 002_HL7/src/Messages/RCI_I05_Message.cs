@@ -41,7 +41,7 @@ namespace HL7.Messages {
         public RCI_I05_Message() { }
         /// <summary>
         /// Splitting on both '\r' and '\n' turns each "\r\n" into an empty entry between segments,
-        /// which the three-character lookahead cannot read.
+        /// which MessageParser drops before the three-character lookahead.
         /// </summary>
         public RCI_I05_Message(string message) => MessageParser(message.Split(new char[] { '\r', '\n' }));
         public RCI_I05_Message(string[] message) => MessageParser(message);
@@ -53,7 +53,7 @@ namespace HL7.Messages {
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars) {
             int indx=1;
             // Every segment is identified by its first three characters, so a line shorter than
-            // three characters, such as an empty line left by splitting "\r\n", throws here or in
+            // three characters throws here or in
             // any later lookahead.
             string segmentName = segments[indx].Substring(0, 3);
             List<SFT_Segment> _softwareSegment = new List<SFT_Segment>();

@@ -29,8 +29,7 @@ namespace HL7.Messages
         public RPI_I04_Message() { }
         /// <summary>
         /// The text is split on both carriage return and line feed, so a CRLF message yields an
-        /// empty element between segments. Any empty element reached by the parser makes
-        /// Substring(0, 3) throw.
+        /// empty element between segments, which MessageParser drops before Substring(0, 3).
         /// </summary>
         public RPI_I04_Message(string message) { this.MessageParser(message.Split(new[] { '\r', '\n' })); }
         public RPI_I04_Message(string[] message) { MessageParser(message); }

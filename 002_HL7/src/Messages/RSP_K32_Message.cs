@@ -142,7 +142,7 @@ namespace HL7.Messages
         public RSP_K32_Message(string message)	
 	    {
             // Splitting on both '\r' and '\n' turns a "\r\n" pair into an empty entry between the
-            // two segments, so each entry must still reach Parser at least three characters long.
+            // two segments, which MessageParser drops before they reach Parser.
             this.MessageParser(message.Split(new char[] { '\r', '\n' }));
 	    }
 

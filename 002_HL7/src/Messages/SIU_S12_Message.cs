@@ -30,8 +30,8 @@ namespace HL7.Messages
 		public SIU_S12_Message(string message)
 		{
 			// Splitting on both CR and LF means a CRLF pair yields an empty entry between
-			// segments; an empty entry has no three-character name, so Substring(0, 3) throws when
-			// the parser reaches it.
+			// segments; an empty entry has no three-character name, so MessageParser drops it
+			// before the parser reaches it.
 			MessageParser(message.Split(new char[] { '\r', '\n' }));
 		}
 		public SIU_S12_Message(string[] message)
