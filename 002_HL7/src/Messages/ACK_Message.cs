@@ -123,7 +123,7 @@ namespace HL7.Messages
             // this method, as the method summary states.
             int segmentPointer = 1;
             // Every segment is identified by its first three characters.
-            string curSeg = segments[segmentPointer].Substring(0, 3);
+            string curSeg = segmentPointer < segments.Length ? segments[segmentPointer].Substring(0, 3) : "";
             List<SFT_Segment> SFTList = new List<SFT_Segment>();
             List<ERR_Segment> ERRList = new List<ERR_Segment>();
             // Segments are consumed strictly in the order SFT, UAC, MSA, ERR. A segment that

@@ -328,7 +328,7 @@ namespace HL7.Messages
             // Parsing starts at index 1, so the entry at index 0 is never read here. Every segment
             // type test below looks only at the first three characters of an entry.
             int intSegCount = 1;
-            string strSegType = segments[intSegCount].Substring(0, 3);
+            string strSegType = intSegCount < segments.Length ? segments[intSegCount].Substring(0, 3) : "";
 
 		    //Create lists for segments that may have multiple instances
 		    List<SFT_Segment> segSFT = new List<SFT_Segment>();

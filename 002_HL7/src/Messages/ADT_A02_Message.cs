@@ -74,15 +74,15 @@ namespace HL7.Messages
         #region methods
 
         /// <summary>
-        /// Segment 0 is taken to be the header, so the scan starts at index 1. At least two
-        /// segments are needed, or the first Substring throws.
+        /// Segment 0 is taken to be the header, so the scan starts at index 1. With only the
+        /// header, no segment is read.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int segmentCount = 1;
-            // Every segment must be at least three characters long; a shorter or empty line makes
+            // Every segment must be at least three characters long; a shorter line makes
             // Substring throw.
-            string segmentType = segments[segmentCount].Substring(0, 3);
+            string segmentType = segmentCount < segments.Length ? segments[segmentCount].Substring(0, 3) : "";
 
             var softwareSegmenttemp = new List<SFT_Segment>();
             var accessRestrictions1temp = new List<ARV_Segment>();

@@ -60,9 +60,8 @@ namespace HL7.Messages
             // Index 0 is skipped because it holds the header segment, which this method does not
             // read; parsing starts at index 1.
             int segmentIndex = 1;
-            // Every segment line must be at least three characters long, or Substring throws; this
-            // includes an empty first segment.
-            string segmentName = segments[segmentIndex].Substring(0, 3);
+            // Every segment line must be at least three characters long, or Substring throws.
+            string segmentName = segmentIndex < segments.Length ? segments[segmentIndex].Substring(0, 3) : "";
 
             // Optional SFT segment
             List<SFT_Segment> softwareSegment = new List<SFT_Segment>();

@@ -85,7 +85,7 @@ namespace HL7.Messages
 			int currentSegment = 1;
 			// The first three characters of each line name its segment, and every branch below
 			// tests only that name.
-			string nextSegment = segments[currentSegment].Substring(0, 3);
+			string nextSegment = currentSegment < segments.Length ? segments[currentSegment].Substring(0, 3) : "";
 			// create the temporary arrays
 			var softwareSegment = new List<SFT_Segment>();
 			var accessRestrictions = new List<ARV_Segment>();

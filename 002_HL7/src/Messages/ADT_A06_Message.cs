@@ -242,7 +242,7 @@ namespace HL7.Messages
 			int currentSegment = 1;
 			
 			// ----- Begin parse of message segments -----
-			string segmentName = segments[currentSegment].Substring(0,3);
+			string segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 			
 			// SFT
 			List<Segments.SFT_Segment> tempSoftwareSegment = new List<Segments.SFT_Segment>();

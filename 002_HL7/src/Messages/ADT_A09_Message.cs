@@ -99,14 +99,14 @@ namespace HL7.Messages
 		/// <summary>
 		/// Each segment is checked once, in order, and matched only if it appears exactly where
 		/// expected. A second PID, or a PV1 placed before PD1, ends the parse, and the remaining
-		/// segments are dropped without an error. With only a header, segments[1] throws.
+		/// segments are dropped without an error. With only a header, no segment is read.
 		/// </summary>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int i = 1;	// start after message header
       // segmentName always holds the name of the next unconsumed segment, or an empty string once
       // i reaches the end. Each branch below relies on this.
-      string segmentName = segments[i].Substring(0,3);
+      string segmentName = i < segments.Length ? segments[i].Substring(0,3) : "";
       List<SFT_Segment> SoftwareSegment_list = new List<SFT_Segment>();
       List<DB1_Segment> DisabilityInformation_list = new List<DB1_Segment>();
       List<OBX_Segment> ObservationResult_list = new List<OBX_Segment>();

@@ -67,11 +67,11 @@ namespace HL7.Messages
         {
 
             // Starts at 1 because entry 0 is the header segment, handled by the base class. A
-            // message with only a header makes this index read past the end and throw.
+            // message with only a header gets an empty code here, so nothing is read.
             int segmentIndex = 1;
             // Assumes every segment line is at least three characters long; a shorter line throws
             // here or on any later lookahead.
-            string segmentCode = segments[segmentIndex].Substring(0, 3);
+            string segmentCode = segmentIndex < segments.Length ? segments[segmentIndex].Substring(0, 3) : "";
             //SFT
             List<SFT_Segment> softwareList = new List<SFT_Segment>();
             // Zero or more SFT segments are collected in arrival order; duplicates are kept.

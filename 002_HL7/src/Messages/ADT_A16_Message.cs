@@ -76,9 +76,9 @@ namespace HL7.Messages
 		{
 			var index = 1;
 
-			// Assumes at least two segments, each at least three characters long; a shorter line
+			// Assumes each segment is at least three characters long; a shorter line
 			// throws here or wherever the next code is read.
-			var segmentCode = segments[index].Substring(0, 3);
+			var segmentCode = index < segments.Length ? segments[index].Substring(0, 3) : "";
 
 			var _softwareSegment = new List<SFT_Segment>();
 			while (segmentCode == "SFT")

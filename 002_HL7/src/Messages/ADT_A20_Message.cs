@@ -73,8 +73,8 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int i = 1;
-            // Throws if the message has no segment after the header.
-            string seg = segments[i].Substring(0, 3);
+            // A message with no segment after the header gets an empty tag, so nothing is read.
+            string seg = i < segments.Length ? segments[i].Substring(0, 3) : "";
             List<SFT_Segment> _SFT_Segment_List = new List<SFT_Segment>();
 
             while (seg == "SFT")

@@ -80,9 +80,9 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int segCount = 1;
-            // Index 0 is taken to be MSH and is not read here. At least two entries are needed,
-            // and every entry must have three or more characters.
-            string segType = segments[segCount].Substring(0, 3);
+            // Index 0 is taken to be MSH and is not read here. Every entry read must have three or
+            // more characters.
+            string segType = segCount < segments.Length ? segments[segCount].Substring(0, 3) : "";
             List<SFT_Segment> softwareSegmentCol = new List<SFT_Segment>();
             List<DB1_Segment> disabilityInformationCol = new List<DB1_Segment>();
             List<OBX_Segment> observationResultCol = new List<OBX_Segment>();

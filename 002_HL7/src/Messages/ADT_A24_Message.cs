@@ -127,7 +127,7 @@ namespace HL7.Messages
 			int index = 1;
 			// Substring(0,3) throws on any segment shorter than three characters, so every entry
 			// reached must hold at least a segment id.
-			string segId = segments[index].Substring(0,3);
+			string segId = index < segments.Length ? segments[index].Substring(0,3) : "";
 			List<SFT_Segment> softwareSegment = new List<SFT_Segment>();
 			List<DB1_Segment> patient1DisabilityInformation = new List<DB1_Segment>();
 			List<DB1_Segment> patient2DisabilityInformation = new List<DB1_Segment>();

@@ -93,12 +93,12 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Parsing starts at index 1 because index 0 is taken to be the MSH header, which this
-            // method never reads. With fewer than two entries, the indexer on the next line
-            // throws.
+            // method never reads. With fewer than two entries, the type on the next line is empty
+            // and nothing is read.
             int segCount = 1;
             // Every entry must be at least three characters long, or Substring throws. A blank
             // entry from splitting a CR LF pair (see the string constructor) makes this fail.
-            string segType = segments[segCount].Substring(0, 3);
+            string segType = segCount < segments.Length ? segments[segCount].Substring(0, 3) : "";
             List<SFT_Segment> softwareSegmentCol = new List<SFT_Segment>();
             List<DB1_Segment> disabilityInformationCol = new List<DB1_Segment>();
             List<DB1_Segment> disabilityInformation1Col = new List<DB1_Segment>();

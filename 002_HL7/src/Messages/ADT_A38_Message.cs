@@ -114,7 +114,7 @@ namespace HL7.Messages
             // segment reached must be at least three characters long, because its first three
             // characters are read as the segment name.
             int iPos = 1;
-            string sSegment = (segments[iPos]).Substring(0, 3);
+            string sSegment = iPos < segments.Length ? (segments[iPos]).Substring(0, 3) : "";
 
             List<SFT_Segment> oSFT = new List<SFT_Segment>();
             List<DB1_Segment> oDB1 = new List<DB1_Segment>();

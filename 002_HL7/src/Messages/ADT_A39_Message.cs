@@ -69,12 +69,12 @@ namespace HL7.Messages
 		/// <summary>
 		/// Segments must arrive in the fixed order SFT, UAC, EVN, patient groups. An out-of-order
 		/// segment stops the matching, and everything after it is ignored without an error. With
-		/// only a header, segments[1] throws.
+		/// only a header, no segment is read.
 		/// </summary>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int i = 1;	// start after message header
-      string segmentName = segments[i].Substring(0,3);
+      string segmentName = i < segments.Length ? segments[i].Substring(0,3) : "";
       List<SFT_Segment> SoftwareSegment_list = new List<SFT_Segment>();
       List<ADT_A39_PATIENT_Structure> Patient_list = new List<ADT_A39_PATIENT_Structure>();
 			while (segmentName == "SFT")

@@ -92,7 +92,7 @@ namespace HL7.Messages
 			// line read here must be at least three characters long, because its segment name is
 			// taken with Substring(0, 3).
 			int iCurrSegment = 1;
-            string sSegment = segments[iCurrSegment].Substring(0, 3);
+            string sSegment = iCurrSegment < segments.Length ? segments[iCurrSegment].Substring(0, 3) : "";
 
             // SFT may repeat any number of times. Its segments are gathered in the order they
             // appear and stored as an array only when parsing ends.

@@ -76,13 +76,13 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// The header at index 0 is skipped. At least two entries are needed, and each must be at
-        /// least three characters long. Any segment out of this order ends parsing and is ignored.
+        /// The header at index 0 is skipped. Each entry read must be at least three characters
+        /// long. Any segment out of this order ends parsing and is ignored.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int num = 1;
-            string text = segments[num].Substring(0, 3);
+            string text = num < segments.Length ? segments[num].Substring(0, 3) : "";
             List<SFT_Segment> list = new List<SFT_Segment>();
             while (text == "SFT")
             {

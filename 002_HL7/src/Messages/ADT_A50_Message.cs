@@ -92,8 +92,8 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int i = 1;
-            // A header-only message throws here, since index 1 does not exist.
-            string seg = segments[i].Substring(0, 3);
+            // A header-only message gets an empty tag here, since index 1 does not exist.
+            string seg = i < segments.Length ? segments[i].Substring(0, 3) : "";
             List<SFT_Segment> _SFT_Segment_List = new List<SFT_Segment>();
 
             while (seg == "SFT")

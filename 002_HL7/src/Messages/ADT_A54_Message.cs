@@ -229,10 +229,10 @@ namespace HL7.Messages
 		/// <param name="encodingChars">Message specific encoding chars</param>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Segment 0 is treated as the header and skipped. Fewer than two entries makes this
-			// line throw.
+			// Segment 0 is treated as the header and skipped. With fewer than two entries this
+			// line gives an empty name.
 			int index = 1;
-			string currSegment = segments[index].Substring(0, 3);
+			string currSegment = index < segments.Length ? segments[index].Substring(0, 3) : "";
 
 			var softwareSegments = new List<SFT_Segment>();
 			var roleSegments = new List<ROL_Segment>();

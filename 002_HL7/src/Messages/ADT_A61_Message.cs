@@ -70,12 +70,12 @@ namespace HL7.Messages
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Parsing starts after the header at index 0, so at least one more segment is
-            // required.
+            // Parsing starts after the header at index 0; with no further segment the type is
+            // empty.
             int cursor = 1;
             // The first three characters select the segment type, so shorter entries cannot be
             // read.
-            string fourChar = segments[cursor].Substring(0, 3);
+            string fourChar = cursor < segments.Length ? segments[cursor].Substring(0, 3) : "";
 
             List<SFT_Segment> SFT_lstSeg = new List<SFT_Segment>();
             List<ROL_Segment> ROL_lstSeg = new List<ROL_Segment>();

@@ -98,9 +98,8 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int i = 1;
-            // Assumes at least two segments; a message holding only the header throws
-            // IndexOutOfRangeException here.
-            string seg = segments[i].Substring(0, 3);
+            // A message holding only the header gets an empty name here, so nothing is read.
+            string seg = i < segments.Length ? segments[i].Substring(0, 3) : "";
             List<SFT_Segment> _SFT_Segment_List = new List<SFT_Segment>();
             List<ROL_Segment> _ROL_Segment_List = new List<ROL_Segment>();
             List<BAR_P01_VISIT_Structure> _BAR_P01_VISIT_Structure_List = new List<BAR_P01_VISIT_Structure>();

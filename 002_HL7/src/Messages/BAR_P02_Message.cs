@@ -69,10 +69,10 @@ namespace HL7.Messages
 		/// <param name="encodingChars">Encoding characters used</param>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Index 0 holds MSH; at least one more line of three or more characters is needed to
-			// avoid an exception.
+			// Index 0 holds MSH; each later line must have three or more characters to avoid an
+			// exception.
 			int count = 1;
-			string segName = segments[count].Substring(0, 3);
+			string segName = count < segments.Length ? segments[count].Substring(0, 3) : "";
 
 			List<SFT_Segment> softwareList = new List<SFT_Segment>();
 			while (segName == "SFT")

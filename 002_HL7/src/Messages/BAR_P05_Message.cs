@@ -192,10 +192,10 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			// Parsing starts at index 1 because segment 0 is taken to be the message header, which
-			// the base class handles. The segment list must have at least two entries, or this
-			// indexing throws.
+			// the base class handles. With only the header, the name is empty and nothing is
+			// read.
 			int index = 1;
-			string currSegment = segments[index].Substring(0, 3);
+			string currSegment = index < segments.Length ? segments[index].Substring(0, 3) : "";
 
 			var softwareSegments = new List<SFT_Segment>();
 			var role1 = new List<ROL_Segment>();

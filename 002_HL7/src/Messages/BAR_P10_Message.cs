@@ -62,7 +62,7 @@ namespace HL7.Messages
         public BAR_P10_Message(string[] message) { this.MessageParser(message); }
         #region Parser
         /// <summary>
-        /// Index 0 is taken as MSH and skipped, so at least two segments are required. The matching
+        /// Index 0 is taken as MSH and skipped, and a header-only message reads nothing. The matching
         /// order is fixed: SFT*, UAC, EVN, PID, PV1, DG1*, GP1, then the procedure groups. The
         /// first segment that fits none of these ends the parse, and fields not yet reached stay
         /// null.
@@ -72,7 +72,7 @@ namespace HL7.Messages
             int currentIndex = 1;
             // A segment line shorter than three characters throws here or at any later
             // Substring(0, 3).
-            string currentSegment = segments[currentIndex].Substring(0, 3);
+            string currentSegment = currentIndex < segments.Length ? segments[currentIndex].Substring(0, 3) : "";
             List<SFT_Segment> tempSFT_Segment = new List<SFT_Segment>();
             List<DG1_Segment> tempDG1_Segment = new List<DG1_Segment>();
             List<BAR_P10_PROCEDURE_Structure> tempBAR_P10_PROCEDURE_Structure = new List<BAR_P10_PROCEDURE_Structure>();

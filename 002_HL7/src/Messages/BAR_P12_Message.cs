@@ -70,12 +70,11 @@ namespace HL7.Messages
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Index 0, the header, is skipped. The message must contain at least one segment after
-            // it.
+            // Index 0, the header, is skipped. With no segment after it, nothing is read.
             int cursor = 1;
             // Segments are identified by their first three characters, so each entry must be at
             // least three characters long.
-            string fourChar = segments[cursor].Substring(0, 3);
+            string fourChar = cursor < segments.Length ? segments[cursor].Substring(0, 3) : "";
 
             List<SFT_Segment> SFT_lstSeg = new List<SFT_Segment>();
             List<DG1_Segment> DG1_lstSeg = new List<DG1_Segment>();

@@ -53,7 +53,7 @@ namespace HL7.Messages {
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars) {
 			int currentSegment = 1; // 0 based index, already processed header.
 			
-			string SegmentID = segments[currentSegment].Substring(0, 3);
+			string SegmentID = currentSegment < segments.Length ? segments[currentSegment].Substring(0, 3) : "";
 
 			List<SFT_Segment> SFT_Collection = new List<SFT_Segment>();
 			List<NTE_Segment> NTE_Collection = new List<NTE_Segment>();

@@ -62,11 +62,11 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Index 0 is skipped because it holds the message header. Segment matching starts at
-            // the second entry, which must exist or this line throws.
+            // the second entry; without one the type is empty.
             int cursor = 1;
             // Only the first three characters are compared, so every entry from here on must be at
             // least three characters long.
-            string fourChar = segments[cursor].Substring(0, 3);
+            string fourChar = cursor < segments.Length ? segments[cursor].Substring(0, 3) : "";
 
             List<ERR_Segment> ERR_lstSeg = new List<ERR_Segment>();
             List<SFT_Segment> SFT_lstSeg = new List<SFT_Segment>();

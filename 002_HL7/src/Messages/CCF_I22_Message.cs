@@ -55,10 +55,10 @@ namespace HL7.Messages
         {
 
 
-            // Index 0 is skipped, so parsing starts with the second line, and at least two lines
-            // are required.
+            // Index 0 is skipped, so parsing starts with the second line; with only one line
+            // nothing is read.
             int idx = 1;
-            string segment = segments[idx].Substring(0, 3);
+            string segment = idx < segments.Length ? segments[idx].Substring(0, 3) : "";
 
             List<SFT_Segment> sftList = new List<SFT_Segment>();
 

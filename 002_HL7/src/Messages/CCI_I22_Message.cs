@@ -69,7 +69,7 @@ namespace HL7.Messages
 			// Parsing starts at index 1, so the first line is never read here. Each later segment
 			// is identified by its first three characters.
 			int i = 1;
-			string currentSegment = segments[i].Substring(0, 3);	
+			string currentSegment = i < segments.Length ? segments[i].Substring(0, 3) : "";	
 			
 			List<SFT_Segment>  softwareSegmentList = new List<SFT_Segment> ();
 

@@ -123,9 +123,9 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Index 0 is the MSH header, which the base class handles. A message with only a
-            // header makes segments[1] throw.
+            // header reads no further segment.
             int count = 1;
-            string segmentName = segments[count].Substring(0, 3);
+            string segmentName = count < segments.Length ? segments[count].Substring(0, 3) : "";
             List<Segments.SFT_Segment> softwareSegmentList = new List<SFT_Segment>();
             List<Segments.NK1_Segment> nextOfKinAssociatedPartiesList = new List<NK1_Segment>();
 

@@ -124,13 +124,13 @@ namespace HL7.Messages
         /// <param name="encodingChars">Encoding characters for the message to be parsed</param>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Parsing starts at index 1, so the first segment is skipped here and the array must
-            // hold at least two entries. Every segment read below must be at least three
+            // Parsing starts at index 1, so the first segment is skipped here; with only one entry
+            // nothing is read. Every segment read below must be at least three
             // characters long, because its tag is taken with Substring(0, 3). A blank entry, such
             // as one left between '\r' and '\n' by the string constructor's split, does not meet
             // this.
             int pos = 1;
-            string stag = segments[pos].Substring(0, 3);
+            string stag = pos < segments.Length ? segments[pos].Substring(0, 3) : "";
             var retsegso = new List<SFT_Segment>();
             var retsegru = new List<RF1_Segment>();
             var retsegna = new List<NK1_Segment>();

@@ -163,7 +163,7 @@ namespace HL7.Messages
 	        // line from index 1 on must hold at least three characters, because the segment name
 	        // is taken with Substring(0,3).
 	        int idx = 1 ;
-		    string segmentName = segments[idx].Substring(0,3);
+		    string segmentName = idx < segments.Length ? segments[idx].Substring(0,3) : "";
 		    List<SFT_Segment> softwareSegmentlist = new List<SFT_Segment>();
 		    List<NK1_Segment> nextOfKinAssociatedPartieslist = new List<NK1_Segment>();
 		    List<REL_Segment> relationshiplist = new List<REL_Segment>();

@@ -158,11 +158,11 @@ namespace HL7.Messages
 
         protected override void Parser(String[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Parsing starts at the second entry, and the entry at index 0 is not read here. The
-            // array needs at least two entries, and every entry this method reaches must be at
-            // least three characters long, or Substring throws.
+            // Parsing starts at the second entry, and the entry at index 0 is not read here. Every
+            // entry this method reaches must be at least three characters long, or Substring
+            // throws.
             int currentSegment = 1;
-            string segmentName = segments[currentSegment].Substring(0,3);
+            string segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 
             List<SFT_Segment> mySoftwareSegment = new List<SFT_Segment>();
             List<ERR_Segment> myError = new List<ERR_Segment>();

@@ -41,9 +41,9 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Index 0 is the header, so the body starts at 1; a message with only a header line
-            // throws on segments[1].
+            // gets an empty name, so nothing is read.
             int position = 1;
-                        string segmentName = segments[position].Substring(0, 3);
+                        string segmentName = position < segments.Length ? segments[position].Substring(0, 3) : "";
             
             List<SFT_Segment> tempSoftwareSegment = new List<SFT_Segment>();
 

@@ -243,10 +243,10 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Parsing starts at index 1 because index 0 is taken to be the MSH header, which the
-            // base class handles. A message with only a header line makes segments[1] throw, and a
-            // line shorter than three characters makes Substring throw.
+            // base class handles. A message with only a header line reads nothing, and a line
+            // shorter than three characters makes Substring throw.
             int count = 1;
-            string segmentName = segments[count].Substring(0, 3);
+            string segmentName = count < segments.Length ? segments[count].Substring(0, 3) : "";
             List<Segments.SFT_Segment> softwareSegmentList = new List<SFT_Segment>();
             List<Segments.ROL_Segment> roleList = new List<ROL_Segment>();
             List<Segments.ROL_Segment> role1List = new List<ROL_Segment>();

@@ -141,7 +141,7 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
              int    activeSegment     = 1;
-             string nextSegment       = segments[activeSegment].Substring(0, 3);
+             string nextSegment       = activeSegment < segments.Length ? segments[activeSegment].Substring(0, 3) : "";
 
             List<SFT_Segment>   tempsoftwareSegment             = new List<SFT_Segment>();
 

@@ -38,9 +38,9 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			// Index 0 is skipped because the first line holds the header, which the base parser
-			// handles; a message with no line after the header throws here.
+			// handles; a message with no line after the header gets an empty name here.
 			int segment = 1;
-			string segmentHead = segments[segment].Substring(0, 3);
+			string segmentHead = segment < segments.Length ? segments[segment].Substring(0, 3) : "";
 			List<SFT_Segment> SoftwareSegment = new List<SFT_Segment>();
 			List<EAC_U07_COMMAND_Structure> commands = new List<EAC_U07_COMMAND_Structure>();
 			while (segmentHead == "SFT")

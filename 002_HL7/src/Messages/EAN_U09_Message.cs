@@ -115,8 +115,8 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int x = 1;
-			// Segment 0 is MSH; a header-only message throws on segments[1].
-			string s = segments[x].Substring(0, 3);
+			// Segment 0 is MSH; a header-only message gets an empty name here.
+			string s = x < segments.Length ? segments[x].Substring(0, 3) : "";
 			
 			List<SFT_Segment> softwareSegmentList = new List<SFT_Segment>();			
 			List<EAN_U09_NOTIFICATION_Structure> notificationList = new List<EAN_U09_NOTIFICATION_Structure>();			

@@ -64,9 +64,9 @@ namespace HL7.Messages
 		/// <param name="encodingChars">Encoding characters used</param>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Starts after the MSH header at index 0; with only one line this index throws.
+			// Starts after the MSH header at index 0; with only one line the name is empty.
 			int count = 1;
-			string segName = segments[count].Substring(0, 3);
+			string segName = count < segments.Length ? segments[count].Substring(0, 3) : "";
 
 			List<SFT_Segment> softwareList = new List<SFT_Segment>();
 			while (segName == "SFT")

@@ -82,13 +82,13 @@ namespace HL7.Messages
 		#region "Protected Methods"
 	
 		/// <summary>
-		/// Index 0 is taken to be the MSH header; a message with only a header makes segments[1]
-		/// throw.
+		/// Index 0 is taken to be the MSH header; a message with only a header reads no further
+		/// segment.
 		/// </summary>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int segmentCount = 1;
-			string _segmentName = segments[segmentCount].Substring(0, 3);
+			string _segmentName = segmentCount < segments.Length ? segments[segmentCount].Substring(0, 3) : "";
 	
 			// Create Software Segment collection
 			List<SFT_Segment> _secondaryHeaderList = new List<SFT_Segment>();

@@ -112,9 +112,9 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			// Index 0 is the MSH header, which the base parser handles, so body parsing starts at
-			// 1; a message with only a header makes segments[1] throw.
+			// 1; a message with only a header reads no further segment.
 			int x = 1;
-			string s = segments[x].Substring(0, 3);
+			string s = x < segments.Length ? segments[x].Substring(0, 3) : "";
 			
 			List<SFT_Segment> softwareList = new List<SFT_Segment>();			
 			List<UAC_Segment> userAuthenticationCredentialList = new List<UAC_Segment>();			

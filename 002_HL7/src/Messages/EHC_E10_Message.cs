@@ -122,10 +122,10 @@ namespace HL7.Messages
 		/// <param name="encodingChars">MSH||</param>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Index 0 is not read. With fewer than two entries the next line throws.
+			// Index 0 is not read. With fewer than two entries the next line gives an empty id.
 			int seg = 1;
 			// Each entry reached needs at least three characters, or Substring throws.
-			string segmentId = segments[seg].Substring(0,3);
+			string segmentId = seg < segments.Length ? segments[seg].Substring(0,3) : "";
 			// SOFTWARE = Optional SFT_Segment structures
 			var software_list = new List<SFT_Segment>();
 			// Fixed order: SFT, UAC, MSA, ERR, then the invoice groups. A segment out of order

@@ -105,11 +105,11 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
 			// Parsing starts at index 1 because entry 0 is taken to be the MSH header handled by
-			// the base class. At least two segments are required, or this indexing throws.
+			// the base class. With only the header, the name is empty and nothing is read.
 			int i = 1;
             // Every segment name is the first three characters. A segment shorter than three
             // characters makes Substring throw here and in each step below.
-            string segmentName = segments[i].Substring(0, 3);
+            string segmentName = i < segments.Length ? segments[i].Substring(0, 3) : "";
             
             List<SFT_Segment> t_software = new List<SFT_Segment>();
             List<UAC_Segment> t_userAuthenticationCredential = new List<UAC_Segment>();

@@ -151,7 +151,7 @@ namespace HL7.Messages
     // Index 0 is left to the base parser as the header, so reading starts at index 1. Each segment
     // must be at least three characters long for its identifier to be taken.
     int segmentIndex = 1;
-    string segmentId = segments[segmentIndex].Substring(0, 3);
+    string segmentId = segmentIndex < segments.Length ? segments[segmentIndex].Substring(0, 3) : "";
 
     // traverse all segments for this message type.
     

@@ -48,7 +48,7 @@ namespace HL7.Messages
             // Index 0 is the header segment, so reading starts at 1; a message with only a header
             // has no segments[1] to read.
             int k = 1;
-            string segmentCode = segments[k].Substring(0, 3);
+            string segmentCode = k < segments.Length ? segments[k].Substring(0, 3) : "";
             List<SFT_Segment> soft = new List<SFT_Segment>();
             List<UAC_Segment> cedential = new List<UAC_Segment>();
             while (segmentCode == "SFT")

@@ -37,9 +37,9 @@ namespace HL7.Messages
 		// Parser
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Index 0 is MSH; the body starts at 1. A message with only a header throws.
+			// Index 0 is MSH; the body starts at 1. A message with only a header reads nothing.
 			int i = 1;
-			string segmentName = segments[i].Substring(0, 3);
+			string segmentName = i < segments.Length ? segments[i].Substring(0, 3) : "";
 
 			List<HL7.Segments.SFT_Segment> software_list = new List<HL7.Segments.SFT_Segment>();
 			List<HL7.Segments.UAC_Segment> userAuthenticationCredential_list = new List<HL7.Segments.UAC_Segment>();

@@ -104,14 +104,14 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// Reading starts after the header at index 1. Short or empty lines make Substring throw.
+        /// Reading starts after the header at index 1. Short lines make Substring throw.
         /// The first segment found out of order ends parsing, and the rest is dropped without an
         /// error.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int num = 1;
-            string text = segments[num].Substring(0, 3);
+            string text = num < segments.Length ? segments[num].Substring(0, 3) : "";
             List<SFT_Segment> list = new List<SFT_Segment>();
             List<UAC_Segment> list2 = new List<UAC_Segment>();
             List<ERR_Segment> list3 = new List<ERR_Segment>();

@@ -106,12 +106,12 @@ namespace HL7.Messages
 	
 		/// <summary>
 		/// Index 0 is taken to be the MSH header, so reading starts at index 1; a message with only
-		/// a header makes segments[1] throw before anything is read.
+		/// a header reads nothing.
 		/// </summary>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int segmentCount = 1;
-			string _segmentName = segments[segmentCount].Substring(0, 3);
+			string _segmentName = segmentCount < segments.Length ? segments[segmentCount].Substring(0, 3) : "";
 	
 			// Create Software Segment collection
 			List<SFT_Segment> _softwareSegmentList = new List<SFT_Segment>();

@@ -63,9 +63,9 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int iSeg = 1;
-			// Substring(0, 3) needs each examined segment to be at least three characters long. An
-			// empty or short entry throws here or in the loop below.
-			string currentSegHeader = segments[iSeg].Substring(0, 3);
+			// Substring(0, 3) needs each examined segment to be at least three characters long. A
+			// short entry throws here or in the loop below.
+			string currentSegHeader = iSeg < segments.Length ? segments[iSeg].Substring(0, 3) : "";
 
 			List<SFT_Segment> softwareSegment = new List<SFT_Segment>();
 
@@ -305,7 +305,7 @@ namespace HL7.Messages
 		{
 			int iSeg = 1;
 			// Every examined segment must be at least three characters long, or Substring throws.
-			string currentSegHeader = segments[iSeg].Substring(0, 3);
+			string currentSegHeader = iSeg < segments.Length ? segments[iSeg].Substring(0, 3) : "";
 
 			List<SFT_Segment> softwareSegment = new List<SFT_Segment>();
 			List<DB1_Segment> disabilityInformation = new List<DB1_Segment>();

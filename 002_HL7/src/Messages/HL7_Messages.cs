@@ -83,7 +83,7 @@ namespace HL7.Messages
             // left to the base class. The index must point past the end or at a segment of at
             // least three characters, since the first three characters are taken as the segment
             // name.
-            string currentSegment = segments[i].Substring(0,3);
+            string currentSegment = i < segments.Length ? segments[i].Substring(0,3) : "";
             List<SFT_Segment> softwareSegmentList = new List<SFT_Segment>();
             List<SSR_U04_SPECIMEN_CONTAINER_Structure> specimenContainerList = new List<SSR_U04_SPECIMEN_CONTAINER_Structure>();
 
@@ -307,7 +307,7 @@ namespace HL7.Messages
             // then repeated SLT. The first segment out of that order stops parsing, and the rest
             // of the message is ignored.
             int i = 1;
-            string currentSegment = segments[i].Substring(0,3);
+            string currentSegment = i < segments.Length ? segments[i].Substring(0,3) : "";
             List<SFT_Segment> softwareList = new List<SFT_Segment>();
             List<SLT_Segment> sterilizationLotList = new List<SLT_Segment>();
 
@@ -508,7 +508,7 @@ namespace HL7.Messages
             // (repeated), UAC, MSA, ERR, QAK and QPD, then query response groups, then DSC. A
             // segment out of this order ends parsing, and everything after it is ignored.
             int i = 1;
-            string currentSegment = segments[i].Substring(0,3);
+            string currentSegment = i < segments.Length ? segments[i].Substring(0,3) : "";
             List<SFT_Segment> softwareSegmentList = new List<SFT_Segment>();
             List<RSP_K22_QUERY_RESPONSE_Structure> queryResponseList = new List<RSP_K22_QUERY_RESPONSE_Structure>();
 

@@ -36,15 +36,14 @@ namespace HL7.Messages
             MessageParser(message);
         }
         /// <summary>
-        /// Parsing starts at index 1, so segments[0] is never read here. segments[1] is read
-        /// without a bounds check, so at least two entries are required, and every entry read must
-        /// be at least three characters for Substring(0,3).
+        /// Parsing starts at index 1, so segments[0] is never read here. With only one entry,
+        /// nothing is read; every entry read must be at least three characters for Substring(0,3).
         /// </summary>
         protected override void Parser(string[] segments ,char fieldSeperator ,char[] encodingChars)
         { 
             int i = 1;
             string segId;
-            segId = segments[i].Substring(0,3);
+            segId = i < segments.Length ? segments[i].Substring(0,3) : "";
             List<SFT_Segment>
                 listsoftwareSegment = new List<
                     SFT_Segment>();
@@ -233,14 +232,14 @@ namespace HL7.Messages
             MessageParser(message);
         }
         /// <summary>
-        /// The same preconditions as the merge parser apply: index 1 must exist, and each line read
-        /// must have at least three characters.
+        /// The same preconditions as the merge parser apply: each line read must have at least
+        /// three characters.
         /// </summary>
         protected override void Parser(string[] segments ,char fieldSeperator, char[] encodingChars)
         { 
             int i = 1;
             string segId;
-            segId = segments[i].Substring(0, 3);
+            segId = i < segments.Length ? segments[i].Substring(0, 3) : "";
             List<SFT_Segment>
                 listsoftwareSegment = new List<SFT_Segment>();
             List<ARV_Segment>

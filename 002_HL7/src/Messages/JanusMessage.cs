@@ -67,7 +67,7 @@ namespace HL7.Messages
             // Entry 0 is skipped, and parsing starts with the segment after it. The checks below
             // run in the same order that MessageToString writes the fields back.
             int x = 1;
-            string SegmentName = segments[x].Substring(0, 3);
+            string SegmentName = x < segments.Length ? segments[x].Substring(0, 3) : "";
 
             List<SFT_Segment> lsoftware = new List<SFT_Segment>();
             List<NTE_Segment> lsnotesAndCommentsForHeader = new List<NTE_Segment>();
@@ -298,7 +298,7 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int x = 1;
-            string SegmentName = segments[x].Substring(0, 3);
+            string SegmentName = x < segments.Length ? segments[x].Substring(0, 3) : "";
 
             List<SFT_Segment> lsoftware = new List<SFT_Segment>();
             List<MFN_M15_MF_INV_ITEM_Structure> lsmfInvItem = new List<MFN_M15_MF_INV_ITEM_Structure>();
@@ -504,7 +504,7 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int x = 1;
-            string SegmentName = segments[x].Substring(0, 3);
+            string SegmentName = x < segments.Length ? segments[x].Substring(0, 3) : "";
 
             List<SFT_Segment> lsoftware = new List<SFT_Segment>();
             List<UAC_Segment> lsuserAuthenticationCredential = new List<UAC_Segment>();
@@ -690,7 +690,7 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int x = 1;
-            string SegmentName = segments[x].Substring(0, 3);
+            string SegmentName = x < segments.Length ? segments[x].Substring(0, 3) : "";
 
             List<SFT_Segment> lssoftwareSegment = new List<SFT_Segment>();
             List<EAR_U08_COMMAND_RESPONSE_Structure> lscommandResponse = new List<EAR_U08_COMMAND_RESPONSE_Structure>();

@@ -109,8 +109,8 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int i = 1; // Skip the first one (MSH_Segment).
-            // This throws when only MSH is present or the second entry is under three characters.
-            string segmentType = segments[i].Substring(0,3);
+            // This throws when the second entry is under three characters.
+            string segmentType = i < segments.Length ? segments[i].Substring(0,3) : "";
             List<SFT_Segment> login_Item = new List<SFT_Segment>();
             List<EQP_Segment> equipmentLogService_Item3 = new List<EQP_Segment>();
             while (segmentType == "SFT")

@@ -72,7 +72,7 @@ namespace HL7.Messages
             int currentIndex = 1;
             // Each segment line needs at least three characters; a shorter one throws
             // ArgumentOutOfRangeException.
-            string currentSegment = segments[currentIndex].Substring(0, 3);
+            string currentSegment = currentIndex < segments.Length ? segments[currentIndex].Substring(0, 3) : "";
             List<SFT_Segment> tempSFT_Segment = new List<SFT_Segment>();
             List<CON_Segment> tempCON_Segment = new List<CON_Segment>();
             List<MDM_T01_COMMON_ORDER_Structure> tempMDM_T01_COMMON_ORDER_Structure = new List<MDM_T01_COMMON_ORDER_Structure>();

@@ -159,11 +159,11 @@ namespace HL7.Messages
 		/// <param name="encodingChars">MSH||</param>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Index 0 is not read here. A message with only one entry throws, because segments[1]
-			// does not exist.
+			// Index 0 is not read here. A message with only one entry gets an empty id, because
+			// segments[1] does not exist.
 			int seg = 1;
 			// Every entry reached must be at least three characters long, or Substring throws.
-			string segmentId = segments[seg].Substring(0,3);
+			string segmentId = seg < segments.Length ? segments[seg].Substring(0,3) : "";
 			// SOFTWARE_SEGMENT = Optional SFT_Segment structures
 			var softwareSegment_list = new List<SFT_Segment>();
 			// Fixed order: SFT, UAC, EVN, PID, PV1, the common order groups, TXA, CON, then the

@@ -137,15 +137,14 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// Starts at index 1 after the header; a header-only message or a line shorter than three
-        /// characters throws.
+        /// Starts at index 1 after the header; a line shorter than three characters throws.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int lineCount = 1;
             // The order is fixed and each block only peeks ahead, so the first segment out of
             // place ends parsing and the rest is dropped silently.
-            string segmentName = segments[lineCount].Substring(0, 3);
+            string segmentName = lineCount < segments.Length ? segments[lineCount].Substring(0, 3) : "";
             //SFT
             List<SFT_Segment> listsoftware = new List<SFT_Segment>();
             while (segmentName == "SFT")

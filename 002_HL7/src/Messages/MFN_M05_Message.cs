@@ -96,8 +96,8 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int i = 1; // Skip the first one (MSH_Segment).
-            // This throws when no segment follows MSH or the entry is under three characters long.
-            string segmentType = segments[i].Substring(0,3);
+            // This throws when the entry after MSH is under three characters long.
+            string segmentType = i < segments.Length ? segments[i].Substring(0,3) : "";
             List<SFT_Segment> login_Item = new List<SFT_Segment>();
             List<STRU.MFN_M05_MF_LOCATION_Structure> mfLocation_Group = new List<STRU.MFN_M05_MF_LOCATION_Structure>();
             while (segmentType == "SFT")

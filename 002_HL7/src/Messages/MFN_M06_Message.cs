@@ -50,7 +50,7 @@ namespace HL7.Messages
             // Index 0 is the header segment, so reading starts at 1; a message with only a header
             // has no segments[1] to read.
             int k = 1;
-            string segmentCode = segments[k].Substring(0, 3);
+            string segmentCode = k < segments.Length ? segments[k].Substring(0, 3) : "";
             List<SFT_Segment> soft = new List<SFT_Segment>();
             List<MFN_M06_MF_CLIN_STUDY_Structure> mf_Clin_Study1 = new List<MFN_M06_MF_CLIN_STUDY_Structure>();
             // Segments are read in the fixed order SFT, UAC, MFI, study groups. The first segment

@@ -27,12 +27,12 @@ namespace HL7.Messages {
         public MFN_M07_Message(string[] message) => MessageParser(message);
 
         /// <summary>
-        /// Index 0 is the header; parsing begins with the segment that follows it and throws if
-        /// there is none.
+        /// Index 0 is the header; parsing begins with the segment that follows it, if there is
+        /// one.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars) {
             int indx=1;
-            string segmentName = segments[indx].Substring(0, 3);
+            string segmentName = indx < segments.Length ? segments[indx].Substring(0, 3) : "";
             List<SFT_Segment> _software = new List<SFT_Segment>();
             List<MFN_M07_MF_CLIN_STUDY_SCHED_Structure> _mfClinStudySched = new List<MFN_M07_MF_CLIN_STUDY_SCHED_Structure>();
             while (segmentName == "SFT") {

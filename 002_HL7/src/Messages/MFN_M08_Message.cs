@@ -69,9 +69,9 @@ namespace HL7.Messages
 		/// <param name="encodingChars">Encoding characters used</param>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Line 0 is the MSH header; a message with only a header throws on this index.
+			// Line 0 is the MSH header; a message with only a header gets an empty name here.
 			int count = 1;
-			string segName = segments[count].Substring(0, 3);
+			string segName = count < segments.Length ? segments[count].Substring(0, 3) : "";
 
 			List<SFT_Segment> softwareList = new List<SFT_Segment>();
 			while (segName == "SFT")

@@ -102,7 +102,7 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int index = 1;
-			string segmentCode = segments[index].Substring(0, 3);
+			string segmentCode = index < segments.Length ? segments[index].Substring(0, 3) : "";
 			List<SFT_Segment> SFT_list = new List<SFT_Segment>();
 			List<MFN_M09_MF_TEST_CATEGORICAL_Structure> MF_TEST_CATEGORICAL_list = new List<MFN_M09_MF_TEST_CATEGORICAL_Structure>();
 			while (segmentCode == "SFT")

@@ -104,11 +104,11 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			// Index 0 is not read here; parsing starts at the second entry. A message with only
-			// one entry throws here, because segments[1] does not exist.
+			// one entry gets an empty id here, because segments[1] does not exist.
 			int seg = 1;
 			// Every entry the parser reaches must be at least three characters long, or Substring
 			// throws ArgumentOutOfRangeException.
-			string segmentId = segments[seg].Substring(0,3);
+			string segmentId = seg < segments.Length ? segments[seg].Substring(0,3) : "";
 			// SOFTWARE = Optional SFT_Segment structures
 			var software_list = new List<SFT_Segment>();
 			// Segments are matched in a fixed order: SFT, UAC, MFI, then the test battery groups.

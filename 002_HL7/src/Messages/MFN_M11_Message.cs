@@ -103,13 +103,13 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// Index 0 is the header, so parsing starts at 1; a header-only array or a line shorter
-        /// than three characters throws.
+        /// Index 0 is the header, so parsing starts at 1; a line shorter than three characters
+        /// throws.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int lineCount = 1;
-            string segmentName = segments[lineCount].Substring(0, 3);
+            string segmentName = lineCount < segments.Length ? segments[lineCount].Substring(0, 3) : "";
             //SFT
             List<SFT_Segment> listsoftware = new List<SFT_Segment>();
             while (segmentName == "SFT")

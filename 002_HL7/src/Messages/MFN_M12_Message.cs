@@ -40,10 +40,10 @@ namespace HL7.Messages
 		// Parser
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Index 0 holds MSH, so parsing starts at 1. A message made only of a header throws
-			// here.
+			// Index 0 holds MSH, so parsing starts at 1. A message made only of a header reads
+			// nothing.
 			int i = 1;
-			string segmentName = segments[i].Substring(0, 3);
+			string segmentName = i < segments.Length ? segments[i].Substring(0, 3) : "";
 
 			List<HL7.Segments.SFT_Segment> software_list = new List<HL7.Segments.SFT_Segment>();
 			List<HL7.Structures.MFN_M12_MF_OBS_ATTRIBUTES_Structure> mfObsAttributes_list = new List<HL7.Structures.MFN_M12_MF_OBS_ATTRIBUTES_Structure>();

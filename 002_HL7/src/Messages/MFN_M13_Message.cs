@@ -51,7 +51,7 @@ namespace HL7.Messages {
 			// expected section ends parsing, and any segments after it are ignored.
 			int currentSegment = 1; // 0 based index, already processed header.
 			
-			string SegmentID = segments[currentSegment].Substring(0, 3);
+			string SegmentID = currentSegment < segments.Length ? segments[currentSegment].Substring(0, 3) : "";
 
 			List<SFT_Segment> SFT_Collection = new List<SFT_Segment>();
 			List<MFE_Segment> MFE_Collection = new List<MFE_Segment>();

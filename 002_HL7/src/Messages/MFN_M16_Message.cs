@@ -44,8 +44,8 @@ namespace HL7.Messages
         public MFN_M16_Message(string[] message) { this.MessageParser(message); }
         #region Parser
         /// <summary>
-        /// Index 0 is taken to be the MSH header and is skipped, so segments must hold at least two
-        /// entries. Segments are matched in a fixed order: SFT repeats, then optional UAC and MFI,
+        /// Index 0 is taken to be the MSH header and is skipped, so a header-only message reads
+        /// nothing. Segments are matched in a fixed order: SFT repeats, then optional UAC and MFI,
         /// then the item groups. A segment that arrives out of that order is not matched and stops
         /// the parse, leaving later fields null.
         /// </summary>
@@ -54,7 +54,7 @@ namespace HL7.Messages
             int currentIndex = 1;
             // Every segment line must be at least three characters long, or Substring throws
             // ArgumentOutOfRangeException.
-            string currentSegment = segments[currentIndex].Substring(0, 3);
+            string currentSegment = currentIndex < segments.Length ? segments[currentIndex].Substring(0, 3) : "";
             List<SFT_Segment> tempSFT_Segment = new List<SFT_Segment>();
             List<MFN_M16_MATERIAL_ITEM_RECORD_Structure> tempMFN_M16_MATERIAL_ITEM_RECORD_Structure = new List<MFN_M16_MATERIAL_ITEM_RECORD_Structure>();
             #region Loop4.withStart

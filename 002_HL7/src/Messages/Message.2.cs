@@ -56,7 +56,7 @@ namespace HL7.Messages
 			// Parsing starts at the second line, so the first line is never read here. Every line
 			// read below must have at least three characters, or Substring throws.
 			int index = 1;
-			String segment = segments[index].Substring(0, 3);
+			String segment = index < segments.Length ? segments[index].Substring(0, 3) : "";
 			List<SFT_Segment> tempsoftware = new List<SFT_Segment>();
 			List<NTE_Segment> tempnotesAndCommentsForHeader = new List<NTE_Segment>();
 
@@ -243,7 +243,7 @@ namespace HL7.Messages
 			// Parsing starts at the second line. Every line read must have at least three
 			// characters, or Substring throws.
 			int index = 1;
-			String segment = segments[index].Substring(0, 3);
+			String segment = index < segments.Length ? segments[index].Substring(0, 3) : "";
 			List<SFT_Segment> tempsoftware = new List<SFT_Segment>();
 			List<PPP_PCB_PATHWAY_Structure> temppathway1 = new List<PPP_PCB_PATHWAY_Structure>();
 
@@ -431,7 +431,7 @@ namespace HL7.Messages
 			// Parsing starts at the second line. Every line read must have at least three
 			// characters, or Substring throws.
 			int index = 1;
-			String segment = segments[index].Substring(0, 3);
+			String segment = index < segments.Length ? segments[index].Substring(0, 3) : "";
 			List<SFT_Segment> tempsoftware = new List<SFT_Segment>();
 			List<NTE_Segment> tempnotesAndCommentsForHeader = new List<NTE_Segment>();
 
@@ -603,7 +603,7 @@ namespace HL7.Messages
 			// Parsing starts at the second line. Every line read must have at least three
 			// characters, or Substring throws.
 			int index = 1;
-			String segment = segments[index].Substring(0, 3);
+			String segment = index < segments.Length ? segments[index].Substring(0, 3) : "";
 			List<SFT_Segment> tempsoftwareSegment = new List<SFT_Segment>();
 			List<INV_Segment> tempinventoryDetail = new List<INV_Segment>();
 

@@ -39,14 +39,13 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// Index 0 is assumed to be MSH. Index 1 is read without a bounds check.
+        /// Index 0 is assumed to be MSH. A message that has only MSH reads no further segment.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
 			int i = 1;
- 			// Any segment shorter than three characters, including an empty string left by a CRLF
- 			// split, throws.
- 			string seg = segments[i].Substring(0, 3);
+ 			// Any segment shorter than three characters throws.
+ 			string seg = i < segments.Length ? segments[i].Substring(0, 3) : "";
  			List<SFT_Segment> Isoftware = new List<SFT_Segment>();
  			List<MFN_M04_MF_CDM_Structure> ImfCdm = new List<MFN_M04_MF_CDM_Structure>();
 			while (seg == "SFT")

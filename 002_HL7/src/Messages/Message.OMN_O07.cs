@@ -40,14 +40,14 @@ namespace HL7.Messages
 
         /// <summary>
         /// Parsing starts at index 1 because index 0 is taken as MSH. A message that has only MSH
-        /// throws on the next line.
+        /// reads no further segment.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
 			int i = 1;
  			// Segments under three characters throw here. Splitting on both CR and LF creates
  			// empty entries when the input uses CRLF.
- 			string seg = segments[i].Substring(0, 3);
+ 			string seg = i < segments.Length ? segments[i].Substring(0, 3) : "";
  			List<SFT_Segment> Isoftware = new List<SFT_Segment>();
  			List<NTE_Segment> InotesAndCommentsForHeader = new List<NTE_Segment>();
 			while (seg == "SFT")

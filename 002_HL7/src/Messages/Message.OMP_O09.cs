@@ -39,8 +39,8 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// Index 0 is taken to be the MSH segment, so reading starts at 1. The code reads index 1
-        /// before any bounds check, so a message with only a header line will throw.
+        /// Index 0 is taken to be the MSH segment, so reading starts at 1. A message with only a
+        /// header line reads no further segment.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
@@ -48,7 +48,7 @@ namespace HL7.Messages
  			// Substring(0, 3) throws on any segment shorter than three characters. Splitting on
  			// both CR and LF leaves an empty string between each CRLF pair, so such text can fail
  			// here.
- 			string seg = segments[i].Substring(0, 3);
+ 			string seg = i < segments.Length ? segments[i].Substring(0, 3) : "";
  			List<SFT_Segment> Isoftware = new List<SFT_Segment>();
  			List<NTE_Segment> InotesAndCommentsForHeader = new List<NTE_Segment>();
 			while (seg == "SFT")

@@ -82,9 +82,9 @@ MessageParser(message);
 protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 {
 // Segment 0 is the header, which the base parser reads before calling this method, so body parsing
-// starts at 1. If only the header is present, this line throws because index 1 is out of range.
+// starts at 1. If only the header is present, this line gives an empty id because index 1 is out of range.
 int index = 1;
-string segmentId = segments[index].Substring(0, 3);
+string segmentId = index < segments.Length ? segments[index].Substring(0, 3) : "";
 var softwareList = new List<SFT_Segment>();
 var nextOfKinList = new List<NK1_Segment>();
 var notesList = new List<NTE_Segment>();
@@ -306,7 +306,7 @@ protected override void Parser(string[] segments, char fieldSeperator, char[] en
 // This works the same way as the query parser. Here the order is SFT, UAC, header NTE, then one
 // patient group, and anything else ends parsing without an error.
 int index = 1;
-string segmentId = segments[index].Substring(0, 3);
+string segmentId = index < segments.Length ? segments[index].Substring(0, 3) : "";
 var softwareList = new List<SFT_Segment>();
 var notesList = new List<NTE_Segment>();
 while (segmentId == "SFT")

@@ -35,9 +35,9 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int messageCursor = 1; //Cursor to track what segment we're looking at
-			// Index 0 is assumed to be MSH. A header-only message, or a following line shorter
-			// than three characters, throws here.
-			string currentSegment = segments[messageCursor].Substring(0,3);
+			// Index 0 is assumed to be MSH. A following line shorter than three characters
+			// throws here.
+			string currentSegment = messageCursor < segments.Length ? segments[messageCursor].Substring(0,3) : "";
 
             List<SFT_Segment> software = new List<SFT_Segment>();
 			

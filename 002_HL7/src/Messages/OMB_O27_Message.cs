@@ -93,7 +93,7 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int segPos = 1;
-			string segType = segments[segPos].Substring(0,3);
+			string segType = segPos < segments.Length ? segments[segPos].Substring(0,3) : "";
 			List<SFT_Segment> software = new List<SFT_Segment>();
 			List<NTE_Segment> notesAndCommentsForHeader = new List<NTE_Segment>();
 			while (segType == "SFT") {

@@ -62,7 +62,7 @@ namespace HL7.Messages
             int k = 1;
             // The first three characters of a segment are its code; every branch below compares
             // against this value.
-            string segmentCode = segments[k].Substring(0, 3);
+            string segmentCode = k < segments.Length ? segments[k].Substring(0, 3) : "";
             List<SFT_Segment> soft = new List<SFT_Segment>();
             List<NTE_Segment> notesAndComments = new List<NTE_Segment>();
             List<OMD_O03_ORDER_DIET_Structure> orderD = new List<OMD_O03_ORDER_DIET_Structure>();

@@ -98,10 +98,10 @@ namespace HL7.Messages
             // Index 0 holds the MSH header, which the base class is expected to have read before
             // calling this method.
             int i = 1; // Skip the first one (MSH_Segment).
-            // This throws when the array has only the header or when the second entry is shorter
+            // This throws when the second entry is shorter
             // than three characters; a CR LF split in the string constructor leaves empty entries
             // that can reach this line.
-            string segmentType = segments[i].Substring(0,3);
+            string segmentType = i < segments.Length ? segments[i].Substring(0,3) : "";
             List<SFT_Segment> login_Item = new List<SFT_Segment>();
             List<NTE_Segment> notesAndComments_Item3 = new List<NTE_Segment>();
             while (segmentType == "SFT")

@@ -61,13 +61,12 @@ namespace HL7.Messages
         /// <summary>
         /// Index 0 holds the header segment, so parsing starts at 1. The segments must come in the
         /// order listed above; a segment that is out of order ends the parse, and it and everything
-        /// after it are ignored without an error. A message with only a header throws on the first
-        /// read.
+        /// after it are ignored without an error. A message with only a header reads nothing.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
              int    activeSegment     = 1;
-             string nextSegment       = segments[activeSegment].Substring(0, 3);
+             string nextSegment       = activeSegment < segments.Length ? segments[activeSegment].Substring(0, 3) : "";
 
             List<SFT_Segment>   tempsoftware                    = new List<SFT_Segment>();
 

@@ -73,10 +73,10 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Index 0 is the header, which the base class handles, so reading starts at 1. A
-            // message with only a header throws.
+            // message with only a header reads nothing.
             int _i = 1;
             // Segments shorter than three characters make Substring throw.
-            string _seg = segments[_i].Substring(0, 3);
+            string _seg = _i < segments.Length ? segments[_i].Substring(0, 3) : "";
             List<SFT_Segment> _software = new List<SFT_Segment>();
             List<NTE_Segment> _notes = new List<NTE_Segment>();
             // Only consecutive segments with the same tag are gathered. A repeat that comes after

@@ -102,7 +102,7 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int index = 1;
-			string segmentCode = segments[index].Substring(0, 3);
+			string segmentCode = index < segments.Length ? segments[index].Substring(0, 3) : "";
 			List<SFT_Segment> SFT_list = new List<SFT_Segment>();
 			List<NTE_Segment> NTE_list = new List<NTE_Segment>();
 			while (segmentCode == "SFT")

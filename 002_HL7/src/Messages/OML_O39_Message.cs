@@ -71,10 +71,10 @@ namespace HL7.Messages
 		/// <param name="encodingChars">Encoding characters used</param>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Index 0 is skipped because it holds the MSH header; at least two lines are needed or
-			// indexing throws, and each line must be three or more characters long.
+			// Index 0 is skipped because it holds the MSH header; each line read must be three or
+			// more characters long.
 			int count = 1;
-			string segName = segments[count].Substring(0, 3);
+			string segName = count < segments.Length ? segments[count].Substring(0, 3) : "";
 
 			List<SFT_Segment> softwareList = new List<SFT_Segment>();
 			// Each read of the next name is guarded by count, so a message that ends inside this

@@ -142,7 +142,7 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int segPos = 1;
-			string segType = segments[segPos].Substring(0,3);
+			string segType = segPos < segments.Length ? segments[segPos].Substring(0,3) : "";
 			List<SFT_Segment> software = new List<SFT_Segment>();
 			List<PRT_Segment> participationForPatientVisit = new List<PRT_Segment>();
 			List<OPU_R25_PATIENT_VISIT_OBSERVATION_Structure> patientVisitObservation = new List<OPU_R25_PATIENT_VISIT_OBSERVATION_Structure>();

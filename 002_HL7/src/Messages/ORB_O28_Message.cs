@@ -78,11 +78,11 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Index 0 is the header segment, handled by the base parser, so reading starts at 1. A
-            // message with only a header would throw here.
+            // message with only a header reads nothing.
             int _i = 1;
-            // Every segment is assumed to be at least three characters long. An empty element,
-            // such as one left by a CRLF split, makes Substring throw.
-            string _seg = segments[_i].Substring(0, 3);
+            // Every segment is assumed to be at least three characters long; a shorter one makes
+            // Substring throw.
+            string _seg = _i < segments.Length ? segments[_i].Substring(0, 3) : "";
             List<ERR_Segment> _errors = new List<ERR_Segment>();
             List<SFT_Segment> _software = new List<SFT_Segment>();
             List<NTE_Segment> _notes = new List<NTE_Segment>();

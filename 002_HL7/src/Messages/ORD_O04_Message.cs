@@ -97,7 +97,7 @@ namespace HL7.Messages
 			// Start reading at segment index 1 because zero is segment "MSH"
 			int i = 1;
 			// get message structure segment name
-			string seg = segments[i].Substring(0, 3); 
+			string seg = i < segments.Length ? segments[i].Substring(0, 3) : ""; 
 
 			// The repeating segments are gathered in lists and then stored as arrays, so absent
 			// ones become empty arrays.

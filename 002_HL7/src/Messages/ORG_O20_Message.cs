@@ -116,10 +116,10 @@ namespace HL7.Messages
 		/// </summary>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Index 0 is skipped because it holds the header segment; this assumes at least two
-			// entries, so a header-only array throws here.
+			// Index 0 is skipped because it holds the header segment; a header-only array gets an
+			// empty code here.
 			int index = 1;
-			string segmentCode = segments[index].Substring(0, 3);
+			string segmentCode = index < segments.Length ? segments[index].Substring(0, 3) : "";
 			List<ERR_Segment> ERR_list = new List<ERR_Segment>();
 			List<SFT_Segment> SFT_list = new List<SFT_Segment>();
 			List<NTE_Segment> NTE_list = new List<NTE_Segment>();

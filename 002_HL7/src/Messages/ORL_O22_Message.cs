@@ -42,12 +42,12 @@ namespace HL7.Messages
         /// <summary>
         /// Reads forward in the fixed segment order MSA, ERR*, SFT*, UAC, NTE*. A segment out of
         /// that order stops matching, and it and everything after it are ignored. Index 0 is taken
-        /// to be the header, so a message with only a header throws at segments[1].
+        /// to be the header, so a message with only a header reads nothing.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int loc = 1;
-            string segmentType = segments[loc].Substring(0, 3);
+            string segmentType = loc < segments.Length ? segments[loc].Substring(0, 3) : "";
             //  create arrays that may be filled from multiple (repeatable) blocks.  
             //    these array blocks may not be in order, so we'll need to gather the
             //    segments in the right order as we go

@@ -38,9 +38,9 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			int messageCursor = 1; //Cursor to track what segment we're looking at
-			// Index 0 is assumed to be MSH. Substring(0,3) throws if the next line is missing or
-			// shorter than three characters.
-			string currentSegment = segments[messageCursor].Substring(0,3);
+			// Index 0 is assumed to be MSH. Substring(0,3) throws if the next line is shorter
+			// than three characters.
+			string currentSegment = messageCursor < segments.Length ? segments[messageCursor].Substring(0,3) : "";
 
             List<ERR_Segment> error = new List<ERR_Segment>();
             List<SFT_Segment> software = new List<SFT_Segment>();

@@ -76,9 +76,9 @@ namespace HL7.Messages
         /// <param name="encodingChars">Array of 4 chars, which are used to encode</param>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Reading starts after the header at index 0. A header-only message, or any line
-            // shorter than three characters, throws.
-            int segmentCounter = 1; string theseSegments = (segments[segmentCounter]).Substring(0, 3);
+            // Reading starts after the header at index 0. Any line shorter than three
+            // characters throws.
+            int segmentCounter = 1; string theseSegments = segmentCounter < segments.Length ? (segments[segmentCounter]).Substring(0, 3) : "";
             List<ERR_Segment> _error = new List<ERR_Segment>();
             List<SFT_Segment> _software = new List<SFT_Segment>();
             List<NTE_Segment> _notesAndCommentsForHeader = new List<NTE_Segment>();

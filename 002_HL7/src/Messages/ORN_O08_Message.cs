@@ -104,15 +104,15 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// Reading starts at index 1, skipping the header. At least two entries are required, and
-        /// each must be at least three characters long for Substring(0, 3). The first segment that
+        /// Reading starts at index 1, skipping the header. Each entry read must be
+        /// at least three characters long for Substring(0, 3). The first segment that
         /// is out of order ends the reading. It and everything after it are ignored without an
         /// error.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int num = 1;
-            string text = segments[num].Substring(0, 3);
+            string text = num < segments.Length ? segments[num].Substring(0, 3) : "";
             List<ERR_Segment> list = new List<ERR_Segment>();
             List<SFT_Segment> list2 = new List<SFT_Segment>();
             List<NTE_Segment> list3 = new List<NTE_Segment>();

@@ -90,7 +90,7 @@ namespace HL7.Messages
 			// Start reading at segment index 1 because zero is segment "MSH"
 			int i = 1;
 			// get message structure segment name
-			string seg = segments[i].Substring(0, 3); 
+			string seg = i < segments.Length ? segments[i].Substring(0, 3) : ""; 
 
 			// Lists become arrays at the end of parsing, so missing repeating segments come out as
 			// empty arrays, not null.

@@ -62,8 +62,8 @@ namespace HL7.Messages
             // Index 0 is skipped, so parsing starts with the second line. Any text, including a
             // header, must sit in the first line.
             int idx = 1;
-            // The message needs at least two lines; with only one, this index is out of range.
-            string segment = segments[idx].Substring(0, 3);
+            // With only one line, this index is out of range and the name is empty.
+            string segment = idx < segments.Length ? segments[idx].Substring(0, 3) : "";
 
             List<ERR_Segment> errList = new List<ERR_Segment>();
             List<SFT_Segment> sftList = new List<SFT_Segment>();

@@ -70,9 +70,8 @@ namespace HL7.Messages
         char fieldSeperator, char[] encodingChars)
         {
             int segmentIndex = 1;
-            // Needs a second line and every line read to have at least three characters; blank
-            // lines such as those from "\r\n" throw.
-            string currentSegmentType = segments[segmentIndex].Substring(0, 3);
+            // Needs every line read to have at least three characters.
+            string currentSegmentType = segmentIndex < segments.Length ? segments[segmentIndex].Substring(0, 3) : "";
             List<SFT_Segment> tempSoftwareSegment = new List<SFT_Segment>();
             List<ORU_R01_PATIENT_RESULT_Structure> tempPatientResult1 = new List<ORU_R01_PATIENT_RESULT_Structure>();
 

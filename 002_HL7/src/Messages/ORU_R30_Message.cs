@@ -57,12 +57,12 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Index 0 is taken to be the MSH header, which is handled by the base class, so
-            // parsing starts at 1. A message with only a header throws here because index 1 does
-            // not exist.
+            // parsing starts at 1. A message with only a header gets an empty type here because
+            // index 1 does not exist.
             int loc = 1;
             // Substring(0, 3) requires every segment to have at least three characters; a shorter
             // line throws ArgumentOutOfRangeException.
-            string segmentType = segments[loc].Substring(0, 3);
+            string segmentType = loc < segments.Length ? segments[loc].Substring(0, 3) : "";
             //  create arrays that may be filled from multiple (repeatable) blocks.  
             //    these array blocks may not be in order, so we'll need to gather the
             //    segments in the right order as we go

@@ -38,9 +38,9 @@ namespace HL7.Messages
         {
             int i = 1;
             // Parsing starts after MSH at index 1, and each segment needs at least three
-            // characters for its tag. Empty elements from CRLF splitting, or a lone MSH, make this
+            // characters for its tag. Empty elements from CRLF splitting make this
             // throw.
-            string next = segments[i].Substring(0, 3);
+            string next = i < segments.Length ? segments[i].Substring(0, 3) : "";
 
             // SFT - Software
             List<SFT_Segment> mySoftwareSegmentList = new List<SFT_Segment>();

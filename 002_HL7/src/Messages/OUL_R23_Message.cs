@@ -86,9 +86,9 @@ namespace HL7.Messages
         /// <param name="encodingChars">Array of 4 chars, which are used to encode</param>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Segments are read after the header at index 0. The method throws if there is no
-            // second entry or if a line is shorter than three characters.
-            int segmentCounter = 1; string theseSegments = (segments[segmentCounter]).Substring(0, 3);
+            // Segments are read after the header at index 0. The method throws if a line is
+            // shorter than three characters.
+            int segmentCounter = 1; string theseSegments = segmentCounter < segments.Length ? (segments[segmentCounter]).Substring(0, 3) : "";
             List<SFT_Segment> _softwareSegment = new List<SFT_Segment>();
             List<NK1_Segment> _nextOfKin = new List<NK1_Segment>();
             List<OUL_R23_SPECIMEN_Structure> _specimen = new List<OUL_R23_SPECIMEN_Structure>();

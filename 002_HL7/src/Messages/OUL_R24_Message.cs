@@ -130,8 +130,8 @@ namespace HL7.Messages
 		{
 			int segPos = 1;
 			// Index 0 is taken as the MSH header, so parsing starts at the second segment; a
-			// message of only a header throws here.
-			string segType = segments[segPos].Substring(0,3);
+			// message of only a header reads nothing.
+			string segType = segPos < segments.Length ? segments[segPos].Substring(0,3) : "";
 			List<SFT_Segment> software = new List<SFT_Segment>();
 			List<NK1_Segment> nextOfKin = new List<NK1_Segment>();
 			List<OUL_R24_ORDER_Structure> order = new List<OUL_R24_ORDER_Structure>();

@@ -122,7 +122,7 @@ namespace HL7.Messages
 			// Start reading at segment index 1 because zero is segment "MSH"
 			int i = 1;
 			// get message structure segment name
-			string seg = segments[i].Substring(0, 3); 
+			string seg = i < segments.Length ? segments[i].Substring(0, 3) : ""; 
 
 			// Repeating segments are gathered in lists and stored as arrays at the end, so after a
 			// parse each repeating property is an empty array rather than null.

@@ -92,10 +92,10 @@ namespace HL7.Messages
         /// </summary>
         override protected void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Index 0 is taken to be the header; a message with only a header throws on the next
-            // line.
+            // Index 0 is taken to be the header; a message with only a header gets an empty code
+            // on the next line.
             int i = 1;
-            string segmentCode = segments[i].Substring(0, 3);
+            string segmentCode = i < segments.Length ? segments[i].Substring(0, 3) : "";
             List<SFT_Segment> softwareList = new List<SFT_Segment>();
             List<PGL_PC6_GOAL_Structure> goal1111List = new List<PGL_PC6_GOAL_Structure>();
             //  SFT   segment  - (0..*)

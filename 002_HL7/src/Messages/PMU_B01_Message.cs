@@ -178,10 +178,10 @@ namespace HL7.Messages
         override protected void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Starts at 1 because index 0 is taken to be the MSH header, which the base class
-            // handles; with fewer than two entries the next line throws.
+            // handles; with fewer than two entries the next line gives an empty code.
             int i = 1;
             // Substring(0, 3) throws on any segment shorter than three characters.
-            string segmentCode = segments[i].Substring(0, 3);
+            string segmentCode = i < segments.Length ? segments[i].Substring(0, 3) : "";
             List<SFT_Segment> softwareList = new List<SFT_Segment>();
             List<PRA_Segment> practitionerList = new List<PRA_Segment>();
             List<ORG_Segment> organizationList = new List<ORG_Segment>();

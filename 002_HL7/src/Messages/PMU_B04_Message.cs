@@ -96,10 +96,10 @@ namespace HL7.Messages
         /// <param name="encodingChars">the array of characters used to seperate components in the HL7 message</param>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Starts after the MSH line at index 0. At least two lines are required, and each line
-            // read needs at least three characters.
+            // Starts after the MSH line at index 0. Each line read needs at least three
+            // characters.
             int segmentNo = 1;
-            string header = segments[segmentNo].Substring(0, 3);
+            string header = segmentNo < segments.Length ? segments[segmentNo].Substring(0, 3) : "";
 
 
             List<SFT_Segment> tempSoftware = new List<SFT_Segment>();

@@ -84,14 +84,14 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// Reads from index 1, index 0 being the header. A header-only message or a segment shorter
-        /// than three characters throws. Segments out of the expected order end parsing and are
+        /// Reads from index 1, index 0 being the header. A segment shorter than three characters
+        /// throws. Segments out of the expected order end parsing and are
         /// silently left out.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int count = 1;
-            string currentSegment = segments[count].Substring(0, 3);
+            string currentSegment = count < segments.Length ? segments[count].Substring(0, 3) : "";
 
             List<HL7.Segments.SFT_Segment> softwareList = new List<HL7.Segments.SFT_Segment>();
             List<HL7.Structures.PMU_B07_CERTIFICATE_Structure> certificateList = new List<HL7.Structures.PMU_B07_CERTIFICATE_Structure>();

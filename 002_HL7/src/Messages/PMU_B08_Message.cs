@@ -133,8 +133,8 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// Parsing begins at index 1 because index 0 is the header; a header-only message throws on
-        /// segments[1], and any line under three characters throws in Substring.
+        /// Parsing begins at index 1 because index 0 is the header; any line under three characters
+        /// throws in Substring.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
@@ -142,7 +142,7 @@ namespace HL7.Messages
             // The blocks run in a fixed order and each only peeks at the next name, so a segment
             // that arrives out of order stops recognition and everything from it onward is
             // ignored.
-            string segmentName = segments[lineCount].Substring(0, 3);
+            string segmentName = lineCount < segments.Length ? segments[lineCount].Substring(0, 3) : "";
             //SFT
             List<SFT_Segment> listsoftware = new List<SFT_Segment>();
             while (segmentName == "SFT")

@@ -79,14 +79,14 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// Index 0 is the header; parsing starts at 1 and needs at least one body segment of three
+        /// Index 0 is the header; parsing starts at 1, and each body segment needs three
         /// or more characters. The first segment out of order stops parsing, and the rest are
         /// ignored.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int count = 1;
-            string currentSegment = segments[count].Substring(0, 3);
+            string currentSegment = count < segments.Length ? segments[count].Substring(0, 3) : "";
 
             List<HL7.Segments.SFT_Segment> softwareList = new List<HL7.Segments.SFT_Segment>();
             List<HL7.Structures.PPG_PCG_PATHWAY_Structure> pathway1List = new List<HL7.Structures.PPG_PCG_PATHWAY_Structure>();

@@ -72,10 +72,10 @@ namespace HL7.Messages
         /// <param name="encodingChars">Encoding Characters used to parse the message</param>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Index 0 is taken to be the header and is skipped. A single-line message, or a line
-            // shorter than three characters, throws here or in a later Substring.
+            // Index 0 is taken to be the header and is skipped. A line shorter than three
+            // characters throws here or in a later Substring.
             int segCnt = 1;
-            string segType = segments[segCnt].Substring(0, 3);
+            string segType = segCnt < segments.Length ? segments[segCnt].Substring(0, 3) : "";
             List<SFT_Segment> sFTSegmentTmp = new List<SFT_Segment>();
             // Segment groups must arrive in order: SFT, then UAC, PID, the patient visit group and
             // the problem groups. A segment out of this order ends parsing and it and everything

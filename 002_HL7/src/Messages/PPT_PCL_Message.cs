@@ -64,10 +64,10 @@ namespace HL7.Messages
 
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Index 0 is the header; a message with only a header line throws on segments[1].
+            // Index 0 is the header; a message with only a header line gets an empty name here.
             int position = 1;
             //Segments in Message
-            string segmentName = segments[position].Substring(0, 3);
+            string segmentName = position < segments.Length ? segments[position].Substring(0, 3) : "";
 
             List<SFT_Segment> tempSoftware = new List<SFT_Segment>();
             List<ERR_Segment> tempError = new List<ERR_Segment>();

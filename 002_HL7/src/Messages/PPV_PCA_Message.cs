@@ -43,7 +43,7 @@ namespace HL7.Messages
 			// Parsing starts at index 1 because index 0 is taken to be the MSH header.
 			// Substring(0,3) throws on any line shorter than three characters, including the empty
 			// strings that a CR LF split leaves behind.
-			string currentSegment = segments[messageCursor].Substring(0,3);
+			string currentSegment = messageCursor < segments.Length ? segments[messageCursor].Substring(0,3) : "";
 
             List<SFT_Segment> software = new List<SFT_Segment>();
             List<ERR_Segment> error = new List<ERR_Segment>();

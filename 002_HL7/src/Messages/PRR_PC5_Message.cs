@@ -46,15 +46,14 @@ namespace HL7.Messages
         #endregion
 
         /// <summary>
-        /// Index 0 is taken to be the MSH header, so parsing starts at index 1 and expects at least
-        /// two entries.
+        /// Index 0 is taken to be the MSH header, so parsing starts at index 1.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int i = 1;
             // Substring(0, 3) throws on any line shorter than three characters, including the
             // empty entries that splitting a CR LF pair produces.
-            string segmentHeader = segments[i].Substring(0, 3);
+            string segmentHeader = i < segments.Length ? segments[i].Substring(0, 3) : "";
 
 			List<SFT_Segment> _softwareList = new List<SFT_Segment>();
 			List<ERR_Segment> _errorList = new List<ERR_Segment>();

@@ -99,10 +99,10 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Starts at index 1 because index 0 is taken as the header. A message with only a
-            // header makes segments[1] throw; any segment shorter than three characters throws in
+            // header reads nothing; any segment shorter than three characters throws in
             // Substring.
             int count = 1;
-            string currentSegment = segments[count].Substring(0, 3);
+            string currentSegment = count < segments.Length ? segments[count].Substring(0, 3) : "";
 
             List<HL7.Segments.SFT_Segment> softwareList = new List<HL7.Segments.SFT_Segment>();
             List<HL7.Segments.ERR_Segment> errorList = new List<HL7.Segments.ERR_Segment>();

@@ -25,11 +25,11 @@ namespace HL7.Messages {
         public QBP_E03_Message(string[] message) => MessageParser(message);
 
         /// <summary>
-        /// Index 0 is the header and is skipped; a header-only message throws on reading index 1.
+        /// Index 0 is the header and is skipped; a header-only message gets an empty name for index 1.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars) {
             int indx=1;
-            string segmentName = segments[indx].Substring(0, 3);
+            string segmentName = indx < segments.Length ? segments[indx].Substring(0, 3) : "";
             List<SFT_Segment> _secondaryHeader = new List<SFT_Segment>();
             List<UAC_Segment> _userAuthenticationCredential = new List<UAC_Segment>();
             while (segmentName == "SFT") {

@@ -36,14 +36,13 @@ namespace HL7.Messages
     #region overrides
     /// <summary>
     /// The parse begins after the header at index 1 and stops at the first segment that is out of
-    /// order. Input with only a header, or with a segment shorter than three characters, throws in
-    /// Substring.
+    /// order. Input with a segment shorter than three characters throws in Substring.
     /// </summary>
     protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
     {
       
       int i = 1;
-      string s = segments[i].Substring(0,3);
+      string s = i < segments.Length ? segments[i].Substring(0,3) : "";
 
       List<SFT_Segment> _listSoftware = new List<SFT_Segment>();
       List<UAC_Segment> _listUserAuthenticationCredential = new List<UAC_Segment>();

@@ -78,10 +78,10 @@ namespace HL7.Messages
         /// Parser method for QBP_Q11_Message class
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars){
-            // The parser expects at least one segment after MSH, and each segment it reads needs
-            // at least three characters for the name.
+            // Each segment the parser reads after MSH needs at least three characters for the
+            // name.
             int pos = 1; // Starting at #1 because 0 has already been validated.
-            string currentSegName = segments[pos].Substring(0, 3);
+            string currentSegName = pos < segments.Length ? segments[pos].Substring(0, 3) : "";
                         
             List<HL7.Segments.SFT_Segment> lcxo = new List<HL7.Segments.SFT_Segment>();
             

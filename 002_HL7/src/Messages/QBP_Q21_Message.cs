@@ -119,15 +119,15 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// Index 0 holds the header, so parsing starts at index 1; a message with only a header
-        /// makes segments[1] throw, and a line shorter than three characters throws in Substring.
+        /// Index 0 holds the header, so parsing starts at index 1; a line shorter than three
+        /// characters throws in Substring.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int lineCount = 1;
             // Each block consumes at most its own segment and then peeks at the next name, so a
             // segment out of order is never reached and is silently left unparsed.
-            string segmentName = segments[lineCount].Substring(0, 3);
+            string segmentName = lineCount < segments.Length ? segments[lineCount].Substring(0, 3) : "";
             //SFT
             List<SFT_Segment> listsoftwareSegment = new List<SFT_Segment>();
             while (segmentName == "SFT")

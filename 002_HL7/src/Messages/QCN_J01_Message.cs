@@ -46,9 +46,9 @@ namespace HL7.Messages
 
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Position 0 is the header; a header-only message throws at segments[1].
+            // Position 0 is the header; a header-only message gets an empty name here.
             int position = 1;
-                        string segmentName = segments[position].Substring(0, 3);
+                        string segmentName = position < segments.Length ? segments[position].Substring(0, 3) : "";
             
             List<SFT_Segment> tempSoftwareSegment = new List<SFT_Segment>();
 

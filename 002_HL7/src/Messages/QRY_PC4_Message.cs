@@ -68,10 +68,10 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Parsing starts at index 1, so segments[0] is taken to be the header segment and is
-            // never read here. A message with only one line throws on this index, and any line
-            // shorter than three characters throws on Substring.
+            // never read here. A message with only one line gets an empty type here, and any
+            // line shorter than three characters throws on Substring.
             int segCnt = 1;
-            string segType = segments[segCnt].Substring(0, 3);
+            string segType = segCnt < segments.Length ? segments[segCnt].Substring(0, 3) : "";
             List<SFT_Segment> sFTSegmentTmp = new List<SFT_Segment>();
             // Zero or more SFT segments may lead the message; a segment found out of this order is
             // not picked up by any later step and is silently ignored.

@@ -48,14 +48,13 @@ namespace HL7.Messages {
 
         /// <summary>
         /// Starts at index 1 because index 0 is the header segment, handled before this override is
-        /// called; a message with only a header throws here because index 1 does not exist.
+        /// called; a message with only a header gets an empty name because index 1 does not exist.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars) {
             int indx=1;
             // Every segment is identified by its first three characters, so a line shorter than
-            // three characters throws here or in
-            // any later lookahead.
-            string segmentName = segments[indx].Substring(0, 3);
+            // three characters throws here or in any later lookahead.
+            string segmentName = indx < segments.Length ? segments[indx].Substring(0, 3) : "";
             List<SFT_Segment> _softwareSegment = new List<SFT_Segment>();
             List<DG1_Segment> _diagnosis = new List<DG1_Segment>();
             List<DRG_Segment> _diagnosisRelatedGroup = new List<DRG_Segment>();

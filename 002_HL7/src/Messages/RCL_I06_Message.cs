@@ -189,7 +189,7 @@ namespace HL7.Messages
             int position = 1;
 			
 			// Peek at segment name at the current position to test characteristics
-            string segment = segments[position].Substring(0, 3);
+            string segment = position < segments.Length ? segments[position].Substring(0, 3) : "";
 
             // Create Collection Objects
             List<SFT_Segment> _SFT_SoftwareSegmentList = new List<SFT_Segment>();

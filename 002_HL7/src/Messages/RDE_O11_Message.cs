@@ -105,10 +105,10 @@ namespace HL7.Messages
 		/// <param name="segments">Collection of strings containing the HL7 Segments</param>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Index 0 is taken to be MSH; the message needs a second segment, and each segment
-			// needs at least three characters for the ID.
+			// Index 0 is taken to be MSH; each segment read needs at least three characters for
+			// the ID.
 			int count = 1;
-			string id = segments[count].Substring(0, 3);
+			string id = count < segments.Length ? segments[count].Substring(0, 3) : "";
 
 			List<SFT_Segment> softwares = new List<SFT_Segment>();
 			List<NTE_Segment> ntes = new List<NTE_Segment>();

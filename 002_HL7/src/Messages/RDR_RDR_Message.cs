@@ -123,15 +123,15 @@ namespace HL7.Messages
         }
 
         /// <summary>
-        /// Index 0 is taken to be the header, so reading starts at index 1. The message needs at
-        /// least two entries, or segments[1] throws. Each optional segment is read only if the
+        /// Index 0 is taken to be the header, so reading starts at index 1. With only the header,
+        /// nothing is read. Each optional segment is read only if the
         /// three-letter id of the current line matches. Anything out of order stops the reading and
         /// is dropped without an error.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int num = 1;
-            string text = segments[num].Substring(0, 3);
+            string text = num < segments.Length ? segments[num].Substring(0, 3) : "";
             List<ERR_Segment> list = new List<ERR_Segment>();
             List<RDR_RDR_DEFINITION_Structure> list2 = new List<RDR_RDR_DEFINITION_Structure>();
             if (text == "MSA")

@@ -75,8 +75,8 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int count = 1;
-            // If segments holds only one entry, this indexing throws before any segment is read.
-            string segment = segments[count].Substring(0, 3);
+            // If segments holds only one entry, the name is empty and no segment is read.
+            string segment = count < segments.Length ? segments[count].Substring(0, 3) : "";
             List<SFT_Segment> softwareList = new List<SFT_Segment>();
             List<NTE_Segment> notesList = new List<NTE_Segment>();
             // The order is fixed: SFT*, then UAC?, then NTE*, then the patient group. A segment

@@ -120,9 +120,8 @@ namespace HL7.Messages {
         /// it is ignored and the optional properties it would have set stay null.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars) {
-// The first three characters are taken as the segment tag. segments must have at least two
-// entries.
-int i = 1; string val = segments[i].Substring(0, 3);
+// The first three characters are taken as the segment tag.
+int i = 1; string val = i < segments.Length ? segments[i].Substring(0, 3) : "";
 List<SFT_Segment> tempsoftwareSegment = new List<SFT_Segment>();
 List<DSP_Segment> tempdisplayData = new List<DSP_Segment>();
 // Once the index passes the end, val becomes "", which no later check matches, so the remaining

@@ -144,7 +144,7 @@ namespace HL7.Messages
             int loop = 1;
             // Holds the three-letter tag of the line at loop. It is set to "" once loop passes the
             // end, so that no later check matches.
-            string pri = segments[loop].Substring(0, 3);
+            string pri = loop < segments.Length ? segments[loop].Substring(0, 3) : "";
 
 	    // Repeating segments and groups are gathered in lists and turned into arrays at the end. A
 	    // section that is absent therefore yields an empty array, not null.

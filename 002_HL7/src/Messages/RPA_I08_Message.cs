@@ -350,12 +350,12 @@ namespace HL7.Messages
         /// <param name="encodingChars">This field specifies the characters that define components, sub-components, ampoersands and escape characters</param>
         protected override void Parser(string[] segments, char fieldSeperator, System.Char[] encodingChars)
         {
-            // Parsing starts at the second segment, so index 0 is never read here. At least two
-            // segments are required, or the indexing fails.
+            // Parsing starts at the second segment, so index 0 is never read here. With only one
+            // segment, nothing is read.
             int pos = 1;
             // A segment's kind is taken from its first three characters. Every segment this method
             // reaches must therefore be at least three characters long.
-            string strseg = segments[pos].Substring(0, 3);
+            string strseg = pos < segments.Length ? segments[pos].Substring(0, 3) : "";
             System.Collections.Generic.List<HL7.Segments.SFT_Segment> softwareSegmentList = new System.Collections.Generic.List<HL7.Segments.SFT_Segment>();
             System.Collections.Generic.List<HL7.Segments.NK1_Segment> nextOfKinAssociatedPartiesList = new System.Collections.Generic.List<HL7.Segments.NK1_Segment>();
             System.Collections.Generic.List<HL7.Segments.GT1_Segment> guarantorList = new System.Collections.Generic.List<HL7.Segments.GT1_Segment>();

@@ -97,9 +97,8 @@ namespace HL7.Messages
         char fieldSeperator, char[] encodingChars)
         {
             int segmentIndex = 1;
-            // Needs a second line of at least three characters; every line read must also have
-            // three, so empty lines from "\r\n" throw.
-            string currentSegmentType = segments[segmentIndex].Substring(0, 3);
+            // Every line read must have at least three characters.
+            string currentSegmentType = segmentIndex < segments.Length ? segments[segmentIndex].Substring(0, 3) : "";
             List<SFT_Segment> tempSoftwareSegment = new List<SFT_Segment>();
             List<NK1_Segment> tempNextOfKinAssociatedParties = new List<NK1_Segment>();
             List<NTE_Segment> tempNotesAndComments = new List<NTE_Segment>();

@@ -36,12 +36,12 @@ namespace HL7.Messages
         /// <summary>
         /// Segment 0 is taken to be MSH and is skipped, so reading starts at index 1. Each segment
         /// is identified only by its first three characters, so every segment read must be at least
-        /// three characters long. A message holding only MSH makes segments[1] throw.
+        /// three characters long. A message holding only MSH reads nothing.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int i = 1;
-            string next = segments[i].Substring(0, 3);
+            string next = i < segments.Length ? segments[i].Substring(0, 3) : "";
 
             // SFT - Software
             List<SFT_Segment> mySoftwareSegmentList = new List<SFT_Segment>();

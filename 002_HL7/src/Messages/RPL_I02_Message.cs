@@ -89,10 +89,9 @@ namespace HL7.Messages
         char fieldSeperator, char[] encodingChars)
         {
             int segmentIndex = 1;
-            // Assumes at least two lines and that every line read has three or more characters; a
-            // blank line, such as the empty piece left between "\r\n", throws here or in the later
-            // Substring calls.
-            string currentSegmentType = segments[segmentIndex].Substring(0, 3);
+            // Assumes that every line read has three or more characters; a shorter line throws
+            // here or in the later Substring calls.
+            string currentSegmentType = segmentIndex < segments.Length ? segments[segmentIndex].Substring(0, 3) : "";
             List<SFT_Segment> tempSoftwareSegment = new List<SFT_Segment>();
             List<NTE_Segment> tempNotesAndComments = new List<NTE_Segment>();
             List<DSP_Segment> tempDisplayData = new List<DSP_Segment>();

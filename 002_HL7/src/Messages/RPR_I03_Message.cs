@@ -137,10 +137,10 @@ namespace HL7.Messages
 		/// <param name="segments">Collection of strings containing the HL7 Segments</param>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Index 0 is taken to be the MSH header; fewer than two segments, or a segment under
-			// three characters, makes this throw.
+			// Index 0 is taken to be the MSH header; a segment under three characters makes this
+			// throw.
 			int count = 1;
-			string id = segments[count].Substring(0, 3);
+			string id = count < segments.Length ? segments[count].Substring(0, 3) : "";
 
 			List<SFT_Segment> softwares = new List<SFT_Segment>();
 			List<PID_Segment> patientIdentifications = new List<PID_Segment>();

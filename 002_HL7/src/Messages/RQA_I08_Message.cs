@@ -50,15 +50,15 @@ namespace HL7.Messages
     /// <summary>
     /// The parse starts at index 1 because segments[0] is the header, which the base class is
     /// assumed to read. Each step only consumes segments matching its own tag, so a segment in the
-    /// wrong place ends parsing silently. A segment shorter than three characters, such as an empty
-    /// line left by splitting "\r\n", makes Substring throw.
+    /// wrong place ends parsing silently. A segment shorter than three characters makes Substring
+    /// throw.
     /// </summary>
     protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
     {
       
       int i = 1;
-      // This throws when the message has only a header line, since index 1 is then out of range.
-      string s = segments[i].Substring(0,3);
+      // This gives an empty tag when the message has only a header line, since index 1 is then out of range.
+      string s = i < segments.Length ? segments[i].Substring(0,3) : "";
 
       List<SFT_Segment> _listSoftwareSegment = new List<SFT_Segment>();
       List<NK1_Segment> _listNextOfKinAssociatedParties = new List<NK1_Segment>();

@@ -98,10 +98,10 @@ namespace HL7.Messages
         /// <param name="encodingChars">Custom Encoding Character Array</param>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Index 0 is taken to be the header, so at least two segments are needed before the
-            // first check.
+            // Index 0 is taken to be the header; with no second segment the first check sees an
+            // empty name.
             int index = 1;
-            string itemTest = segments[index].Substring(0, 3);
+            string itemTest = index < segments.Length ? segments[index].Substring(0, 3) : "";
             List<SFT_Segment> tmpsoftwareSegment = new List<SFT_Segment>();
             List<NK1_Segment> tmpnextOfKinAssociatedParties = new List<NK1_Segment>();
             List<NTE_Segment> tmpnotesAndComments = new List<NTE_Segment>();

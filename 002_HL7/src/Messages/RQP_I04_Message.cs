@@ -88,9 +88,9 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Index 0 is assumed to hold the header, so reading starts at 1. A message with only a
-            // header line throws here, and any segment line shorter than three characters makes
+            // header line reads nothing, and any segment line shorter than three characters makes
             // Substring throw.
-            int segmentCounter = 1; string theseSegments = (segments[segmentCounter]).Substring(0, 3);
+            int segmentCounter = 1; string theseSegments = segmentCounter < segments.Length ? (segments[segmentCounter]).Substring(0, 3) : "";
             List<SFT_Segment> _softwareSegment = new List<SFT_Segment>();
             List<NK1_Segment> _nextOfKinAssociatedParties = new List<NK1_Segment>();
             List<GT1_Segment> _guarantor = new List<GT1_Segment>();

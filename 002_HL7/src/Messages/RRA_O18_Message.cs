@@ -140,11 +140,11 @@ namespace HL7.Messages
         /// <param name="encodingChars">The encoding characters.</param>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Reading starts at entry 1, so at least two entries must exist. This message expects
+            // Reading starts at entry 1, after the header. This message expects
             // MSA first and ERR before SFT, an order that differs from the query response
             // messages.
             int segIndex = 1;
-            string segmentType = segments[segIndex].Substring(0, 3);
+            string segmentType = segIndex < segments.Length ? segments[segIndex].Substring(0, 3) : "";
             List<Segments.ERR_Segment> err = new List<Segments.ERR_Segment>();
             List<Segments.SFT_Segment> software = new List<Segments.SFT_Segment>();
             List<Segments.NTE_Segment> nte = new List<Segments.NTE_Segment>();

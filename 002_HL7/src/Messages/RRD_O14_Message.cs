@@ -121,12 +121,12 @@ namespace HL7.Messages
 		/// <param name="segments">Collection of strings containing the HL7 Segments</param>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// Index 0 is taken to be the MSH header, so parsing starts at the second segment; at
-			// least two segments are required or this indexing throws.
+			// Index 0 is taken to be the MSH header, so parsing starts at the second segment, if
+			// there is one.
 			int count = 1;
 			// The segment ID is the first three characters, so a segment shorter than three
 			// characters throws here.
-			string id = segments[count].Substring(0, 3);
+			string id = count < segments.Length ? segments[count].Substring(0, 3) : "";
 
 			List<ERR_Segment> errors = new List<ERR_Segment>();
 			List<SFT_Segment> softwares = new List<SFT_Segment>();

@@ -45,10 +45,9 @@ namespace HL7.Messages
 
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Index 0 is the header. At least two segments are needed, and each one read needs
-            // three or more characters.
+            // Index 0 is the header. Each segment read needs three or more characters.
             int i = 1; //1 for skipping the message header segment!!!
-            string curSeg = segments[i].Substring(0, 3);
+            string curSeg = i < segments.Length ? segments[i].Substring(0, 3) : "";
             List<ERR_Segment> error__list = new List<ERR_Segment>();
             List<SFT_Segment> software__list = new List<SFT_Segment>();
             List<NTE_Segment> notesAndComments_list = new List<NTE_Segment>();

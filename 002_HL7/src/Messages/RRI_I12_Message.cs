@@ -242,7 +242,7 @@ namespace HL7.Messages
             // the second segment.
             int segmentIndex = 1;
             /*header already parsed. */
-            string segmentName = segments[segmentIndex].Substring(0,3);
+            string segmentName = segmentIndex < segments.Length ? segments[segmentIndex].Substring(0,3) : "";
             // Segments are read in one fixed order. A segment that turns up later than its place
             // is never matched by the later checks, and reading stops at the first name no step
             // accepts.

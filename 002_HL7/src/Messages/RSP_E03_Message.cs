@@ -146,10 +146,10 @@ namespace HL7.Messages
         /// <param name="encodingChars">The encoding characters.</param>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Entry 0 is not read here. There must be at least a second entry, and each entry read
-            // needs three or more characters for Substring(0, 3).
+            // Entry 0 is not read here. Each entry read needs three or more characters for
+            // Substring(0, 3).
             int segIndex = 1;
-            string segmentType = segments[segIndex].Substring(0, 3);
+            string segmentType = segIndex < segments.Length ? segments[segIndex].Substring(0, 3) : "";
             List<Segments.SFT_Segment> software = new List<Segments.SFT_Segment>();
             List<Segments.UAC_Segment> uac = new List<Segments.UAC_Segment>();
             List<Segments.ERR_Segment> err = new List<Segments.ERR_Segment>();

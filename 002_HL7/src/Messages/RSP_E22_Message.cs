@@ -77,9 +77,9 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Parsing starts after the header at index 0. If there is no segment at index 1, the
-            // first access throws.
+            // first name is empty.
             int index = 1;
-            string itemTest = segments[index].Substring(0, 3);
+            string itemTest = index < segments.Length ? segments[index].Substring(0, 3) : "";
             List<SFT_Segment> tmpsoftware = new List<SFT_Segment>();
             List<UAC_Segment> tmpuserAuthenticationCredential = new List<UAC_Segment>();
             List<ERR_Segment> tmperror = new List<ERR_Segment>();

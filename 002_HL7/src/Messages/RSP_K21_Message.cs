@@ -98,7 +98,7 @@ namespace HL7.Messages
             int index = 1;
             // The first three characters of each segment name its type. A segment shorter than
             // three characters makes Substring throw.
-            string itemTest = segments[index].Substring(0, 3);
+            string itemTest = index < segments.Length ? segments[index].Substring(0, 3) : "";
             List<SFT_Segment> tmpsoftwareSegment = new List<SFT_Segment>();
             // Any number of SFT segments may come first. They are collected in a list and stored
             // as an array once parsing ends.

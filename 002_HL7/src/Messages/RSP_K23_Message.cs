@@ -127,7 +127,7 @@ namespace HL7.Messages {
             // Handling Segment #1: [0..*] SFT
 
             // Initialize the Segment Type string
-            string segmentTypeString = segments[segPos].Substring(0, 3);
+            string segmentTypeString = segPos < segments.Length ? segments[segPos].Substring(0, 3) : "";
 
             // Create the new List<SFT_Segment>
             List<SFT_Segment> _softwareSegment = new List<SFT_Segment>();

@@ -147,7 +147,7 @@ namespace HL7.Messages
             // QAK?, QPD?, RCP?, STAFF groups, DSC?. The first segment that does not fit stops
             // parsing, and the lines after it are not read.
             int seg = 1;
-            string segStr = segments[seg].Substring(0, 3);
+            string segStr = seg < segments.Length ? segments[seg].Substring(0, 3) : "";
 
             // SFT segments
             List<SFT_Segment> _software = new List<SFT_Segment>();

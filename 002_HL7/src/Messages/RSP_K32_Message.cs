@@ -170,11 +170,10 @@ namespace HL7.Messages
         /// <param name="encodingChars">The encoding characters.</param>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Reading starts at index 1, so this method never reads entry 0. The array needs at
-            // least two entries, and every entry read needs at least three characters, or the
-            // indexing and Substring calls throw.
+            // Reading starts at index 1, so this method never reads entry 0. Every entry read
+            // needs at least three characters, or the Substring calls throw.
             int segIndex = 1;
-            string segmentType = segments[segIndex].Substring(0, 3);
+            string segmentType = segIndex < segments.Length ? segments[segIndex].Substring(0, 3) : "";
             List<Segments.SFT_Segment> software = new List<Segments.SFT_Segment>();
             List<Structures.RSP_K32_QUERY_RESPONSE_Structure> queryResponseList = new List<Structures.RSP_K32_QUERY_RESPONSE_Structure>();
 

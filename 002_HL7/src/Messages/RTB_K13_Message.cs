@@ -142,10 +142,10 @@ namespace HL7.Messages
 		/// </summary>
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
-			// segments[0] is treated as the header and skipped. At least 2 entries are needed, and
-			// each entry reached needs at least 3 characters or Substring throws.
+			// segments[0] is treated as the header and skipped. Each entry reached needs at least
+			// 3 characters or Substring throws.
 			int item = 1;
-			string segmentType = segments[item].Substring(0, 3);
+			string segmentType = item < segments.Length ? segments[item].Substring(0, 3) : "";
 			List<Segments.SFT_Segment> tempSoftwareSegment = new List<Segments.SFT_Segment>();
 			while((segmentType == "SFT"))
 			{

@@ -74,10 +74,10 @@ namespace HL7.Messages
         /// <param name="encodingChars">the array of characters used to seperate components in the HL7 message</param>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Index 0 is the MSH header, so parsing starts at 1. At least two lines are required,
-            // and each line read needs three or more characters.
+            // Index 0 is the MSH header, so parsing starts at 1. Each line read needs three or
+            // more characters.
             int segmentNo = 1;
-            string header = segments[segmentNo].Substring(0, 3);
+            string header = segmentNo < segments.Length ? segments[segmentNo].Substring(0, 3) : "";
 
 
             List<SFT_Segment> tempSoftware = new List<SFT_Segment>();

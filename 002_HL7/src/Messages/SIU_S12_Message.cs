@@ -43,9 +43,9 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			// Parsing starts at index 1 because index 0 is the MSH header. With fewer than two
-			// segments, segments[1] is out of range and throws.
+			// segments, segments[1] is out of range and the name is empty.
 			int i = 1;
-			string segmentName = segments[i].Substring(0, 3);
+			string segmentName = i < segments.Length ? segments[i].Substring(0, 3) : "";
 
 			List<HL7.Segments.TQ1_Segment> timingQuantity_list = new List<HL7.Segments.TQ1_Segment>();
 			List<HL7.Segments.NTE_Segment> notesAndCommentsForTheSch_list = new List<HL7.Segments.NTE_Segment>();

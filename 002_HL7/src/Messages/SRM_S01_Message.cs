@@ -90,10 +90,9 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             // Index 0 holds the MSH header, which the base class handles, so the body starts at 1.
-            // The message needs at least two lines, and each line read needs at least three
-            // characters for Substring.
+            // Each line read needs at least three characters for Substring.
             int segmentNo = 1;
-            string header = segments[segmentNo].Substring(0, 3);
+            string header = segmentNo < segments.Length ? segments[segmentNo].Substring(0, 3) : "";
 
 
             List<NTE_Segment> tempNotesAndCommentsForTheArq = new List<NTE_Segment>();

@@ -76,9 +76,9 @@ namespace HL7.Messages
 		protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
 		{
 			// Starts at 1 because segments[0] is treated as the header and is not parsed here. An
-			// array with fewer than 2 entries, or an entry shorter than 3 characters, throws.
+			// entry shorter than 3 characters throws.
 			int item = 1;
-			string segmentType = segments[item].Substring(0, 3);
+			string segmentType = item < segments.Length ? segments[item].Substring(0, 3) : "";
 			List<Segments.ERR_Segment> tempErrorInformation = new List<Segments.ERR_Segment>();
 			if((segmentType == "MSA"))
 			{

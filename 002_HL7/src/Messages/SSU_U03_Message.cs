@@ -40,13 +40,12 @@ namespace HL7.Messages
 
 		#region Methods
 		/// <summary>
-		/// Index 0 holds the header segment, which is handled elsewhere, so reading starts at 1. At
-		/// least two lines are required.
+		/// Index 0 holds the header segment, which is handled elsewhere, so reading starts at 1.
 		/// </summary>
 		protected override void Parser(String[] segments, Char fieldSeperator, Char[] encodingChars)
 		{
 			Int32 idx = 1;
-			String segname = segments[idx].Substring(0, 3);
+			String segname = idx < segments.Length ? segments[idx].Substring(0, 3) : "";
 			List<SFT_Segment> softwareSegmentList = new List<SFT_Segment>();
 			List<SSU_U03_SPECIMEN_CONTAINER_Structure> specimenContainerList = new List<SSU_U03_SPECIMEN_CONTAINER_Structure>();
 			while (segname == "SFT")

@@ -79,7 +79,7 @@ namespace HL7.Messages
             // order SFT*, UAC?, SCP*. Any other or out-of-order segment ends parsing, and the
             // lines after it are ignored.
             int seg = 1;
-            string segStr = segments[seg].Substring(0, 3);
+            string segStr = seg < segments.Length ? segments[seg].Substring(0, 3) : "";
 
             // SFT segments
             List<SFT_Segment> _software = new List<SFT_Segment>();

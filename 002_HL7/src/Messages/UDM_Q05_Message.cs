@@ -43,10 +43,10 @@ namespace HL7.Messages
 
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
-            // Index 0 is the header. The array needs at least two entries, and each segment that
-            // is read needs at least three characters, or Substring throws.
+            // Index 0 is the header. Each segment that is read needs at least three characters, or
+            // Substring throws.
             int i = 1; //1 for skipping the message header segment!!!
-            string curSeg = segments[i].Substring(0, 3);
+            string curSeg = i < segments.Length ? segments[i].Substring(0, 3) : "";
             List<SFT_Segment> softwareSegment__list = new List<SFT_Segment>();
             List<DSP_Segment> displayData__list = new List<DSP_Segment>();
         

@@ -79,7 +79,7 @@ namespace HL7.Messages
             int cnt = 1;
             // Every segment string must have at least three characters, or Substring throws; an
             // empty string from splitting would do that.
-            string segmentName = segments[cnt].Substring(0, 3);
+            string segmentName = cnt < segments.Length ? segments[cnt].Substring(0, 3) : "";
 
             List<SFT_Segment> software = new List<SFT_Segment>();
             List<NK1_Segment> nextOfKinAssociatedParties = new List<NK1_Segment>();

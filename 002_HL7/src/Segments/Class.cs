@@ -739,7 +739,7 @@ namespace HL7.Messages
             // is any number of SFT segments, then at most one UAC, then one run of device-data
             // segments. Anything after that run is not read.
             var index = 1;
-            var str0 = segments[index].Substring(0, 3);
+            var str0 = index < segments.Length ? segments[index].Substring(0, 3) : "";
             var list = new List<SFT_Segment>();
             while (str0 == "SFT")
             {
