@@ -81,9 +81,8 @@ namespace HL7.Messages
         }
         public ADT_A37_Message(string message)
         {
-            // Splitting on both CR and LF turns a CR LF pair into an empty entry between them. The
-            // parser then calls Substring(0, 3) on that empty entry, so only single-character line
-            // endings parse.
+            // Splitting on both CR and LF turns a CR LF pair into an empty entry between them, which
+            // MessageParser drops, so either line ending parses.
             MessageParser(message.Split(new char[2] { '\r', '\n' }));
         }
         public ADT_A37_Message(string[] message)
@@ -97,7 +96,8 @@ namespace HL7.Messages
             // and nothing is read.
             int segCount = 1;
             // Every entry must be at least three characters long, or Substring throws. A blank
-            // entry from splitting a CR LF pair (see the string constructor) makes this fail.
+            // entry from splitting a CR LF pair (see the string constructor) is dropped by
+            // MessageParser first.
             string segType = segCount < segments.Length ? segments[segCount].Substring(0, 3) : "";
             List<SFT_Segment> softwareSegmentCol = new List<SFT_Segment>();
             List<DB1_Segment> disabilityInformationCol = new List<DB1_Segment>();

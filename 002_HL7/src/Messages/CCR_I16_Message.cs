@@ -127,8 +127,8 @@ namespace HL7.Messages
             // Parsing starts at index 1, so the first segment is skipped here; with only one entry
             // nothing is read. Every segment read below must be at least three
             // characters long, because its tag is taken with Substring(0, 3). A blank entry, such
-            // as one left between '\r' and '\n' by the string constructor's split, does not meet
-            // this.
+            // as one left between '\r' and '\n' by the string constructor's split, is dropped by
+            // MessageParser first.
             int pos = 1;
             string stag = pos < segments.Length ? segments[pos].Substring(0, 3) : "";
             var retsegso = new List<SFT_Segment>();

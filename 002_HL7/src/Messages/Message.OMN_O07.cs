@@ -46,7 +46,7 @@ namespace HL7.Messages
         {
 			int i = 1;
  			// Segments under three characters throw here. Splitting on both CR and LF creates
- 			// empty entries when the input uses CRLF.
+ 			// empty entries for CRLF input, but MessageParser drops them first.
  			string seg = i < segments.Length ? segments[i].Substring(0, 3) : "";
  			List<SFT_Segment> Isoftware = new List<SFT_Segment>();
  			List<NTE_Segment> InotesAndCommentsForHeader = new List<NTE_Segment>();

@@ -46,8 +46,8 @@ namespace HL7.Messages
         {
 			int i = 1;
  			// Substring(0, 3) throws on any segment shorter than three characters. Splitting on
- 			// both CR and LF leaves an empty string between each CRLF pair, so such text can fail
- 			// here.
+ 			// both CR and LF leaves an empty string between each CRLF pair, which MessageParser
+ 			// drops first.
  			string seg = i < segments.Length ? segments[i].Substring(0, 3) : "";
  			List<SFT_Segment> Isoftware = new List<SFT_Segment>();
  			List<NTE_Segment> InotesAndCommentsForHeader = new List<NTE_Segment>();

@@ -100,7 +100,7 @@ namespace HL7.Messages
             int i = 1; // Skip the first one (MSH_Segment).
             // This throws when the second entry is shorter
             // than three characters; a CR LF split in the string constructor leaves empty entries
-            // that can reach this line.
+            // that MessageParser drops before this line.
             string segmentType = i < segments.Length ? segments[i].Substring(0,3) : "";
             List<SFT_Segment> login_Item = new List<SFT_Segment>();
             List<NTE_Segment> notesAndComments_Item3 = new List<NTE_Segment>();

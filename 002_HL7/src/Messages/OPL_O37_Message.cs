@@ -81,8 +81,8 @@ namespace HL7.Messages
             // Index 0 is the header segment, parsed by the base class, so reading starts at 1. A
             // message made of only a header reads nothing.
             int _i = 1;
-            // Every segment must be at least three characters long. An empty element makes
-            // Substring throw.
+            // Every segment must be at least three characters long. MessageParser drops empty
+            // elements before Substring runs.
             string _seg = _i < segments.Length ? segments[_i].Substring(0, 3) : "";
             List<SFT_Segment> _software = new List<SFT_Segment>();
             List<NTE_Segment> _notes = new List<NTE_Segment>();

@@ -37,8 +37,8 @@ namespace HL7.Messages
         public OPR_O38_Message(string message)
             : base()
         {
-            // Splitting on both CR and LF accepts either line ending. Every line must hold at
-            // least three characters, because the segment name is read with Substring(0, 3).
+            // Splitting on both CR and LF accepts either line ending. Every non-empty line must hold
+            // at least three characters, because the segment name is read with Substring(0, 3).
             MessageParser(message.Split(new char[] { '\x0D', '\x0A'}));
         }
 

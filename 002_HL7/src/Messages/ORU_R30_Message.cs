@@ -36,7 +36,7 @@ namespace HL7.Messages
 
         /// <summary>
         /// Splits on both CR and LF, so a CRLF-terminated message yields empty strings between
-        /// segments; an empty entry reaching Substring(0, 3) would throw.
+        /// segments, which MessageParser drops before Substring(0, 3) in Parser.
         /// </summary>
         public ORU_R30_Message(string message)
         {

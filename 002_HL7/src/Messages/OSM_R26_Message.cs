@@ -27,7 +27,7 @@ namespace HL7.Messages
         {
             int i = 1;
             // Index 0 is assumed to be MSH. Every later element must have at least three
-            // characters, so empty lines from CRLF splitting throw here.
+            // characters; MessageParser first drops empty lines from CRLF splitting.
             string next = i < segments.Length ? segments[i].Substring(0, 3) : "";
 
             // SFT - Software

@@ -38,8 +38,8 @@ namespace HL7.Messages
         {
             int i = 1;
             // Parsing starts after MSH at index 1, and each segment needs at least three
-            // characters for its tag. Empty elements from CRLF splitting make this
-            // throw.
+            // characters for its tag. Empty elements from CRLF splitting are dropped by
+            // MessageParser first.
             string next = i < segments.Length ? segments[i].Substring(0, 3) : "";
 
             // SFT - Software

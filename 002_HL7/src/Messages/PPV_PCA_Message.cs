@@ -41,8 +41,8 @@ namespace HL7.Messages
 		{
 			int messageCursor = 1; //Cursor to track what segment we're looking at
 			// Parsing starts at index 1 because index 0 is taken to be the MSH header.
-			// Substring(0,3) throws on any line shorter than three characters, including the empty
-			// strings that a CR LF split leaves behind.
+			// Substring(0,3) throws on any line shorter than three characters. MessageParser first
+			// drops the empty strings that a CR LF split leaves behind.
 			string currentSegment = messageCursor < segments.Length ? segments[messageCursor].Substring(0,3) : "";
 
             List<SFT_Segment> software = new List<SFT_Segment>();

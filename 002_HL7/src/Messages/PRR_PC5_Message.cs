@@ -51,8 +51,8 @@ namespace HL7.Messages
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
             int i = 1;
-            // Substring(0, 3) throws on any line shorter than three characters, including the
-            // empty entries that splitting a CR LF pair produces.
+            // Substring(0, 3) throws on any line shorter than three characters. MessageParser
+            // first drops the empty entries that splitting a CR LF pair produces.
             string segmentHeader = i < segments.Length ? segments[i].Substring(0, 3) : "";
 
 			List<SFT_Segment> _softwareList = new List<SFT_Segment>();

@@ -77,8 +77,7 @@ namespace HL7.Messages
         public PTR_PCF_Message(string message)
         {
             // Splitting on both CR and LF means a CRLF line ending yields an empty entry between
-            // segments; an empty entry makes Substring(0, 3) in Parser throw, so input with CRLF
-            // endings fails here.
+            // segments, which MessageParser drops before the Substring(0, 3) in Parser.
             MessageParser(message.Split(new char[] { '\r', '\n' }));
         }
 

@@ -69,8 +69,8 @@ namespace HL7.Messages
         
         /// <summary>
         /// Reading starts at index 1, because index 0 is not read here. Every segment that is
-        /// examined must be at least 3 characters long, or Substring throws. That includes the
-        /// empty entries left by splitting "\r\n".
+        /// examined must be at least 3 characters long, or Substring throws. MessageParser drops
+        /// the empty entries left by splitting "\r\n" before this method runs.
         /// </summary>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {

@@ -62,8 +62,7 @@ namespace HL7.Messages
             : base()
         {
             // Splitting on both CR and LF turns a CRLF pair into an empty entry between them. That
-            // empty string reaches the parser and throws in Substring(0, 3) when it is read as a
-            // segment.
+            // empty string is dropped by MessageParser before the parser's Substring(0, 3).
             MessageParser(message.Split(new char[2] { '\r', '\n' }));
         }
 

@@ -117,8 +117,8 @@ namespace HL7.Messages
         /// <param name="message">A pipe delimited HL7 formated message.</param>
         public RSP_E03_Message(string message)	
 	    {
-            // A "\r\n" pair splits into an empty entry; entries must still be at least three
-            // characters long when they reach Parser.
+            // A "\r\n" pair splits into an empty entry, which MessageParser drops; other entries
+            // must still be at least three characters long when they reach Parser.
             this.MessageParser(message.Split(new char[] { '\r', '\n' }));
 	    }
 

@@ -78,7 +78,7 @@ namespace HL7.Messages
             // MessageParser.
             int cnt = 1;
             // Every segment string must have at least three characters, or Substring throws; an
-            // empty string from splitting would do that.
+            // empty string from splitting is dropped by MessageParser first.
             string segmentName = cnt < segments.Length ? segments[cnt].Substring(0, 3) : "";
 
             List<SFT_Segment> software = new List<SFT_Segment>();
