@@ -61,4 +61,27 @@ public class HL7Tests
         Assert.Equal("987654321", pid.patientIdentifierList[1].idNumber.ToString());
         Assert.Equal("SS", pid.patientIdentifierList[1].identifierTypeCode.ToString());
     }
+
+    [Fact]
+    public void KeepsSubcomponentsRepetitionsAndAnAbsentSetIdInTheirPlace()
+    {
+        string text = AdtA01.Replace("HOSP^MR~", "HOSP&1.2.3&ISO^MR~").Replace("PV1|1|", "PV1||")
+            .Replace("1234^SMITH^JANE", "1234^SMITH^JANE~5678^JONES^AMY");
+        var msg = (ADT_A01_Message)HL7Lib.HL7MessageParse(text);
+
+        var mrn = msg.patientIdentification.patientIdentifierList[0];
+        Assert.Equal("MR", mrn.identifierTypeCode.ToString());
+        Assert.Equal("1.2.3", mrn.assigningAuthority.universalId.ToString());
+        Assert.Equal(2, msg.patientVisit.attendingDoctor.Length);
+        Assert.Equal("JONES", msg.patientVisit.attendingDoctor[1].familyName.ToString());
+        Assert.Equal(text, msg.ToString());
+    }
+
+    [Fact]
+    public void ParsesAHeaderOnlyMessage()
+    {
+        string header = "MSH|^~\\&|SENDAPP|SENDFAC|RECVAPP|RECVFAC|20240101120000||TCU^U10^TCU_U10|MSG00002|P|2.5";
+
+        Assert.Equal(header, HL7Lib.HL7MessageParse(header + "\r").ToString());
+    }
 }
