@@ -196,10 +196,9 @@ namespace HL7.Segments
             List<HL7.DataTypes.EI_DataType> relatedFillerNumberTempList = new List<HL7.DataTypes.EI_DataType>();
             List<HL7.DataTypes.EI_DataType> relatedPlacerGroupNumberTempList = new List<HL7.DataTypes.EI_DataType>();
             string[] part = RemoveSegHeadAndSplit(str, fieldSeperator);
-            // Each of the three list-valued fields receives at most one element here. The whole
-            // field text is handed to a single EI_DataType, so any repetition separators are left
-            // for that type to handle.
-            for (int i = 0; i < part.Length; i++) { if (part[i] != "") { switch (i) { case 0: setIdTq2 = new HL7.DataTypes.SI_DataType(part[i], encodingChars, false); break; case 1: sequenceResultsFlag = new HL7.DataTypes.ID_DataType(part[i], encodingChars, false); break; case 2: relatedPlacerNumberTempList.Add(new HL7.DataTypes.EI_DataType(part[i], encodingChars, false)); break; case 3: relatedFillerNumberTempList.Add(new HL7.DataTypes.EI_DataType(part[i], encodingChars, false)); break; case 4: relatedPlacerGroupNumberTempList.Add(new HL7.DataTypes.EI_DataType(part[i], encodingChars, false)); break; case 5: sequenceConditionCode = new HL7.DataTypes.ID_DataType(part[i], encodingChars, false); break; case 6: cyclicEntryExitIndicator = new HL7.DataTypes.ID_DataType(part[i], encodingChars, false); break; case 7: sequenceConditionTimeInterval = new HL7.DataTypes.CQ_DataType(part[i], encodingChars, false); break; case 8: cyclicGroupMaximumNumberOfRepeats = new HL7.DataTypes.NM_DataType(part[i], encodingChars, false); break; case 9: specialServiceRequestRelationship = new HL7.DataTypes.ID_DataType(part[i], encodingChars, false); break; } } }
+            // Each of the three list-valued fields receives one element per repetition: the field
+            // text is split on encodingChars[1], the separator the writer joins them with.
+            for (int i = 0; i < part.Length; i++) { if (part[i] != "") { switch (i) { case 0: setIdTq2 = new HL7.DataTypes.SI_DataType(part[i], encodingChars, false); break; case 1: sequenceResultsFlag = new HL7.DataTypes.ID_DataType(part[i], encodingChars, false); break; case 2: foreach (string rep in part[i].Split(encodingChars[1])) relatedPlacerNumberTempList.Add(new HL7.DataTypes.EI_DataType(rep, encodingChars, false)); break; case 3: foreach (string rep in part[i].Split(encodingChars[1])) relatedFillerNumberTempList.Add(new HL7.DataTypes.EI_DataType(rep, encodingChars, false)); break; case 4: foreach (string rep in part[i].Split(encodingChars[1])) relatedPlacerGroupNumberTempList.Add(new HL7.DataTypes.EI_DataType(rep, encodingChars, false)); break; case 5: sequenceConditionCode = new HL7.DataTypes.ID_DataType(part[i], encodingChars, false); break; case 6: cyclicEntryExitIndicator = new HL7.DataTypes.ID_DataType(part[i], encodingChars, false); break; case 7: sequenceConditionTimeInterval = new HL7.DataTypes.CQ_DataType(part[i], encodingChars, false); break; case 8: cyclicGroupMaximumNumberOfRepeats = new HL7.DataTypes.NM_DataType(part[i], encodingChars, false); break; case 9: specialServiceRequestRelationship = new HL7.DataTypes.ID_DataType(part[i], encodingChars, false); break; } } }
             relatedPlacerNumber = relatedPlacerNumberTempList.ToArray();
             relatedFillerNumber = relatedFillerNumberTempList.ToArray();
             relatedPlacerGroupNumber = relatedPlacerGroupNumberTempList.ToArray();
@@ -217,8 +216,9 @@ namespace HL7.Segments
             char cs = fieldSeperator;
             sb.Append("TQ2" + cs);
 
-            // The first field gets no leading separator because the header already ends with one.
-            if (setIdTq2 != null) { tsb.Append(setIdTq2.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); } else { tsb.Append(cs); }
+            // The first field gets no leading separator because the header already ends with one,
+            // and adds none when it is null.
+            if (setIdTq2 != null) { tsb.Append(setIdTq2.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); }
             if (sequenceResultsFlag != null) { tsb.Append(cs); tsb.Append(sequenceResultsFlag.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); } else { tsb.Append(cs); }
             // Repetitions are joined with encodingChars[1]. For two identifiers A and B, the field
             // becomes "A~B" with the default delimiters. An empty array is handled like null: it
@@ -275,7 +275,7 @@ namespace HL7.Segments
             char cs = fieldSeperator;
             sb.Append("SLT" + cs);
 
-            if (deviceNumber != null) { tsb.Append(deviceNumber.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); } else { tsb.Append(cs); }
+            if (deviceNumber != null) { tsb.Append(deviceNumber.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); }
             if (deviceName != null) { tsb.Append(cs); tsb.Append(deviceName.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); } else { tsb.Append(cs); }
             if (lotNumber != null) { tsb.Append(cs); tsb.Append(lotNumber.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); } else { tsb.Append(cs); }
             if (itemIdentifier != null) { tsb.Append(cs); tsb.Append(itemIdentifier.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); } else { tsb.Append(cs); }
@@ -323,11 +323,11 @@ namespace HL7.Segments
             char cs = fieldSeperator;
             sb.Append("SFT" + cs);
 
-            // In this segment, the first four fields flush their separator into sb immediately
-            // even when null. That means at least four separators always follow "SFT", even when
-            // every field is null. Only the last two fields defer their separators, so they are
+            // In this segment, fields two to four flush their separator into sb immediately even
+            // when null; the first adds none, as the header already ends with one. That means at
+            // least four separators always follow "SFT", even when every field is null. Only the last two fields defer their separators, so they are
             // dropped when nothing non-null follows them.
-            if (softwareVendorOrganization != null) { tsb.Append(softwareVendorOrganization.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); } else { tsb.Append(cs); sb.Append(tsb); tsb = new StringBuilder(); }
+            if (softwareVendorOrganization != null) { tsb.Append(softwareVendorOrganization.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); }
             if (softwareCertifiedVersionOrReleaseNumber != null) { tsb.Append(cs); tsb.Append(softwareCertifiedVersionOrReleaseNumber.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); } else { tsb.Append(cs); sb.Append(tsb); tsb = new StringBuilder(); }
             if (softwareProductName != null) { tsb.Append(cs); tsb.Append(softwareProductName.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); } else { tsb.Append(cs); sb.Append(tsb); tsb = new StringBuilder(); }
             if (softwareBinaryId != null) { tsb.Append(cs); tsb.Append(softwareBinaryId.ToString(encodingChars, false)); sb.Append(tsb); tsb = new StringBuilder(); } else { tsb.Append(cs); sb.Append(tsb); tsb = new StringBuilder(); }
