@@ -35,9 +35,10 @@ namespace HL7Parsers
             var doc = hl7.Get("AIP", 3);
 
             string[] parts = doc.Split('^');
+            if (parts.Length < 4) Array.Resize(ref parts, 4);
 
-            // Drops the first component and appends an empty one; needs at least four components
-            // or the indexing throws.
+            // Drops the first component and appends an empty one; missing components count
+            // as empty.
             return string.Join("^", parts[1], parts[2], parts[3], "");
         }
 
