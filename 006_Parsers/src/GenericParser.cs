@@ -45,13 +45,13 @@ namespace Parsers
 
         /// <summary>
         /// Each appointment runs in its own try block, so one bad record is logged and the rest
-        /// still go through on the shared context.
+        /// still go through on a fresh context of their own.
         /// </summary>
         private void UpdateAllVisits(Visit[] appts)
         {
-            using (EMREntities context = new EMREntities())
+            foreach (var appt in appts)
             {
-                foreach (var appt in appts)
+                using (EMREntities context = new EMREntities())
                 {
                     try
                     {
@@ -328,12 +328,15 @@ namespace Parsers
                     string ampm = m.Groups["AMPM"].Value;
 
                     // Falls back to the report-wide date; if the DOS group fails to parse,
-                    // TryParse sets dos to DateTime.MinValue instead of keeping the fallback.
+                    // the fallback is kept.
                     DateTime dos = _dos;
 
                     if (!string.IsNullOrEmpty(m.Groups["DOS"].Value))
                     {
-                        DateTime.TryParse(m.Groups["DOS"].Value, out dos);
+                        if (!DateTime.TryParse(m.Groups["DOS"].Value, out dos))
+                        {
+                            dos = _dos;
+                        }
                     }
 
                     // Converts a 12-hour time to 24-hour: 12 AM gives 0, 12 PM stays 12, 3 PM
@@ -355,7 +358,7 @@ namespace Parsers
                     if (!string.IsNullOrEmpty(ScheduleSurgeonRegex))
                     {
                         // Scans surgeon headers from last to first and takes the nearest one that
-                        // starts before this segment, so each appointment gets the surgeon heading
+                        // starts before this appointment, so each appointment gets the surgeon heading
                         // its block.
                         for (int i = _surgeonMatches.Count - 1; i >= 0; i--)
                         {
@@ -365,6 +368,7 @@ namespace Parsers
                             // the segment text; then no header is before it and the surgeon stays
                             // empty.
                             int ii = _originalText.IndexOf(text);
+                            if (ii >= 0) ii += m.Index;
                             if (sm.Captures[0].Index < ii)
                             {
                                 appt.SurgeonLastName = Trim(sm.Groups["SurgeonLastName"].Value.Replace("\r", "").Replace("\n", ""));
