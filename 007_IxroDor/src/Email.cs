@@ -22,11 +22,11 @@ namespace IxroDor
                     msg.To.Add(s);
                 }
             }
-            msg.From = new MailAddress("admin@sender.example");
+            msg.From = new MailAddress(from);
             msg.SubjectEncoding = Encoding.UTF8;
             msg.BodyEncoding = Encoding.UTF8;
 
-            msg.Subject = "Secure Email";
+            msg.Subject = subject;
             msg.Body = body;
             msg.IsBodyHtml = false;
             // An empty or null server name falls back to the local machine.
@@ -36,6 +36,10 @@ namespace IxroDor
             }
             SmtpClient client = new SmtpClient(smtpServer);
             client.DeliveryMethod = SmtpDeliveryMethod.Network;
+            if (!string.IsNullOrEmpty(smtpServerLogin))
+            {
+                client.Credentials = new System.Net.NetworkCredential(smtpServerLogin, smtpServerPassword);
+            }
 
             // Send failures throw out of this method, so true is returned only after a send that
             // did not throw.
