@@ -214,8 +214,9 @@ namespace IxroDor
 
                     var resultList = new Dictionary<int, Pt_LabResult>();
 
-                    // Runs at least once per OBR, so an OBR with no OBX of its own still takes the
-                    // next OBX. If no OBX exists at all, OBX-1 of index 0 is read.
+                    // Runs at least once per OBR while OBX segments remain, so an OBR with no OBX of
+                    // its own still takes the next OBX. Once all OBX are consumed, none is read.
+                    if (obxIndex < obxCount)
                     do
                     {
                         // OBX-1 (set ID) must parse as an integer, or the whole message fails. An
