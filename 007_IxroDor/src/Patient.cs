@@ -136,9 +136,9 @@ namespace IxroDor
                 // database default, and Visits and NextOfKins join on it.
                 pat.PatientGUID = Guid.NewGuid();
                 // Sex is the one lookup with no fallback. First throws when no SexCodes row has
-                // StatusID above zero, because SexID is NOT NULL. It is assigned as an entity, not
-                // an ID, so later reads of SexCode.ForeignCode work without a data context.
-                pat.SexCode = sexCodes.First();
+                // StatusID above zero, because SexID is NOT NULL. It is assigned as an ID, since an
+                // entity from this context cannot be added through another data context.
+                pat.SexID = sexCodes.First().SexID;
                 // DateOfBirth is a NOT NULL SQL datetime column, and DateTime.MinValue lies
                 // outside that type's range, so a fixed date is set here.
                 pat.DateOfBirth = new DateTime(1950, 01, 01);
@@ -178,12 +178,12 @@ namespace IxroDor
                 (
                     patient => patient.FirstName == pt.FirstName
                         && patient.LastName == pt.LastName
-                        && patient.MiddleName == pt.MiddleName
+                        && object.Equals(patient.MiddleName, pt.MiddleName)
                         && patient.DateOfBirth == pt.DateOfBirth
-                        && (patient.PrimaryPhone == pt.PrimaryPhone
-                            || patient.ZIP == pt.ZIP
-                            || patient.Email == pt.Email
-                            || patient.SSN == pt.SSN)
+                        && (object.Equals(patient.PrimaryPhone, pt.PrimaryPhone)
+                            || object.Equals(patient.ZIP, pt.ZIP)
+                            || object.Equals(patient.Email, pt.Email)
+                            || object.Equals(patient.SSN, pt.SSN))
                 );
             // Count and First are two separate queries against the same filter.
             return (patients.Count() != 1) ? null : patients.First();
@@ -236,12 +236,12 @@ namespace IxroDor
 
         public string getLoalPhone(string phone)
         {
-            // Strings of 10 characters or fewer give an empty local part.
-            if (phone.Length > 10)
+            // Strings of 12 characters or fewer give an empty local part.
+            if (phone.Length > 12)
             {
-                // For "(123)456-7890" this joins "456" and "7890" into "4567890". Any input of 11
-                // or 12 characters passes the length check but cannot supply Substring(9, 4) and
-                // throws.
+                // For "(123)456-7890" this joins "456" and "7890" into "4567890". Only inputs of
+                // 13 characters or more pass the length check, so Substring(9, 4) always has
+                // enough characters.
                 return phone.Substring(5, 3) + phone.Substring(9, 4);
             }
             return "";
