@@ -69,7 +69,8 @@ namespace HL7.Segments
 
         /// <summary>
         /// fields[0] is taken as the first value after the segment name, so index 0 maps to QPD-1.
-        /// Empty fields are skipped and leave the property null. Indexes past 2 are ignored.
+        /// Empty fields are skipped and leave the property null. Index 2 and every later index
+        /// are kept together, joined by the field separator, as the user parameters.
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars) 
         {
@@ -81,7 +82,11 @@ namespace HL7.Segments
                 {
                     if (i == 0) messageQueryName = new CWE_DataType(fields[i], encodingChars);
                     else if (i == 1) queryTag = new ST_DataType(fields[i], encodingChars);
-                    else if (i == 2) userParametersInSuccessiveFields = fields[i];
+                    else if (i >= 2)
+                    {
+                        userParametersInSuccessiveFields = string.Join(fieldSeperator.ToString(), fields, 2, fields.Length - 2);
+                        break;
+                    }
                 }
             }
         }
