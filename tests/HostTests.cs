@@ -221,7 +221,7 @@ public class HostTests : IClassFixture<HostTests.Stop>
     public void NebhReadsTheMrRepetitionAndKMrns()
     {
         int port = Parser("NEBHHL7Parser");
-        string n = Id(), n2 = Id(), n3 = Id();
+        string n = Id(), n2 = Id(), n3 = Id(), n4 = Id();
         Send(port, Msg("ADT^A08", Pid(3, "555^^^999^PI^~" + n + "^^^703^MR^")));
         Assert.Equal("DOE", Patient(n).LastName);
 
@@ -232,6 +232,10 @@ public class HostTests : IClassFixture<HostTests.Stop>
 
         Send(port, Msg("ORU^R01", Pid(3, "K00" + n3)));
         Assert.Equal("DOE", Patient(n3).LastName);
+
+        // An AIP-3 without a suffix component still schedules the appointment.
+        Send(port, Msg("SIU^S12", Seg("SCH", 2, "AP" + n4), Pid(2, n4), Seg("AIS", 4, "20240318 07:30:00"), Seg("AIP", 3, "9^SMITH^JOHN")));
+        Assert.Equal("SMITHJOHN", Surgeon(Visit(n4).AttendingNPI));
     }
 
     [Fact]
@@ -287,6 +291,24 @@ public class HostTests : IClassFixture<HostTests.Stop>
         }
     }
 
+    [Fact]
+    public void GenericParserWithoutSegmentsTakesTheSurgeonAboveAndTheReportDate()
+    {
+        int port = Host("Parser", "Parsers.GenericParser, Parsers",
+            "ScheduleDateRegex", @"SCHEDULE FOR (?<MM>\d\d)/(?<DD>\d\d)/(?<YY>\d{4})",
+            "ScheduleSurgeonRegex", @"Surgeon: (?<SurgeonLastName>\w+), (?<SurgeonFirstName>\w+) (?<SurgeonMiddleName>\w+)",
+            "ScheduleRegex", @"(?<DOS>\S+) (?<HH>\d\d):(?<MM>\d\d) (?<AMPM>[AP]M) +(?<MRN>\d+) +(?<LastName>\w+), (?<FirstName>\w+) +(?<DOB>[\d/]+) (?<Gender>[MF]) +(?<Procedure>.+?) +Dx: (?<Diagnosis>.+?) +Room: (?<Location>[^\r\n]+)");
+        string first = Id(), mrn = Id();
+        Send(port, "SURGERY SCHEDULE FOR 03/18/2024\r\n" +
+            "Surgeon: SMITH, JOHN Q\r\n" +
+            "03/19/2024 07:30 AM " + first + "  DOE, ANN  05/06/1980 F  Knee arthroscopy  Dx: Meniscus tear  Room: OR 1\r\n" +
+            "Surgeon: JONES, AMY B\r\n" +
+            "31/31/2024 01:15 PM " + mrn + "  ROE, BOB  01/02/1970 M  Hip replacement  Dx: Arthritis  Room: OR 2\r\n");   // no such date: the report's
+
+        Assert.Equal(At(19, 7, 30) + " SMITHJOHNQ", Visit(first).Started + " " + Surgeon(Visit(first).AttendingNPI));
+        Assert.Equal(At(18, 13, 15) + " JONESAMYB", Visit(mrn).Started + " " + Surgeon(Visit(mrn).AttendingNPI));
+    }
+
     static int Importer() => Host("TranslationDocument", Path.Combine(Services.Root, "tests/Translation.xml"));
 
     [Fact]
@@ -327,7 +349,8 @@ public class HostTests : IClassFixture<HostTests.Stop>
         Send(Importer(), Msg("ORU^R01", Pid(3, mrn, 18, "A" + mrn),
             Seg("OBR", 1, "1", 3, "ORD" + mrn, 4, "CBC^CBC^Complete blood count", 7, "202403150800"),
             Seg("OBX", 1, "1", 2, "NM", 3, "WBC^WBC^White cells", 5, "7.5", 6, "10*3/uL", 7, "4-11", 8, "N", 14, "202403150900"),
-            Seg("OBX", 1, "2", 2, "NM", 3, "HGB^HGB^Hemoglobin", 5, "13.2", 6, "g/dL", 7, "12-16", 8, "N")));
+            Seg("OBX", 1, "2", 2, "NM", 3, "HGB^HGB^Hemoglobin", 5, "13.2", 6, "g/dL", 7, "12-16", 8, "N"),
+            Seg("OBR", 1, "2", 3, "PND" + mrn, 4, "BMP^BMP^Basic metabolic panel")));   // no results yet
 
         using (var db = new IxroDor.PlexusInterfaceDBDataContext())
         {
@@ -337,6 +360,8 @@ public class HostTests : IClassFixture<HostTests.Stop>
             var results = db.Pt_LabResults.Where(x => x.Pt_LabOrderGUID == order.Pt_LabOrderGUID).OrderBy(x => x.SortOrder).ToList();
             Assert.Equal("WBC 7.5 10*3/uL 4-11 N|HGB 13.2 g/dL 12-16 N", string.Join("|", results.Select(r => string.Join(" ", r.Code, r.ResultValue, r.Unit, r.ReferenceRange, r.AbnormalFlag))));
             Assert.Equal(At(15, 9), results[0].ResultDateTime);
+            var pending = db.Pt_LabOrders.Single(x => x.ForeignOrderID == "PND" + mrn);
+            Assert.False(db.Pt_LabResults.Any(x => x.Pt_LabOrderGUID == pending.Pt_LabOrderGUID));
         }
     }
 }

@@ -41,23 +41,19 @@ namespace IxroDor.Tests
             return doc;
         }
 
-        /// <summary>
-        /// A NewPatient saved. Its SexCode comes from NewPatient's own, disposed context, which
-        /// LINQ to SQL will not attach to another, so the same code row is taken from this one.
-        /// </summary>
-        static Patient SavedPatient()
+        /// <summary>A NewPatient saved through another data context.</summary>
+        static Patient SavedPatient(string middleName = "B")
         {
             Patient p = Patient.NewPatient();
             p.MRN = Guid.NewGuid().ToString("N").Substring(0, 12);
             p.LastName = "L" + p.MRN;
             p.FirstName = "ANNA";
-            p.MiddleName = "B";
+            p.MiddleName = middleName;
             p.DateOfBirth = new DateTime(1980, 5, 6);
             p.ZIP = "62701";
             p.PrimaryPhone = "555-123-4567";
             using (var db = new PlexusInterfaceDBDataContext())
             {
-                p.SexCode = db.SexCodes.Single(s => s.SexID == p.SexID);
                 db.Patients.InsertOnSubmit(p);
                 db.SubmitChanges();
             }
@@ -119,6 +115,10 @@ namespace IxroDor.Tests
 
             var candidate = new Patient { LastName = p.LastName, FirstName = "ANNA", MiddleName = "B", DateOfBirth = p.DateOfBirth, ZIP = "62701" };
             Assert.Equal(p.PatientGUID, candidate.FindMatch(candidate).PatientGUID);
+
+            Patient q = SavedPatient(null);   // no middle name
+            candidate = new Patient { LastName = q.LastName, FirstName = "ANNA", DateOfBirth = q.DateOfBirth, ZIP = "62701" };
+            Assert.Equal(q.PatientGUID, candidate.FindMatch(candidate).PatientGUID);
         }
 
         [Fact]
@@ -153,6 +153,8 @@ namespace IxroDor.Tests
             string base64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(body));   // the body goes as UTF-8 in base64
             string mail = File.ReadAllText(Directory.GetFiles(SmtpStandIn.Folder, "*.eml").Single(f => File.ReadAllText(f).Contains(base64)));
             Assert.Contains("X-Envelope-To: <nurse@ward.example>\r\n", mail);
+            Assert.Contains("From: lab@site.example\r\n", mail);
+            Assert.Contains("Subject: Result\r\n", mail);
         }
 
         [Fact]
