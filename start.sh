@@ -8,7 +8,7 @@ dotnet build -v q -nologo PlexusChartServiceHost/PlexusChartServiceHost.csproj
 dotnet build -v q -nologo stubs/SqlServer/SqlServer.csproj
 mkdir -p bin/data/eventlog
 mono stubs/SqlServer/bin/Debug/net48/SqlServer.exe --port 14330 --data bin/data \
-  --db FendaVik=005_RaltaZo/EMR.sql --db PlexusInterface=007_IxroDor/PlexusInterface.sql --db ObteVia=004_ObteVia/ObteVia.sql &
+  --db FendaVik=RaltaZo/EMR.sql --db PlexusInterface=IxroDor/PlexusInterface.sql --db ObteVia=ObteVia/ObteVia.sql &
 sql=$!
 trap 'kill $sql' EXIT
 until (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null; do kill -0 $sql; sleep 0.2; done

@@ -5,7 +5,7 @@ using ObteVia;
 using Xunit;
 
 // ObteVia user accounts (job 13) through the SQL Server stand-in's ObteVia database, whose script
-// (004_ObteVia/ObteVia.sql) holds the application below: local passwords, locked after 3 failures.
+// (ObteVia/ObteVia.sql) holds the application below: local passwords, locked after 3 failures.
 public class ObteViaTests
 {
     static readonly Guid App = new Guid("6b1d3c2e-8f4a-4c59-9e7d-0a5b2f6c1d40");

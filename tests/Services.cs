@@ -59,9 +59,9 @@ public static class Services
             string data = Path.Combine(Path.GetTempPath(), "hl7service-tests-" + Guid.NewGuid().ToString("N"));
             sqlServer = Start(Path.Combine(Root, "stubs/SqlServer/bin/Debug/net48/SqlServer.exe"),
                 "--port " + SqlPort + " --data " + data +
-                " --db FendaVik=" + Path.Combine(Root, "005_RaltaZo/EMR.sql") +
-                " --db PlexusInterface=" + Path.Combine(Root, "007_IxroDor/PlexusInterface.sql") +
-                " --db ObteVia=" + Path.Combine(Root, "004_ObteVia/ObteVia.sql"), SqlPort);
+                " --db FendaVik=" + Path.Combine(Root, "RaltaZo/EMR.sql") +
+                " --db PlexusInterface=" + Path.Combine(Root, "IxroDor/PlexusInterface.sql") +
+                " --db ObteVia=" + Path.Combine(Root, "ObteVia/ObteVia.sql"), SqlPort);
         }
     }
 

@@ -1,5 +1,5 @@
 -- PlexusInterface: the interface database that IxroDor (HL7Importer, HL7ORUImporter, Patient, Visit)
--- writes through LINQ to SQL. Exactly the tables and columns that the mapping in 007_IxroDor/src
+-- writes through LINQ to SQL. Exactly the tables and columns that the mapping in IxroDor/src
 -- declares, types as in its DbType attributes. Plain T-SQL, one statement per semicolon.
 
 CREATE TABLE SexCodes (

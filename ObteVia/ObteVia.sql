@@ -1,4 +1,4 @@
--- ObteVia database: the tables and columns that ObteViaDBDataContext maps (004_ObteVia/src),
+-- ObteVia database: the tables and columns that ObteViaDBDataContext maps (ObteVia/src),
 -- plus the rows a fresh install needs for user creation and authentication.
 
 CREATE TABLE dbo.DirectoryServiceCodes (
