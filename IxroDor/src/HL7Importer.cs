@@ -129,7 +129,7 @@ namespace IxroDor
                     NationalityCode nationalityCode = null;
                     PatientClassCode patientClassCode = null;
                     AdmissionTypeCode admissionTypeCode = null;
-                    HospitalServiceCode hospitalClassCode = null;
+                    HospitalServiceCode hospitalServiceCode = null;
                     PatientTypeCode patientTypeCode = null;
 
                     // Patients are matched by MRN alone. An existing record is overwritten with
@@ -331,15 +331,15 @@ namespace IxroDor
                     }
 
                     string hospitalservicecodevalue = hl7Message.GetValue("PV1", 0, "Hospital Service");
-                    hospitalClassCode = context.HospitalServiceCodes.FirstOrDefault(o => o.ForeignCode == hospitalservicecodevalue);
-                    if (hospitalservicecodevalue != String.Empty && hospitalClassCode == null)                   
+                    hospitalServiceCode = context.HospitalServiceCodes.FirstOrDefault(o => o.ForeignCode == hospitalservicecodevalue);
+                    if (hospitalservicecodevalue != String.Empty && hospitalServiceCode == null)                   
                     {
                         LogValidationError(context, message, "HospitalServiceCode not found in database");
 
                     }
-                    if (hospitalClassCode != null)
+                    if (hospitalServiceCode != null)
                     {
-                        visit.HospitalServiceCode = hospitalClassCode;
+                        visit.HospitalServiceCode = hospitalServiceCode;
                     }
                     visit.TemporaryLocation = hl7Message.GetValue("PV1", 0, "Temporary Location",0);
                     string patienttypecodevalue = hl7Message.GetValue("PV1", 0, "Patient Type");
