@@ -220,22 +220,18 @@ namespace IxroDor
         public DateTime? GetDateTime(int segmentIndex, string segmentType, int index, int group)
         {
             string dateString = Get(segmentIndex, segmentType, index, group);
-            DateTime? result;
             DateTime dateTime;
             if (DateTime.TryParseExact(dateString, "yyyyMMddHHmmss", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out dateTime))
             {
-                result = dateTime;
-                return result;
+                return dateTime;
             }
             if (DateTime.TryParseExact(dateString, "yyyyMMddHHmm", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out dateTime))
             {
-                result = dateTime;
-                return result;
+                return dateTime;
             }
             if (DateTime.TryParseExact(dateString, "yyyyMMdd", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out dateTime))
             {
-                result = dateTime;
-                return result;
+                return dateTime;
             }
             return null;
         }
