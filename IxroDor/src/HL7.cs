@@ -518,9 +518,9 @@ namespace IxroDor
             {
                 if (targetSchema.DocumentElement.SelectSingleNode("Segment[@name='" + node.Attributes["name"].InnerText + "']") != null)
                 {
-                    foreach (XmlNode node2 in Populate(this.XMLDOM, node, targetSchema, targetSchema.DocumentElement.SelectSingleNode("Segment[@name=\"" + node.Attributes["name"].InnerText + "\"]")))
+                    foreach (XmlNode populatedNode in Populate(this.XMLDOM, node, targetSchema, targetSchema.DocumentElement.SelectSingleNode("Segment[@name=\"" + node.Attributes["name"].InnerText + "\"]")))
                     {
-                        docNodes.Add(node2);
+                        docNodes.Add(populatedNode);
                     }
                 }
             }
@@ -567,9 +567,9 @@ namespace IxroDor
             if (schemaNode.Attributes["include"] != null)
             {
                 string strSegment = schemaNode.Attributes["include"].InnerText;
-                foreach (XmlNode node2 in Populate(dataDOM, dataNode, schemaDOM, schemaDOM.DocumentElement.SelectSingleNode("Segment[@name=\"" + strSegment + "\"]")))
+                foreach (XmlNode includedNode in Populate(dataDOM, dataNode, schemaDOM, schemaDOM.DocumentElement.SelectSingleNode("Segment[@name=\"" + strSegment + "\"]")))
                 {
-                    importNodes.Add(node2);
+                    importNodes.Add(includedNode);
                 }
             }
             return importNodes;
