@@ -262,9 +262,9 @@ namespace IxroDor
                             result.Created = DateTime.Now;
                             result.StatusID = 1;
 
-                            var comms2 = hl7.GetComments(obxIndex, "OBX");
-                            if (comms2 != null)
-                                result.Note = string.Join(Environment.NewLine, comms2.ToArray());
+                            var resultComments = hl7.GetComments(obxIndex, "OBX");
+                            if (resultComments != null)
+                                result.Note = string.Join(Environment.NewLine, resultComments.ToArray());
 
                             
                             resultList[resultRank] = result;
