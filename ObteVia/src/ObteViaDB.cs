@@ -30,8 +30,8 @@ namespace ObteVia
 
         static byte[] SHA256(string str)
         {
-            var machash = new System.Security.Cryptography.SHA256Managed();
-            byte[] shaBytes = machash.ComputeHash(System.Text.Encoding.UTF8.GetBytes(str));
+            var hash = new System.Security.Cryptography.SHA256Managed();
+            byte[] shaBytes = hash.ComputeHash(System.Text.Encoding.UTF8.GetBytes(str));
             return shaBytes;
         }//SHA256
 
