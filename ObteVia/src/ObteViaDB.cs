@@ -31,8 +31,7 @@ namespace ObteVia
         static byte[] SHA256(string str)
         {
             var hash = new System.Security.Cryptography.SHA256Managed();
-            byte[] shaBytes = hash.ComputeHash(System.Text.Encoding.UTF8.GetBytes(str));
-            return shaBytes;
+            return hash.ComputeHash(System.Text.Encoding.UTF8.GetBytes(str));
         }//SHA256
 
         static byte[] AESEncrypt(byte[] input, string password)
