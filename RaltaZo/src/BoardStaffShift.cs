@@ -562,7 +562,7 @@ namespace RaltaZo
                 // If the reference returns to the value recorded as original, the record is
                 // removed, so A to B to A leaves no change. Otherwise the previous value is
                 // recorded.
-                if (ChangeTracker.OriginalValues.ContainsKey("Role") && ((object)ChangeTracker.OriginalValues["Role"] == (object)Role))
+                if (ChangeTracker.OriginalValues.ContainsKey("Role") && (ChangeTracker.OriginalValues["Role"] == (object)Role))
                 {
                     ChangeTracker.OriginalValues.Remove("Role");
                 }
@@ -609,7 +609,7 @@ namespace RaltaZo
             {
                 // Going back to the original Staff removes the recorded change. Any other
                 // reassignment records the previous value.
-                if (ChangeTracker.OriginalValues.ContainsKey("Staff") && ((object)ChangeTracker.OriginalValues["Staff"] == (object)Staff))
+                if (ChangeTracker.OriginalValues.ContainsKey("Staff") && (ChangeTracker.OriginalValues["Staff"] == (object)Staff))
                 {
                     ChangeTracker.OriginalValues.Remove("Staff");
                 }

@@ -367,7 +367,7 @@ namespace RaltaZo
                     // own later edits are recorded as well.
                     if (!item.ChangeTracker.ChangeTrackingEnabled)
                     {
-                        ((IObjectWithChangeTracker)item).StartTracking();
+                        item.StartTracking();
                     }
                     ChangeTracker.RecordAdditionToCollectionProperties("Entries", item);
                 }
@@ -411,7 +411,7 @@ namespace RaltaZo
                 {
                     if (!item.ChangeTracker.ChangeTrackingEnabled)
                     {
-                        ((IObjectWithChangeTracker)item).StartTracking();
+                        item.StartTracking();
                     }
                     ChangeTracker.RecordAdditionToCollectionProperties("EnumValues", item);
                 }
@@ -453,7 +453,7 @@ namespace RaltaZo
                 {
                     if (!item.ChangeTracker.ChangeTrackingEnabled)
                     {
-                        ((IObjectWithChangeTracker)item).StartTracking();
+                        item.StartTracking();
                     }
                     ChangeTracker.RecordAdditionToCollectionProperties("OrderProperties_EnumTypes", item);
                 }

@@ -367,7 +367,7 @@ namespace RaltaZo
                         // later changes are recorded too.
                         if (!item.ChangeTracker.ChangeTrackingEnabled)
                         {
-                            ((IObjectWithChangeTracker)item).StartTracking();
+                            item.StartTracking();
                         }
                         ChangeTracker.RecordAdditionToCollectionProperties("Facilities", item);
                     }
