@@ -2913,9 +2913,7 @@ namespace RaltaZo
         {
             using (var context = new EMREntities())
             {
-                var user = context.Users.Include("Users_Roles").Include("UserTLA").FirstOrDefault(o => o.UserName == userName);
-
-                return user;
+                return context.Users.Include("Users_Roles").Include("UserTLA").FirstOrDefault(o => o.UserName == userName);
             }
         }
 
@@ -2923,9 +2921,7 @@ namespace RaltaZo
         {
             using (var context = new EMREntities())
             {
-                var user = context.Users.Include("Users_Roles").Include("Users_Roles.Role").FirstOrDefault(o => o.UserID == userID);
-
-                return user;
+                return context.Users.Include("Users_Roles").Include("Users_Roles.Role").FirstOrDefault(o => o.UserID == userID);
             }
         }
 
