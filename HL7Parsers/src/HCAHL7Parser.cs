@@ -116,12 +116,12 @@ namespace HL7Parsers
                 // We don't have enough information to know if this was a surg therefore we default to SURG.
                 if (pv.EncounterTypeID == null)
                 {
-                    pv.EncounterTypeID = 1;
+                    pv.EncounterTypeID = (int)EncounterTypeID.Surgery;
                 }
             }
             else
             {
-                pv.EncounterTypeID = 2;
+                pv.EncounterTypeID = (int)EncounterTypeID.Procedure;
             }
             
             pv.Description = hl7.Get("PV1", 41);
@@ -132,17 +132,17 @@ namespace HL7Parsers
             // that time.
             if (hl7.MessageType == "ADT^A03" || hl7.MessageType == "ADT^A09")
             {
-                pv.StatusID = 2;
+                pv.StatusID = (int)VisitStatus.Closed;
                 pv.Ended = hl7.GetDateTime("PV1", 45);
             }
             else if (hl7.MessageType == "ADT^A13")
             {
-                pv.StatusID = 1;
+                pv.StatusID = (int)VisitStatus.Active;
                 pv.Ended = null;
             }
             else
             {
-                pv.StatusID = 1;
+                pv.StatusID = (int)VisitStatus.Active;
             }
         }
 
