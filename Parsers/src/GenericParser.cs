@@ -215,7 +215,7 @@ namespace Parsers
             pv.Started = appt.DOS;
             pv.LastModified = DateTime.Now;
             pv.ModifiedBy = "InterfaceService";
-            pv.StatusID = 1;
+            pv.StatusID = (int)PatientVisit.STATUS.Active;
             pv.Location = appt.Location;
             pv.Comment = appt.Procedure;
 
