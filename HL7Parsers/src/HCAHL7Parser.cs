@@ -14,14 +14,12 @@ namespace HL7Parsers
     {
         protected override string GetMRNFromHL7(PlexusHL7.HL7 hl7)
         {
-            string mrn = hl7.Get("PID", GetMRNField(), 0);
-            return mrn;
+            return hl7.Get("PID", GetMRNField(), 0);
         }
 
         protected override DateTime? GetStarted(HL7 hl7)
         {
-            DateTime? started = hl7.GetDateTime("SCH", 11, 0);
-            return started;
+            return hl7.GetDateTime("SCH", 11, 0);
         }
 
         /// <summary>

@@ -105,8 +105,7 @@ namespace HL7Parsers
             else //Default: return field PID-3,0
             {
                 // Only this branch trims the value.
-                var mrn = hl7.Get("PID", 3, 0).Trim();
-                return mrn;
+                return hl7.Get("PID", 3, 0).Trim();
             }
         }
 

@@ -12,8 +12,7 @@ namespace HL7Parsers
     {
         protected override string GetMRNFromHL7(HL7 hl7)
         {
-            string MRN = hl7.Get("PID", GetMRNField(), 0);
-            return MRN;
+            return hl7.Get("PID", GetMRNField(), 0);
         }
 
         protected override DateTime? GetStarted(HL7 hl7)
