@@ -367,9 +367,9 @@ namespace Parsers
                             // IndexOf returns -1 when newline removal or replacement has changed
                             // the segment text; then no header is before it and the surgeon stays
                             // empty.
-                            int ii = _originalText.IndexOf(text);
-                            if (ii >= 0) ii += m.Index;
-                            if (sm.Captures[0].Index < ii)
+                            int apptIndex = _originalText.IndexOf(text);
+                            if (apptIndex >= 0) apptIndex += m.Index;
+                            if (sm.Captures[0].Index < apptIndex)
                             {
                                 appt.SurgeonLastName = Trim(sm.Groups["SurgeonLastName"].Value.Replace("\r", "").Replace("\n", ""));
                                 appt.SurgeonFirstName = Trim(sm.Groups["SurgeonFirstName"].Value.Replace("\r", "").Replace("\n", ""));
