@@ -17,24 +17,24 @@ namespace HL7.Structures
     
     public class OML_O21_PATIENT_INSURANCE_Structure : Structure
     {
-        private global::HL7.Segments.IN1_Segment ffm;
-        private global::HL7.Segments.IN2_Segment ffn;
-        private global::HL7.Segments.IN3_Segment ffo;
+        private global::HL7.Segments.IN1_Segment _insurance;
+        private global::HL7.Segments.IN2_Segment _insuranceAdditionalInformation;
+        private global::HL7.Segments.IN3_Segment _insuranceAdditionalInformationCertification;
 
         /// <summary>
         /// IN1
         /// </summary>
-        public global::HL7.Segments.IN1_Segment insurance { get { return ffm; } set { ffm = value; } }
+        public global::HL7.Segments.IN1_Segment insurance { get { return _insurance; } set { _insurance = value; } }
 
         /// <summary>
         /// IN2
         /// </summary>
-        public global::HL7.Segments.IN2_Segment insuranceAdditionalInformation { get { return ffn; } set { ffn = value; } }
+        public global::HL7.Segments.IN2_Segment insuranceAdditionalInformation { get { return _insuranceAdditionalInformation; } set { _insuranceAdditionalInformation = value; } }
 
         /// <summary>
         /// IN3
         /// </summary>
-        public global::HL7.Segments.IN3_Segment insuranceAdditionalInformationCertification { get { return ffo; } set { ffo = value; } }
+        public global::HL7.Segments.IN3_Segment insuranceAdditionalInformationCertification { get { return _insuranceAdditionalInformationCertification; } set { _insuranceAdditionalInformationCertification = value; } }
 
         public OML_O21_PATIENT_INSURANCE_Structure() : base()
         {
@@ -151,24 +151,24 @@ namespace HL7.Structures
     
     public class MFN_M16_MATERIAL_ITEM_RECORD_MATERIAL_LOCATION_Structure : Structure
     {
-        private global::HL7.Segments.IVT_Segment ffp;
-        private global::HL7.Segments.ILT_Segment[] ffq;
-        private global::HL7.Segments.NTE_Segment[] ffr;
+        private global::HL7.Segments.IVT_Segment _materialLocation;
+        private global::HL7.Segments.ILT_Segment[] _materialLotQuantity;
+        private global::HL7.Segments.NTE_Segment[] _notesForIvt;
 
         /// <summary>
         /// IVT : represents a location where materials are acquired, stored, and dispensed.
         /// </summary>
-        public global::HL7.Segments.IVT_Segment materialLocation { get { return ffp; } set { ffp = value; } }
+        public global::HL7.Segments.IVT_Segment materialLocation { get { return _materialLocation; } set { _materialLocation = value; } }
 
         /// <summary>
         /// ILT
         /// </summary>
-        public global::HL7.Segments.ILT_Segment[] materialLotQuantity { get { return ffq; } set { ffq = value; } }
+        public global::HL7.Segments.ILT_Segment[] materialLotQuantity { get { return _materialLotQuantity; } set { _materialLotQuantity = value; } }
 
         /// <summary>
         /// NTE
         /// </summary>
-        public global::HL7.Segments.NTE_Segment[] notesForIvt { get { return ffr; } set { ffr = value; } }
+        public global::HL7.Segments.NTE_Segment[] notesForIvt { get { return _notesForIvt; } set { _notesForIvt = value; } }
 
         public MFN_M16_MATERIAL_ITEM_RECORD_MATERIAL_LOCATION_Structure() : base()
         {
@@ -292,18 +292,18 @@ namespace HL7.Structures
     
     public class MFN_M06_MF_CLIN_STUDY_MF_PHASE_SCHED_DETAIL_Structure : Structure
     {
-        private global::HL7.Segments.CM1_Segment ffs;
-        private global::HL7.Segments.CM2_Segment[] fft;
+        private global::HL7.Segments.CM1_Segment _clinicalStudyPhase;
+        private global::HL7.Segments.CM2_Segment[] _clinicalStudySchedule;
 
         /// <summary>
         /// CM1
         /// </summary>
-        public global::HL7.Segments.CM1_Segment clinicalStudyPhase { get { return ffs; } set { ffs = value; } }
+        public global::HL7.Segments.CM1_Segment clinicalStudyPhase { get { return _clinicalStudyPhase; } set { _clinicalStudyPhase = value; } }
 
         /// <summary>
         /// CM2
         /// </summary>
-        public global::HL7.Segments.CM2_Segment[] clinicalStudySchedule { get { return fft; } set { fft = value; } }
+        public global::HL7.Segments.CM2_Segment[] clinicalStudySchedule { get { return _clinicalStudySchedule; } set { _clinicalStudySchedule = value; } }
 
         public MFN_M06_MF_CLIN_STUDY_MF_PHASE_SCHED_DETAIL_Structure() : base()
         {
@@ -399,18 +399,18 @@ namespace HL7.Structures
     
     public class EHC_E01_INVOICE_INFORMATION_PRODUCT_SERVICE_SECTION_Structure : Structure
     {
-        private global::HL7.Segments.PSS_Segment ffu;
-        private EHC_E01_INVOICE_INFORMATION_PRODUCT_SERVICE_SECTION_PRODUCT_SERVICE_GROUP_Structure[] ffv;
+        private global::HL7.Segments.PSS_Segment _productServiceSection;
+        private EHC_E01_INVOICE_INFORMATION_PRODUCT_SERVICE_SECTION_PRODUCT_SERVICE_GROUP_Structure[] _productServiceGroup1111;
 
         /// <summary>
         /// PSS : is used within the product submission message dialogue to identify the specific product credit submission.
         /// </summary>
-        public global::HL7.Segments.PSS_Segment productServiceSection { get { return ffu; } set { ffu = value; } }
+        public global::HL7.Segments.PSS_Segment productServiceSection { get { return _productServiceSection; } set { _productServiceSection = value; } }
 
         /// <summary>
         /// EHC_E01_INVOICE_INFORMATION_PRODUCT_SERVICE_SECTION_PRODUCT_SERVICE_GROUP
         /// </summary>
-        public EHC_E01_INVOICE_INFORMATION_PRODUCT_SERVICE_SECTION_PRODUCT_SERVICE_GROUP_Structure[] productServiceGroup1111 { get { return ffv; } set { ffv = value; } }
+        public EHC_E01_INVOICE_INFORMATION_PRODUCT_SERVICE_SECTION_PRODUCT_SERVICE_GROUP_Structure[] productServiceGroup1111 { get { return _productServiceGroup1111; } set { _productServiceGroup1111 = value; } }
 
         public EHC_E01_INVOICE_INFORMATION_PRODUCT_SERVICE_SECTION_Structure() : base()
         {
@@ -538,30 +538,30 @@ namespace HL7.Structures
     
     public class EAC_U07_COMMAND_Structure : Structure
     {
-        private global::HL7.Segments.ECD_Segment ffw;
-        private global::HL7.Segments.TQ1_Segment ffx;
-        private global::HL7.Segments.CNS_Segment ffy;
-        private EAC_U07_COMMAND_SPECIMEN_CONTAINER_Structure ffz;
+        private global::HL7.Segments.ECD_Segment _equipmentCommandDetail;
+        private global::HL7.Segments.TQ1_Segment _timingQuantity;
+        private global::HL7.Segments.CNS_Segment _clearNotification;
+        private EAC_U07_COMMAND_SPECIMEN_CONTAINER_Structure _specimenContainer;
 
         /// <summary>
         /// ECD
         /// </summary>
-        public global::HL7.Segments.ECD_Segment equipmentCommandDetail { get { return ffw; } set { ffw = value; } }
+        public global::HL7.Segments.ECD_Segment equipmentCommandDetail { get { return _equipmentCommandDetail; } set { _equipmentCommandDetail = value; } }
 
         /// <summary>
         /// TQ1
         /// </summary>
-        public global::HL7.Segments.TQ1_Segment timingQuantity { get { return ffx; } set { ffx = value; } }
+        public global::HL7.Segments.TQ1_Segment timingQuantity { get { return _timingQuantity; } set { _timingQuantity = value; } }
 
         /// <summary>
         /// CNS
         /// </summary>
-        public global::HL7.Segments.CNS_Segment clearNotification { get { return ffy; } set { ffy = value; } }
+        public global::HL7.Segments.CNS_Segment clearNotification { get { return _clearNotification; } set { _clearNotification = value; } }
 
         /// <summary>
         /// EAC_U07_COMMAND_SPECIMEN_CONTAINER
         /// </summary>
-        public EAC_U07_COMMAND_SPECIMEN_CONTAINER_Structure specimenContainer { get { return ffz; } set { ffz = value; } }
+        public EAC_U07_COMMAND_SPECIMEN_CONTAINER_Structure specimenContainer { get { return _specimenContainer; } set { _specimenContainer = value; } }
 
         public EAC_U07_COMMAND_Structure() : base()
         {
@@ -692,18 +692,18 @@ namespace HL7.Structures
     
     public class DFT_P11_COMMON_ORDER_ORDER_Structure : Structure
     {
-        private global::HL7.Segments.OBR_Segment fga;
-        private global::HL7.Segments.NTE_Segment[] fgb;
+        private global::HL7.Segments.OBR_Segment _orderDetailSegment;
+        private global::HL7.Segments.NTE_Segment[] _notesAndCommentsOnOrderDetail;
 
         /// <summary>
         /// OBR
         /// </summary>
-        public global::HL7.Segments.OBR_Segment orderDetailSegment { get { return fga; } set { fga = value; } }
+        public global::HL7.Segments.OBR_Segment orderDetailSegment { get { return _orderDetailSegment; } set { _orderDetailSegment = value; } }
 
         /// <summary>
         /// NTE
         /// </summary>
-        public global::HL7.Segments.NTE_Segment[] notesAndCommentsOnOrderDetail { get { return fgb; } set { fgb = value; } }
+        public global::HL7.Segments.NTE_Segment[] notesAndCommentsOnOrderDetail { get { return _notesAndCommentsOnOrderDetail; } set { _notesAndCommentsOnOrderDetail = value; } }
 
         public DFT_P11_COMMON_ORDER_ORDER_Structure() : base()
         {
