@@ -12,7 +12,7 @@ namespace HL7.DataTypes
         /// <summary>
         /// Backing field for stringData.
         /// </summary>
-        private string cxe;
+        private string _stringData;
 
         /// <summary>
         /// Parser method for ST_DataType Class
@@ -28,8 +28,8 @@ namespace HL7.DataTypes
         /// Get/Set for stringData: String Data
         ///</summary>
         public string stringData {
-            get { return this.cxe; }
-            set { this.cxe = value; }
+            get { return this._stringData; }
+            set { this._stringData = value; }
         }
         
         ///<summary>
