@@ -430,12 +430,12 @@ namespace HL7
 
 			// Only the field separator is written between fields. Component and deeper separators
 			// are left to each data type's ToString.
-			char e1 = fieldSeperator;
+			char fs = fieldSeperator;
 
 			// The header already ends with one field separator, so the first field must not add
 			// its own. For example, with only field 3 set, the output is "IN2|" + "|" owed for
 			// field 2 + "|" before field 3, giving "IN2|||value".
-			segmentSB.Append("IN2" + e1);
+			segmentSB.Append("IN2" + fs);
 
 
 			// This is the only field block with no leading separator and no else branch, because
@@ -464,7 +464,7 @@ namespace HL7
 			// null, one more separator is owed and carried forward to the next field with content.
 			if (insuredSSocialSecurityNumber != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(insuredSSocialSecurityNumber.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
@@ -474,7 +474,7 @@ namespace HL7
 				// This separator stays pending rather than being written now. If every later field
 				// is also null, it is dropped and the segment ends after the last field with
 				// content.
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
@@ -483,7 +483,7 @@ namespace HL7
 			// null array and an empty array both count as absent.
 			if (insuredSEmployerSNameAndId != null && insuredSEmployerSNameAndId.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				// These separators must be committed before fieldSB is cleared, or the position of
 				// this field would shift left in the output.
 				segmentSB.Append(fieldSB);  // append the field string
@@ -501,26 +501,26 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (employerInformationData != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(employerInformationData.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (mailClaimParty != null && mailClaimParty.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -534,26 +534,26 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (medicareHealthInsCardNumber != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(medicareHealthInsCardNumber.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (medicaidCaseName != null && medicaidCaseName.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -567,26 +567,26 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (medicaidCaseNumber != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(medicaidCaseNumber.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (militarySponsorName != null && militarySponsorName.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -600,169 +600,169 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (militaryIdNumber != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(militaryIdNumber.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (dependentOfMilitaryRecipient != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(dependentOfMilitaryRecipient.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (militaryOrganization != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(militaryOrganization.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (militaryStation != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(militaryStation.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (militaryService != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(militaryService.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (militaryRankGrade != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(militaryRankGrade.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (militaryStatus != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(militaryStatus.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (militaryRetireDate != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(militaryRetireDate.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (militaryNonAvailCertOnFile != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(militaryNonAvailCertOnFile.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (babyCoverage != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(babyCoverage.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (combineBabyBill != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(combineBabyBill.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (bloodDeductible != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(bloodDeductible.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (specialCoverageApprovalName != null && specialCoverageApprovalName.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -776,26 +776,26 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (specialCoverageApprovalTitle != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(specialCoverageApprovalTitle.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (nonCoveredInsuranceCode != null && nonCoveredInsuranceCode.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -809,13 +809,13 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (payorId != null && payorId.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -829,13 +829,13 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (payorSubscriberId != null && payorSubscriberId.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -849,26 +849,26 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (eligibilitySource != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(eligibilitySource.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (roomCoverageTypeAmount != null && roomCoverageTypeAmount.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -882,13 +882,13 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (policyTypeAmount != null && policyTypeAmount.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -902,39 +902,39 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (dailyDeductible != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(dailyDeductible.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (livingDependency != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(livingDependency.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (ambulatoryStatus != null && ambulatoryStatus.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -948,13 +948,13 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (citizenship != null && citizenship.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -968,91 +968,91 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (primaryLanguage != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(primaryLanguage.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (livingArrangement != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(livingArrangement.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (publicityCode != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(publicityCode.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (protectionIndicator != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(protectionIndicator.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (studentIndicator != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(studentIndicator.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (religion != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(religion.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (motherSMaidenName != null && motherSMaidenName.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1066,26 +1066,26 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (nationality != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(nationality.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (ethnicGroup != null && ethnicGroup.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1099,13 +1099,13 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (maritalStatus != null && maritalStatus.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1119,78 +1119,78 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (insuredSEmploymentStartDate != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(insuredSEmploymentStartDate.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (employmentStopDate != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(employmentStopDate.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (jobTitle != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(jobTitle.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (jobCodeClass != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(jobCodeClass.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (jobStatus != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(jobStatus.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (employerContactPersonName != null && employerContactPersonName.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1204,13 +1204,13 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (employerContactPersonPhoneNumber != null && employerContactPersonPhoneNumber.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1224,26 +1224,26 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (employerContactReason != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(employerContactReason.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (insuredSContactPersonSName != null && insuredSContactPersonSName.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1257,13 +1257,13 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (insuredSContactPersonPhoneNumber != null && insuredSContactPersonPhoneNumber.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1277,13 +1277,13 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (insuredSContactPersonReason != null && insuredSContactPersonReason.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1297,26 +1297,26 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (relationshipToThePatientStartDate != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(relationshipToThePatientStartDate.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (relationshipToThePatientStopDate != null && relationshipToThePatientStopDate.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1330,26 +1330,26 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (insuranceCoContactReason != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(insuranceCoContactReason.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (insuranceCoContactPhoneNumber != null && insuranceCoContactPhoneNumber.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1363,65 +1363,65 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (policyScope != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(policyScope.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (policySource != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(policySource.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (patientMemberNumber != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(patientMemberNumber.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (guarantorSRelationshipToInsured != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(guarantorSRelationshipToInsured.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (insuredSPhoneNumberHome != null && insuredSPhoneNumberHome.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1435,13 +1435,13 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (insuredSEmployerPhoneNumber != null && insuredSEmployerPhoneNumber.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1455,65 +1455,65 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (militaryHandicappedProgram != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(militaryHandicappedProgram.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (suspendFlag != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(suspendFlag.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (copayLimitFlag != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(copayLimitFlag.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (stoplossLimitFlag != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(stoplossLimitFlag.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (insuredOrganizationNameAndId != null && insuredOrganizationNameAndId.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1527,13 +1527,13 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
 			if (insuredEmployerOrganizationNameAndId != null && insuredEmployerOrganizationNameAndId.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1547,7 +1547,7 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
@@ -1555,7 +1555,7 @@ namespace HL7
 			// absent, their owed separators are never written.
 			if (race != null && race.Count() != 0)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				segmentSB.Append(fieldSB);  // append the field string
 				fieldSB = new StringBuilder();  // clear the field.
 				
@@ -1569,7 +1569,7 @@ namespace HL7
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
@@ -1578,14 +1578,14 @@ namespace HL7
 			// longer line up.
 			if (patientSRelationshipToInsured != null)
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 				fieldSB.Append(patientSRelationshipToInsured.ToString(encodingChars, false));
 				segmentSB.Append(fieldSB); 
 				fieldSB = new StringBuilder();
 			}
 			else
 			{
-				fieldSB.Append(e1);
+				fieldSB.Append(fs);
 			}
 
 
