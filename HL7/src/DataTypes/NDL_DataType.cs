@@ -266,7 +266,7 @@ namespace HL7.DataTypes
             System.Text.StringBuilder val = new StringBuilder();
             // Nested instances use the subcomponent separator and top-level instances use the
             // component separator.
-            char subCompSeparator = isSubcomponent ? (char) encodingChars[3] : (char) encodingChars[0] ;
+            char subCompSeparator = isSubcomponent ? encodingChars[3] : encodingChars[0] ;
             if (this.name != null)
             {
                 val.Append(this.name.ToString(encodingChars, true));

@@ -155,7 +155,7 @@ namespace HL7.DataTypes
             System.Text.StringBuilder val = new StringBuilder();
             // The choice of subcomponent or component separator depends on whether this type is
             // nested.
-            char subCompSeparator = isSubcomponent ? (char) encodingChars[3] : (char) encodingChars[0] ;
+            char subCompSeparator = isSubcomponent ? encodingChars[3] : encodingChars[0] ;
             if (this.idNumber != null)
             {
                 val.Append(this.idNumber.ToString(encodingChars, true));

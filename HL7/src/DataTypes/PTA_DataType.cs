@@ -156,7 +156,7 @@ namespace HL7.DataTypes
             System.Text.StringBuilder val = new StringBuilder();
             // This component is written with the subcomponent separator when it is nested inside
             // another type, and with the component separator otherwise.
-            char subCompSeparator = isSubcomponent ? (char) encodingChars[3] : (char) encodingChars[0] ;
+            char subCompSeparator = isSubcomponent ? encodingChars[3] : encodingChars[0] ;
             if (this.policyType != null)
             {
                 // The first component has no leading separator. Each later component adds its own

@@ -245,7 +245,7 @@ namespace HL7.Structures
             StringBuilder current = new StringBuilder();
             // Single segments get a leading carriage return; nested sections write their own
             // separators, so none is added before them.
-            char newLine = (char)'\r';
+            char newLine = '\r';
             // Add IPR
             if (invoiceProcessingResults != null)
             {

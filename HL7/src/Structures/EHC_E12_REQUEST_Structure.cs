@@ -163,7 +163,7 @@ namespace HL7.Structures
             StringBuilder current = new StringBuilder();
             // Each segment is prefixed with a carriage return, so the output starts with a
             // separator and keeps the parse order.
-            char newLine = (char)'\r';
+            char newLine = '\r';
             // Add CTD
             if (contactData != null)
             {

@@ -128,7 +128,7 @@ namespace HL7.Structures
             StringBuilder current = new StringBuilder();
             // Each segment is prefixed with a carriage return, so the output starts with a
             // separator.
-            char newLine = (char)'\r';
+            char newLine = '\r';
             // Add TQ1
             if (timingQuantity != null)
             {

@@ -161,7 +161,7 @@ namespace HL7.Structures
             StringBuilder current = new StringBuilder();
             // Each single segment is prefixed with a carriage return; the nested detail group adds
             // its own separators.
-            char newLine = (char)'\r';
+            char newLine = '\r';
             // Add MFE
             if (masterFileEntry != null)
             {

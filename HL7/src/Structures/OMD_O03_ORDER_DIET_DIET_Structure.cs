@@ -192,7 +192,7 @@ namespace HL7.Structures
             StringBuilder current = new StringBuilder();
             // Every segment is written with a leading carriage return rather than a trailing one,
             // so the output starts with a separator and concatenated groups stay separated.
-            char newLine = (char)'\r';
+            char newLine = '\r';
             // Add ODS
             if (dietaryOrdersSupplPrefer != null && dietaryOrdersSupplPrefer.Count() != 0)
             {
