@@ -71,7 +71,7 @@ protected override string StructureToString(char fieldSeperator, char[] encoding
 {
 StringBuilder cachedString = new StringBuilder();
 StringBuilder emmittedstring = new StringBuilder();
-char cr = (char)13;
+char cr = (char)HL7Constants.ASCII_CR;
 if (patientVisit != null)
 {
 // PV1 is always written before PV2, whatever order the fields were set in.

@@ -119,7 +119,7 @@ protected override string StructureToString(char fieldSeperator, char[] encoding
 {
 StringBuilder cachedString = new StringBuilder();
 StringBuilder emmittedstring = new StringBuilder();
-char cr = (char)13;
+char cr = (char)HL7Constants.ASCII_CR;
 if (patientIdentification != null)
 {
 cachedString.Append(cr + patientIdentification.ToString(fieldSeperator, encodingChars));

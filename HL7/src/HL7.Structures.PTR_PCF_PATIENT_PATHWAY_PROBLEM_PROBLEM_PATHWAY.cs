@@ -75,7 +75,7 @@ protected override string StructureToString(char fieldSeperator, char[] encoding
 {
 StringBuilder cachedString = new StringBuilder();
 StringBuilder emmittedstring = new StringBuilder();
-char cr = (char)13;
+char cr = (char)HL7Constants.ASCII_CR;
 if (detailPathway != null)
 {
 // Each segment gets a leading carriage return; the result starts with one and has none at the end.

@@ -77,7 +77,7 @@ protected override string StructureToString(char fieldSeperator, char[] encoding
 {
 StringBuilder cachedString = new StringBuilder();
 StringBuilder emmittedstring = new StringBuilder();
-char cr = (char)13;
+char cr = (char)HL7Constants.ASCII_CR;
 if (providerData != null)
 {
 // Each segment is written with a leading carriage return, so the output starts with one and has no

@@ -236,7 +236,7 @@ namespace HL7
 			{
 				StringBuilder strMessage = new StringBuilder();
 				StringBuilder grpSB = new StringBuilder();
-				char segDelim = (char)13;
+				char segDelim = (char)HL7Constants.ASCII_CR;
 				if (personIdentification != null)
 				{
 					// A null segment is skipped entirely and leaves no empty line behind.
@@ -382,7 +382,7 @@ namespace HL7
 			{
 				StringBuilder strMessage = new StringBuilder();
 				StringBuilder grpSB = new StringBuilder();
-				char segDelim = (char)13;
+				char segDelim = (char)HL7Constants.ASCII_CR;
 				if (timingQuantity != null)
 				{
 					strMessage.Append(segDelim + timingQuantity.ToString(fieldSeperator, encodingChars));
@@ -481,7 +481,7 @@ namespace HL7
 			{
 				StringBuilder strMessage = new StringBuilder();
 				StringBuilder grpSB = new StringBuilder();
-				char segDelim = (char)13;
+				char segDelim = (char)HL7Constants.ASCII_CR;
 				if (timingQuantity != null)
 				{
 					strMessage.Append(segDelim + timingQuantity.ToString(fieldSeperator, encodingChars));
@@ -667,7 +667,7 @@ namespace HL7
 			{
 				StringBuilder strMessage = new StringBuilder();
 				StringBuilder grpSB = new StringBuilder();
-				char segDelim = (char)13;
+				char segDelim = (char)HL7Constants.ASCII_CR;
 				if (commonOrder != null)
 				{
 					strMessage.Append(segDelim + commonOrder.ToString(fieldSeperator, encodingChars));

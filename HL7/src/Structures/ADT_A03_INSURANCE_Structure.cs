@@ -136,7 +136,7 @@ namespace HL7.Structures
             StringBuilder EncodedText = new StringBuilder();
             // Every segment gets a leading carriage return, so output starts with one and has none
             // trailing.
-            char Separator = (char)13;
+            char Separator = (char)HL7Constants.ASCII_CR;
             if (insurance != null)
             {
                 EncodedMessage.Append(Separator + insurance.ToString(fieldSeperator, encodingChars));

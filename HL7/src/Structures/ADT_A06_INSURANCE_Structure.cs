@@ -112,7 +112,7 @@ namespace HL7.Structures
         {
             StringBuilder retVal = new StringBuilder();
             StringBuilder tempStr = new StringBuilder();
-            char CR = (char)13;
+            char CR = (char)HL7Constants.ASCII_CR;
             if (insurance != null) retVal.Append((CR + insurance.ToString(fieldSeperator, encodingChars)));
             if (insuranceAdditionalInfo != null) retVal.Append((CR + insuranceAdditionalInfo.ToString(fieldSeperator, encodingChars)));
             if (insuranceAdditionalInfoCert != null && insuranceAdditionalInfoCert.Count() != 0)

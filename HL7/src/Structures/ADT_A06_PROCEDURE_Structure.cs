@@ -95,7 +95,7 @@ namespace HL7.Structures
             StringBuilder EncodedText = new StringBuilder();
             // Every segment gets a leading carriage return, so output starts with one and has none
             // trailing.
-            char Separator = (char)13;
+            char Separator = (char)HL7Constants.ASCII_CR;
             if (procedures != null)
             {
                 EncodedMessage.Append(Separator + procedures.ToString(fieldSeperator, encodingChars));

@@ -113,7 +113,7 @@ namespace HL7.Structures {
         protected override string StructureToString (char fieldSeperator, char[] encodingChars) {
             System.Text.StringBuilder output = new System.Text.StringBuilder ();
             System.Text.StringBuilder strBuilder = new System.Text.StringBuilder ();
-            char cr = (char) 13;
+            char cr = (char) HL7Constants.ASCII_CR;
             if (insurance != null) {
                 output.Append (cr + insurance.ToString (fieldSeperator, encodingChars));
             }

@@ -139,7 +139,7 @@ namespace HL7.Structures
             StringBuilder tempStr = new StringBuilder();
             // ASCII 13 (carriage return) is written before each segment, so the output begins with
             // a carriage return.
-            char delimiter = (char)13;
+            char delimiter = (char)HL7Constants.ASCII_CR;
 
             #region procedures Structure
             if (this.procedures != null)

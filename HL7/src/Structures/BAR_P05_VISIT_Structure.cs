@@ -615,7 +615,7 @@ namespace HL7.Structures
             StringBuilder fieldsString = new System.Text.StringBuilder();
             // A carriage return goes in front of each segment, so the result starts with one.
             // Nested groups add their own leading separators.
-            char segEnd = (char)13;
+            char segEnd = (char)HL7Constants.ASCII_CR;
             if (patientVisit!=null)
             {
                 structure.Append(segEnd + patientVisit.ToString(fieldSeperator, encodingChars));

@@ -119,7 +119,7 @@ else return false;
 			StringBuilder strRep1 = new StringBuilder();
 			// Carriage return (13) is the segment delimiter; each segment is prefixed with it, so
 			// the result begins with a delimiter.
-			char segDelimiter = (char)13;
+			char segDelimiter = (char)HL7Constants.ASCII_CR;
 			if (patientIdentification != null)
 				strReturn.Append(segDelimiter + patientIdentification.ToString(fieldSeperator, encodingChars));
 			if (additionalDemographics != null)

@@ -142,7 +142,7 @@ StringBuilder temp = new StringBuilder();
 
 // Each segment written gets a leading carriage return, so the combined output begins with a
 // separator.
-char cr = (char)13;
+char cr = (char)HL7Constants.ASCII_CR;
 
 
 

@@ -163,7 +163,7 @@ namespace HL7.Structures
             StringBuilder EncodedText = new StringBuilder();
             // Each segment is prefixed with a carriage return, so the text begins with one and has
             // none at the end.
-            char Separator = (char)13;
+            char Separator = (char)HL7Constants.ASCII_CR;
             if (patientIdentification != null)
             {
                 EncodedMessage.Append(Separator + patientIdentification.ToString(fieldSeperator, encodingChars));

@@ -105,7 +105,7 @@ namespace HL7.Structures
         {
 			StringBuilder str = new StringBuilder();
             StringBuilder tempStr = new StringBuilder();
-            char sep = Convert.ToChar(13);
+            char sep = Convert.ToChar(HL7Constants.ASCII_CR);
             
             if(resourceGroupSegment != null)
             {

@@ -153,7 +153,7 @@ namespace HL7.Structures
             StringBuilder fieldsString = new System.Text.StringBuilder();
             // A carriage return goes before each segment, not after it. The output therefore
             // starts with a separator and has none at the end.
-            char segEnd = (char)13;
+            char segEnd = (char)HL7Constants.ASCII_CR;
             // Null segments are skipped, so an empty structure gives an empty string.
             if (roleGoalRole!=null)
             {

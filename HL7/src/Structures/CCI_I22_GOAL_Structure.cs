@@ -181,7 +181,7 @@ namespace HL7.Structures
 			StringBuilder theGroup = new StringBuilder();
 			// Carriage return (13) is the HL7 segment terminator. Each segment written here is
 			// preceded by one.
-			char segDelim = (char)13;
+			char segDelim = (char)HL7Constants.ASCII_CR;
 						
 			if (goal != null)
 			{

@@ -124,7 +124,7 @@ namespace HL7.Structures
         {
             System.Text.StringBuilder str = new System.Text.StringBuilder();
             System.Text.StringBuilder tmpstr = new System.Text.StringBuilder();
-            char cr = (char)13;
+            char cr = (char)HL7Constants.ASCII_CR;
             // Each segment is written with a carriage return in front, matching the other groups,
             // so the text can be appended straight after a parent segment.
             if (this.pharmacyTreatmentEncodedOrder != null)

@@ -169,7 +169,7 @@ namespace HL7.Structures
             StringBuilder returnString = new StringBuilder();
             // Carriage return (13) goes before each segment, and the output follows the same order
             // the parser reads.
-            char segTerm = (char)13;
+            char segTerm = (char)HL7Constants.ASCII_CR;
 
             if (pharmacyTreatmentOrder != null)
             {

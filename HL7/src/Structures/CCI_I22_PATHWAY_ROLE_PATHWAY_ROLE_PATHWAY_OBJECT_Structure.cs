@@ -123,7 +123,7 @@ namespace HL7.Structures
             StringBuilder returnString = new StringBuilder();
             // Carriage return (13) goes before each segment: a leading terminator and no trailing
             // one.
-            char segTerm = (char)13;
+            char segTerm = (char)HL7Constants.ASCII_CR;
 
             // Null segments are skipped and nothing is written in their place.
             if (rolePathwayRole != null)

@@ -164,7 +164,7 @@ namespace HL7.Structures
             StringBuilder EncodedText = new StringBuilder();
             // Each segment is preceded by a carriage return, so the result starts with one and has
             // no trailing separator.
-            char Separator = (char)13;
+            char Separator = (char)HL7Constants.ASCII_CR;
             if (pathway != null)
             {
                 EncodedMessage.Append(Separator + pathway.ToString(fieldSeperator, encodingChars));

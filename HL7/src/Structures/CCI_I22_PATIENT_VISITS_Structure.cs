@@ -142,7 +142,7 @@ StringBuilder output = new StringBuilder();
 StringBuilder temp = new StringBuilder();
 
 // A carriage return (char 13) is placed before every segment, not after it.
-char cr = (char)13;
+char cr = (char)HL7Constants.ASCII_CR;
 
 
 

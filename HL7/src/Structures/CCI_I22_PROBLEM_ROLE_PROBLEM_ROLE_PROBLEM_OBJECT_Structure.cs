@@ -98,7 +98,7 @@ using HL7.Segments;
 		protected override string StructureToString(char fieldSeperator, char[] encodingChars) {
 			StringBuilder retVal = new StringBuilder();
 			StringBuilder subRetVal = new StringBuilder();
-		    char segDelim = (char)13;
+		    char segDelim = (char)HL7Constants.ASCII_CR;
 		
 		    if(this.roleProblemRole != null) {
 		        retVal.Append(segDelim + this.roleProblemRole.ToString(fieldSeperator, encodingChars));

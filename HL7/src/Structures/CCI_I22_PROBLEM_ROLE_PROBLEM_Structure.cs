@@ -99,7 +99,7 @@ namespace HL7.Structures
 		{
 			StringBuilder buffer = new StringBuilder();
 			StringBuilder repeatBuffer = new StringBuilder();
-			char lineSeperator = (char)13;
+			char lineSeperator = (char)HL7Constants.ASCII_CR;
 
 			if (roleProblemObject != null)
 				buffer.Append(roleProblemObject.ToString(fieldSeperator, encodingChars));

@@ -133,7 +133,7 @@ namespace HL7.Structures
 		{
 			StringBuilder buffer = new StringBuilder();
 			StringBuilder repeatBuffer = new StringBuilder();
-			char lineSeperator = (char)13;
+			char lineSeperator = (char)HL7Constants.ASCII_CR;
 
 			if (problem != null)
 				buffer.Append(lineSeperator + problem.ToString(fieldSeperator, encodingChars));

@@ -100,7 +100,7 @@ using HL7.Segments;
 		protected override string StructureToString(char fieldSeperator, char[] encodingChars) {
 			StringBuilder retVal = new StringBuilder();
 			StringBuilder subRetVal = new StringBuilder();
-		    char segDelim = (char)13;
+		    char segDelim = (char)HL7Constants.ASCII_CR;
 		
 		    if(this.patientIdentification != null) {
 		        retVal.Append(segDelim + this.patientIdentification.ToString(fieldSeperator, encodingChars));
@@ -247,7 +247,7 @@ using HL7.Segments;
 		protected override string StructureToString(char fieldSeperator, char[] encodingChars) {
 			StringBuilder retVal = new StringBuilder();
 			StringBuilder subRetVal = new StringBuilder();
-		    char segDelim = (char)13;
+		    char segDelim = (char)HL7Constants.ASCII_CR;
 		
 		    if(this.pharmacyTreatmentOrder != null) {
 		        retVal.Append(segDelim + this.pharmacyTreatmentOrder.ToString(fieldSeperator, encodingChars));
@@ -411,7 +411,7 @@ using HL7.Segments;
 		protected override string StructureToString(char fieldSeperator, char[] encodingChars) {
 			StringBuilder retVal = new StringBuilder();
 			StringBuilder subRetVal = new StringBuilder();
-		    char segDelim = (char)13;
+		    char segDelim = (char)HL7Constants.ASCII_CR;
 		
 		    if(this.pharmacyTreatmentEncodedOrder != null) {
 		        retVal.Append(segDelim + this.pharmacyTreatmentEncodedOrder.ToString(fieldSeperator, encodingChars));

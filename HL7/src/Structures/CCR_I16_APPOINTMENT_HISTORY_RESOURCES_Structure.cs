@@ -115,7 +115,7 @@ namespace HL7.Structures
             StringBuilder tempStr = new StringBuilder();
             // ASCII 13 (carriage return) is the segment separator. It is written before the
             // segment, so the output begins with a carriage return.
-            char delimiter = (char)13;
+            char delimiter = (char)HL7Constants.ASCII_CR;
 
             #region resourceGroupSegment Structure
             // A null segment produces an empty string.

@@ -142,7 +142,7 @@ namespace HL7.Structures
         {
             StringBuilder messageString = new StringBuilder();
             StringBuilder returnString = new StringBuilder();
-            char segTerm = (char)13;
+            char segTerm = (char)HL7Constants.ASCII_CR;
 
             if (clinicalOrderObject != null)
             {

@@ -157,7 +157,7 @@ namespace HL7.Structures
             StringBuilder str = new StringBuilder();
             StringBuilder tempStr = new StringBuilder();
             // ASCII 13 (carriage return) is the segment separator in the output.
-            char delimiter = (char)13;
+            char delimiter = (char)HL7Constants.ASCII_CR;
 
             #region roleGoalObject Structure
             // The nested object's text is appended as it is returned, with no separator added

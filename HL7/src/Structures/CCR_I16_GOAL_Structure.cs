@@ -134,7 +134,7 @@ namespace HL7.Structures
 		{
 			StringBuilder buffer = new StringBuilder();
 			StringBuilder repeatBuffer = new StringBuilder();
-			char lineSeperator = (char)13;
+			char lineSeperator = (char)HL7Constants.ASCII_CR;
 
 			if (goal != null)
 				buffer.Append(lineSeperator + goal.ToString(fieldSeperator, encodingChars));

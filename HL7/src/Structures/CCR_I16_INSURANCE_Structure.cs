@@ -105,7 +105,7 @@ namespace HL7.Structures
 			StringBuilder repeatBuffer = new StringBuilder();
 			// Carriage return (13) precedes every segment, so the output starts with a separator
 			// rather than ending with one.
-			char lineSeperator = (char)13;
+			char lineSeperator = (char)HL7Constants.ASCII_CR;
 
 			if (insurance != null)
 				buffer.Append(lineSeperator + insurance.ToString(fieldSeperator, encodingChars));

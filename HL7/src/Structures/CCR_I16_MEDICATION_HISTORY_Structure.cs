@@ -272,7 +272,7 @@ namespace HL7.Structures
             StringBuilder tempStr = new StringBuilder();
             // Carriage return (13) goes before each segment, so the result starts with a separator
             // rather than ending with one.
-            char sep = Convert.ToChar(13);
+            char sep = Convert.ToChar(HL7Constants.ASCII_CR);
             
             if(commonOrder != null)
             {

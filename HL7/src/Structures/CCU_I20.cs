@@ -183,7 +183,7 @@ using HL7.Segments;
 			StringBuilder retVal = new StringBuilder();
 			StringBuilder subRetVal = new StringBuilder();
 		    // Character 13 is the carriage return that separates segments.
-		    char segDelim = (char)13;
+		    char segDelim = (char)HL7Constants.ASCII_CR;
 		
 		    if(this.problem != null) {
 		        retVal.Append(segDelim + this.problem.ToString(fieldSeperator, encodingChars));
@@ -305,7 +305,7 @@ using HL7.Segments;
 		protected override string StructureToString(char fieldSeperator, char[] encodingChars) {
 			StringBuilder retVal = new StringBuilder();
 			StringBuilder subRetVal = new StringBuilder();
-		    char segDelim = (char)13;
+		    char segDelim = (char)HL7Constants.ASCII_CR;
 		
 		    if(this.rolePathwayRole != null) {
 		        retVal.Append(segDelim + this.rolePathwayRole.ToString(fieldSeperator, encodingChars));

@@ -94,7 +94,7 @@ namespace HL7.Structures
 		{
 			var sb = new System.Text.StringBuilder();
 			var tmp = new System.Text.StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 	
 			// Either segment may be null when a message is built by hand. A null segment is simply
 			// left out, with no placeholder line written.

@@ -174,7 +174,7 @@ StringBuilder output = new StringBuilder();
 
 StringBuilder temp = new StringBuilder();
 
-char cr = (char)13;
+char cr = (char)HL7Constants.ASCII_CR;
 
 
 

@@ -138,7 +138,7 @@ namespace HL7.Structures
         {
             System.Text.StringBuilder str = new System.Text.StringBuilder();
             System.Text.StringBuilder tmpstr = new System.Text.StringBuilder();
-            char cr = (char)13;
+            char cr = (char)HL7Constants.ASCII_CR;
             if (this.goal != null)
                 str.Append(cr + this.goal.ToString(fieldSeperator, encodingChars));
             if (this.varianceGoal != null && this.varianceGoal.Count() != 0)

@@ -114,7 +114,7 @@ namespace HL7.Structures
 		{
 			var sb = new System.Text.StringBuilder();
 			var tmp = new System.Text.StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 	
 			// Each RXA, RXR and OBX line is written with a leading CR, in the same order the
 			// parser expects.

@@ -195,7 +195,7 @@ namespace HL7.Structures
 		{
 			var sb = new System.Text.StringBuilder();
 			var tmp = new System.Text.StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 	
 			if (this.commonOrder != null)
 			{

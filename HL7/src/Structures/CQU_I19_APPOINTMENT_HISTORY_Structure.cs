@@ -84,7 +84,7 @@ namespace HL7.Structures {
 		protected override String StructureToString(char fieldSeperator, char[] encodingChars) {
 			var sb = new StringBuilder();
 			var groupBuilder = new StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			// SCH is written with a leading carriage return; the resource groups add their own.
 			if ( this.scheduleActivityInformation != null ) 
 				sb.Append (cr + this.scheduleActivityInformation.ToString(fieldSeperator, encodingChars));

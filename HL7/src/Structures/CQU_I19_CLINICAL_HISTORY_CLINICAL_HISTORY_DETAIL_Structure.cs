@@ -97,7 +97,7 @@ namespace HL7.Structures
         {
             System.Text.StringBuilder str = new System.Text.StringBuilder();
             System.Text.StringBuilder tmpstr = new System.Text.StringBuilder();
-            char cr = (char)13;
+            char cr = (char)HL7Constants.ASCII_CR;
             if (this.clinicalHistoryObject != null)
                 str.Append(this.clinicalHistoryObject.ToString(fieldSeperator, encodingChars));
             if (this.observationResult != null && this.observationResult.Count() != 0)

@@ -146,7 +146,7 @@ StringBuilder temp = new StringBuilder();
 
 // Each segment is written with a carriage return in front of it. The output therefore begins with
 // a separator instead of ending with one.
-char cr = (char)13;
+char cr = (char)HL7Constants.ASCII_CR;
 
 
 

@@ -322,7 +322,7 @@ StringBuilder temp = new StringBuilder();
 
 // Each single segment is written with a leading carriage return (char 13). Nested structures are
 // appended as-is, on the assumption that they add their own separators.
-char cr = (char)13;
+char cr = (char)HL7Constants.ASCII_CR;
 
 
 

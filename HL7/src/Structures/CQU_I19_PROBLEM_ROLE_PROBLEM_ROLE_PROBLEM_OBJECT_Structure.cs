@@ -123,7 +123,7 @@ namespace HL7.Structures
             StringBuilder returnString = new StringBuilder();
             // Carriage return (13) goes before each segment, which gives a leading terminator and
             // no trailing one.
-            char segTerm = (char)13;
+            char segTerm = (char)HL7Constants.ASCII_CR;
 
             // Segments that are null are left out entirely. No empty placeholder segment is
             // written for them.

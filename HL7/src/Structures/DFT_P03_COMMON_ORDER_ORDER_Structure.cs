@@ -143,7 +143,7 @@ namespace HL7.Structures
             StringBuilder returnString = new StringBuilder();
             // Carriage return (13) is the segment terminator. It is written before each segment,
             // so the result begins with a terminator and does not end with one.
-            char segTerm = (char)13;
+            char segTerm = (char)HL7Constants.ASCII_CR;
 
             if (orderDetailSegment != null)
             {

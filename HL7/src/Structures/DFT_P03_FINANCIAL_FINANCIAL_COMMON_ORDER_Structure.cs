@@ -184,7 +184,7 @@ namespace HL7.Structures
         {
             System.Text.StringBuilder str = new System.Text.StringBuilder();
             System.Text.StringBuilder tmpstr = new System.Text.StringBuilder();
-            char cr = (char)13;
+            char cr = (char)HL7Constants.ASCII_CR;
             // Each segment written directly here gets a carriage return in front; nested groups
             // are expected to add their own, so none is added before them.
             if (this.commonOrderSpecificToAboveFt1 != null)

@@ -132,7 +132,7 @@ namespace HL7.Structures
 			var tmp = new System.Text.StringBuilder();
 			// Each segment is written with a leading carriage return rather than a trailing one,
 			// so the result starts with CR and groups can be joined end to end.
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 	
 			if (this.insuranceGlobalAcrossAllFt1s != null)
 			{

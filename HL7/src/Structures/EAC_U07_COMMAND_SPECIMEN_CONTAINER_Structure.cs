@@ -70,7 +70,7 @@ namespace HL7.Structures {
 		protected override String StructureToString(char fieldSeperator, char[] encodingChars) {
 			var sb = new StringBuilder();
 			var groupBuilder = new StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			if ( this.specimenContainerDetail != null ) 
 				sb.Append (cr + this.specimenContainerDetail.ToString(fieldSeperator, encodingChars));
 			// Each specimen is written with a leading carriage return, the same as the SAC line.

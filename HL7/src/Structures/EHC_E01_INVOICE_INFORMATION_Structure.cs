@@ -136,7 +136,7 @@ namespace HL7.Structures {
 		protected override String StructureToString(char fieldSeperator, char[] encodingChars) {
 			var sb = new StringBuilder();
 			var groupBuilder = new StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			if ( this.invoice != null ) 
 				sb.Append (cr + this.invoice.ToString(fieldSeperator, encodingChars));
 			if ( this.payeeInformation != null ) 

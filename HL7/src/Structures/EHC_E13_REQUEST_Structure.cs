@@ -107,7 +107,7 @@ namespace HL7.Structures {
 		protected override String StructureToString(char fieldSeperator, char[] encodingChars) {
 			var sb = new StringBuilder();
 			var groupBuilder = new StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			// Each segment is prefixed, not followed, by a carriage return, so non-empty output
 			// begins with one.
 			if ( this.contactData != null ) 

@@ -111,7 +111,7 @@ namespace HL7.Structures
 			StringBuilder subSb = new StringBuilder();
 			// Each present segment is written with a leading carriage return (13); with neither
 			// set the result is "".
-			char segmentSeperator = (char)13;
+			char segmentSeperator = (char)HL7Constants.ASCII_CR;
 
 			if(insurance != null)
 			{

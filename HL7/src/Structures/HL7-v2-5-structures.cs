@@ -129,7 +129,7 @@ namespace HL7.Structures
     {
       StringBuilder temp = new StringBuilder();
       StringBuilder temp2 = new StringBuilder();
-      char SegDelimiter = (char) 13;
+      char SegDelimiter = (char) HL7Constants.ASCII_CR;
       
       if(patientVisit != null)
         temp.Append(SegDelimiter + patientVisit.ToString(fieldSeperator, encodingChars));
@@ -273,7 +273,7 @@ namespace HL7.Structures
     {
       StringBuilder temp = new StringBuilder();
       StringBuilder temp2 = new StringBuilder();
-      char SegDelimiter = (char) 13;
+      char SegDelimiter = (char) HL7Constants.ASCII_CR;
       
       if(productExperienceObservation != null)
         temp.Append(SegDelimiter + productExperienceObservation.ToString(fieldSeperator, encodingChars));
@@ -503,7 +503,7 @@ namespace HL7.Structures
     {
       StringBuilder temp = new StringBuilder();
       StringBuilder temp2 = new StringBuilder();
-      char SegDelimiter = (char) 13;
+      char SegDelimiter = (char) HL7Constants.ASCII_CR;
       
       // Output order here is person, order group, admin groups, problem segments, then observation
       // groups; it differs from the parse order only in where problems go, and the parser accepts
@@ -644,7 +644,7 @@ namespace HL7.Structures
     {
       StringBuilder temp = new StringBuilder();
       StringBuilder temp2 = new StringBuilder();
-      char SegDelimiter = (char) 13;
+      char SegDelimiter = (char) HL7Constants.ASCII_CR;
       
       if(timingQuantity != null)
         temp.Append(SegDelimiter + timingQuantity.ToString(fieldSeperator, encodingChars));
@@ -763,7 +763,7 @@ namespace HL7.Structures
     {
       StringBuilder temp = new StringBuilder();
       StringBuilder temp2 = new StringBuilder();
-      char SegDelimiter = (char) 13;
+      char SegDelimiter = (char) HL7Constants.ASCII_CR;
       
       if(observationForPatientId != null)
         temp.Append(SegDelimiter + observationForPatientId.ToString(fieldSeperator, encodingChars));

@@ -299,7 +299,7 @@ namespace HL7.Structures
 			StringBuilder sb1 = new StringBuilder();
 			// Carriage return (13) is the separator placed before each segment. The output
 			// therefore starts with a CR rather than ending with one.
-			char nl = System.Convert.ToChar(13);
+			char nl = System.Convert.ToChar(HL7Constants.ASCII_CR);
 			if(null != pathwayDetail)
 			{
 				// The null check skips an absent PTH, so a pathway without one is written starting
@@ -529,7 +529,7 @@ namespace HL7.Structures
 			StringBuilder sb = new StringBuilder();
 			StringBuilder sb1 = new StringBuilder();
 			// Carriage return (13) goes before every segment, including the first.
-			char nl = System.Convert.ToChar(13);
+			char nl = System.Convert.ToChar(HL7Constants.ASCII_CR);
 			if(null != observationResult)
 			{
 				sb.Append(nl + observationResult.ToString(fieldSeperator, encodingChars));
@@ -790,7 +790,7 @@ namespace HL7.Structures
 			StringBuilder sb1 = new StringBuilder();
 			// Carriage return (13) is written before each segment. The output order matches the
 			// parse order, so parsing the text again gives the same arrangement.
-			char nl = System.Convert.ToChar(13);
+			char nl = System.Convert.ToChar(HL7Constants.ASCII_CR);
 			if(null != observationResult)
 			{
 				sb.Append(nl + observationResult.ToString(fieldSeperator, encodingChars));
@@ -1029,7 +1029,7 @@ namespace HL7.Structures
 			StringBuilder sb = new StringBuilder();
 			StringBuilder sb1 = new StringBuilder();
 			// Carriage return (13) is placed before every segment written.
-			char nl = System.Convert.ToChar(13);
+			char nl = System.Convert.ToChar(HL7Constants.ASCII_CR);
 			if(null != patientVisit)
 			{
 				sb.Append(nl + patientVisit.ToString(fieldSeperator, encodingChars));
@@ -1249,7 +1249,7 @@ namespace HL7.Structures
 			StringBuilder sb = new StringBuilder();
 			StringBuilder sb1 = new StringBuilder();
 			// Carriage return (13) precedes each segment, so the result starts with a CR.
-			char nl = System.Convert.ToChar(13);
+			char nl = System.Convert.ToChar(HL7Constants.ASCII_CR);
 			if(null != observationResultsOnePerReportedValue)
 			{
 				sb.Append(nl + observationResultsOnePerReportedValue.ToString(fieldSeperator, encodingChars));

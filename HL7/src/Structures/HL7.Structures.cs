@@ -92,7 +92,7 @@ using HL7.Fields;
 		// An unset segment gives an empty string.
 		System.Text.StringBuilder _result = new System.Text.StringBuilder();
 		var _mybuilder = new System.Text.StringBuilder();
-		char _cr = (char)13;
+		char _cr = (char)HL7Constants.ASCII_CR;
 		if (invoiceProcessingResults != null) {
 			_result.Append(_cr + invoiceProcessingResults.ToString(fieldSeperator, encodingChars));
 		}
@@ -311,7 +311,7 @@ using HL7.Fields;
       {
 		System.Text.StringBuilder _result = new System.Text.StringBuilder();
 		var _mybuilder = new System.Text.StringBuilder();
-		char _cr = (char)13;
+		char _cr = (char)HL7Constants.ASCII_CR;
 		if (commonOrderAcrossAllFt1s != null) {
 			_result.Append(_cr + commonOrderAcrossAllFt1s.ToString(fieldSeperator, encodingChars));
 		}
@@ -627,7 +627,7 @@ using HL7.Fields;
 		// return. Fields left null are skipped.
 		System.Text.StringBuilder _result = new System.Text.StringBuilder();
 		var _mybuilder = new System.Text.StringBuilder();
-		char _cr = (char)13;
+		char _cr = (char)HL7Constants.ASCII_CR;
 		if (observation != null) {
 			_result.Append(_cr + observation.ToString(fieldSeperator, encodingChars));
 		}
@@ -816,7 +816,7 @@ using HL7.Fields;
       {
 		System.Text.StringBuilder _result = new System.Text.StringBuilder();
 		var _mybuilder = new System.Text.StringBuilder();
-		char _cr = (char)13;
+		char _cr = (char)HL7Constants.ASCII_CR;
 		if (pharmacyTreatmentEncodedOrder != null) {
 			_result.Append(_cr + pharmacyTreatmentEncodedOrder.ToString(fieldSeperator, encodingChars));
 		}

@@ -54,7 +54,7 @@ namespace HL7.Structures
         {
             StringBuilder sb = new StringBuilder();
             StringBuilder tsb = new StringBuilder();
-            char cr = (char)0x0D;
+            char cr = (char)HL7Constants.ASCII_CR;
 
             if (patientVisit != null) { sb.Append(cr + patientVisit.ToString(fieldSeperator, encodingChars)); }
             if (patientVisitAdditionalInfo != null) { sb.Append(cr + patientVisitAdditionalInfo.ToString(fieldSeperator, encodingChars)); }
@@ -99,7 +99,7 @@ namespace HL7.Structures
         {
             StringBuilder sb = new StringBuilder();
             StringBuilder tsb = new StringBuilder();
-            char cr = (char)0x0D;
+            char cr = (char)HL7Constants.ASCII_CR;
 
             if (procedures != null) { sb.Append(cr + procedures.ToString(fieldSeperator, encodingChars)); }
             // A null or empty role array writes nothing. Each ROL is written on its own
@@ -146,7 +146,7 @@ namespace HL7.Structures
         {
             StringBuilder sb = new StringBuilder();
             StringBuilder tsb = new StringBuilder();
-            char cr = (char)0x0D;
+            char cr = (char)HL7Constants.ASCII_CR;
 
             if (procedures != null) { sb.Append(cr + procedures.ToString(fieldSeperator, encodingChars)); }
             if (role != null && role.Count() != 0) { foreach (HL7.Segments.ROL_Segment curSeg in role) { tsb.Append(cr); tsb.Append(curSeg.ToString(fieldSeperator, encodingChars)); } sb.Append(tsb); tsb = new StringBuilder(); }

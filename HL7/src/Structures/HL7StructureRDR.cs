@@ -213,7 +213,7 @@ namespace HL7.Structures
             StringBuilder sb = new StringBuilder();
 		    StringBuilder tempBuilder = new StringBuilder();
             // Carriage return, the segment separator written before each directly held segment.
-            char c = Convert.ToChar(13);
+            char c = Convert.ToChar(HL7Constants.ASCII_CR);
             if (commonOrder != null) sb.Append(c + commonOrder.ToString(fieldSeperator, encodingChars));
             // The null checks cover instances built with the parameterless constructor or filled
             // through the setters, where these arrays may never have been assigned.
@@ -327,7 +327,7 @@ namespace HL7.Structures
         {
             StringBuilder sb = new StringBuilder();
 		    StringBuilder tempBuilder = new StringBuilder();
-            char c = Convert.ToChar(13);
+            char c = Convert.ToChar(HL7Constants.ASCII_CR);
             if (queryParameterDefinition != null) sb.Append(c + queryParameterDefinition.ToString(fieldSeperator, encodingChars));
             if (responseControlParameter != null) sb.Append(c + responseControlParameter.ToString(fieldSeperator, encodingChars));
             return sb.ToString();
@@ -437,7 +437,7 @@ namespace HL7.Structures
         {
             StringBuilder sb = new StringBuilder();
 		    StringBuilder tempBuilder = new StringBuilder();
-            char c = Convert.ToChar(13);
+            char c = Convert.ToChar(HL7Constants.ASCII_CR);
             if (commonOrder != null) sb.Append(c + commonOrder.ToString(fieldSeperator, encodingChars));
             if (orderDetail != null) sb.Append(orderDetail.ToString(fieldSeperator, encodingChars));
             return sb.ToString();
@@ -774,7 +774,7 @@ namespace HL7.Structures
         {
             StringBuilder sb = new StringBuilder();
 		    StringBuilder tempBuilder = new StringBuilder();
-            char c = Convert.ToChar(13);
+            char c = Convert.ToChar(HL7Constants.ASCII_CR);
             if (detailGoal != null) sb.Append(c + detailGoal.ToString(fieldSeperator, encodingChars));
             if(notesCommentsGoalComments != null && notesCommentsGoalComments.Count() > 0) 
             {

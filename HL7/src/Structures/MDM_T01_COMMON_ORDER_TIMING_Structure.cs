@@ -96,7 +96,7 @@ namespace HL7.Structures
             StringBuilder structureString = new StringBuilder();
             // Carriage return (13) goes before each segment, e.g. TQ1 and two TQ2 lines give
             // "\rTQ1...\rTQ2...\rTQ2...".
-            char segDelimiter = (char)13;
+            char segDelimiter = (char)HL7Constants.ASCII_CR;
 
             if (timingQuantity != null)
             {

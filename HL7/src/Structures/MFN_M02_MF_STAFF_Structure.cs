@@ -221,7 +221,7 @@ namespace HL7.Structures
       System.Text.StringBuilder tmp = new System.Text.StringBuilder();
       // Each segment is written with a carriage return (13) in front, so the result begins with a
       // CR and has none at the end.
-      char CR = Convert.ToChar(13);
+      char CR = Convert.ToChar(HL7Constants.ASCII_CR);
 
       if (masterFileEntry != null)
         sb.Append(CR + masterFileEntry.ToString(fieldSeperator, encodingChars));

@@ -71,7 +71,7 @@ namespace HL7.Structures
 		{
 			StringBuilder sb = new StringBuilder();
 			StringBuilder sb_tmp = new StringBuilder();
-			var seg_delim = Convert.ToChar(13);
+			var seg_delim = Convert.ToChar(HL7Constants.ASCII_CR);
 			
 			// Output keeps the parse order LDP, LCH, LCC, with a carriage return before every
 			// segment.

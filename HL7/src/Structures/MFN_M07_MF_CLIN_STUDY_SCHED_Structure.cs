@@ -109,7 +109,7 @@ namespace HL7.Structures
             StringBuilder structureString = new StringBuilder();
             // Carriage return (13) goes before each segment; CM2 lines are written last, in array
             // order.
-            char segDelimiter = (char)13;
+            char segDelimiter = (char)HL7Constants.ASCII_CR;
 
             if (masterFileEntry != null)
             {

@@ -69,7 +69,7 @@ namespace HL7.Structures
         {
             StringBuilder result = new StringBuilder ();
             StringBuilder tmp = new StringBuilder();
-            char crChar = (char)13;
+            char crChar = (char)HL7Constants.ASCII_CR;
 
             if (patientVisit != null)
                 result.Append(crChar + patientVisit.ToString(fieldSeperator, encodingChars));

@@ -80,7 +80,7 @@ namespace HL7.Structures
         {
             StringBuilder result = new StringBuilder ();
             StringBuilder tmp = new StringBuilder();
-            char crChar = (char)13;
+            char crChar = (char)HL7Constants.ASCII_CR;
 
             if (insurance != null)
                 result.Append(crChar + insurance.ToString(fieldSeperator, encodingChars));

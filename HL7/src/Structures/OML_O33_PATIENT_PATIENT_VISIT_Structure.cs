@@ -109,7 +109,7 @@ namespace HL7.Structures
             StringBuilder structureString = new StringBuilder();
             // Carriage return (13) goes before each segment; PRT lines are written after PV1 and
             // PV2, in array order.
-            char segDelimiter = (char)13;
+            char segDelimiter = (char)HL7Constants.ASCII_CR;
 
             if (patientVisit != null)
             {

@@ -244,7 +244,7 @@ namespace HL7.Structures
       System.Text.StringBuilder tmp = new System.Text.StringBuilder();
       // Each segment is written with a carriage return (13) in front, so the text starts with a CR
       // and has no trailing one.
-      char CR = Convert.ToChar(13);
+      char CR = Convert.ToChar(HL7Constants.ASCII_CR);
 
       if (patientIdentification != null)
         sb.Append(CR + patientIdentification.ToString(fieldSeperator, encodingChars));

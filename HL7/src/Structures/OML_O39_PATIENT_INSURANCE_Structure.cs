@@ -126,7 +126,7 @@ namespace HL7.Structures
       System.Text.StringBuilder tmp = new System.Text.StringBuilder();
       // Carriage return (13) is the segment terminator; each segment is written with it in front,
       // so the result starts with a CR and has none at the end.
-      char CR = Convert.ToChar(13);
+      char CR = Convert.ToChar(HL7Constants.ASCII_CR);
 
       if (insurance != null)
         sb.Append(CR + insurance.ToString(fieldSeperator, encodingChars));

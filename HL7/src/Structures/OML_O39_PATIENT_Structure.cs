@@ -219,7 +219,7 @@ namespace HL7.Structures
 		{
 			StringBuilder sb = new StringBuilder();
 			StringBuilder subSb = new StringBuilder();
-			char segmentSeperator = (char)13;
+			char segmentSeperator = (char)HL7Constants.ASCII_CR;
 
 			if(patientIdentification != null)
 			{

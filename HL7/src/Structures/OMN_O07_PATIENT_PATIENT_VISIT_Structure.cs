@@ -107,7 +107,7 @@ namespace HL7.Structures {
 
         StringBuilder retVal = new StringBuilder();
         StringBuilder sb = new StringBuilder();
-	        char cr = (char)13;
+	        char cr = (char)HL7Constants.ASCII_CR;
 
             if (patientVisit != null) {
                 retVal.Append(cr + patientVisit.ToString(fieldSeperator, encodingChars));

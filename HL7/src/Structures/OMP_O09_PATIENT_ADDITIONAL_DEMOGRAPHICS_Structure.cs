@@ -113,7 +113,7 @@ namespace HL7.Structures {
 
         StringBuilder retVal = new StringBuilder();
         StringBuilder sb = new StringBuilder();
-	        char cr = (char)13;
+	        char cr = (char)HL7Constants.ASCII_CR;
 
             if (additionalDemographics != null) {
                 retVal.Append(cr + additionalDemographics.ToString(fieldSeperator, encodingChars));

@@ -102,7 +102,7 @@ namespace HL7.Structures
             StringBuilder structureString = new StringBuilder();
             // Carriage return (13) goes before each present segment, so the text starts with a
             // separator and has none at the end.
-            char segDelimiter = (char)13;
+            char segDelimiter = (char)HL7Constants.ASCII_CR;
 
             if (insurance != null)
             {

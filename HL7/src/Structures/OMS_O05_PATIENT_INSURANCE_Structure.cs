@@ -68,7 +68,7 @@ namespace HL7.Structures
 		{
 			StringBuilder sb = new StringBuilder();
 			StringBuilder sb_tmp = new StringBuilder();
-			var seg_delim = Convert.ToChar(13);
+			var seg_delim = Convert.ToChar(HL7Constants.ASCII_CR);
 			
 			// Fields left null are simply left out, so a group built with no segments serialises
 			// to an empty string.

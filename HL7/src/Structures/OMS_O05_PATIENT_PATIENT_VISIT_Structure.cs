@@ -89,7 +89,7 @@ namespace HL7.Structures
             StringBuilder structureString = new StringBuilder();
             // Carriage return (13) goes before each segment, e.g. PV1 and PV2 give
             // "\rPV1...\rPV2...".
-            char segDelimiter = (char)13;
+            char segDelimiter = (char)HL7Constants.ASCII_CR;
 
             if (patientVisit != null)
             {

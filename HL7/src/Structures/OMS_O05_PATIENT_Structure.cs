@@ -164,7 +164,7 @@ namespace HL7.Structures
         {
             StringBuilder result = new StringBuilder ();
             StringBuilder tmp = new StringBuilder();
-            char crChar = (char)13;
+            char crChar = (char)HL7Constants.ASCII_CR;
 
             if (patientIdentification != null)
                 result.Append(crChar + patientIdentification.ToString(fieldSeperator, encodingChars));

@@ -137,7 +137,7 @@ namespace HL7.Structures
             StringBuilder HL7Additions = new StringBuilder(); //Used to add Structures that will be added after other segments are added
             // Carriage return written before each segment, so the result starts with one and has
             // none at the end.
-            char segTerm = (char)13;
+            char segTerm = (char)HL7Constants.ASCII_CR;
 
             if (observationsOnPatient != null)
                 HL7Message.Append(segTerm + observationsOnPatient.ToString(fieldSeperator, encodingChars));

@@ -110,7 +110,7 @@ namespace HL7.Structures
 			StringBuilder subSb = new StringBuilder();
 			// Segments are written with a leading carriage return (13); absent segments are left
 			// out, so an empty group yields "".
-			char segmentSeperator = (char)13;
+			char segmentSeperator = (char)HL7Constants.ASCII_CR;
 
 			if(containerInformation != null)
 			{

@@ -165,7 +165,7 @@ namespace HL7.Structures
         {
             StringBuilder result = new StringBuilder ();
             StringBuilder tmp = new StringBuilder();
-            char crChar = (char)13;
+            char crChar = (char)HL7Constants.ASCII_CR;
 
             if (observationOrder != null)
                 result.Append(crChar + observationOrder.ToString(fieldSeperator, encodingChars));

@@ -128,7 +128,7 @@ namespace HL7.Structures
 			StringBuilder subSb = new StringBuilder();
 			// Every segment is preceded by a carriage return (13), so the text can be appended
 			// directly after the parent's output.
-			char segmentSeperator = (char)13;
+			char segmentSeperator = (char)HL7Constants.ASCII_CR;
 
 			if(observationOnSpecimen != null)
 			{

@@ -103,7 +103,7 @@ namespace HL7.Structures
 		{
 			StringBuilder sb = new StringBuilder();
 			StringBuilder sb_tmp = new StringBuilder();
-			var seg_delim = Convert.ToChar(13);
+			var seg_delim = Convert.ToChar(HL7Constants.ASCII_CR);
 			
 			if (commonOrder != null) 
 			{

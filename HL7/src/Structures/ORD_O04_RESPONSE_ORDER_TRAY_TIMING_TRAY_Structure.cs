@@ -100,7 +100,7 @@ namespace HL7.Structures
 
             // Each segment is written with a leading carriage return. For example, TQ1 plus one
             // TQ2 gives "\rTQ1...\rTQ2...".
-            char namedSeperator = Convert.ToChar(0x0D);
+            char namedSeperator = Convert.ToChar(HL7Constants.ASCII_CR);
 
             if (timingQuantity != null)
             {

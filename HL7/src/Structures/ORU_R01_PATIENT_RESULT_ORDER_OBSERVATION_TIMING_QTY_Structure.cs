@@ -117,7 +117,7 @@ namespace HL7.Structures
             StringBuilder HL7Additions = new StringBuilder(); //Used to add Structures that will be added after other segments are added
             // Carriage return placed before each segment, so the text starts with one and has no
             // trailing one.
-            char segTerm = (char)13;
+            char segTerm = (char)HL7Constants.ASCII_CR;
 
             if (timingQuantity != null)
                 HL7Message.Append(segTerm + timingQuantity.ToString(fieldSeperator, encodingChars));

@@ -244,7 +244,7 @@ namespace HL7.Structures
 
             // Carriage return (0x0D) goes before each segment. Nested groups add their own, so
             // none is added around the observation or visit output.
-            char namedSeperator = Convert.ToChar(0x0D);
+            char namedSeperator = Convert.ToChar(HL7Constants.ASCII_CR);
 
             if (patientIdentification != null)
             {

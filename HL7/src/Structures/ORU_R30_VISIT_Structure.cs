@@ -123,7 +123,7 @@ namespace HL7.Structures
 
             // Each segment is written with a leading carriage return. For example, PV1 plus two
             // PRT gives "\rPV1...\rPRT...\rPRT...".
-            char namedSeperator = Convert.ToChar(0x0D);
+            char namedSeperator = Convert.ToChar(HL7Constants.ASCII_CR);
 
             if (patientVisit != null)
             {

@@ -110,10 +110,10 @@ if(str == "PRT")
 		protected override string StructureToString(char fieldSeperator, char[] encodingChars)
 		{ 
 System.Text.StringBuilder returnMessage = new System.Text.StringBuilder();
-char eCH = (char)13;
+char eCH = (char)HL7Constants.ASCII_CR;
 StringBuilder tempSegs = new StringBuilder();
 if (observationResultSegmentForContainer != null)
-				returnMessage.Append((char)13 + observationResultSegmentForContainer.ToString(fieldSeperator, encodingChars));
+				returnMessage.Append((char)HL7Constants.ASCII_CR + observationResultSegmentForContainer.ToString(fieldSeperator, encodingChars));
 			if ((participationForObservationResult != null) && (participationForObservationResult.Count() != 0))
 			{
 				foreach (Segments.PRT_Segment temp in participationForObservationResult)

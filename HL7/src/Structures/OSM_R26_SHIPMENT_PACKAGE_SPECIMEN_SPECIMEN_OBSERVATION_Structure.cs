@@ -121,7 +121,7 @@ namespace HL7.Structures
             StringBuilder HL7Additions = new StringBuilder(); //Used to add Structures that will be added after other segments are added
             // Carriage return written in front of every segment, giving one at the start and none
             // at the end.
-            char segTerm = (char)13;
+            char segTerm = (char)HL7Constants.ASCII_CR;
 
             if (observationResultSegmentForSpecimen != null)
                 HL7Message.Append(segTerm + observationResultSegmentForSpecimen.ToString(fieldSeperator, encodingChars));

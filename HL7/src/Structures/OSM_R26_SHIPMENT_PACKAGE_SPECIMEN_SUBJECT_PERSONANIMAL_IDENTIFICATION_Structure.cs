@@ -179,7 +179,7 @@ namespace HL7.Structures
 
             // Carriage return (0x0D) is placed before each segment, so the output starts with one
             // and has no trailing separator.
-            char namedSeperator = Convert.ToChar(0x0D);
+            char namedSeperator = Convert.ToChar(HL7Constants.ASCII_CR);
 
             if (patientIdentificationForPersonAnimal != null)
             {

@@ -206,10 +206,10 @@ if(OSM_R26_SHIPMENT_PACKAGE_SPECIMEN_SUBJECT_POPULATIONLOCATION_IDENTIFICATION_P
 		{ 
 System.Text.StringBuilder returnMessage = new System.Text.StringBuilder();
 // Carriage return, written before each segment so segments are separated by it.
-char eCH = (char)13;
+char eCH = (char)HL7Constants.ASCII_CR;
 StringBuilder tempSegs = new StringBuilder();
 if (patientVisitForPopulationLocation != null)
-				returnMessage.Append((char)13 + patientVisitForPopulationLocation.ToString(fieldSeperator, encodingChars));
+				returnMessage.Append((char)HL7Constants.ASCII_CR + patientVisitForPopulationLocation.ToString(fieldSeperator, encodingChars));
 			if ((participationForPatientVisit != null) && (participationForPatientVisit.Count() != 0))
 			{
 				foreach (Segments.PRT_Segment temp in participationForPatientVisit)
@@ -231,7 +231,7 @@ if (patientVisitForPopulationLocation != null)
 				tempSegs = new StringBuilder();
 			}
 			if (patientIdentificationForPopulation != null)
-				returnMessage.Append((char)13 + patientIdentificationForPopulation.ToString(fieldSeperator, encodingChars));
+				returnMessage.Append((char)HL7Constants.ASCII_CR + patientIdentificationForPopulation.ToString(fieldSeperator, encodingChars));
 			if ((participationForPatient != null) && (participationForPatient.Count() != 0))
 			{
 				foreach (Segments.PRT_Segment temp in participationForPatient)

@@ -237,10 +237,10 @@ if(OSM_R26_SHIPMENT_PACKAGE_SPECIMEN_SUBJECT_POPULATIONLOCATION_IDENTIFICATION_S
 		protected override string StructureToString(char fieldSeperator, char[] encodingChars)
 		{ 
 System.Text.StringBuilder returnMessage = new System.Text.StringBuilder();
-char eCH = (char)13;
+char eCH = (char)HL7Constants.ASCII_CR;
 StringBuilder tempSegs = new StringBuilder();
 if (specimenInformation != null)
-				returnMessage.Append((char)13 + specimenInformation.ToString(fieldSeperator, encodingChars));
+				returnMessage.Append((char)HL7Constants.ASCII_CR + specimenInformation.ToString(fieldSeperator, encodingChars));
 			if ((participationForSpecimen != null) && (participationForSpecimen.Count() != 0))
 			{
 				foreach (Segments.PRT_Segment temp in participationForSpecimen)

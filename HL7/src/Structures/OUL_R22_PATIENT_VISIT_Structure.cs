@@ -133,7 +133,7 @@ namespace HL7.Structures
             StringBuilder HL7Additions = new StringBuilder(); //Used to add Structures that will be added after other segments are added
             // Carriage return goes before each segment, so the output starts with one and does not
             // end with one.
-            char segTerm = (char)13;
+            char segTerm = (char)HL7Constants.ASCII_CR;
 
             if (patientVisit != null)
                 HL7Message.Append(segTerm + patientVisit.ToString(fieldSeperator, encodingChars));

@@ -152,7 +152,7 @@ namespace HL7.Structures
 			// Each segment is written with a leading carriage return (13), so the output starts
 			// with a separator rather than ending with one and can be appended directly after a
 			// parent's text.
-			char segmentSeperator = (char)13;
+			char segmentSeperator = (char)HL7Constants.ASCII_CR;
 
 			if(observationResult != null)
 			{

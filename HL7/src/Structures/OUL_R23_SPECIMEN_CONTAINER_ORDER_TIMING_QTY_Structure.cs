@@ -73,7 +73,7 @@ namespace HL7.Structures
 			StringBuilder sb_tmp = new StringBuilder();
 			// Each segment is preceded by a carriage return (code 13), so the output begins with
 			// one rather than ending with one.
-			var seg_delim = Convert.ToChar(13);
+			var seg_delim = Convert.ToChar(HL7Constants.ASCII_CR);
 			
 			if (timingQuantity != null) 
 			{

@@ -89,7 +89,7 @@ namespace HL7.Structures
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             System.Text.StringBuilder _segment_sb = new System.Text.StringBuilder();
-            char cr = ((char)(13));
+            char cr = ((char)(HL7Constants.ASCII_CR));
             if ((this.specimenInformation != null))
             {
                 sb.Append(cr + this.specimenInformation.ToString(fieldSeperator, encodingChars));

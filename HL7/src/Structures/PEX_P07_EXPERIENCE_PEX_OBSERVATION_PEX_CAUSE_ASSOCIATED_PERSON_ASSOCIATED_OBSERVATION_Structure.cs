@@ -122,7 +122,7 @@ namespace HL7.Structures
             StringBuilder HL7Additions = new StringBuilder(); //Used to add Structures that will be added after other segments are added
             // Carriage return, written before each segment rather than after, so the result starts
             // with a separator and has none at the end.
-            char segTerm = (char)13;
+            char segTerm = (char)HL7Constants.ASCII_CR;
 
             if (observationResultsSegment != null)
                 HL7Message.Append(segTerm + observationResultsSegment.ToString(fieldSeperator, encodingChars));

@@ -112,7 +112,7 @@ namespace HL7.Structures {
 
         StringBuilder retVal = new StringBuilder();
         StringBuilder sb = new StringBuilder();
-	        char cr = (char)13;
+	        char cr = (char)HL7Constants.ASCII_CR;
 
             if (roleProblem != null) {
                 retVal.Append(cr + roleProblem.ToString(fieldSeperator, encodingChars));

@@ -322,7 +322,7 @@ namespace HL7.Structures
         {
             StringBuilder result = new StringBuilder();
             StringBuilder buffer = new StringBuilder();
-            var separator = ((char)13);
+            var separator = ((char)HL7Constants.ASCII_CR);
 
             if (detailGoal != null)
             {

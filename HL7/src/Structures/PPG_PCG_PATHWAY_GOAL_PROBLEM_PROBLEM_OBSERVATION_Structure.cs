@@ -126,7 +126,7 @@ namespace HL7.Structures
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             System.Text.StringBuilder _segment_sb = new System.Text.StringBuilder();
-            char cr = ((char)(13));
+            char cr = ((char)(HL7Constants.ASCII_CR));
             if ((this.observationResult != null))
             {
                 sb.Append(cr + this.observationResult.ToString(fieldSeperator, encodingChars));

@@ -96,7 +96,7 @@ namespace  HL7.Structures
 			StringBuilder sb1 = new StringBuilder();
 			StringBuilder sb2 = new StringBuilder();
 
-			char cr = Convert.ToChar(13);
+			char cr = Convert.ToChar(HL7Constants.ASCII_CR);
 
 			if (roleGoal != null)
 			{

@@ -105,7 +105,7 @@ namespace HL7.Structures
         {
             StringBuilder result = new StringBuilder();
             StringBuilder buffer = new StringBuilder();
-            var separator = ((char)13);
+            var separator = ((char)HL7Constants.ASCII_CR);
 
             if (roleProblem != null)
             {
@@ -214,7 +214,7 @@ namespace HL7.Structures
         {
             StringBuilder result = new StringBuilder();
             StringBuilder buffer = new StringBuilder();
-            var separator = ((char)13);
+            var separator = ((char)HL7Constants.ASCII_CR);
 
             if (observationResult != null)
             {

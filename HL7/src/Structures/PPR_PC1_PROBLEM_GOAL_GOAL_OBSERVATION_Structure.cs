@@ -145,7 +145,7 @@ namespace HL7.Structures
         {
             StringBuilder rtn = new StringBuilder();
             StringBuilder tempstr = new StringBuilder();
-            char segDelim = global::System.Convert.ToChar(13);
+            char segDelim = global::System.Convert.ToChar(HL7Constants.ASCII_CR);
             
             if(observationResult != null) {
                 rtn.Append(segDelim + observationResult.ToString(fieldSeperator, encodingChars));

@@ -173,7 +173,7 @@ orderObservation = orderObservation_1.ToArray();
 		{
 StringBuilder sb = new StringBuilder();
 StringBuilder sbuf = new StringBuilder();
-char sep = (char)13;
+char sep = (char)HL7Constants.ASCII_CR;
  
             if(orderDetailSegment != null)
             {

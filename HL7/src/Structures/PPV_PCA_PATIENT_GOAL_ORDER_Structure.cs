@@ -125,7 +125,7 @@ if(name == "ORC")
 		{
 StringBuilder sb = new StringBuilder();
 StringBuilder sbuf = new StringBuilder();
-char sep = (char)13;
+char sep = (char)HL7Constants.ASCII_CR;
  
             if(commonOrder != null)
             {

@@ -167,7 +167,7 @@ goal1111 = goal1111_1.ToArray();
 		{
 StringBuilder sb = new StringBuilder();
 StringBuilder sbuf = new StringBuilder();
-char sep = (char)13;
+char sep = (char)HL7Constants.ASCII_CR;
  
             if(patientIdentification != null)
             {

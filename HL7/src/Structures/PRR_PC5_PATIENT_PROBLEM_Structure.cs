@@ -331,7 +331,7 @@ namespace HL7.Structures
 		{
 			StringBuilder ret = new StringBuilder();
 			StringBuilder subSeg = new StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			if (detailProblem != null)
 			{
 				// The output follows the same section order as the parser, so a parsed instance

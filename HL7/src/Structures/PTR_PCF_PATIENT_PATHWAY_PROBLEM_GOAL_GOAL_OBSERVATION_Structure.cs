@@ -123,7 +123,7 @@ namespace HL7.Structures
 		{
 			StringBuilder ret = new StringBuilder();
 			StringBuilder subSeg = new StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			if (observationResult != null)
 			{
 				// The CR goes before each segment rather than after it, so the text of nested

@@ -216,7 +216,7 @@ goalObservation = goalObservation_1.ToArray();
 		{
 StringBuilder sb = new StringBuilder();
 StringBuilder sbuf = new StringBuilder();
-char sep = (char)13;
+char sep = (char)HL7Constants.ASCII_CR;
  
             if(detailGoal != null)
             {

@@ -149,7 +149,7 @@ namespace HL7.Structures
 
             // Carriage return (13) is written before every segment, so the result begins with a
             // separator.
-            char segmentDelim = (char)13;
+            char segmentDelim = (char)HL7Constants.ASCII_CR;
 
             if (this.observationResult != null)
             {

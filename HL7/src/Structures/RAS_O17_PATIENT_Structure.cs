@@ -253,7 +253,7 @@ namespace HL7.Structures
             System.Text.StringBuilder returnValue       = new System.Text.StringBuilder();
             System.Text.StringBuilder returnValueNested = new System.Text.StringBuilder();
 
-            char segmentDelim = (char)13;
+            char segmentDelim = (char)HL7Constants.ASCII_CR;
 
             if (this.patientIdentification != null)
             {

@@ -122,7 +122,7 @@ namespace HL7.Structures
 		{
 			StringBuilder ret = new StringBuilder();
 			StringBuilder subSeg = new StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			if (observationResult != null)
 			{
 				// Each segment is written with a carriage return in front of it, so the result

@@ -106,7 +106,7 @@ namespace HL7.Structures {
         protected override string StructureToString(char fieldSeperator, params char[] encodingChars) {
             global::System.Text.StringBuilder RDE_O11_PATIENT_INSURANCE_StructureString = new global::System.Text.StringBuilder();
             global::System.Text.StringBuilder StructureString = new global::System.Text.StringBuilder();
-            char SEGMENT_BAR = ((char)(13));
+            char SEGMENT_BAR = ((char)(HL7Constants.ASCII_CR));
             if ((this.insurance != null)) {
                 RDE_O11_PATIENT_INSURANCE_StructureString.Append((SEGMENT_BAR + this.insurance.ToString(fieldSeperator, encodingChars)));
             }

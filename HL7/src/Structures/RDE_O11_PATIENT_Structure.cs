@@ -312,7 +312,7 @@ namespace HL7.Structures
         protected override string StructureToString(char fieldSeperator, char[] encodingChars) {
             StringBuilder builder = new StringBuilder();
             StringBuilder tmpBuilder = new StringBuilder(); // Temorary string builder
-            char sep = ((char)(13));
+            char sep = ((char)(HL7Constants.ASCII_CR));
             
             if ((this.patientIdentification != null)) {
                 builder.Append(sep + this.patientIdentification.ToString(fieldSeperator, encodingChars));

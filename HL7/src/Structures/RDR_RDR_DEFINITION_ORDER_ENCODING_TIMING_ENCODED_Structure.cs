@@ -94,7 +94,7 @@ namespace HL7.Structures {
         protected override string StructureToString(char fieldSeperator, params char[] encodingChars) {
             global::System.Text.StringBuilder RDR_RDR_DEFINITION_ORDER_ENCODING_TIMING_ENCODED_StructureString = new global::System.Text.StringBuilder();
             global::System.Text.StringBuilder StructureString = new global::System.Text.StringBuilder();
-            char SEGMENT_BAR = ((char)(13));
+            char SEGMENT_BAR = ((char)(HL7Constants.ASCII_CR));
             if ((this.timingQuantity != null)) {
                 RDR_RDR_DEFINITION_ORDER_ENCODING_TIMING_ENCODED_StructureString.Append((SEGMENT_BAR + this.timingQuantity.ToString(fieldSeperator, encodingChars)));
             }

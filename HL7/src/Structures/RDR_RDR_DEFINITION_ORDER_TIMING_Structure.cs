@@ -106,7 +106,7 @@ namespace HL7.Structures
 		{
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
 			System.Text.StringBuilder repeatingString = new System.Text.StringBuilder();
-			System.Char segmentDelimiter = (char)13;
+			System.Char segmentDelimiter = (char)HL7Constants.ASCII_CR;
 			
 			if (timingQuantity != null)
 			{

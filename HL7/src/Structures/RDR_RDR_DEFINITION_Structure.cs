@@ -132,7 +132,7 @@ namespace HL7.Structures
 		{
 		    var structures = new StringBuilder();
 		    var tempStr = new StringBuilder();
-		    var eol = (char)13;
+		    var eol = (char)HL7Constants.ASCII_CR;
 
 		    if (queryDefinition != null) { structures.Append(eol + queryDefinition.ToString(fieldSeperator, encodingChars)); }
 		    if (queryFilter != null) { structures.Append(eol + queryFilter.ToString(fieldSeperator, encodingChars)); }

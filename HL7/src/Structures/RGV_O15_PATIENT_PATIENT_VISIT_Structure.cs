@@ -113,7 +113,7 @@ protected override string StructureToString(char fieldSeperator, char[] encoding
 {
 StringBuilder result = new StringBuilder();
 StringBuilder segment = new StringBuilder();
-char segmentDelimiter = (char)13;
+char segmentDelimiter = (char)HL7Constants.ASCII_CR;
 
 if( patientVisit!=null)
 {

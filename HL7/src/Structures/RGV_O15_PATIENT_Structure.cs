@@ -159,7 +159,7 @@ namespace HL7.Structures {
 
         StringBuilder retVal = new StringBuilder();
         StringBuilder sb = new StringBuilder();
-	        char cr = (char)13;
+	        char cr = (char)HL7Constants.ASCII_CR;
 
             if (patientIdentification != null) {
                 retVal.Append(cr + patientIdentification.ToString(fieldSeperator, encodingChars));

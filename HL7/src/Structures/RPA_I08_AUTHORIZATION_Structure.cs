@@ -88,7 +88,7 @@ namespace HL7.Structures {
         protected override string StructureToString(char fieldSeperator, params char[] encodingChars) {
             global::System.Text.StringBuilder RPA_I08_AUTHORIZATION_StructureString = new global::System.Text.StringBuilder();
             global::System.Text.StringBuilder StructureString = new global::System.Text.StringBuilder();
-            char SEGMENT_BAR = ((char)(13));
+            char SEGMENT_BAR = ((char)(HL7Constants.ASCII_CR));
             if ((this.authorizationInformation != null)) {
                 RPA_I08_AUTHORIZATION_StructureString.Append((SEGMENT_BAR + this.authorizationInformation.ToString(fieldSeperator, encodingChars)));
             }

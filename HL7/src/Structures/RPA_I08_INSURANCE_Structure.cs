@@ -172,7 +172,7 @@ namespace HL7.Structures
 
             // Carriage return (13) separates segments and is written before each one, including
             // the first.
-            char segmentDelim = (char)13;
+            char segmentDelim = (char)HL7Constants.ASCII_CR;
 
             // Absent segments are skipped, so output holds only what was parsed or set, still in
             // IN1, IN2, IN3 order.

@@ -148,7 +148,7 @@ namespace HL7.Structures
 
             // Carriage return (13) is the segment separator; each segment is written with it in
             // front, so the result starts with a separator.
-            char segmentDelim = (char)13;
+            char segmentDelim = (char)HL7Constants.ASCII_CR;
 
             if (this.observationResult != null)
             {

@@ -114,7 +114,7 @@ namespace HL7.Structures {
 
         StringBuilder retVal = new StringBuilder();
         StringBuilder sb = new StringBuilder();
-	        char cr = (char)13;
+	        char cr = (char)HL7Constants.ASCII_CR;
 
             if (providerData != null) {
                 retVal.Append(cr + providerData.ToString(fieldSeperator, encodingChars));

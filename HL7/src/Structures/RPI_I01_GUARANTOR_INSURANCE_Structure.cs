@@ -117,7 +117,7 @@ namespace HL7.Structures {
         protected override string StructureToString(char fieldSeperator, params char[] encodingChars) {
             global::System.Text.StringBuilder RPI_I01_GUARANTOR_INSURANCE_StructureString = new global::System.Text.StringBuilder();
             global::System.Text.StringBuilder StructureString = new global::System.Text.StringBuilder();
-            char SEGMENT_BAR = ((char)(13));
+            char SEGMENT_BAR = ((char)(HL7Constants.ASCII_CR));
             if (((this.guarantor != null) 
                         && (this.guarantor.Count() > 0))) {
                 HL7.Segments.GT1_Segment TempStruct;

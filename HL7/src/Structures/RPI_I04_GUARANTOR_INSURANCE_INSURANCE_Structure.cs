@@ -140,7 +140,7 @@ namespace HL7.Structures {
 
         StringBuilder retVal = new StringBuilder();
         StringBuilder sb = new StringBuilder();
-	        char cr = (char)13;
+	        char cr = (char)HL7Constants.ASCII_CR;
 
             if (insurance != null) {
                 retVal.Append(cr + insurance.ToString(fieldSeperator, encodingChars));

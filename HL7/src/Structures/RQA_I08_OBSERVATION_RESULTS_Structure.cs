@@ -93,7 +93,7 @@ namespace HL7.Structures {
         protected override string StructureToString(char fieldSeperator, params char[] encodingChars) {
             global::System.Text.StringBuilder RQA_I08_OBSERVATION_RESULTS_StructureString = new global::System.Text.StringBuilder();
             global::System.Text.StringBuilder StructureString = new global::System.Text.StringBuilder();
-            char SEGMENT_BAR = ((char)(13));
+            char SEGMENT_BAR = ((char)(HL7Constants.ASCII_CR));
             if ((this.observationResult != null)) {
                 RQA_I08_OBSERVATION_RESULTS_StructureString.Append((SEGMENT_BAR + this.observationResult.ToString(fieldSeperator, encodingChars)));
             }

@@ -153,7 +153,7 @@ namespace HL7.Structures
 		{
 			var results = new System.Text.StringBuilder();
 			var collections = new System.Text.StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			
 			if (guarantor != null && guarantor.Count() != 0)
 			{

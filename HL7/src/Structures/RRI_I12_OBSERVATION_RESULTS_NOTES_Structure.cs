@@ -114,7 +114,7 @@ namespace HL7.Structures
 		{
 			StringBuilder _ret = new StringBuilder();
 			StringBuilder _str = new StringBuilder();
-			char _endSegmentSeperator = (char)13;
+			char _endSegmentSeperator = (char)HL7Constants.ASCII_CR;
 			
 			// Every segment is preceded by a carriage return (13). For example, OBX with one NTE
 			// gives "\rOBX...\rNTE...".

@@ -179,7 +179,7 @@ namespace HL7.Structures
 		{
 			var results = new System.Text.StringBuilder();
 			var collections = new System.Text.StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			
 			if (observationRequest != null) results.Append(cr + observationRequest.ToString(fieldSeperator, encodingChars));
 			if (notesAndComments != null && notesAndComments.Count() != 0)

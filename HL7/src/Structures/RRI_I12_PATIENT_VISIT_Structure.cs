@@ -125,7 +125,7 @@ namespace HL7.Structures
 		{
 			var results = new System.Text.StringBuilder();
 			var collections = new System.Text.StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			
 			// Segments are written back in PV1, PV2 order, each with a CR in front, and null
 			// segments are skipped.

@@ -107,7 +107,7 @@ namespace HL7.Structures
         {
             System.Text.StringBuilder builder = new System.Text.StringBuilder();
             System.Text.StringBuilder repeatingBuilder = new System.Text.StringBuilder();
-            char cr = (char) 13;
+            char cr = (char) HL7Constants.ASCII_CR;
 
             if (procedure != null)
             {

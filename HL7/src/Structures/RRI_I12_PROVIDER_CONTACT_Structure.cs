@@ -130,7 +130,7 @@ namespace HL7.Structures
 		{
 			var results = new System.Text.StringBuilder();
 			var collections = new System.Text.StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			
 			// Each segment is written with a CR in front, so the text starts with CR when there is
 			// anything to write.

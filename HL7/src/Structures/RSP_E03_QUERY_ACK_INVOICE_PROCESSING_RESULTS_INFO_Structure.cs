@@ -53,7 +53,7 @@ namespace HL7.Structures
 		{
 		    var structures = new StringBuilder();
 		    var tempStr = new StringBuilder();
-		    var eol = (char)13;
+		    var eol = (char)HL7Constants.ASCII_CR;
 
 		    // The segment is prefixed with a carriage return, and a null segment produces an empty
 		    // string.

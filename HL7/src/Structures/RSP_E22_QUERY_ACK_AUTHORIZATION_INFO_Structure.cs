@@ -142,7 +142,7 @@ namespace HL7.Structures {
         protected override string StructureToString(char fieldSeperator, params char[] encodingChars) {
             global::System.Text.StringBuilder RSP_E22_QUERY_ACK_AUTHORIZATION_INFO_StructureString = new global::System.Text.StringBuilder();
             global::System.Text.StringBuilder StructureString = new global::System.Text.StringBuilder();
-            char SEGMENT_BAR = ((char)(13));
+            char SEGMENT_BAR = ((char)(HL7Constants.ASCII_CR));
             if ((this.invoice != null)) {
                 RSP_E22_QUERY_ACK_AUTHORIZATION_INFO_StructureString.Append((SEGMENT_BAR + this.invoice.ToString(fieldSeperator, encodingChars)));
             }

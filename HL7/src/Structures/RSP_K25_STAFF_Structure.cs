@@ -261,7 +261,7 @@ namespace HL7.Structures
 		{
 			StringBuilder _ret = new StringBuilder();
 			StringBuilder _str = new StringBuilder();
-			char _endSegmentSeperator = (char)13;
+			char _endSegmentSeperator = (char)HL7Constants.ASCII_CR;
 			
 			// A null staff is skipped, so the text can start directly with a PRA separator.
 			if(staff!=null) _ret.Append(_endSegmentSeperator + staff.ToString(fieldSeperator, encodingChars));

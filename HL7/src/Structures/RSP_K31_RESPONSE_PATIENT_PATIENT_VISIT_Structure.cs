@@ -155,7 +155,7 @@ namespace HL7.Structures
 		{
 			var results = new System.Text.StringBuilder();
 			var collections = new System.Text.StringBuilder();
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			
 			// Segments are written back in parse order, with a CR before each one. For example,
 			// PV1 plus two PRTs gives "\rPV1...\rPRT...\rPRT...".

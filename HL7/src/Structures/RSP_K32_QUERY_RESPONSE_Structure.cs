@@ -125,7 +125,7 @@ namespace HL7.Structures
 		    var tempStr = new StringBuilder();
 		    // Every segment written is prefixed with a carriage return, so the output starts with
 		    // one and has no trailing terminator.
-		    var eol = (char)13;
+		    var eol = (char)HL7Constants.ASCII_CR;
 
 		    if (patientIdentification != null) { structures.Append(eol + patientIdentification.ToString(fieldSeperator, encodingChars)); }
 		    if (additionalDemographics != null) { structures.Append(eol + additionalDemographics.ToString(fieldSeperator, encodingChars)); }

@@ -136,7 +136,7 @@ namespace HL7.Structures
 			var collections = new System.Text.StringBuilder();
 			// Every segment is written with a carriage return in front of it, not after it, so the
 			// result starts with CR whenever the group is not empty.
-			char cr = (char)13;
+			char cr = (char)HL7Constants.ASCII_CR;
 			
 			if (sterilizationDevice != null) results.Append(cr + sterilizationDevice.ToString(fieldSeperator, encodingChars));
 			// A null or empty cycle array writes nothing, which makes a group without cycles print

@@ -262,7 +262,7 @@ namespace HL7.Structures
 		{
 			StringBuilder _ret = new StringBuilder();
 			StringBuilder _str = new StringBuilder();
-			char _endSegmentSeperator = (char)13;
+			char _endSegmentSeperator = (char)HL7Constants.ASCII_CR;
 			
 			// Each segment written here is preceded by a carriage return (13), so the text begins
 			// with a separator instead of ending with one.

@@ -99,7 +99,7 @@ namespace HL7.Structures
         {
             StringBuilder finalStr = new StringBuilder();
             StringBuilder str = new StringBuilder();
-            char endOfSeg = (char)13;
+            char endOfSeg = (char)HL7Constants.ASCII_CR;
             if (this.specimenContainerDetail != null)
             {
                 finalStr.Append(endOfSeg + this.specimenContainerDetail.ToString(fieldSeperator, encodingChars));

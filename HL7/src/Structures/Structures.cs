@@ -242,7 +242,7 @@ namespace HL7.Structures
 		{ 
 			StringBuilder r = new StringBuilder();
 			StringBuilder result = new StringBuilder();
-			char cr = (char) 13;
+			char cr = (char) HL7Constants.ASCII_CR;
 
 			if(this.potentialCausalRelationship != null){ 
 		              	// The separator comes before the segment rather than after it, so no
@@ -406,7 +406,7 @@ namespace HL7.Structures
 		{ 
 			StringBuilder r = new StringBuilder();
 			StringBuilder result = new StringBuilder();
-			char cr = (char) 13;
+			char cr = (char) HL7Constants.ASCII_CR;
 
 			if(this.observationResult != null){ 
 		              	r.Append(cr);
@@ -506,7 +506,7 @@ namespace HL7.Structures
 		{ 
 			StringBuilder r = new StringBuilder();
 			StringBuilder result = new StringBuilder();
-			char cr = (char) 13;
+			char cr = (char) HL7Constants.ASCII_CR;
 
 			if(this.observationResultForSpecimen != null){ 
 		              	r.Append(cr);
