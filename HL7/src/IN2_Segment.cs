@@ -238,23 +238,23 @@ namespace HL7
 					// every later field onto the wrong property, and the write order in
 					// SegmentToString must change to match.
 					if (i == 0)
-						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSEmployeeIdList.Add( new CX_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) insuredSEmployeeIdList.Add( new CX_DataType(rep, encodingChars, false));
 					else if (i == 1)
 						insuredSSocialSecurityNumber= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 2)
-						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSEmployerSNameAndIdList.Add( new XCN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) insuredSEmployerSNameAndIdList.Add( new XCN_DataType(rep, encodingChars, false));
 					else if (i == 3)
 						employerInformationData= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 4)
-						foreach (string rep in sA[i].Split(encodingChars[1])) mailClaimPartyList.Add( new CWE_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) mailClaimPartyList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 5)
 						medicareHealthInsCardNumber= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 6)
-						foreach (string rep in sA[i].Split(encodingChars[1])) medicaidCaseNameList.Add( new XPN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) medicaidCaseNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 7)
 						medicaidCaseNumber= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 8)
-						foreach (string rep in sA[i].Split(encodingChars[1])) militarySponsorNameList.Add( new XPN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) militarySponsorNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 9)
 						militaryIdNumber= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 10)
@@ -280,29 +280,29 @@ namespace HL7
 					else if (i == 20)
 						bloodDeductible= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 21)
-						foreach (string rep in sA[i].Split(encodingChars[1])) specialCoverageApprovalNameList.Add( new XPN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) specialCoverageApprovalNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 22)
 						specialCoverageApprovalTitle= new ST_DataType(sA[i], encodingChars, false);
 					else if (i == 23)
-						foreach (string rep in sA[i].Split(encodingChars[1])) nonCoveredInsuranceCodeList.Add( new CWE_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) nonCoveredInsuranceCodeList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 24)
-						foreach (string rep in sA[i].Split(encodingChars[1])) payorIdList.Add( new CX_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) payorIdList.Add( new CX_DataType(rep, encodingChars, false));
 					else if (i == 25)
-						foreach (string rep in sA[i].Split(encodingChars[1])) payorSubscriberIdList.Add( new CX_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) payorSubscriberIdList.Add( new CX_DataType(rep, encodingChars, false));
 					else if (i == 26)
 						eligibilitySource= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 27)
-						foreach (string rep in sA[i].Split(encodingChars[1])) roomCoverageTypeAmountList.Add( new RMC_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) roomCoverageTypeAmountList.Add( new RMC_DataType(rep, encodingChars, false));
 					else if (i == 28)
-						foreach (string rep in sA[i].Split(encodingChars[1])) policyTypeAmountList.Add( new PTA_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) policyTypeAmountList.Add( new PTA_DataType(rep, encodingChars, false));
 					else if (i == 29)
 						dailyDeductible= new DDI_DataType(sA[i], encodingChars, false);
 					else if (i == 30)
 						livingDependency= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 31)
-						foreach (string rep in sA[i].Split(encodingChars[1])) ambulatoryStatusList.Add( new CWE_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) ambulatoryStatusList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 32)
-						foreach (string rep in sA[i].Split(encodingChars[1])) citizenshipList.Add( new CWE_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) citizenshipList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 33)
 						primaryLanguage= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 34)
@@ -316,13 +316,13 @@ namespace HL7
 					else if (i == 38)
 						religion= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 39)
-						foreach (string rep in sA[i].Split(encodingChars[1])) motherSMaidenNameList.Add( new XPN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) motherSMaidenNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 40)
 						nationality= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 41)
-						foreach (string rep in sA[i].Split(encodingChars[1])) ethnicGroupList.Add( new CWE_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) ethnicGroupList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 42)
-						foreach (string rep in sA[i].Split(encodingChars[1])) maritalStatusList.Add( new CWE_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) maritalStatusList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 43)
 						insuredSEmploymentStartDate= new DT_DataType(sA[i], encodingChars, false);
 					else if (i == 44)
@@ -334,25 +334,25 @@ namespace HL7
 					else if (i == 47)
 						jobStatus= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 48)
-						foreach (string rep in sA[i].Split(encodingChars[1])) employerContactPersonNameList.Add( new XPN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) employerContactPersonNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 49)
-						foreach (string rep in sA[i].Split(encodingChars[1])) employerContactPersonPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) employerContactPersonPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
 					else if (i == 50)
 						employerContactReason= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 51)
-						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSContactPersonSNameList.Add( new XPN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) insuredSContactPersonSNameList.Add( new XPN_DataType(rep, encodingChars, false));
 					else if (i == 52)
-						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSContactPersonPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) insuredSContactPersonPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
 					else if (i == 53)
-						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSContactPersonReasonList.Add( new CWE_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) insuredSContactPersonReasonList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 54)
 						relationshipToThePatientStartDate= new DT_DataType(sA[i], encodingChars, false);
 					else if (i == 55)
-						foreach (string rep in sA[i].Split(encodingChars[1])) relationshipToThePatientStopDateList.Add( new DT_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) relationshipToThePatientStopDateList.Add( new DT_DataType(rep, encodingChars, false));
 					else if (i == 56)
 						insuranceCoContactReason= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 57)
-						foreach (string rep in sA[i].Split(encodingChars[1])) insuranceCoContactPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) insuranceCoContactPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
 					else if (i == 58)
 						policyScope= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 59)
@@ -362,9 +362,9 @@ namespace HL7
 					else if (i == 61)
 						guarantorSRelationshipToInsured= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 62)
-						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSPhoneNumberHomeList.Add( new XTN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) insuredSPhoneNumberHomeList.Add( new XTN_DataType(rep, encodingChars, false));
 					else if (i == 63)
-						foreach (string rep in sA[i].Split(encodingChars[1])) insuredSEmployerPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) insuredSEmployerPhoneNumberList.Add( new XTN_DataType(rep, encodingChars, false));
 					else if (i == 64)
 						militaryHandicappedProgram= new CWE_DataType(sA[i], encodingChars, false);
 					else if (i == 65)
@@ -374,11 +374,11 @@ namespace HL7
 					else if (i == 67)
 						stoplossLimitFlag= new ID_DataType(sA[i], encodingChars, false);
 					else if (i == 68)
-						foreach (string rep in sA[i].Split(encodingChars[1])) insuredOrganizationNameAndIdList.Add( new XON_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) insuredOrganizationNameAndIdList.Add( new XON_DataType(rep, encodingChars, false));
 					else if (i == 69)
-						foreach (string rep in sA[i].Split(encodingChars[1])) insuredEmployerOrganizationNameAndIdList.Add( new XON_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) insuredEmployerOrganizationNameAndIdList.Add( new XON_DataType(rep, encodingChars, false));
 					else if (i == 70)
-						foreach (string rep in sA[i].Split(encodingChars[1])) raceList.Add( new CWE_DataType(rep, encodingChars, false));
+						foreach (string rep in sA[i].Split(encodingChars[REPETITION_SEPERATOR])) raceList.Add( new CWE_DataType(rep, encodingChars, false));
 					else if (i == 71)
 						patientSRelationshipToInsured= new CWE_DataType(sA[i], encodingChars, false);
 				}
@@ -449,9 +449,9 @@ namespace HL7
 				foreach (var item in insuredSEmployeeId) // enter the data type object loop if the data type object is a list
 					{
 						// fieldSB was reset just above, so the first repetition gets no separator.
-						// Each later one is preceded by encodingChars[1], giving for example "a~b"
+						// Each later one is preceded by encodingChars[REPETITION_SEPERATOR], giving for example "a~b"
 						// for two items under the default delimiters.
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -491,7 +491,7 @@ namespace HL7
 				
 				foreach (var item in insuredSEmployerSNameAndId) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				// After this, fieldSB is empty again so the next field starts with no owed
@@ -526,7 +526,7 @@ namespace HL7
 				
 				foreach (var item in mailClaimParty) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -559,7 +559,7 @@ namespace HL7
 				
 				foreach (var item in medicaidCaseName) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -592,7 +592,7 @@ namespace HL7
 				
 				foreach (var item in militarySponsorName) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -768,7 +768,7 @@ namespace HL7
 				
 				foreach (var item in specialCoverageApprovalName) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -801,7 +801,7 @@ namespace HL7
 				
 				foreach (var item in nonCoveredInsuranceCode) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -821,7 +821,7 @@ namespace HL7
 				
 				foreach (var item in payorId) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -841,7 +841,7 @@ namespace HL7
 				
 				foreach (var item in payorSubscriberId) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -874,7 +874,7 @@ namespace HL7
 				
 				foreach (var item in roomCoverageTypeAmount) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -894,7 +894,7 @@ namespace HL7
 				
 				foreach (var item in policyTypeAmount) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -940,7 +940,7 @@ namespace HL7
 				
 				foreach (var item in ambulatoryStatus) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -960,7 +960,7 @@ namespace HL7
 				
 				foreach (var item in citizenship) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1058,7 +1058,7 @@ namespace HL7
 				
 				foreach (var item in motherSMaidenName) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1091,7 +1091,7 @@ namespace HL7
 				
 				foreach (var item in ethnicGroup) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1111,7 +1111,7 @@ namespace HL7
 				
 				foreach (var item in maritalStatus) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1196,7 +1196,7 @@ namespace HL7
 				
 				foreach (var item in employerContactPersonName) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1216,7 +1216,7 @@ namespace HL7
 				
 				foreach (var item in employerContactPersonPhoneNumber) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1249,7 +1249,7 @@ namespace HL7
 				
 				foreach (var item in insuredSContactPersonSName) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1269,7 +1269,7 @@ namespace HL7
 				
 				foreach (var item in insuredSContactPersonPhoneNumber) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1289,7 +1289,7 @@ namespace HL7
 				
 				foreach (var item in insuredSContactPersonReason) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1322,7 +1322,7 @@ namespace HL7
 				
 				foreach (var item in relationshipToThePatientStopDate) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1355,7 +1355,7 @@ namespace HL7
 				
 				foreach (var item in insuranceCoContactPhoneNumber) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1427,7 +1427,7 @@ namespace HL7
 				
 				foreach (var item in insuredSPhoneNumberHome) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1447,7 +1447,7 @@ namespace HL7
 				
 				foreach (var item in insuredSEmployerPhoneNumber) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1519,7 +1519,7 @@ namespace HL7
 				
 				foreach (var item in insuredOrganizationNameAndId) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1539,7 +1539,7 @@ namespace HL7
 				
 				foreach (var item in insuredEmployerOrganizationNameAndId) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);
@@ -1561,7 +1561,7 @@ namespace HL7
 				
 				foreach (var item in race) // enter the data type object loop if the data type object is a list
 					{
-						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[1]); // append the data type repetition seperator
+						if(fieldSB.Length != 0 ) fieldSB.Append(encodingChars[REPETITION_SEPERATOR]); // append the data type repetition seperator
 						fieldSB.Append(item.ToString(encodingChars, false));
 					}
 				segmentSB.Append(fieldSB);

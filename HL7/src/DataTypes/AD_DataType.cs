@@ -188,7 +188,7 @@ namespace HL7.DataTypes
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
             // Only this level's separator ends a piece, the one the writer joins with, so the
             // eight positions are counted across those separators alone.
-            string[] ADArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] ADArray = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int index = 0; (index < ADArray.Length); index = (index + 1)) {
                 // Empty pieces are skipped, so "Main St^^Town" sets the street and the city and
                 // leaves otherDesignation null.
@@ -251,7 +251,7 @@ namespace HL7.DataTypes
             StringBuilder temp = new StringBuilder();
             // The separator depends on nesting: the subcomponent character (index 3) when nested,
             // and the component character (index 0) otherwise.
-            char fieldSeperator = (isSubcomponent ? encodingChars[3] : encodingChars[0]);
+            char fieldSeperator = (isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             if ((this.streetAddress != null)) {
                 // The street has no leading separator, so every later part adds exactly one
                 // separator in front of itself.

@@ -50,7 +50,7 @@ namespace HL7.DataTypes
 		{
 			// With no encoding characters given, the default order is component, repetition,
 			// escape, subcomponent, which DataTypeToString relies on when it picks
-			// encodingChars[0] or [3].
+			// encodingChars[COMPONENT_SEPERATOR] or [SUBCOMPONENT_SEPERATOR].
 			DataTypeParser(str, "^~\\&".ToCharArray(), isSubcomponent);
 		}
 
@@ -77,7 +77,7 @@ namespace HL7.DataTypes
 			// Splitting only on this level's separator means a repetition or escape character
 			// inside a value stays in its item; only the first two items are kept and the rest
 			// are ignored.
-			string[] items = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+			string[] items = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 			for(int i = 0; i < items.Length; i++) 
 			{
 				// Empty items leave their property null, so "^20240101" yields a date/time with no
@@ -105,7 +105,7 @@ namespace HL7.DataTypes
 			StringBuilder returnStringTemp = new StringBuilder();
 			// A component-level value joins its parts with the component character, a
 			// subcomponent-level one with the subcomponent character.
-			char delim = isSubcomponent ? encodingChars[3] : encodingChars[0];
+			char delim = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
 			if(this.invocationEvent != null) 
 			{

@@ -103,7 +103,7 @@ namespace HL7.DataTypes
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
             // Only this level's separator splits, so the three positions are counted across those
             // separators, for example "1.5^^0.2" gives factor 1.5, no baseline, and skew 0.2.
-            string[] CCPArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] CCPArray = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int index = 0; (index < CCPArray.Length); index = (index + 1)) {
                 // An empty piece leaves the matching property null, which keeps the positions
                 // fixed.
@@ -137,7 +137,7 @@ namespace HL7.DataTypes
             StringBuilder temp = new StringBuilder();
             // Index 3 is the subcomponent character and index 0 is the component character. The
             // choice depends on whether this value is nested inside another component.
-            char fieldSeperator = (isSubcomponent ? encodingChars[3] : encodingChars[0]);
+            char fieldSeperator = (isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             if ((this.channelCalibrationSensitivityCorrectionFactor != null)) {
                 // The first part is written with no leading separator, so a null factor still
                 // leaves the later parts in their positions through their own separators.

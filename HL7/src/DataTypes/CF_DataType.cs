@@ -340,7 +340,7 @@ namespace HL7.DataTypes
             // Split breaks only on the delimiter that joins this type's parts, the same one the
             // writer uses, so a part's index counts those delimiters before it. For example,
             // "A&B^C" with the default delimiters gives two parts: A&B and C.
-            string[] fields = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] fields = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             // The part's index alone decides which property it fills; index 0 is identifier and
             // index 21 is secondAlternateValueSetVersionId. Parts past index 21 are read but never
             // stored.
@@ -460,7 +460,7 @@ namespace HL7.DataTypes
             // Inside a subcomponent the parts are joined with the fourth delimiter (default '&'),
             // otherwise with the first (default '^'). Each child is still written with
             // isSubcomponent true.
-            char outerDelimiter = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char outerDelimiter = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             
             // The first part has no delimiter before it. When identifier is null, the delimiter

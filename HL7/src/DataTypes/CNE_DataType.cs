@@ -384,7 +384,7 @@ namespace HL7.DataTypes
             // Split breaks only on the delimiter that DataTypeToString joins parts with: the
             // component one, or the subcomponent one inside a subcomponent. For example, "A&B^C"
             // with the default delimiters, not as a subcomponent, gives two parts: A&B and C.
-            string[] fields = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] fields = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             // The part's index alone decides which property it fills; index 0 is identifier and
             // index 21 is secondAlternateValueSetVersionId. Parts past index 21 are read but never
             // stored.
@@ -505,7 +505,7 @@ namespace HL7.DataTypes
             // Inside a subcomponent the parts are joined with the fourth delimiter (default '&'),
             // otherwise with the first (default '^'). Each child is still written with
             // isSubcomponent true.
-            char outerDelimiter = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char outerDelimiter = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             
             // The first part has no delimiter before it. When identifier is null, the delimiter

@@ -87,7 +87,7 @@ namespace HL7.DataTypes
         {
             // Splitting only on this level's separator keeps any other separator inside its part,
             // so every later part stays in its position.
-            string[] strA = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] strA = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < strA.Length; i++)
             {
                 if (strA[i] != "")
@@ -114,7 +114,7 @@ namespace HL7.DataTypes
             StringBuilder strB = new StringBuilder();
             // The same separator joins all eleven parts; nested use switches it to the
             // subcomponent character.
-            char sep = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char sep = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (idNumber != null)
             {
                 strB.Append(idNumber.ToString(encodingChars, true));

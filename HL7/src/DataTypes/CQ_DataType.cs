@@ -52,7 +52,7 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] components = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int index = 0; index < components.Length; index++)
             {
                 if (components[index] != "")
@@ -75,7 +75,7 @@ namespace HL7.DataTypes
             System.Text.StringBuilder pending = new System.Text.StringBuilder();
             // '&' inside a component and '^' otherwise. encodingChars must have at least four
             // entries.
-            char separator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char separator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (this.quantity != null)
             {
                 pending.Append(this.quantity.ToString(encodingChars, true));

@@ -95,7 +95,7 @@ namespace HL7.DataTypes
         {
             // With the default characters, "2^mV^millivolt" gives three pieces. Index 0 fills
             // channelSensitivity and indexes 1 and 2 fill the unit identifier and its description.
-            string[] fields = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] fields = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 
             for (int i = 0; i < fields.Length; i++)
             {
@@ -170,7 +170,7 @@ namespace HL7.DataTypes
 
             // Inside another component the parts are joined by the subcomponent character,
             // otherwise by the component character.
-            char seperator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+            char seperator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             // The first component has no leading separator. If it is null, the next present
             // component still begins with one, so its position is kept: null sensitivity plus

@@ -301,7 +301,7 @@ namespace HL7.DataTypes
         {
             // Parts are split only at the separator the encoder joins with: '&' (index 3) for a
             // subcomponent and '^' (index 0) otherwise.
-            string[] items = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] items = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             // Positions 0 to 21 map to the 22 properties in declaration order. Items past 21 are
             // ignored, and a null str throws from Split.
             for (int i = 0; i < items.Length; i++)
@@ -373,7 +373,7 @@ namespace HL7.DataTypes
             StringBuilder tempBuffer = new StringBuilder();
             // The join character is '&' (index 3) when this CWE is a subcomponent, as inside DLN,
             // and '^' otherwise.
-            char subcomponentSeparator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+            char subcomponentSeparator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             // The identifier goes first, with no leading separator. Each later part prefixes one
             // separator, so the output positions match the parser's positions.

@@ -73,7 +73,7 @@ namespace HL7.DataTypes {
             // The divider for this level acts as the split point, and the part's index alone selects
             // the target. Empty parts leave the property null, and anything past index 11 is
             // ignored.
-            string[] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] components = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < components.Length; i++) {
                 if (components[i] != "") {
                     if (i == 0)
@@ -108,7 +108,7 @@ namespace HL7.DataTypes {
             StringBuilder temp = new StringBuilder();
             // Subcomponent output uses the fourth encoding character as the divider, otherwise the
             // first.
-            char divider = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char divider = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             // Most absent fields only queue a divider in temp, and it is emitted just before the
             // next present field, so trailing empty fields produce nothing. The branch for a
             // null identifierTypeCode writes its divider at once instead.

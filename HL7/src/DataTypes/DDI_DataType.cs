@@ -88,7 +88,7 @@ namespace HL7.DataTypes
         {
             // Split uses only the separator for this level, so the inner separators of the
             // composite MO stay inside its item.
-            string[] items = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] items = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             // Position 0 is the delay, 1 the amount and 2 the number of days. "3^500^10" sets all
             // three, and further items are ignored.
             for (int i = 0; i < items.Length; i++)
@@ -119,7 +119,7 @@ namespace HL7.DataTypes
             StringBuilder buffer = new StringBuilder();
             StringBuilder tempBuffer = new StringBuilder();
             // The join character is '&' for a subcomponent and '^' otherwise.
-            char subcomponentSeparator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+            char subcomponentSeparator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             // The delay days value is written first, with no leading separator.
             if (this.delayDays != null)

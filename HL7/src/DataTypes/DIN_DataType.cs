@@ -44,7 +44,7 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            string[] splitArr = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] splitArr = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (var i = 0; i < splitArr.Length; ++i)
             {
                 if (splitArr[i] != "")
@@ -66,7 +66,7 @@ namespace HL7.DataTypes
         {
             StringBuilder dataTypeBuilder = new StringBuilder();
             StringBuilder sectionBuilder = new StringBuilder();
-            char fieldSeperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char fieldSeperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             //Date
             if (date != null)
             {

@@ -28,7 +28,7 @@ namespace HL7.DataTypes
 		{
 		    // The split uses the separator for this nesting level, so the position counts only
 		    // those separators. Only the first two pieces are read.
-		    string [] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+		    string [] components = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 		    for(int x = 0; x < components.Length; x++)
 		    {
 		        // An empty piece leaves the property null, and the writer treats it as absent.
@@ -53,7 +53,7 @@ namespace HL7.DataTypes
 	        var sb = new StringBuilder();
 	        // Nested use joins the parts with the subcomponent character (index 3) instead of the
 	        // component character (index 0).
-	        char componentSep=isSubcomponent ? encodingChars[3] : encodingChars[0];
+	        char componentSep=isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 	        if (dischargeToLocation != null)
 	        {
 	            sb.Append(this.dischargeToLocation.ToString(encodingChars, true));

@@ -87,7 +87,7 @@ namespace HL7.DataTypes
         {
             // Split uses only the join character the encoder writes ('&' inside a subcomponent,
             // '^' otherwise), so separators inside the CWE part stay within its item.
-            string[] items = str.Split((isSubComponent) ? encodingChars[3] : encodingChars[0]);
+            string[] items = str.Split((isSubComponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             // Only positions 0 to 2 are used. "D123^CA^20300101" fills the number, the issuer and
             // the date, and anything after that is ignored.
             for (int i = 0; i < items.Length; i++)
@@ -120,7 +120,7 @@ namespace HL7.DataTypes
             StringBuilder tempBuffer = new StringBuilder();
             // The join character is '&' (index 3) inside a subcomponent and '^' (index 0)
             // otherwise.
-            char subcomponentSeparator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+            char subcomponentSeparator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             // The license number is written first, with no leading separator.
             if (this.licenseNumber != null)

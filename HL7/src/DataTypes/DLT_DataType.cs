@@ -92,7 +92,7 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] strArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] strArray = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int num = 0; num < strArray.Length; num++)
             {
                 if (strArray[num] != "")
@@ -132,7 +132,7 @@ namespace HL7.DataTypes
             StringBuilder sb = new StringBuilder();
             char thisfield;
 
-            thisfield = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            thisfield = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             // The first component gets no leading separator. A null range leaves slot 0 empty and
             // is marked only by the next separator.

@@ -61,7 +61,7 @@ namespace HL7.DataTypes
         {
             // Only this level's separator splits the input, the one the writer joins the two
             // date-times with, so other encoding characters stay inside their piece.
-            string[] strA = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] strA = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < strA.Length; i++)
             {
                 if (strA[i] != "")
@@ -78,7 +78,7 @@ namespace HL7.DataTypes
             StringBuilder str = new StringBuilder();
             StringBuilder strB = new StringBuilder();
             // Top-level values separate the two dates with index 0, nested values with index 3.
-            char sep = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char sep = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (rangeStartDateTime != null)
             {
                 strB.Append(rangeStartDateTime.ToString(encodingChars, true));

@@ -39,7 +39,7 @@ namespace HL7.DataTypes
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
             // Only this level's separator splits the input, so "LIMIT^30" gives dayType "LIMIT" and
             // numberOfDays "30", and a dayType's own '&' parts stay with it.
-            string[] component = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] component = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < component.Length; i++) {
                 // Position counts empty pieces, so "^30" sets only numberOfDays. Pieces after the
                 // second are ignored.
@@ -60,9 +60,9 @@ namespace HL7.DataTypes
         protected override string DataTypeToString(char[] encodingChars, bool isSubcomponent) {
             StringBuilder result = new StringBuilder();
             StringBuilder component = new StringBuilder();
-            // Nested values join with encodingChars[3]; top-level values join with
-            // encodingChars[0].
-            char componentSeperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            // Nested values join with encodingChars[SUBCOMPONENT_SEPERATOR]; top-level values join with
+            // encodingChars[COMPONENT_SEPERATOR].
+            char componentSeperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (dayType != null) {
                 component.Append(this.dayType.ToString(encodingChars, true));
                 result.Append(component);

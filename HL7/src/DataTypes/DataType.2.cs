@@ -54,7 +54,7 @@ namespace HL7.DataTypes
 		{
 			StringBuilder sb = new StringBuilder();
 			StringBuilder sbTemp = new StringBuilder();
-			char componentSeperator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+			char componentSeperator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 			// Sequence Id
 			if (sequenceId != null)
 			{
@@ -121,7 +121,7 @@ namespace HL7.DataTypes
 		/// </summary>
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
 		{
-			string[] strCmp = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+			string[] strCmp = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 			for (int index = 0; index < strCmp.Length; index++)
 			{
 				if (strCmp[index] != "")
@@ -142,7 +142,7 @@ namespace HL7.DataTypes
 		{
 			StringBuilder sb = new StringBuilder();
 			StringBuilder sbTemp = new StringBuilder();
-			char componentSeperator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+			char componentSeperator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 			// Room Type
 			if (roomType != null)
 			{

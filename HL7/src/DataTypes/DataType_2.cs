@@ -52,7 +52,7 @@ namespace HL7.DataTypes
 		{
 			StringBuilder sb = new StringBuilder();
 			StringBuilder sbTemp = new StringBuilder();
-			char componentSeperator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+			char componentSeperator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 			// Date
 			if (date != null)
 			{
@@ -108,7 +108,7 @@ namespace HL7.DataTypes
 		}
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
 		{
-			string[] strCmp = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+			string[] strCmp = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 			for (int index = 0; index < strCmp.Length; index++)
 			{
 				if (strCmp[index] != "")
@@ -128,7 +128,7 @@ namespace HL7.DataTypes
 		{
 			StringBuilder sb = new StringBuilder();
 			StringBuilder sbTemp = new StringBuilder();
-			char componentSeperator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+			char componentSeperator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 			// Authorization Number
 			if (authorizationNumber != null)
 			{

@@ -58,7 +58,7 @@ namespace HL7.DataTypes
 			// Only this level's separator acts as a split point, so component positions count
 			// pieces separated by it. For example, "1^Lead" gives channelNumber from "1" and
 			// channelName from "Lead".
-			string[] strComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+			string[] strComponents = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 
 			for (int iComponent = 0; iComponent < strComponents.Length; iComponent++)
 			{
@@ -84,7 +84,7 @@ namespace HL7.DataTypes
             // Inside a subcomponent, parts are joined with the subcomponent character at index 3;
             // otherwise the component character at index 0 is used. The array must hold at least
             // four entries.
-            char separatorChar = isSubcomponent ? encodingChars[3] : separatorChar = encodingChars[0];
+            char separatorChar = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : separatorChar = encodingChars[COMPONENT_SEPERATOR];
 
 			if (channelNumber != null)
 			{
@@ -169,7 +169,7 @@ namespace HL7.DataTypes
 			// position 3 are dropped. For example, "A^^5" sets valueCode and
 			// nonMonetaryValueAmountQuantity, and leaves valueAmount null. Only this level's
 			// separator splits, so the '&' parts of a code or amount stay with it.
-			string[] strComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+			string[] strComponents = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 
 			for (int iComponent = 0; iComponent < strComponents.Length; iComponent++)
 			{
@@ -194,7 +194,7 @@ namespace HL7.DataTypes
         {
             StringBuilder strBdr = new StringBuilder();
             StringBuilder strBdrRepeatingTemp = new StringBuilder();
-            char separatorChar = isSubcomponent ? encodingChars[3] : separatorChar = encodingChars[0];
+            char separatorChar = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : separatorChar = encodingChars[COMPONENT_SEPERATOR];
 
 			if (valueCode != null)
 			{
@@ -306,7 +306,7 @@ namespace HL7.DataTypes
         {
             StringBuilder strBdr = new StringBuilder();
             StringBuilder strBdrRepeatingTemp = new StringBuilder();
-            char separatorChar = isSubcomponent ? encodingChars[3] : separatorChar = encodingChars[0];
+            char separatorChar = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : separatorChar = encodingChars[COMPONENT_SEPERATOR];
 
 			// A null value yields an empty string, because the separator in the else branch is
 			// never copied into the result.
@@ -379,7 +379,7 @@ namespace HL7.DataTypes
 			// Positions map in order to name, type and width. An empty piece leaves its field
 			// null, for example "PID-3^^20" leaves hl7DataType unset. Only this level's separator
 			// splits.
-			string[] strComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+			string[] strComponents = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 
 			for (int iComponent = 0; iComponent < strComponents.Length; iComponent++)
 			{
@@ -401,7 +401,7 @@ namespace HL7.DataTypes
         {
             StringBuilder strBdr = new StringBuilder();
             StringBuilder strBdrRepeatingTemp = new StringBuilder();
-            char separatorChar = isSubcomponent ? encodingChars[3] : separatorChar = encodingChars[0];
+            char separatorChar = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : separatorChar = encodingChars[COMPONENT_SEPERATOR];
 
 			// Unlike the later fields, the first field writes no separator of its own. Later
 			// fields prepend one each, so n present fields give n - 1 separators between them.
@@ -506,7 +506,7 @@ namespace HL7.DataTypes
 			// Each position becomes its own typed child, built as a subcomponent. Only this
 			// level's separator splits, so a child's '&' parts stay with it. Pieces after
 			// position 10 are ignored.
-			string[] strComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+			string[] strComponents = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 
 			for (int iComponent = 0; iComponent < strComponents.Length; iComponent++)
 			{
@@ -538,7 +538,7 @@ namespace HL7.DataTypes
         {
             StringBuilder strBdr = new StringBuilder();
             StringBuilder strBdrRepeatingTemp = new StringBuilder();
-            char separatorChar = isSubcomponent ? encodingChars[3] : separatorChar = encodingChars[0];
+            char separatorChar = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : separatorChar = encodingChars[COMPONENT_SEPERATOR];
 
 			if (pointOfCare != null)
 			{
@@ -707,7 +707,7 @@ namespace HL7.DataTypes
         {
             StringBuilder strBdr = new StringBuilder();
             StringBuilder strBdrRepeatingTemp = new StringBuilder();
-            char separatorChar = isSubcomponent ? encodingChars[3] : separatorChar = encodingChars[0];
+            char separatorChar = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : separatorChar = encodingChars[COMPONENT_SEPERATOR];
 
 			// A null value gives an empty string. The separator in the else branch is never copied
 			// into the result.
@@ -795,7 +795,7 @@ namespace HL7.DataTypes
         {
             StringBuilder strBdr = new StringBuilder();
             StringBuilder strBdrRepeatingTemp = new StringBuilder();
-            char separatorChar = isSubcomponent ? encodingChars[3] : separatorChar = encodingChars[0];
+            char separatorChar = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : separatorChar = encodingChars[COMPONENT_SEPERATOR];
 
 			// A null value gives an empty string, because the separator in the else branch is
 			// never copied into the result.

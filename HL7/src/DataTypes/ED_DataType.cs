@@ -110,7 +110,7 @@ namespace HL7.DataTypes
             // Split breaks only on the part separator, '&' as a subcomponent and '^' otherwise,
             // so other separators stay inside their part. "APP^TEXT^^A^body" gives five items,
             // with an empty third item.
-            string[] items = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] items = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             // Meaning comes only from position. Items past index 4 are ignored, and a null str
             // throws from Split before any field is set.
             for (int i = 0; i < items.Length; i++)
@@ -146,9 +146,9 @@ namespace HL7.DataTypes
         {
             StringBuilder buffer = new StringBuilder();
             StringBuilder tempBuffer = new StringBuilder();
-            // As a subcomponent the parts are joined with encodingChars[3] ('&' by default).
-            // Otherwise they are joined with encodingChars[0] ('^').
-            char subcomponentSeparator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+            // As a subcomponent the parts are joined with encodingChars[SUBCOMPONENT_SEPERATOR] ('&' by default).
+            // Otherwise they are joined with encodingChars[COMPONENT_SEPERATOR] ('^').
+            char subcomponentSeparator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             // The first part is written with no leading separator. Every later part adds its
             // separator in front of itself.

@@ -66,7 +66,7 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] strArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] strArray = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int num = 0; num < strArray.Length; num++)
             {
                 if (strArray[num] != "")
@@ -95,7 +95,7 @@ namespace HL7.DataTypes
             StringBuilder sb = new StringBuilder();
             char thisfield;
 
-            thisfield = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            thisfield = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             if (placerAssignedIdentifier != null)
             {

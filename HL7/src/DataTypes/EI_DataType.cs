@@ -67,7 +67,7 @@ namespace HL7.DataTypes
         {
             // Splitting only on this level's separator, the one the writer joins with, means a
             // repetition or escape character in the text does not shift later parts.
-            string[] strA = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] strA = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < strA.Length; i++)
             {
                 if (strA[i] != "")
@@ -87,7 +87,7 @@ namespace HL7.DataTypes
             StringBuilder strB = new StringBuilder();
             // Each part is written nested, so an inner value uses the subcomponent separator while
             // this one uses the separator chosen here.
-            char sep = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char sep = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (entityIdentifier != null)
             {
                 strB.Append(entityIdentifier.ToString(encodingChars, true));

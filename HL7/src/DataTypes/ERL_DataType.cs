@@ -48,7 +48,7 @@ public NM_DataType subComponentNumber { get { return _subComponentNumber; } set 
 		{
 			// Splitting only on this level's separator means a subcomponent or repetition
 			// delimiter inside the text stays in its position, so the index counts components.
-			string[] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+			string[] components = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 			for (int componentNumber = 0; componentNumber < components.Length; componentNumber++) 
 			{
 				// Empty pieces leave the member null, which the encoder later writes back as an
@@ -91,7 +91,7 @@ public NM_DataType subComponentNumber { get { return _subComponentNumber; } set 
 			StringBuilder component = new StringBuilder();
 			// A subcomponent-level value joins its parts with the fourth encoding character;
 			// otherwise the first is used.
-			char delimiter = isSubcomponent?encodingChars[3]:encodingChars[0];
+			char delimiter = isSubcomponent?encodingChars[SUBCOMPONENT_SEPERATOR]:encodingChars[COMPONENT_SEPERATOR];
 
 			if(segmentId != null)
 			{

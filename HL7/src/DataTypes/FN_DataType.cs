@@ -52,7 +52,7 @@ public class FN_DataType : DataType
 	protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
 	{
 		// Split on this level's separator only
-		string[] strings = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+		string[] strings = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 		for (int i=0; i<strings.Length; i++ )
 		{
 			// Empty positions stay null, so "A^^C" sets surname and ownSurname and leaves
@@ -77,7 +77,7 @@ public class FN_DataType : DataType
 	{
 		StringBuilder sb = new StringBuilder();
 		StringBuilder sbTemp = new StringBuilder();
-		char component = (isSubcomponent ? encodingChars[3]:encodingChars[0]);
+		char component = (isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR]:encodingChars[COMPONENT_SEPERATOR]);
 		// surname data type optional (ADT)
 		if (surname != null)
 		{

@@ -51,7 +51,7 @@ public class FT_DataType : DataType
 	{
 		StringBuilder sb = new StringBuilder();
 		StringBuilder sbTemp = new StringBuilder();
-		char component = (isSubcomponent ? encodingChars[3]:encodingChars[0]);
+		char component = (isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR]:encodingChars[COMPONENT_SEPERATOR]);
 		// formattedTextData data type optional (ADT)
 		if (formattedTextData != null)
 		{

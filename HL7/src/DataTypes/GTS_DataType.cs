@@ -48,7 +48,7 @@ namespace HL7.DataTypes
         {
             StringBuilder totalString = new StringBuilder();
             StringBuilder stringComponent = new StringBuilder();
-            char seperator = (isSubcomponent ? encodingChars[3] : encodingChars[0]);
+            char seperator = (isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             //all components and subcomponents will be treatasa component
 
             //GTS.1

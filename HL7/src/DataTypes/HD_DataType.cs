@@ -73,7 +73,7 @@ namespace HL7.DataTypes
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
             string[] componentStr;
-            componentStr = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            componentStr = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < componentStr.Length; i++)
             {
                 // An empty piece leaves its field null without moving later indexes, so "^1.2.3"
@@ -101,8 +101,8 @@ namespace HL7.DataTypes
             // The separator comes from index 3 when this value sits inside another component, for
             // example within PPN. Otherwise it comes from index 0.
             char componentSep = ((isSubcomponent) ? 
-                        encodingChars[3] : 
-                        encodingChars[0]);
+                        encodingChars[SUBCOMPONENT_SEPERATOR] : 
+                        encodingChars[COMPONENT_SEPERATOR]);
             // No leading separator is written for the first field. If it is null, the separator in
             // front of universalId marks the empty slot.
             if (!((namespaceId == null)))

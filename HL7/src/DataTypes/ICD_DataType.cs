@@ -40,7 +40,7 @@ namespace HL7.DataTypes
 		{
 		    // The split uses the separator for this nesting level, so a component's position
 		    // counts only those separators. Positions past 2 are ignored.
-		    string [] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+		    string [] components = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
 		    for(int x = 0; x < components.Length; x++)
 		    {
 		        // An empty piece leaves its property null, so an absent component and an empty one
@@ -69,7 +69,7 @@ namespace HL7.DataTypes
 	        var sb = new StringBuilder();
 	        // When nested inside another component, this composite's parts are joined by the
 	        // subcomponent character rather than the component character.
-	        char componentSep=isSubcomponent ? encodingChars[3] : encodingChars[0];
+	        char componentSep=isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 	        if (certificationPatientType != null)
 	        {
 	            sb.Append(this.certificationPatientType.ToString(encodingChars, true));

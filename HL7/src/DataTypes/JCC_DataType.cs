@@ -51,7 +51,7 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            string[] splitArr = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] splitArr = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (var i = 0; i < splitArr.Length; ++i)
             {
                 if (splitArr[i] != "")
@@ -70,8 +70,8 @@ namespace HL7.DataTypes
         {
             StringBuilder dataTypeBuilder = new StringBuilder();
             StringBuilder sectionBuilder = new StringBuilder();
-            // Subcomponent context uses encodingChars[3], otherwise encodingChars[0].
-            char fieldSeperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            // Subcomponent context uses encodingChars[SUBCOMPONENT_SEPERATOR], otherwise encodingChars[COMPONENT_SEPERATOR].
+            char fieldSeperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             //Job Code
             if (jobCode != null)
             {

@@ -150,7 +150,7 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] strArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] strArray = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int num = 0; num < strArray.Length; num++)
             {
                 if (strArray[num] != "")
@@ -211,7 +211,7 @@ namespace HL7.DataTypes
             char thisfield;
 
             // '&' when nested inside another type's component, otherwise '^'.
-            thisfield = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            thisfield = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             // The first component never has a leading separator, even when earlier slots of an
             // enclosing type are empty.

@@ -110,7 +110,7 @@ namespace HL7.DataTypes
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
             // Only this level's separator splits the input, so a facility or other part that
             // contains its own subcomponents stays in one position and reaches its type whole.
-            string[] component = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] component = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < component.Length; i++) {
                 // Empty pieces still advance the index, so "^^^^^^^^Main St" sets only
                 // streetAddress. Pieces past index 15 are ignored.
@@ -180,7 +180,7 @@ namespace HL7.DataTypes
             StringBuilder component = new StringBuilder();
             // Subcomponent character at index 3 when this location is nested in a component;
             // otherwise component character at index 0.
-            char componentSeperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char componentSeperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (pointOfCare != null) {
                 // The first part is written without a leading separator. Every later present part
                 // is prefixed with one, keeping the positions the parser expects.
@@ -213,7 +213,7 @@ namespace HL7.DataTypes
                 component.Append(componentSeperator);
             }
             if (facility != null) {
-                // Facility writes its own parts with encodingChars[3], because it is nested here.
+                // Facility writes its own parts with encodingChars[SUBCOMPONENT_SEPERATOR], because it is nested here.
                 component.Append(componentSeperator);
                 component.Append(this.facility.ToString(encodingChars, true));
                 result.Append(component);

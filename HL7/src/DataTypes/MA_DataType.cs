@@ -46,7 +46,7 @@ public class MA_DataType : DataType
 	{
 		StringBuilder sb = new StringBuilder();
 		StringBuilder sbTemp = new StringBuilder();
-		char component = (isSubcomponent ? encodingChars[3]:encodingChars[0]);
+		char component = (isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR]:encodingChars[COMPONENT_SEPERATOR]);
 		// sampleYFromChannel1 data type optional (ADT)
 		if (sampleYFromChannel1 != null)
 		{

@@ -50,7 +50,7 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            string[] splitArr = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] splitArr = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (var i = 0; i < splitArr.Length; ++i)
             {
                 if (splitArr[i] != "")
@@ -70,7 +70,7 @@ namespace HL7.DataTypes
             StringBuilder sectionBuilder = new StringBuilder();
             // Inside a component the parts are joined by the subcomponent separator, otherwise by
             // the component separator.
-            char fieldSeperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char fieldSeperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             //MonetaryAmount
             if (monetaryAmount != null)
             {

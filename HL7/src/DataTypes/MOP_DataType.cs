@@ -90,7 +90,7 @@ namespace HL7.DataTypes
             System.Text.StringBuilder pending = new System.Text.StringBuilder();
             // The nesting flag picks '&' (index 3) or '^' (index 0). At least four encoding
             // characters are required.
-            char separator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char separator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (this.moneyOrPercentageIndicator != null)
             {
                 // The indicator is written without a leading separator. A null indicator writes

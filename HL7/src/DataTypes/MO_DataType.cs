@@ -81,9 +81,9 @@ namespace HL7.DataTypes
         {
             StringBuilder dataType = new StringBuilder();
             StringBuilder temp = new StringBuilder();
-            // In subcomponent mode the fields are joined with encodingChars[3] instead of
-            // encodingChars[0].
-            char component = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            // In subcomponent mode the fields are joined with encodingChars[SUBCOMPONENT_SEPERATOR] instead of
+            // encodingChars[COMPONENT_SEPERATOR].
+            char component = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             if (quantity != null)
             {

@@ -51,7 +51,7 @@ namespace HL7.DataTypes
                     switch (i) {
                         case 0:
                             // Parts are parsed with isSubcomponent true, so each one writes back
-                            // with encodingChars[3] between its own parts.
+                            // with encodingChars[SUBCOMPONENT_SEPERATOR] between its own parts.
                             messageCode = new ID_DataType(component[i], encodingChars, true);
                             break;        
                         case 1:
@@ -67,9 +67,9 @@ namespace HL7.DataTypes
         protected override string DataTypeToString(char[] encodingChars, bool isSubcomponent) {
             StringBuilder result = new StringBuilder();
             StringBuilder component = new StringBuilder();
-            // Picks encodingChars[3] when this type is nested in a component, else
-            // encodingChars[0].
-            char componentSeperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            // Picks encodingChars[SUBCOMPONENT_SEPERATOR] when this type is nested in a component, else
+            // encodingChars[COMPONENT_SEPERATOR].
+            char componentSeperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (messageCode != null) {
                 component.Append(this.messageCode.ToString(encodingChars, true));
                 result.Append(component);

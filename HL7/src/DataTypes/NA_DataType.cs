@@ -49,7 +49,7 @@ namespace HL7.DataTypes
             StringBuilder component = new StringBuilder();
             // Nested values use the subcomponent character at index 3; top-level values use index
             // 0.
-            char componentSeperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char componentSeperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (value1 != null) {
                 component.Append(this.value1.ToString(encodingChars, true));
                 result.Append(component);

@@ -217,7 +217,7 @@ namespace HL7.DataTypes
         {
             // Each piece is assigned by its position in the split over the separator the writer
             // uses. Empty pieces leave the field null, and positions beyond 10 are ignored.
-            string[] fields = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] fields = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < fields.Length; i++)
             {
                 if (fields[i] != "")
@@ -266,7 +266,7 @@ namespace HL7.DataTypes
             System.Text.StringBuilder val = new StringBuilder();
             // Nested instances use the subcomponent separator and top-level instances use the
             // component separator.
-            char subCompSeparator = isSubcomponent ? encodingChars[3] : encodingChars[0] ;
+            char subCompSeparator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR] ;
             if (this.name != null)
             {
                 val.Append(this.name.ToString(encodingChars, true));

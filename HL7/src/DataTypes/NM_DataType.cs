@@ -47,8 +47,8 @@ namespace HL7.DataTypes
         protected override string DataTypeToString(char[] encodingChars, bool isSubcomponent) {
             StringBuilder result = new StringBuilder();
             StringBuilder component = new StringBuilder();
-            // Chosen by nesting: encodingChars[3] inside a component, encodingChars[0] otherwise.
-            char componentSeperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            // Chosen by nesting: encodingChars[SUBCOMPONENT_SEPERATOR] inside a component, encodingChars[COMPONENT_SEPERATOR] otherwise.
+            char componentSeperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (numeric != null) {
                 component.Append(this.numeric);
                 result.Append(component);

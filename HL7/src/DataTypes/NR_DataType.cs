@@ -94,7 +94,7 @@ namespace HL7.DataTypes
             StringBuilder sb = new StringBuilder();
             char thisfield;
 
-            thisfield = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            thisfield = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             if (lowValue != null)
             {

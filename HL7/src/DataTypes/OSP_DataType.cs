@@ -44,7 +44,7 @@ namespace HL7.DataTypes
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
             // Only this level's separator ends a piece. For example, "C1^20200101^20200131" gives
             // a code and both dates.
-            string[] component = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] component = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < component.Length; i++) {
                 // Empty pieces keep their position, so "^^D" leaves the code and start date null
                 // and sets only the stop date. Extra pieces are ignored.
@@ -69,7 +69,7 @@ namespace HL7.DataTypes
             StringBuilder result = new StringBuilder();
             StringBuilder component = new StringBuilder();
             // Index 3 is used when nested inside a component, index 0 at component level.
-            char componentSeperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char componentSeperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (occurrenceSpanCode != null) {
                 component.Append(this.occurrenceSpanCode.ToString(encodingChars, true));
                 result.Append(component);

@@ -90,7 +90,7 @@ namespace HL7.DataTypes{
             // Splitting only on this level's separator keeps a child's subcomponents in its own
             // piece. For example, "P^C^^20200101" places the value at index 3,
             // activationDate, and leaves expirationDate null.
-            string[] subcomponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] subcomponents = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; (i < subcomponents.Length); i = (i + 1)) {
                 // Empty pieces are skipped, so the matching property keeps its null value.
                 if ((subcomponents[i] != "")) {
@@ -126,7 +126,7 @@ namespace HL7.DataTypes{
             System.Text.StringBuilder tempBuffer = new System.Text.StringBuilder();
             // The subcomponent separator is used when this composite is nested, and the component
             // separator otherwise.
-            char componentSeparator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+            char componentSeparator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
                 if ((this.privilege != null)) {
                     tempBuffer.Append(this.privilege.ToString(encodingChars, true));
                     finalResult.Append(tempBuffer);

@@ -120,7 +120,7 @@ namespace HL7.DataTypes
             // Pieces map to PLN components by position after splitting on the separator the
             // writer uses for this level. Empty pieces leave that component unset, and anything
             // past position 3 is dropped.
-            string[] fields = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] fields = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < fields.Length; i++)
             {
                 if (fields[i] != "")
@@ -155,7 +155,7 @@ namespace HL7.DataTypes
             System.Text.StringBuilder val = new StringBuilder();
             // The choice of subcomponent or component separator depends on whether this type is
             // nested.
-            char subCompSeparator = isSubcomponent ? encodingChars[3] : encodingChars[0] ;
+            char subCompSeparator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR] ;
             if (this.idNumber != null)
             {
                 val.Append(this.idNumber.ToString(encodingChars, true));

@@ -373,7 +373,7 @@ namespace HL7.DataTypes
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
             string[] componentStr;
-            componentStr = str.Split((isSubComponent) ? encodingChars[3] : encodingChars[0]);
+            componentStr = str.Split((isSubComponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < componentStr.Length; i++)
             {
                 // Empty pieces leave their fields null, so "^SMITH" sets only familyName and keeps
@@ -381,7 +381,7 @@ namespace HL7.DataTypes
                 if (!((componentStr[i] == "")))
                 {
                     // Components are parsed as subcomponents, which makes their own output use
-                    // encodingChars[3] internally.
+                    // encodingChars[SUBCOMPONENT_SEPERATOR] internally.
                     if (i == 0)
                         this.personIdentifier = new ST_DataType(componentStr[i], encodingChars, true);
                     else if (i == 1)
@@ -446,11 +446,11 @@ namespace HL7.DataTypes
         {
             StringBuilder value = new StringBuilder();
             StringBuilder component = new StringBuilder();
-            // encodingChars[0] is the component separator and encodingChars[3] the subcomponent
+            // encodingChars[COMPONENT_SEPERATOR] is the component separator and encodingChars[SUBCOMPONENT_SEPERATOR] the subcomponent
             // separator, in the order of the default array.
             char componentSep = ((isSubcomponent) ? 
-                        encodingChars[3] : 
-                        encodingChars[0]);
+                        encodingChars[SUBCOMPONENT_SEPERATOR] : 
+                        encodingChars[COMPONENT_SEPERATOR]);
             // The first field is written without a separator. When it is null, the separators in
             // front of the next present field mark its empty slot.
             if (!((personIdentifier == null)))

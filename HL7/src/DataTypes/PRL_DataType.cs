@@ -49,7 +49,7 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            char seperator = isSubComponent ? encodingChars[3] : encodingChars[0];
+            char seperator = isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             string[] components = str.Split(new char[] { seperator });
             for (int index = 0; index < components.Length; index++)
             {
@@ -71,7 +71,7 @@ namespace HL7.DataTypes
             StringBuilder stringComponent = new StringBuilder();
             // As a sub-component, '&' (index 3) separates the parts; otherwise '^' (index 0) does.
             // This assumes encodingChars has at least four entries.
-            char seperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char seperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             //all components and subcomponents will be treatasa component
 
             //PRL.1

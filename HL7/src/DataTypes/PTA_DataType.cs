@@ -119,7 +119,7 @@ namespace HL7.DataTypes
         {
             // Splitting on the separator that the writer uses for this level gives one piece per
             // PTA component, so nested parts with their own separators are kept whole.
-            string[] fields = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] fields = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < fields.Length; i++)
             {
                 // Empty pieces are skipped, so an absent component keeps its previous value, which
@@ -156,7 +156,7 @@ namespace HL7.DataTypes
             System.Text.StringBuilder val = new StringBuilder();
             // This component is written with the subcomponent separator when it is nested inside
             // another type, and with the component separator otherwise.
-            char subCompSeparator = isSubcomponent ? encodingChars[3] : encodingChars[0] ;
+            char subCompSeparator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR] ;
             if (this.policyType != null)
             {
                 // The first component has no leading separator. Each later component adds its own

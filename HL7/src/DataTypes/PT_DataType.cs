@@ -118,7 +118,7 @@ namespace HL7.DataTypes
             StringBuilder temp = new StringBuilder();
             // When nested as a subcomponent, the parts are joined with the subcomponent character
             // (index 3); otherwise they are joined with the component character (index 0).
-            char fieldSeperator = (isSubcomponent ? encodingChars[3] : encodingChars[0]);
+            char fieldSeperator = (isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             if ((this.processingId != null)) {
                 // The first part has no leading separator.
                 temp.Append(this.processingId.ToString(encodingChars, true));

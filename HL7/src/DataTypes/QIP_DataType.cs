@@ -67,7 +67,7 @@ namespace HL7.DataTypes
         {
             StringBuilder str = new StringBuilder();
             StringBuilder tempStr = new StringBuilder();
-            char fieldDelimiter = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char fieldDelimiter = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             // Sequence Pos: 1
             if (segmentFieldName != null)
             {

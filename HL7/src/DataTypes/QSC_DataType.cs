@@ -134,7 +134,7 @@ namespace HL7.DataTypes
             StringBuilder sb = new StringBuilder();
             char thisfield;
 
-            thisfield = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            thisfield = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             // No separator before the first component. A null here still lets the next component's
             // separator mark the empty slot 0.

@@ -84,9 +84,9 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            // Split breaks only on the separator that joins this type's fields: encodingChars[3] in
-            // subcomponent mode, otherwise encodingChars[0]. The index i therefore counts fields.
-            String[] splitComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            // Split breaks only on the separator that joins this type's fields: encodingChars[SUBCOMPONENT_SEPERATOR] in
+            // subcomponent mode, otherwise encodingChars[COMPONENT_SEPERATOR]. The index i therefore counts fields.
+            String[] splitComponents = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < splitComponents.Length; i++)
             {
                 // An empty piece leaves its property null. Pieces past index 6 are ignored.
@@ -95,7 +95,7 @@ namespace HL7.DataTypes
                     if (i == 0)
                     {
                         // Each child is parsed in subcomponent mode (true), so it writes itself
-                        // back using encodingChars[3].
+                        // back using encodingChars[SUBCOMPONENT_SEPERATOR].
                         numericRange = new NR_DataType(splitComponents[i], encodingChars, true);
                     }
                     if (i == 1)
@@ -136,9 +136,9 @@ namespace HL7.DataTypes
             // written.
             StringBuilder dataType = new StringBuilder();
             StringBuilder temp = new StringBuilder();
-            // In subcomponent mode the fields are joined with encodingChars[3] instead of
-            // encodingChars[0].
-            char component = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            // In subcomponent mode the fields are joined with encodingChars[SUBCOMPONENT_SEPERATOR] instead of
+            // encodingChars[COMPONENT_SEPERATOR].
+            char component = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             if (numericRange != null)
             {

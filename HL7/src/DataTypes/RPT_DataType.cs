@@ -176,7 +176,7 @@ namespace HL7.DataTypes
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
             string[] componentStr;
-            componentStr = str.Split(((isSubComponent) ? encodingChars[3] : encodingChars[0]));
+            componentStr = str.Split(((isSubComponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]));
             for (int i = 0; i < componentStr.Length; i++)
             {
                 // An empty piece leaves its field null and does not shift later indexes. "^^3"
@@ -223,8 +223,8 @@ namespace HL7.DataTypes
             // Index 0 is the component separator and index 3 the subcomponent separator, matching
             // the default order '^', '~', '\\', '&'.
             char componentSep = ((isSubcomponent) ? 
-                        encodingChars[3] : 
-                        encodingChars[0]);
+                        encodingChars[SUBCOMPONENT_SEPERATOR] : 
+                        encodingChars[COMPONENT_SEPERATOR]);
             // The first field never takes a leading separator. If it is null, the next present
             // field's separators alone hold its empty slot.
             if (!((repeatPatternCode == null)))

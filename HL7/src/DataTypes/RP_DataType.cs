@@ -39,7 +39,7 @@ namespace HL7.DataTypes {
             // The split uses only this level's separator, and parts are matched by position (0
             // pointer, 1 application id, 2 type, 3 subtype). Empty parts stay null, and a fifth
             // part or beyond is dropped.
-            string[] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] components = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < components.Length; i++) {
                 if (components[i] != "") {
                     if (i == 0)
@@ -58,7 +58,7 @@ namespace HL7.DataTypes {
             StringBuilder temp = new StringBuilder();
             // Within a subcomponent the fourth encoding character separates parts; otherwise the
             // first does.
-            char divider = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char divider = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             // Pending dividers for absent fields sit in temp and reach the output only when a
             // later field is set. For example, only typeOfData set gives "^^type", and nothing set
             // gives an empty string.

@@ -54,7 +54,7 @@ namespace HL7.DataTypes {
             StringBuilder temp = new StringBuilder();
             // Subcomponent form joins with the fourth encoding character, otherwise with the
             // first.
-            char divider = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char divider = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             // Dividers for null fields wait in temp and are written only when a later field is
             // present. Trailing empty fields therefore leave no dividers: with only streetName set
             // the result is "^name", with only the first set it is just the address.

@@ -58,7 +58,7 @@ namespace HL7.DataTypes
 		/// </summary>
 		protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] strA = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] strA = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < strA.Length; i++)
             {
                 if (strA[i] != "")
@@ -78,7 +78,7 @@ namespace HL7.DataTypes
             StringBuilder strB = new StringBuilder();
             // Chosen once and used between both parts; nested values use the subcomponent
             // character at index 3.
-            char sep = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char sep = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (parameterClass != null)
             {
                 strB.Append(parameterClass.ToString(encodingChars, true));

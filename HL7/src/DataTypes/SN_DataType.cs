@@ -83,7 +83,7 @@ namespace HL7.DataTypes
             StringBuilder tempStr = new StringBuilder();
             // Inside a subcomponent the parts are joined with the subcomponent character,
             // otherwise with the component character.
-            char fieldDelimiter = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char fieldDelimiter = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             // Sequence Pos: 1
             if (comparator != null)
             {

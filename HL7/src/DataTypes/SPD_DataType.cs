@@ -106,7 +106,7 @@ namespace HL7.DataTypes
             System.Text.StringBuilder pending = new System.Text.StringBuilder();
             // Use '&' (index 3) when nested as a subcomponent and '^' (index 0) otherwise.
             // encodingChars must hold at least four characters.
-            char separator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char separator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (this.specialtyName != null)
             {
                 // The first component never gets a leading separator. When it is null nothing is

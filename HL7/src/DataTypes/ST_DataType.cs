@@ -77,7 +77,7 @@ namespace HL7.DataTypes
             
             // Index 3 is the subcomponent character and index 0 is the component character, so the
             // separator depends on the nesting level.
-            char delimiter = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char delimiter = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             // Build each field and trim off unused trailing delimiters
             if(stringData != null) {
                 dtFields.Append(stringData);

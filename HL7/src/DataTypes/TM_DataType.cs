@@ -77,7 +77,7 @@ namespace HL7.DataTypes
             StringBuilder strB = new StringBuilder();
             // Component separator at top level, subcomponent separator when nested; writing a
             // single part never emits it.
-            char sep = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char sep = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (time != null)
             {
                 strB.Append(time);

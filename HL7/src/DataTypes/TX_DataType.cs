@@ -52,7 +52,7 @@ public class TX_DataType : DataType
 		StringBuilder sbTemp = new StringBuilder();
 		// The fourth encoding char is used as the separator when nested as a subcomponent, the
 		// first otherwise.
-		char component = (isSubcomponent ? encodingChars[3]:encodingChars[0]);
+		char component = (isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR]:encodingChars[COMPONENT_SEPERATOR]);
 		// textData data type optional (ADT)
 		if (textData != null)
 		{

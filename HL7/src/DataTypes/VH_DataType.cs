@@ -115,11 +115,11 @@ namespace HL7.DataTypes
         {
             StringBuilder value = new StringBuilder();
             StringBuilder component = new StringBuilder();
-            // encodingChars[0] is the component separator and encodingChars[3] the subcomponent
+            // encodingChars[COMPONENT_SEPERATOR] is the component separator and encodingChars[SUBCOMPONENT_SEPERATOR] the subcomponent
             // separator, in the same order as the default array '^', '~', '\\', '&'.
             char componentSep = ((isSubcomponent) ? 
-                        encodingChars[3] : 
-                        encodingChars[0]);
+                        encodingChars[SUBCOMPONENT_SEPERATOR] : 
+                        encodingChars[COMPONENT_SEPERATOR]);
             // The first field has no leading separator. When it is null nothing is written, and
             // the next field's separator alone marks the empty first slot.
             if (!((startDayRange == null)))

@@ -44,7 +44,7 @@ namespace HL7.DataTypes
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent) {
             // Only this level's separator splits the input, so "2.7^X&Y" fills versionId and a
             // two-part internationalizationCode.
-            string[] component = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] component = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < component.Length; i++) {
                 // Position counts empty pieces, so "^^Z" sets only internationalVersionId. Pieces
                 // beyond the third are dropped.
@@ -52,7 +52,7 @@ namespace HL7.DataTypes
                     switch (i) {
                         case 0:
                             // Child values are built as subcomponents, so their own parts are
-                            // joined with encodingChars[3].
+                            // joined with encodingChars[SUBCOMPONENT_SEPERATOR].
                             versionId = new ID_DataType(component[i], encodingChars, true);
                             break;        
                         case 1:
@@ -68,9 +68,9 @@ namespace HL7.DataTypes
         protected override string DataTypeToString(char[] encodingChars, bool isSubcomponent) {
             StringBuilder result = new StringBuilder();
             StringBuilder component = new StringBuilder();
-            // The separator depends on nesting: encodingChars[3] when this value sits inside a
-            // component, otherwise encodingChars[0].
-            char componentSeperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            // The separator depends on nesting: encodingChars[SUBCOMPONENT_SEPERATOR] when this value sits inside a
+            // component, otherwise encodingChars[COMPONENT_SEPERATOR].
+            char componentSeperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (versionId != null) {
                 component.Append(this.versionId.ToString(encodingChars, true));
                 result.Append(component);

@@ -60,7 +60,7 @@ namespace HL7.DataTypes
             StringBuilder component = new StringBuilder();
             // Parts written inside another component are joined with the subcomponent character;
             // otherwise the component character is used.
-            char componentSeperator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char componentSeperator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (firstDataCodeValue != null) {
                 component.Append(this.firstDataCodeValue.ToString(encodingChars, true));
                 result.Append(component);

@@ -78,7 +78,7 @@ namespace HL7.DataTypes{
             System.Text.StringBuilder finalResult = new System.Text.StringBuilder();
             System.Text.StringBuilder tempBuffer = new System.Text.StringBuilder();
             // '&' by default when nested as a subcomponent, otherwise '^' by default.
-            char componentSeparator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+            char componentSeparator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
                 if ((this.sourceOneName != null)) {
                     tempBuffer.Append(this.sourceOneName.ToString(encodingChars, true));
                     finalResult.Append(tempBuffer);

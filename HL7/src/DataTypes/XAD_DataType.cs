@@ -183,7 +183,7 @@ namespace HL7.DataTypes
         {
             // Split breaks only on the separator that DataTypeToString joins with, so other
             // encoding characters stay inside their piece. The index i therefore counts components.
-            String[] splitComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            String[] splitComponents = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < splitComponents.Length; i++)
             {
                 // An empty piece leaves its property null. DataTypeToString later writes a null
@@ -195,7 +195,7 @@ namespace HL7.DataTypes
                     if (i == 0)
                     {
                         // Each child is parsed in subcomponent mode (true), so it writes itself
-                        // back using encodingChars[3].
+                        // back using encodingChars[SUBCOMPONENT_SEPERATOR].
                         streetAddress = new SAD_DataType(splitComponents[i], encodingChars, true);
                     }
                     if (i == 1)
@@ -303,9 +303,9 @@ namespace HL7.DataTypes
             // "S" and city "C" set, the result is "S^^C".
             StringBuilder dataType = new StringBuilder();
             StringBuilder temp = new StringBuilder();
-            // In subcomponent mode the fields are joined with encodingChars[3] instead of
-            // encodingChars[0].
-            char component = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            // In subcomponent mode the fields are joined with encodingChars[SUBCOMPONENT_SEPERATOR] instead of
+            // encodingChars[COMPONENT_SEPERATOR].
+            char component = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             if (streetAddress != null)
             {

@@ -323,7 +323,7 @@ namespace HL7.DataTypes{
             // Splits only on the component separator for this context, the same one that
             // DataTypeToString writes. Subcomponents and escape sequences stay inside their piece
             // for the child type. For example, "A&B^C" gives two pieces, and C lands at index 1.
-            string[] subcomponents = str.Split((isSubComponent) ? encodingChars[3] : encodingChars[0]);
+            string[] subcomponents = str.Split((isSubComponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; (i < subcomponents.Length); i = (i + 1)) {
                 // An empty piece leaves its property untouched, so it stays null on a fresh
                 // instance. Consecutive separators keep later components at their correct
@@ -424,9 +424,9 @@ namespace HL7.DataTypes{
         protected override string DataTypeToString(char[] encodingChars, bool isSubcomponent) {
             System.Text.StringBuilder finalResult = new System.Text.StringBuilder();
             System.Text.StringBuilder tempBuffer = new System.Text.StringBuilder();
-            // A subcomponent context uses encodingChars[3] ('&' by default). Otherwise
-            // encodingChars[0] ('^' by default) is used.
-            char componentSeparator = (isSubcomponent) ? encodingChars[3] : encodingChars[0];
+            // A subcomponent context uses encodingChars[SUBCOMPONENT_SEPERATOR] ('&' by default). Otherwise
+            // encodingChars[COMPONENT_SEPERATOR] ('^' by default) is used.
+            char componentSeparator = (isSubcomponent) ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
                 if ((this.personIdentifier != null)) {
                     // The first component is written without a leading separator. Each later
                     // present component prefixes its own separator.

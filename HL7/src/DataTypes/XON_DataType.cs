@@ -103,9 +103,9 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(String str, char[] encodingChars, bool isSubComponent)
         {
-            // Split breaks only on the component separator, or on encodingChars[3] in subcomponent mode.
+            // Split breaks only on the component separator, or on encodingChars[SUBCOMPONENT_SEPERATOR] in subcomponent mode.
             // The index i therefore counts pieces separated by that one character.
-            String[] splitComponents = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            String[] splitComponents = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int i = 0; i < splitComponents.Length; i++)
             {
                 // An empty piece leaves its property null. DataTypeToString later writes a null
@@ -117,7 +117,7 @@ namespace HL7.DataTypes
                     if (i == 0)
                     {
                         // Each child is parsed in subcomponent mode (true), so it writes itself
-                        // back using encodingChars[3].
+                        // back using encodingChars[SUBCOMPONENT_SEPERATOR].
                         organizationName = new ST_DataType(splitComponents[i], encodingChars, true);
                     }
                     if (i == 1)
@@ -173,9 +173,9 @@ namespace HL7.DataTypes
             // organizationName "A" and idNumber "7" set, the result is "A^^7".
             StringBuilder dataType = new StringBuilder();
             StringBuilder temp = new StringBuilder();
-            // In subcomponent mode the fields are joined with encodingChars[3] instead of
-            // encodingChars[0].
-            char component = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            // In subcomponent mode the fields are joined with encodingChars[SUBCOMPONENT_SEPERATOR] instead of
+            // encodingChars[COMPONENT_SEPERATOR].
+            char component = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             if (organizationName != null)
             {

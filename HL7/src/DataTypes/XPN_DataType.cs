@@ -230,7 +230,7 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            string[] strArray = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] strArray = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int num = 0; num < strArray.Length; num++)
             {
                 if (strArray[num] != "")
@@ -318,7 +318,7 @@ namespace HL7.DataTypes
             char thisfield;
 
             // Separator is '&' when this name sits inside another type's component, otherwise '^'.
-            thisfield = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            thisfield = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
 
             // The first component gets no leading separator. When it is null, nothing is written,
             // and the next component's separator alone marks the empty first position.

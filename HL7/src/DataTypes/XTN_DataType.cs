@@ -250,10 +250,10 @@ namespace HL7.DataTypes
         /// </summary>
         protected override void Parser(string str, char[] encodingChars, bool isSubComponent)
         {
-            // The split uses only the separator for this level, encodingChars[3] in subcomponent
-            // mode and encodingChars[0] otherwise, so a nested value keeps its subcomponents and
+            // The split uses only the separator for this level, encodingChars[SUBCOMPONENT_SEPERATOR] in subcomponent
+            // mode and encodingChars[COMPONENT_SEPERATOR] otherwise, so a nested value keeps its subcomponents and
             // later pieces stay at their indices.
-            string[] components = str.Split(isSubComponent ? encodingChars[3] : encodingChars[0]);
+            string[] components = str.Split(isSubComponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR]);
             for (int index = 0; index < components.Length; index++)
             {
                 // Skipping empty pieces keeps the index count intact. An empty slot still uses up
@@ -329,10 +329,10 @@ namespace HL7.DataTypes
             // may still be needed.
             System.Text.StringBuilder result = new System.Text.StringBuilder();
             System.Text.StringBuilder pending = new System.Text.StringBuilder();
-            // encodingChars[3] ('&' by default) is used when this value sits inside another
-            // component, and encodingChars[0] ('^') otherwise. Callers must pass at least four
+            // encodingChars[SUBCOMPONENT_SEPERATOR] ('&' by default) is used when this value sits inside another
+            // component, and encodingChars[COMPONENT_SEPERATOR] ('^') otherwise. Callers must pass at least four
             // characters.
-            char separator = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char separator = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if (this.telephoneNumber != null)
             {
                 // No separator goes before the first component. Every later component is preceded
