@@ -12,116 +12,116 @@ namespace HL7.Segments
     {
         public const string TypeCode = "AIP";
         /// <summary>
-        /// Backing fields for the AIP properties, in field order: cws holds field 1 and cxd holds
-        /// field 12.
+        /// Backing fields for the AIP properties, in field order: _setIdAip holds field 1 and
+        /// _fillerStatusCode holds field 12.
         /// </summary>
-        private HL7.DataTypes.SI_DataType cws;
-        private HL7.DataTypes.ID_DataType cwt;
-        private HL7.DataTypes.XCN_DataType[] cwu;
-        private HL7.DataTypes.CWE_DataType cwv;
-        private HL7.DataTypes.CWE_DataType cww;
-        private HL7.DataTypes.DTM_DataType cwx;
-        private HL7.DataTypes.NM_DataType cwy;
-        private HL7.DataTypes.CNE_DataType cwz;
-        private HL7.DataTypes.NM_DataType cxa;
-        private HL7.DataTypes.CNE_DataType cxb;
-        private HL7.DataTypes.CWE_DataType cxc;
-        private HL7.DataTypes.CWE_DataType cxd;
+        private HL7.DataTypes.SI_DataType _setIdAip;
+        private HL7.DataTypes.ID_DataType _segmentActionCode;
+        private HL7.DataTypes.XCN_DataType[] _personnelResourceId;
+        private HL7.DataTypes.CWE_DataType _resourceType;
+        private HL7.DataTypes.CWE_DataType _resourceGroup;
+        private HL7.DataTypes.DTM_DataType _startDateTime;
+        private HL7.DataTypes.NM_DataType _startDateTimeOffset;
+        private HL7.DataTypes.CNE_DataType _startDateTimeOffsetUnits;
+        private HL7.DataTypes.NM_DataType _duration;
+        private HL7.DataTypes.CNE_DataType _durationUnits;
+        private HL7.DataTypes.CWE_DataType _allowSubstitutionCode;
+        private HL7.DataTypes.CWE_DataType _fillerStatusCode;
 
         ///<summary>
         /// Get/Set for setIdAip: Set ID - AIP
         ///</summary>
         public HL7.DataTypes.SI_DataType setIdAip {
-            get { return this.cws; }
-            set { this.cws = value; }
+            get { return this._setIdAip; }
+            set { this._setIdAip = value; }
         }
         
         ///<summary>
         /// Get/Set for segmentActionCode: Segment Action Code
         ///</summary>
         public HL7.DataTypes.ID_DataType segmentActionCode {
-            get { return this.cwt; }
-            set { this.cwt = value; }
+            get { return this._segmentActionCode; }
+            set { this._segmentActionCode = value; }
         }
         
         ///<summary>
         /// Get/Set for personnelResourceId: Personnel Resource ID
         ///</summary>
         public HL7.DataTypes.XCN_DataType[] personnelResourceId {
-            get { return this.cwu; }
-            set { this.cwu = value; }
+            get { return this._personnelResourceId; }
+            set { this._personnelResourceId = value; }
         }
         
         ///<summary>
         /// Get/Set for resourceType: Resource Type
         ///</summary>
         public HL7.DataTypes.CWE_DataType resourceType {
-            get { return this.cwv; }
-            set { this.cwv = value; }
+            get { return this._resourceType; }
+            set { this._resourceType = value; }
         }
         
         ///<summary>
         /// Get/Set for resourceGroup: Resource Group
         ///</summary>
         public HL7.DataTypes.CWE_DataType resourceGroup {
-            get { return this.cww; }
-            set { this.cww = value; }
+            get { return this._resourceGroup; }
+            set { this._resourceGroup = value; }
         }
         
         ///<summary>
         /// Get/Set for startDateTime: Start Date/Time
         ///</summary>
         public HL7.DataTypes.DTM_DataType startDateTime {
-            get { return this.cwx; }
-            set { this.cwx = value; }
+            get { return this._startDateTime; }
+            set { this._startDateTime = value; }
         }
         
         ///<summary>
         /// Get/Set for startDateTimeOffset: Start Date/Time Offset
         ///</summary>
         public HL7.DataTypes.NM_DataType startDateTimeOffset {
-            get { return this.cwy; }
-            set { this.cwy = value; }
+            get { return this._startDateTimeOffset; }
+            set { this._startDateTimeOffset = value; }
         }
         
         ///<summary>
         /// Get/Set for startDateTimeOffsetUnits: Start Date/Time Offset Units
         ///</summary>
         public HL7.DataTypes.CNE_DataType startDateTimeOffsetUnits {
-            get { return this.cwz; }
-            set { this.cwz = value; }
+            get { return this._startDateTimeOffsetUnits; }
+            set { this._startDateTimeOffsetUnits = value; }
         }
         
         ///<summary>
         /// Get/Set for duration: Duration
         ///</summary>
         public HL7.DataTypes.NM_DataType duration {
-            get { return this.cxa; }
-            set { this.cxa = value; }
+            get { return this._duration; }
+            set { this._duration = value; }
         }
         
         ///<summary>
         /// Get/Set for durationUnits: Duration Units
         ///</summary>
         public HL7.DataTypes.CNE_DataType durationUnits {
-            get { return this.cxb; }
-            set { this.cxb = value; }
+            get { return this._durationUnits; }
+            set { this._durationUnits = value; }
         }
         
         ///<summary>
         /// Get/Set for allowSubstitutionCode: Allow Substitution Code
         ///</summary>
         public HL7.DataTypes.CWE_DataType allowSubstitutionCode {
-            get { return this.cxc; }
-            set { this.cxc = value; }
+            get { return this._allowSubstitutionCode; }
+            set { this._allowSubstitutionCode = value; }
         }
         
         ///<summary>
         /// Get/Set for fillerStatusCode: Filler Status Code
         ///</summary>
         public HL7.DataTypes.CWE_DataType fillerStatusCode {
-            get { return this.cxd; }
-            set { this.cxd = value; }
+            get { return this._fillerStatusCode; }
+            set { this._fillerStatusCode = value; }
         }
         
         ///<summary>
@@ -156,7 +156,7 @@ namespace HL7.Segments
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars){
             // Collects the Personnel Resource ID values before they are stored in the array
             // property. Each repetition of field 2 is added as its own XCN element.
-            List<HL7.DataTypes.XCN_DataType> lcwu = new List<HL7.DataTypes.XCN_DataType>();
+            List<HL7.DataTypes.XCN_DataType> personnelResourceIdList = new List<HL7.DataTypes.XCN_DataType>();
             // Index 0 here is the first field after the segment name, so i matches the field
             // number minus one. For example, "AIP|1|A" gives fields[0] = "1" and fields[1] = "A".
             string[] fields = RemoveSegHeadAndSplit(str, fieldSeperator); 
@@ -171,7 +171,7 @@ namespace HL7.Segments
                         this.segmentActionCode = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
                     } else  if(i == 2) {
                         foreach(string rep in fields[i].Split(encodingChars[1])) {
-                            lcwu.Add(new HL7.DataTypes.XCN_DataType(rep, encodingChars, false));
+                            personnelResourceIdList.Add(new HL7.DataTypes.XCN_DataType(rep, encodingChars, false));
                         }
                     } else  if(i == 3) {
                         this.resourceType = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
@@ -196,7 +196,7 @@ namespace HL7.Segments
             }
             
             // When field 2 is empty, this is an empty array rather than null.
-            this.personnelResourceId = lcwu.ToArray();
+            this.personnelResourceId = personnelResourceIdList.ToArray();
         }
 
         /// <summary>
