@@ -7,47 +7,47 @@ namespace HL7.Segments
 {
 	/// <summary>
 	/// Pricing segment: each field is read by its position in the delimited text and written back
-	/// in the same order. Property names map to fields; the short backing names carry no meaning.
+	/// in the same order. Property names map to fields.
 	/// </summary>
 	public class PRC_Segment : Segment
 	{	
-		private DataTypes.CWE_DataType csd;
-		private DataTypes.CWE_DataType[] cse;
-		private DataTypes.CWE_DataType[] csf;
-		private DataTypes.CWE_DataType[] csg;
-		private DataTypes.CP_DataType[] csh;
-		private DataTypes.ST_DataType[] csi;
-		private DataTypes.NM_DataType csj;
-		private DataTypes.NM_DataType csk;
-		private DataTypes.MO_DataType csl;
-		private DataTypes.MO_DataType csm;
-		private DataTypes.DTM_DataType csn;
-		private DataTypes.DTM_DataType cso;
-		private DataTypes.CWE_DataType csp;
-		private DataTypes.CWE_DataType[] csq;
-		private DataTypes.ID_DataType csr;
-		private DataTypes.ID_DataType css;
-		private DataTypes.MO_DataType cst;
-		private DataTypes.CWE_DataType csu;
+		private DataTypes.CWE_DataType primaryKeyValuePrcField;
+		private DataTypes.CWE_DataType[] facilityIdPrcField;
+		private DataTypes.CWE_DataType[] departmentField;
+		private DataTypes.CWE_DataType[] validPatientClassesField;
+		private DataTypes.CP_DataType[] priceField;
+		private DataTypes.ST_DataType[] formulaField;
+		private DataTypes.NM_DataType minimumQuantityField;
+		private DataTypes.NM_DataType maximumQuantityField;
+		private DataTypes.MO_DataType minimumPriceField;
+		private DataTypes.MO_DataType maximumPriceField;
+		private DataTypes.DTM_DataType effectiveStartDateField;
+		private DataTypes.DTM_DataType effectiveEndDateField;
+		private DataTypes.CWE_DataType priceOverrideFlagField;
+		private DataTypes.CWE_DataType[] billingCategoryField;
+		private DataTypes.ID_DataType chargeableFlagField;
+		private DataTypes.ID_DataType activeInactiveFlagField;
+		private DataTypes.MO_DataType costField;
+		private DataTypes.CWE_DataType chargeOnIndicatorField;
 
-		public DataTypes.CWE_DataType primaryKeyValuePrc { get { return this.csd; } set { this.csd = value; } }
-		public DataTypes.CWE_DataType[] facilityIdPrc { get { return this.cse; } set { this.cse = value; } }
-		public DataTypes.CWE_DataType[] department { get { return this.csf; } set { this.csf = value; } }
-		public DataTypes.CWE_DataType[] validPatientClasses { get { return this.csg; } set { this.csg = value; } }
-		public DataTypes.CP_DataType[] price { get { return this.csh; } set { this.csh = value; } }
-		public DataTypes.ST_DataType[] formula { get { return this.csi; } set { this.csi = value; } }
-		public DataTypes.NM_DataType minimumQuantity { get { return this.csj; } set { this.csj = value; } }
-		public DataTypes.NM_DataType maximumQuantity { get { return this.csk; } set { this.csk = value; } }
-		public DataTypes.MO_DataType minimumPrice { get { return this.csl; } set { this.csl = value; } }
-		public DataTypes.MO_DataType maximumPrice { get { return this.csm; } set { this.csm = value; } }
-		public DataTypes.DTM_DataType effectiveStartDate { get { return this.csn; } set { this.csn = value; } }
-		public DataTypes.DTM_DataType effectiveEndDate { get { return this.cso; } set { this.cso = value; } }
-		public DataTypes.CWE_DataType priceOverrideFlag { get { return this.csp; } set { this.csp = value; } }
-		public DataTypes.CWE_DataType[] billingCategory { get { return this.csq; } set { this.csq = value; } }
-		public DataTypes.ID_DataType chargeableFlag { get { return this.csr; } set { this.csr = value; } }
-		public DataTypes.ID_DataType activeInactiveFlag { get { return this.css; } set { this.css = value; } }
-		public DataTypes.MO_DataType cost { get { return this.cst; } set { this.cst = value; } }
-		public DataTypes.CWE_DataType chargeOnIndicator { get { return this.csu; } set { this.csu = value; } }
+		public DataTypes.CWE_DataType primaryKeyValuePrc { get { return this.primaryKeyValuePrcField; } set { this.primaryKeyValuePrcField = value; } }
+		public DataTypes.CWE_DataType[] facilityIdPrc { get { return this.facilityIdPrcField; } set { this.facilityIdPrcField = value; } }
+		public DataTypes.CWE_DataType[] department { get { return this.departmentField; } set { this.departmentField = value; } }
+		public DataTypes.CWE_DataType[] validPatientClasses { get { return this.validPatientClassesField; } set { this.validPatientClassesField = value; } }
+		public DataTypes.CP_DataType[] price { get { return this.priceField; } set { this.priceField = value; } }
+		public DataTypes.ST_DataType[] formula { get { return this.formulaField; } set { this.formulaField = value; } }
+		public DataTypes.NM_DataType minimumQuantity { get { return this.minimumQuantityField; } set { this.minimumQuantityField = value; } }
+		public DataTypes.NM_DataType maximumQuantity { get { return this.maximumQuantityField; } set { this.maximumQuantityField = value; } }
+		public DataTypes.MO_DataType minimumPrice { get { return this.minimumPriceField; } set { this.minimumPriceField = value; } }
+		public DataTypes.MO_DataType maximumPrice { get { return this.maximumPriceField; } set { this.maximumPriceField = value; } }
+		public DataTypes.DTM_DataType effectiveStartDate { get { return this.effectiveStartDateField; } set { this.effectiveStartDateField = value; } }
+		public DataTypes.DTM_DataType effectiveEndDate { get { return this.effectiveEndDateField; } set { this.effectiveEndDateField = value; } }
+		public DataTypes.CWE_DataType priceOverrideFlag { get { return this.priceOverrideFlagField; } set { this.priceOverrideFlagField = value; } }
+		public DataTypes.CWE_DataType[] billingCategory { get { return this.billingCategoryField; } set { this.billingCategoryField = value; } }
+		public DataTypes.ID_DataType chargeableFlag { get { return this.chargeableFlagField; } set { this.chargeableFlagField = value; } }
+		public DataTypes.ID_DataType activeInactiveFlag { get { return this.activeInactiveFlagField; } set { this.activeInactiveFlagField = value; } }
+		public DataTypes.MO_DataType cost { get { return this.costField; } set { this.costField = value; } }
+		public DataTypes.CWE_DataType chargeOnIndicator { get { return this.chargeOnIndicatorField; } set { this.chargeOnIndicatorField = value; } }
 				
 		public PRC_Segment() { }
 		
