@@ -10,50 +10,50 @@ namespace HL7.Messages
     /// </summary>
     public class QBP_Q11_Message : Message
     {
-        private HL7.Segments.SFT_Segment[] cxo;
-        private HL7.Segments.UAC_Segment cxp;
-        private HL7.Segments.QPD_Segment cxq;
-        private HL7.Segments.RCP_Segment cxr;
-        private HL7.Segments.DSC_Segment cxs;
+        private HL7.Segments.SFT_Segment[] _software;
+        private HL7.Segments.UAC_Segment _userAuthenticationCredential;
+        private HL7.Segments.QPD_Segment _queryParameterDefinition;
+        private HL7.Segments.RCP_Segment _responseControlParameter;
+        private HL7.Segments.DSC_Segment _continuationPointer;
 
         ///<summary>
         /// Get/Set for software: SFT-Segment
         ///</summary>
         public HL7.Segments.SFT_Segment[] software {
-            get { return this.cxo; }
-            set { this.cxo = value; }
+            get { return this._software; }
+            set { this._software = value; }
         }
         
         ///<summary>
         /// Get/Set for userAuthenticationCredential: UAC-Segment
         ///</summary>
         public HL7.Segments.UAC_Segment userAuthenticationCredential {
-            get { return this.cxp; }
-            set { this.cxp = value; }
+            get { return this._userAuthenticationCredential; }
+            set { this._userAuthenticationCredential = value; }
         }
         
         ///<summary>
         /// Get/Set for queryParameterDefinition: QPD-Segment
         ///</summary>
         public HL7.Segments.QPD_Segment queryParameterDefinition {
-            get { return this.cxq; }
-            set { this.cxq = value; }
+            get { return this._queryParameterDefinition; }
+            set { this._queryParameterDefinition = value; }
         }
         
         ///<summary>
         /// Get/Set for responseControlParameter: RCP-Segment
         ///</summary>
         public HL7.Segments.RCP_Segment responseControlParameter {
-            get { return this.cxr; }
-            set { this.cxr = value; }
+            get { return this._responseControlParameter; }
+            set { this._responseControlParameter = value; }
         }
         
         ///<summary>
         /// Get/Set for continuationPointer: DSC-Segment
         ///</summary>
         public HL7.Segments.DSC_Segment continuationPointer {
-            get { return this.cxs; }
-            set { this.cxs = value; }
+            get { return this._continuationPointer; }
+            set { this._continuationPointer = value; }
         }
         
         ///<summary>
@@ -83,12 +83,12 @@ namespace HL7.Messages
             int pos = 1; // Starting at #1 because 0 has already been validated.
             string currentSegName = pos < segments.Length ? segments[pos].Substring(0, 3) : "";
                         
-            List<HL7.Segments.SFT_Segment> lcxo = new List<HL7.Segments.SFT_Segment>();
+            List<HL7.Segments.SFT_Segment> softwareList = new List<HL7.Segments.SFT_Segment>();
             
             // Optional segments are matched in order. The first segment out of order ends parsing,
             // and anything from there on is ignored.
             while(currentSegName == "SFT"){
-                lcxo.Add(new HL7.Segments.SFT_Segment(segments[pos++], fieldSeperator, encodingChars));
+                softwareList.Add(new HL7.Segments.SFT_Segment(segments[pos++], fieldSeperator, encodingChars));
                 // When the end of input is reached, "" is used as the name. This matches no
                 // segment, so the remaining checks do nothing.
                 currentSegName = (pos < segments.Length) ? segments[pos].Substring(0, 3) : "";
@@ -119,7 +119,7 @@ namespace HL7.Messages
             }
                         
             // Empty array, not null, when there are no SFT segments.
-            this.software = lcxo.ToArray();
+            this.software = softwareList.ToArray();
         }
 
         /// <summary>

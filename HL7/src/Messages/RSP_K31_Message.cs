@@ -11,86 +11,86 @@ namespace HL7.Messages
     /// </summary>
     public class RSP_K31_Message : Message
     {
-        private HL7.Segments.MSA_Segment cxf;
-        private HL7.Segments.ERR_Segment[] cxg;
-        private HL7.Segments.SFT_Segment[] cxh;
-        private HL7.Segments.UAC_Segment cxi;
-        private HL7.Segments.QAK_Segment cxj;
-        private HL7.Segments.QPD_Segment cxk;
-        private HL7.Segments.RCP_Segment cxl;
-        private HL7.Segments.DSC_Segment cxm;
-        private HL7.Structures.RSP_K31_RESPONSE_Structure[] cxn;
+        private HL7.Segments.MSA_Segment _messageAcknowledgement;
+        private HL7.Segments.ERR_Segment[] _error;
+        private HL7.Segments.SFT_Segment[] _software;
+        private HL7.Segments.UAC_Segment _userAuthenticationCredential;
+        private HL7.Segments.QAK_Segment _queryAcknowledgement;
+        private HL7.Segments.QPD_Segment _queryParameterDefinition;
+        private HL7.Segments.RCP_Segment _responseControlParameter;
+        private HL7.Segments.DSC_Segment _continuationPointer;
+        private HL7.Structures.RSP_K31_RESPONSE_Structure[] _response1;
 
         ///<summary>
         /// Get/Set for messageAcknowledgement: MSA-Segment
         ///</summary>
         public HL7.Segments.MSA_Segment messageAcknowledgement {
-            get { return this.cxf; }
-            set { this.cxf = value; }
+            get { return this._messageAcknowledgement; }
+            set { this._messageAcknowledgement = value; }
         }
         
         ///<summary>
         /// Get/Set for error: ERR-Segment
         ///</summary>
         public HL7.Segments.ERR_Segment[] error {
-            get { return this.cxg; }
-            set { this.cxg = value; }
+            get { return this._error; }
+            set { this._error = value; }
         }
         
         ///<summary>
         /// Get/Set for software: SFT-Segment
         ///</summary>
         public HL7.Segments.SFT_Segment[] software {
-            get { return this.cxh; }
-            set { this.cxh = value; }
+            get { return this._software; }
+            set { this._software = value; }
         }
         
         ///<summary>
         /// Get/Set for userAuthenticationCredential: UAC-Segment
         ///</summary>
         public HL7.Segments.UAC_Segment userAuthenticationCredential {
-            get { return this.cxi; }
-            set { this.cxi = value; }
+            get { return this._userAuthenticationCredential; }
+            set { this._userAuthenticationCredential = value; }
         }
         
         ///<summary>
         /// Get/Set for queryAcknowledgement: QAK-Segment
         ///</summary>
         public HL7.Segments.QAK_Segment queryAcknowledgement {
-            get { return this.cxj; }
-            set { this.cxj = value; }
+            get { return this._queryAcknowledgement; }
+            set { this._queryAcknowledgement = value; }
         }
         
         ///<summary>
         /// Get/Set for queryParameterDefinition: QPD-Segment
         ///</summary>
         public HL7.Segments.QPD_Segment queryParameterDefinition {
-            get { return this.cxk; }
-            set { this.cxk = value; }
+            get { return this._queryParameterDefinition; }
+            set { this._queryParameterDefinition = value; }
         }
         
         ///<summary>
         /// Get/Set for responseControlParameter: RCP-Segment
         ///</summary>
         public HL7.Segments.RCP_Segment responseControlParameter {
-            get { return this.cxl; }
-            set { this.cxl = value; }
+            get { return this._responseControlParameter; }
+            set { this._responseControlParameter = value; }
         }
         
         ///<summary>
         /// Get/Set for continuationPointer: DSC-Segment
         ///</summary>
         public HL7.Segments.DSC_Segment continuationPointer {
-            get { return this.cxm; }
-            set { this.cxm = value; }
+            get { return this._continuationPointer; }
+            set { this._continuationPointer = value; }
         }
         
         ///<summary>
         /// Get/Set for response1: RSP_K31_RESPONSE
         ///</summary>
         public HL7.Structures.RSP_K31_RESPONSE_Structure[] response1 {
-            get { return this.cxn; }
-            set { this.cxn = value; }
+            get { return this._response1; }
+            set { this._response1 = value; }
         }
         
         ///<summary>
@@ -120,10 +120,10 @@ namespace HL7.Messages
             int pos = 1; // Starting at #1 because 0 has already been validated.
             string currentSegName = pos < segments.Length ? segments[pos].Substring(0, 3) : "";
                         
-            List<HL7.Segments.ERR_Segment> lcxg = new List<HL7.Segments.ERR_Segment>();
-            List<HL7.Segments.SFT_Segment> lcxh = new List<HL7.Segments.SFT_Segment>();
+            List<HL7.Segments.ERR_Segment> errorList = new List<HL7.Segments.ERR_Segment>();
+            List<HL7.Segments.SFT_Segment> softwareList = new List<HL7.Segments.SFT_Segment>();
             
-            List<HL7.Structures.RSP_K31_RESPONSE_Structure> lcxn = new List<HL7.Structures.RSP_K31_RESPONSE_Structure>();
+            List<HL7.Structures.RSP_K31_RESPONSE_Structure> responseList = new List<HL7.Structures.RSP_K31_RESPONSE_Structure>();
                         
             if(currentSegName == "MSA") {
                 this.messageAcknowledgement = new HL7.Segments.MSA_Segment(segments[pos++], fieldSeperator, encodingChars);
@@ -136,12 +136,12 @@ namespace HL7.Messages
             // Optional segments that are missing are skipped by name. A segment that appears out
             // of this order ends parsing, and it and all segments after it are ignored.
             while(currentSegName == "ERR"){
-                lcxg.Add(new HL7.Segments.ERR_Segment(segments[pos++], fieldSeperator, encodingChars));
+                errorList.Add(new HL7.Segments.ERR_Segment(segments[pos++], fieldSeperator, encodingChars));
                 currentSegName = (pos < segments.Length) ? segments[pos].Substring(0, 3) : "";
             }
             
             while(currentSegName == "SFT"){
-                lcxh.Add(new HL7.Segments.SFT_Segment(segments[pos++], fieldSeperator, encodingChars));
+                softwareList.Add(new HL7.Segments.SFT_Segment(segments[pos++], fieldSeperator, encodingChars));
                 currentSegName = (pos < segments.Length) ? segments[pos].Substring(0, 3) : "";
             }
                         
@@ -177,7 +177,7 @@ namespace HL7.Messages
                 while(HL7.Structures.RSP_K31_RESPONSE_Structure.Contains(currentSegName)){
                     // The Count check keeps the first start segment from closing an empty group.
                     if(HL7.Structures.RSP_K31_RESPONSE_Structure.StartOfStructure(currentSegName) && lcmReserved.Count > 0){
-                       lcxn.Add(new HL7.Structures.RSP_K31_RESPONSE_Structure(lcmReserved.ToArray(), fieldSeperator, encodingChars)); 
+                       responseList.Add(new HL7.Structures.RSP_K31_RESPONSE_Structure(lcmReserved.ToArray(), fieldSeperator, encodingChars)); 
                        lcmReserved = new List<string>();
                     }
                     lcmReserved.Add(segments[pos++]);
@@ -193,7 +193,7 @@ namespace HL7.Messages
                 }
                 // Adds the last group that is still in the buffer. This runs only when at least
                 // one group segment was seen, so the buffer is never empty here.
-                lcxn.Add(new HL7.Structures.RSP_K31_RESPONSE_Structure(lcmReserved.ToArray(), fieldSeperator, encodingChars));  
+                responseList.Add(new HL7.Structures.RSP_K31_RESPONSE_Structure(lcmReserved.ToArray(), fieldSeperator, encodingChars));  
             }
                         
             if(currentSegName == "DSC") {
@@ -204,10 +204,10 @@ namespace HL7.Messages
                         
             // Repeating parts are stored as arrays, which are empty rather than null when the
             // segment is absent.
-            this.error = lcxg.ToArray();
-            this.software = lcxh.ToArray();
+            this.error = errorList.ToArray();
+            this.software = softwareList.ToArray();
             
-            this.response1 = lcxn.ToArray();
+            this.response1 = responseList.ToArray();
         }
 
         /// <summary>
