@@ -14,15 +14,15 @@ namespace HL7.Segments
         /// <summary>
         /// Gets the value of the column.
         /// </summary>
-        private string eet;
+        private string _columnValue;
 
         /// <summary>
         /// Column value carried by the RDT segment.
         /// </summary>
         public string columnValue
         {
-            get { return this.eet; }
-            set { this.eet = value; }
+            get { return this._columnValue; }
+            set { this._columnValue = value; }
         }
 
 
