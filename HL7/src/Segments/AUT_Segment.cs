@@ -315,9 +315,8 @@ namespace HL7.Segments
         {
             StringBuilder strRtn = new StringBuilder();
             StringBuilder temp0059 = new StringBuilder();
-            char temp0060 = fieldSeperator;
             // The separator after the name is always written. An empty segment gives "AUT|".
-            strRtn.Append("AUT" + temp0060);
+            strRtn.Append("AUT" + fieldSeperator);
             // AUT-1 takes no separator of its own, because the one after the name marks its start.
             if (authorizingPayorPlanId != null)
             {
@@ -327,7 +326,7 @@ namespace HL7.Segments
             }
             if (authorizingPayorCompanyId != null)
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 temp0059.Append(authorizingPayorCompanyId.ToString(encodingChars));
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
@@ -336,13 +335,13 @@ namespace HL7.Segments
             {
                 // Only AUT-2's empty separator is flushed at once. With AUT-1 = "P" and everything
                 // else null, the result is "AUT|P|".
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
             }
             if (authorizingPayorCompanyName != null)
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 temp0059.Append(authorizingPayorCompanyName.ToString(encodingChars));
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
@@ -351,93 +350,93 @@ namespace HL7.Segments
             {
                 // From AUT-3 on, a null field's separator is only buffered. If nothing later has a
                 // value, the output stops after AUT-2's separator.
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
             }
             if (authorizationEffectiveDate != null)
             {
                 // Appending here also writes any separators buffered by earlier null fields, which
                 // keeps this value in its own position.
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 temp0059.Append(authorizationEffectiveDate.ToString(encodingChars));
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
             }
             else
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
             }
             if (authorizationExpirationDate != null)
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 temp0059.Append(authorizationExpirationDate.ToString(encodingChars));
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
             }
             else
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
             }
             if (authorizationIdentifier != null)
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 temp0059.Append(authorizationIdentifier.ToString(encodingChars));
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
             }
             else
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
             }
             if (reimbursementLimit != null)
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 temp0059.Append(reimbursementLimit.ToString(encodingChars));
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
             }
             else
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
             }
             if (requestedNumberOfTreatments != null)
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 temp0059.Append(requestedNumberOfTreatments.ToString(encodingChars));
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
             }
             else
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
             }
             if (authorizedNumberOfTreatments != null)
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 temp0059.Append(authorizedNumberOfTreatments.ToString(encodingChars));
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
             }
             else
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
             }
             if (processDate != null)
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 temp0059.Append(processDate.ToString(encodingChars));
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
             }
             else
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
             }
             // An empty array is treated like null.
             if (requestedDisciplineS != null && requestedDisciplineS.Count() > 0)
             {
                 // The separator and any pending ones are flushed before the items. The buffer then
                 // starts empty, so '~' goes only between items: two items "x" and "y" give "|x~y".
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
                 foreach (var item in this.requestedDisciplineS)
@@ -453,13 +452,13 @@ namespace HL7.Segments
             }
             else
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
             }
             // AUT-12 is the last field. If it is null or empty, all still-buffered separators are
             // dropped.
             if (authorizedDisciplineS != null && authorizedDisciplineS.Count() > 0)
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
                 strRtn.Append(temp0059);
                 temp0059 = new StringBuilder();
                 foreach (var item in this.authorizedDisciplineS)
@@ -473,7 +472,7 @@ namespace HL7.Segments
             }
             else
             {
-                temp0059.Append(temp0060);
+                temp0059.Append(fieldSeperator);
             }
             return strRtn.ToString();
         }

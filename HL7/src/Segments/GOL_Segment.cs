@@ -518,10 +518,9 @@ namespace HL7.Segments
         {
             StringBuilder strRtn = new StringBuilder();
             StringBuilder temp0011 = new StringBuilder();
-            char temp0012 = fieldSeperator;
             // The separator after the name is always written, even when GOL-1 is null. A segment
             // with no values still gives "GOL|".
-            strRtn.Append("GOL" + temp0012);
+            strRtn.Append("GOL" + fieldSeperator);
             // GOL-1 takes no leading separator, because the one after the name already marks its
             // start.
             if (actionCode != null)
@@ -532,7 +531,7 @@ namespace HL7.Segments
             }
             if (actionDateTime != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(actionDateTime.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
@@ -542,39 +541,39 @@ namespace HL7.Segments
                 // For GOL-2 through GOL-4, the empty-field separator is flushed at once. The
                 // output therefore always reaches at least the separator before GOL-5, whatever
                 // follows.
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             if (goalId != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(goalId.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             if (goalInstanceId != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(goalInstanceId.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             if (episodeOfCareId != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(episodeOfCareId.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
@@ -584,131 +583,131 @@ namespace HL7.Segments
                 // From GOL-5 on, a null field's separator is only buffered. For example, with
                 // GOL-1 = "A", GOL-3 = "X" and nothing else set, the result is "GOL|A||X|". The
                 // buffered separators for GOL-5 onward are dropped.
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (goalListPriority != null)
             {
                 // Appending here puts any buffered separators from earlier null fields ahead of
                 // this one. This keeps the field positions right: with GOL-5 null and GOL-6 = "2",
                 // the output ends "||2".
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(goalListPriority.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (goalEstablishedDateTime != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(goalEstablishedDateTime.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (expectedGoalAchieveDateTime != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(expectedGoalAchieveDateTime.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (goalClassification != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(goalClassification.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (goalManagementDiscipline != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(goalManagementDiscipline.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (currentGoalReviewStatus != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(currentGoalReviewStatus.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (currentGoalReviewDateTime != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(currentGoalReviewDateTime.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (nextGoalReviewDateTime != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(nextGoalReviewDateTime.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (previousGoalReviewDateTime != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(previousGoalReviewDateTime.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (goalReviewInterval != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(goalReviewInterval);
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (goalEvaluation != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(goalEvaluation.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             // An empty array is written like null, so a repeating field with zero items takes the
             // buffered-separator path.
@@ -717,7 +716,7 @@ namespace HL7.Segments
                 // The field separator and any pending separators are flushed before the items.
                 // This leaves temp0011 empty, so the Length check below only puts '~' between
                 // items, never before the first. Two items "a" and "b" come out as "|a~b".
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
                 foreach (var item in this.goalEvaluationComment)
@@ -736,34 +735,34 @@ namespace HL7.Segments
             {
                 // A missing repeating field is buffered like a single one and written only if a
                 // later field has a value.
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (goalLifeCycleStatus != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(goalLifeCycleStatus.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             if (goalLifeCycleStatusDateTime != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(goalLifeCycleStatusDateTime.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             // Same scheme as GOL-17. Items are joined with encodingChars[1].
             if (goalTargetType != null && goalTargetType.Count() > 0)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
                 foreach (var item in this.goalTargetType)
@@ -777,13 +776,13 @@ namespace HL7.Segments
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             // Same scheme as GOL-17. Each name is written by its own ToString with the same
             // encoding characters.
             if (goalTargetName != null && goalTargetName.Count() > 0)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
                 foreach (var item in this.goalTargetName)
@@ -797,20 +796,20 @@ namespace HL7.Segments
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             // GOL-22 is the last field. When it is null, its buffered separator, and any others
             // still pending, never reach the output.
             if (moodCode != null)
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
                 temp0011.Append(moodCode.ToString(encodingChars));
                 strRtn.Append(temp0011);
                 temp0011 = new StringBuilder();
             }
             else
             {
-                temp0011.Append(temp0012);
+                temp0011.Append(fieldSeperator);
             }
             return strRtn.ToString();
         }
