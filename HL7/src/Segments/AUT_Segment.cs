@@ -261,8 +261,8 @@ namespace HL7.Segments
         {
             // Lists for AUT-11 and AUT-12. They become arrays after the loop, so those properties
             // are never null after parsing, only possibly empty.
-            List<CWE_DataType> temp0054 = new List<CWE_DataType>();
-            List<CWE_DataType> temp0055 = new List<CWE_DataType>();
+            List<CWE_DataType> requestedDisciplineSList = new List<CWE_DataType>();
+            List<CWE_DataType> authorizedDisciplineSList = new List<CWE_DataType>();
 
             string[] strArr = RemoveSegHeadAndSplit(str, fieldSeperator);
 
@@ -294,15 +294,15 @@ namespace HL7.Segments
                         processDate = new DTM_DataType(strArr[i], encodingChars);
                     else if (i == 10)
                         foreach (string rep in strArr[i].Split(encodingChars[1]))
-                            temp0054.Add(new CWE_DataType(rep, encodingChars));
+                            requestedDisciplineSList.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 11)
                         foreach (string rep in strArr[i].Split(encodingChars[1]))
-                            temp0055.Add(new CWE_DataType(rep, encodingChars));
+                            authorizedDisciplineSList.Add(new CWE_DataType(rep, encodingChars));
                 }
             }
             // These overwrite any arrays set before parsing, even with empty arrays.
-            requestedDisciplineS = temp0054.ToArray();
-            authorizedDisciplineS = temp0055.ToArray();
+            requestedDisciplineS = requestedDisciplineSList.ToArray();
+            authorizedDisciplineS = authorizedDisciplineSList.ToArray();
 
         }
 
@@ -314,165 +314,165 @@ namespace HL7.Segments
         protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
         {
             StringBuilder strRtn = new StringBuilder();
-            StringBuilder temp0059 = new StringBuilder();
+            StringBuilder pending = new StringBuilder();
             // The separator after the name is always written. An empty segment gives "AUT|".
             strRtn.Append("AUT" + fieldSeperator);
             // AUT-1 takes no separator of its own, because the one after the name marks its start.
             if (authorizingPayorPlanId != null)
             {
-                temp0059.Append(authorizingPayorPlanId.ToString(encodingChars));
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(authorizingPayorPlanId.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             if (authorizingPayorCompanyId != null)
             {
-                temp0059.Append(fieldSeperator);
-                temp0059.Append(authorizingPayorCompanyId.ToString(encodingChars));
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(authorizingPayorCompanyId.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
                 // Only AUT-2's empty separator is flushed at once. With AUT-1 = "P" and everything
                 // else null, the result is "AUT|P|".
-                temp0059.Append(fieldSeperator);
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             if (authorizingPayorCompanyName != null)
             {
-                temp0059.Append(fieldSeperator);
-                temp0059.Append(authorizingPayorCompanyName.ToString(encodingChars));
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(authorizingPayorCompanyName.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
                 // From AUT-3 on, a null field's separator is only buffered. If nothing later has a
                 // value, the output stops after AUT-2's separator.
-                temp0059.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (authorizationEffectiveDate != null)
             {
                 // Appending here also writes any separators buffered by earlier null fields, which
                 // keeps this value in its own position.
-                temp0059.Append(fieldSeperator);
-                temp0059.Append(authorizationEffectiveDate.ToString(encodingChars));
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(authorizationEffectiveDate.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0059.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (authorizationExpirationDate != null)
             {
-                temp0059.Append(fieldSeperator);
-                temp0059.Append(authorizationExpirationDate.ToString(encodingChars));
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(authorizationExpirationDate.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0059.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (authorizationIdentifier != null)
             {
-                temp0059.Append(fieldSeperator);
-                temp0059.Append(authorizationIdentifier.ToString(encodingChars));
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(authorizationIdentifier.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0059.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (reimbursementLimit != null)
             {
-                temp0059.Append(fieldSeperator);
-                temp0059.Append(reimbursementLimit.ToString(encodingChars));
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(reimbursementLimit.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0059.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (requestedNumberOfTreatments != null)
             {
-                temp0059.Append(fieldSeperator);
-                temp0059.Append(requestedNumberOfTreatments.ToString(encodingChars));
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(requestedNumberOfTreatments.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0059.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (authorizedNumberOfTreatments != null)
             {
-                temp0059.Append(fieldSeperator);
-                temp0059.Append(authorizedNumberOfTreatments.ToString(encodingChars));
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(authorizedNumberOfTreatments.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0059.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (processDate != null)
             {
-                temp0059.Append(fieldSeperator);
-                temp0059.Append(processDate.ToString(encodingChars));
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(processDate.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0059.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             // An empty array is treated like null.
             if (requestedDisciplineS != null && requestedDisciplineS.Count() > 0)
             {
                 // The separator and any pending ones are flushed before the items. The buffer then
                 // starts empty, so '~' goes only between items: two items "x" and "y" give "|x~y".
-                temp0059.Append(fieldSeperator);
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                strRtn.Append(pending);
+                pending = new StringBuilder();
                 foreach (var item in this.requestedDisciplineS)
                 {
                     // An item that writes empty text adds no '~' after itself, so it merges with
                     // the next item.
-                    if (temp0059.Length != 0)
-                        temp0059.Append(encodingChars[1]);
-                    temp0059.Append(item.ToString(encodingChars));
+                    if (pending.Length != 0)
+                        pending.Append(encodingChars[1]);
+                    pending.Append(item.ToString(encodingChars));
                 }
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0059.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             // AUT-12 is the last field. If it is null or empty, all still-buffered separators are
             // dropped.
             if (authorizedDisciplineS != null && authorizedDisciplineS.Count() > 0)
             {
-                temp0059.Append(fieldSeperator);
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                strRtn.Append(pending);
+                pending = new StringBuilder();
                 foreach (var item in this.authorizedDisciplineS)
                 {
-                    if (temp0059.Length != 0)
-                        temp0059.Append(encodingChars[1]);
-                    temp0059.Append(item.ToString(encodingChars));
+                    if (pending.Length != 0)
+                        pending.Append(encodingChars[1]);
+                    pending.Append(item.ToString(encodingChars));
                 }
-                strRtn.Append(temp0059);
-                temp0059 = new StringBuilder();
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0059.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             return strRtn.ToString();
         }

@@ -434,9 +434,9 @@ namespace HL7.Segments
             // These lists gather the repeating fields GOL-17, GOL-20 and GOL-21. They are turned
             // into arrays after the loop, so those three properties are never null after parsing,
             // only possibly empty.
-            List<ST_DataType> temp0004 = new List<ST_DataType>();
-            List<CWE_DataType> temp0006 = new List<CWE_DataType>();
-            List<XPN_DataType> temp0007 = new List<XPN_DataType>();
+            List<ST_DataType> goalEvaluationCommentList = new List<ST_DataType>();
+            List<CWE_DataType> goalTargetTypeList = new List<CWE_DataType>();
+            List<XPN_DataType> goalTargetNameList = new List<XPN_DataType>();
 
             // The index is zero-based over the fields that follow the segment name, so GOL-n is
             // strArr[n - 1]. For example, GOL-15 is index 14.
@@ -485,39 +485,39 @@ namespace HL7.Segments
                         goalEvaluation = new CWE_DataType(strArr[i], encodingChars);
                     else if (i == 16)
                         foreach (string rep in strArr[i].Split(encodingChars[1]))
-                            temp0004.Add(new ST_DataType(rep, encodingChars));
+                            goalEvaluationCommentList.Add(new ST_DataType(rep, encodingChars));
                     else if (i == 17)
                         goalLifeCycleStatus = new CWE_DataType(strArr[i], encodingChars);
                     else if (i == 18)
                         goalLifeCycleStatusDateTime = new DTM_DataType(strArr[i], encodingChars);
                     else if (i == 19)
                         foreach (string rep in strArr[i].Split(encodingChars[1]))
-                            temp0006.Add(new CWE_DataType(rep, encodingChars));
+                            goalTargetTypeList.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 20)
                         foreach (string rep in strArr[i].Split(encodingChars[1]))
-                            temp0007.Add(new XPN_DataType(rep, encodingChars));
+                            goalTargetNameList.Add(new XPN_DataType(rep, encodingChars));
                     else if (i == 21)
                         moodCode = new CNE_DataType(strArr[i], encodingChars);
                 }
             }
             // These run even when the segment had no such fields. Values assigned to these
             // properties before parsing are replaced, not merged.
-            goalEvaluationComment = temp0004.ToArray();
-            goalTargetType = temp0006.ToArray();
-            goalTargetName = temp0007.ToArray();
+            goalEvaluationComment = goalEvaluationCommentList.ToArray();
+            goalTargetType = goalTargetTypeList.ToArray();
+            goalTargetName = goalTargetNameList.ToArray();
 
         }
 
         /// <summary>
         /// Writes the segment name and then each field with a leading field separator, except
         /// GOL-1, which follows the name's separator directly. For a null field, the separator is
-        /// kept in temp0011. It reaches the output only when a later field has a value, so trailing
+        /// kept in pending. It reaches the output only when a later field has a value, so trailing
         /// empty fields add nothing.
         /// </summary>
         protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
         {
             StringBuilder strRtn = new StringBuilder();
-            StringBuilder temp0011 = new StringBuilder();
+            StringBuilder pending = new StringBuilder();
             // The separator after the name is always written, even when GOL-1 is null. A segment
             // with no values still gives "GOL|".
             strRtn.Append("GOL" + fieldSeperator);
@@ -525,291 +525,291 @@ namespace HL7.Segments
             // start.
             if (actionCode != null)
             {
-                temp0011.Append(actionCode.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(actionCode.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             if (actionDateTime != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(actionDateTime.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(actionDateTime.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
                 // For GOL-2 through GOL-4, the empty-field separator is flushed at once. The
                 // output therefore always reaches at least the separator before GOL-5, whatever
                 // follows.
-                temp0011.Append(fieldSeperator);
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             if (goalId != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(goalId.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(goalId.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             if (goalInstanceId != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(goalInstanceId.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(goalInstanceId.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             if (episodeOfCareId != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(episodeOfCareId.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(episodeOfCareId.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
                 // From GOL-5 on, a null field's separator is only buffered. For example, with
                 // GOL-1 = "A", GOL-3 = "X" and nothing else set, the result is "GOL|A||X|". The
                 // buffered separators for GOL-5 onward are dropped.
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (goalListPriority != null)
             {
                 // Appending here puts any buffered separators from earlier null fields ahead of
                 // this one. This keeps the field positions right: with GOL-5 null and GOL-6 = "2",
                 // the output ends "||2".
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(goalListPriority.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(goalListPriority.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (goalEstablishedDateTime != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(goalEstablishedDateTime.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(goalEstablishedDateTime.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (expectedGoalAchieveDateTime != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(expectedGoalAchieveDateTime.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(expectedGoalAchieveDateTime.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (goalClassification != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(goalClassification.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(goalClassification.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (goalManagementDiscipline != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(goalManagementDiscipline.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(goalManagementDiscipline.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (currentGoalReviewStatus != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(currentGoalReviewStatus.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(currentGoalReviewStatus.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (currentGoalReviewDateTime != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(currentGoalReviewDateTime.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(currentGoalReviewDateTime.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (nextGoalReviewDateTime != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(nextGoalReviewDateTime.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(nextGoalReviewDateTime.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (previousGoalReviewDateTime != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(previousGoalReviewDateTime.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(previousGoalReviewDateTime.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (goalReviewInterval != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(goalReviewInterval);
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(goalReviewInterval);
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (goalEvaluation != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(goalEvaluation.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(goalEvaluation.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             // An empty array is written like null, so a repeating field with zero items takes the
             // buffered-separator path.
             if (goalEvaluationComment != null && goalEvaluationComment.Count() > 0)
             {
                 // The field separator and any pending separators are flushed before the items.
-                // This leaves temp0011 empty, so the Length check below only puts '~' between
+                // This leaves pending empty, so the Length check below only puts '~' between
                 // items, never before the first. Two items "a" and "b" come out as "|a~b".
-                temp0011.Append(fieldSeperator);
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                strRtn.Append(pending);
+                pending = new StringBuilder();
                 foreach (var item in this.goalEvaluationComment)
                 {
                     // This relies on every earlier item having written at least one character. An
                     // item whose text is empty adds no separator, so the next item joins it
                     // without a '~'.
-                    if (temp0011.Length != 0)
-                        temp0011.Append(encodingChars[1]);
-                    temp0011.Append(item.ToString(encodingChars));
+                    if (pending.Length != 0)
+                        pending.Append(encodingChars[1]);
+                    pending.Append(item.ToString(encodingChars));
                 }
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
                 // A missing repeating field is buffered like a single one and written only if a
                 // later field has a value.
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (goalLifeCycleStatus != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(goalLifeCycleStatus.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(goalLifeCycleStatus.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             if (goalLifeCycleStatusDateTime != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(goalLifeCycleStatusDateTime.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(goalLifeCycleStatusDateTime.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             // Same scheme as GOL-17. Items are joined with encodingChars[1].
             if (goalTargetType != null && goalTargetType.Count() > 0)
             {
-                temp0011.Append(fieldSeperator);
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                strRtn.Append(pending);
+                pending = new StringBuilder();
                 foreach (var item in this.goalTargetType)
                 {
-                    if (temp0011.Length != 0)
-                        temp0011.Append(encodingChars[1]);
-                    temp0011.Append(item.ToString(encodingChars));
+                    if (pending.Length != 0)
+                        pending.Append(encodingChars[1]);
+                    pending.Append(item.ToString(encodingChars));
                 }
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             // Same scheme as GOL-17. Each name is written by its own ToString with the same
             // encoding characters.
             if (goalTargetName != null && goalTargetName.Count() > 0)
             {
-                temp0011.Append(fieldSeperator);
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                strRtn.Append(pending);
+                pending = new StringBuilder();
                 foreach (var item in this.goalTargetName)
                 {
-                    if (temp0011.Length != 0)
-                        temp0011.Append(encodingChars[1]);
-                    temp0011.Append(item.ToString(encodingChars));
+                    if (pending.Length != 0)
+                        pending.Append(encodingChars[1]);
+                    pending.Append(item.ToString(encodingChars));
                 }
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             // GOL-22 is the last field. When it is null, its buffered separator, and any others
             // still pending, never reach the output.
             if (moodCode != null)
             {
-                temp0011.Append(fieldSeperator);
-                temp0011.Append(moodCode.ToString(encodingChars));
-                strRtn.Append(temp0011);
-                temp0011 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(moodCode.ToString(encodingChars));
+                strRtn.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                temp0011.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
             return strRtn.ToString();
         }
