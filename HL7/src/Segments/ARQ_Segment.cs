@@ -235,14 +235,14 @@ namespace HL7.Segments
     {
       // One list per repeatable field. The field text is split on the repetition separator,
       // encodingChars[1], and each repetition goes to its own constructor and list entry.
-      List<DR_DataType> cntrl0 = new List<DR_DataType>();
-      List<XCN_DataType> cntrl1 = new List<XCN_DataType>();
-      List<XTN_DataType> cntrl2 = new List<XTN_DataType>();
-      List<XAD_DataType> cntrl3 = new List<XAD_DataType>();
-      List<XCN_DataType> cntrl4 = new List<XCN_DataType>();
-      List<XTN_DataType> cntrl5 = new List<XTN_DataType>();
-      List<EI_DataType> cntrl6 = new List<EI_DataType>();
-      List<EI_DataType> cntrl7 = new List<EI_DataType>();
+      List<DR_DataType> requestedStartDateTimeRangeList = new List<DR_DataType>();
+      List<XCN_DataType> placerContactPersonList = new List<XCN_DataType>();
+      List<XTN_DataType> placerContactPhoneNumberList = new List<XTN_DataType>();
+      List<XAD_DataType> placerContactAddressList = new List<XAD_DataType>();
+      List<XCN_DataType> enteredByPersonList = new List<XCN_DataType>();
+      List<XTN_DataType> enteredByPhoneNumberList = new List<XTN_DataType>();
+      List<EI_DataType> placerOrderNumberList = new List<EI_DataType>();
+      List<EI_DataType> fillerOrderNumberList = new List<EI_DataType>();
       // RemoveSegHeadAndSplit strips the segment name, so values[0] is the first data field.
       string[] values = RemoveSegHeadAndSplit(str, fieldSeperator);
       for (int i = 0; i < values.Length; i++)
@@ -273,7 +273,7 @@ namespace HL7.Segments
           else if (i == 9)
             appointmentDurationUnits = new CNE_DataType(values[i], encodingChars, false);
           else if (i == 10)
-            foreach (string rep in values[i].Split(encodingChars[1])) cntrl0.Add(new DR_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) requestedStartDateTimeRangeList.Add(new DR_DataType(rep, encodingChars, false));
           else if (i == 11)
             priorityArq = new ST_DataType(values[i], encodingChars, false);
           else if (i == 12)
@@ -281,17 +281,17 @@ namespace HL7.Segments
           else if (i == 13)
             repeatingIntervalDuration = new ST_DataType(values[i], encodingChars, false);
           else if (i == 14)
-            foreach (string rep in values[i].Split(encodingChars[1])) cntrl1.Add(new XCN_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) placerContactPersonList.Add(new XCN_DataType(rep, encodingChars, false));
           else if (i == 15)
-            foreach (string rep in values[i].Split(encodingChars[1])) cntrl2.Add(new XTN_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) placerContactPhoneNumberList.Add(new XTN_DataType(rep, encodingChars, false));
           else if (i == 16)
-            foreach (string rep in values[i].Split(encodingChars[1])) cntrl3.Add(new XAD_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) placerContactAddressList.Add(new XAD_DataType(rep, encodingChars, false));
           else if (i == 17)
             placerContactLocation = new PL_DataType(values[i], encodingChars, false);
           else if (i == 18)
-            foreach (string rep in values[i].Split(encodingChars[1])) cntrl4.Add(new XCN_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) enteredByPersonList.Add(new XCN_DataType(rep, encodingChars, false));
           else if (i == 19)
-            foreach (string rep in values[i].Split(encodingChars[1])) cntrl5.Add(new XTN_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) enteredByPhoneNumberList.Add(new XTN_DataType(rep, encodingChars, false));
           else if (i == 20)
             enteredByLocation = new PL_DataType(values[i], encodingChars, false);
           else if (i == 21)
@@ -299,21 +299,21 @@ namespace HL7.Segments
           else if (i == 22)
             parentFillerAppointmentId = new EI_DataType(values[i], encodingChars, false);
           else if (i == 23)
-            foreach (string rep in values[i].Split(encodingChars[1])) cntrl6.Add(new EI_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) placerOrderNumberList.Add(new EI_DataType(rep, encodingChars, false));
           else if (i == 24)
-            foreach (string rep in values[i].Split(encodingChars[1])) cntrl7.Add(new EI_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[1])) fillerOrderNumberList.Add(new EI_DataType(rep, encodingChars, false));
         }
       }
       // The array properties are always reassigned here, so after a parse they are never null. A
       // field that was empty or missing becomes a zero-length array.
-      requestedStartDateTimeRange = cntrl0.ToArray();
-      placerContactPerson = cntrl1.ToArray();
-      placerContactPhoneNumber = cntrl2.ToArray();
-      placerContactAddress = cntrl3.ToArray();
-      enteredByPerson = cntrl4.ToArray();
-      enteredByPhoneNumber = cntrl5.ToArray();
-      placerOrderNumber = cntrl6.ToArray();
-      fillerOrderNumber = cntrl7.ToArray();
+      requestedStartDateTimeRange = requestedStartDateTimeRangeList.ToArray();
+      placerContactPerson = placerContactPersonList.ToArray();
+      placerContactPhoneNumber = placerContactPhoneNumberList.ToArray();
+      placerContactAddress = placerContactAddressList.ToArray();
+      enteredByPerson = enteredByPersonList.ToArray();
+      enteredByPhoneNumber = enteredByPhoneNumberList.ToArray();
+      placerOrderNumber = placerOrderNumberList.ToArray();
+      fillerOrderNumber = fillerOrderNumberList.ToArray();
     }
     
     /// <summary>
