@@ -172,11 +172,9 @@ namespace HL7.Segments
         {
             StringBuilder builderAll = new StringBuilder();
             StringBuilder builderField = new StringBuilder();
-            // Despite its name, this holds the field separator, not the escape character.
-            char escapeChar = fieldSeperator;
             // The separator after the segment name is written here, so the first field is appended
             // with no separator of its own.
-            builderAll.Append("CER" + escapeChar);
+            builderAll.Append("CER" + fieldSeperator);
             if (this.setIdCer != null)
             {
                 builderField.Append(this.setIdCer.ToString(encodingChars, false));
@@ -195,7 +193,7 @@ namespace HL7.Segments
             {
                 // The separator goes before the value, which is why nothing is ever written after
                 // the last non-null field.
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.serialNumber.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
@@ -204,121 +202,121 @@ namespace HL7.Segments
             {
                 // This branch does not flush, so the separator stays pending until a later field
                 // has a value.
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.version != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.version.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.grantingAuthority != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.grantingAuthority.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.issuingAuthority != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.issuingAuthority.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.signature != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.signature.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.grantingCountry != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.grantingCountry.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.grantingStateProvince != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.grantingStateProvince.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.grantingCountyParish != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.grantingCountyParish.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.certificateType != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.certificateType.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.certificateDomain != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.certificateDomain.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.subjectId != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.subjectId.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.subjectName != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.subjectName.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
@@ -329,7 +327,7 @@ namespace HL7.Segments
                 // separators up to the subject name field are therefore always written. With every
                 // field null, the output is "CER" followed by 13 '|' characters: one after the
                 // name, plus one for each of the 12 fields from serialNumber through subjectName.
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
@@ -341,7 +339,7 @@ namespace HL7.Segments
                 // The pending separators and this field's own separator are flushed before the
                 // loop. That leaves builderField empty, so the first item gets no repetition
                 // character in front of it.
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
                 foreach (CWE_DataType field in this.subjectDirectoryAttributeExtension)
@@ -359,48 +357,48 @@ namespace HL7.Segments
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
 
             if (this.subjectPublicKeyInfo != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.subjectPublicKeyInfo.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.authorityKeyIdentifier != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.authorityKeyIdentifier.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.basicConstraint != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.basicConstraint.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             // This follows the same rules as the first repeating field: an empty or null array
             // counts as absent, the separator is flushed before the items, and the repetition
             // character goes only between them.
             if (this.crlDistributionPoint != null && this.crlDistributionPoint.Count() != 0)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
                 foreach (CWE_DataType field in this.crlDistributionPoint)
@@ -414,46 +412,46 @@ namespace HL7.Segments
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
 
             if (this.jurisdictionCountry != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.jurisdictionCountry.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.jurisdictionStateProvince != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.jurisdictionStateProvince.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.jurisdictionCountyParish != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.jurisdictionCountyParish.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             // This repeating field is handled the same way as the other two.
             if (this.jurisdictionBreadth != null && this.jurisdictionBreadth.Count() != 0)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
                 foreach (CWE_DataType field in this.jurisdictionBreadth)
@@ -467,109 +465,109 @@ namespace HL7.Segments
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
 
             if (this.grantingDate != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.grantingDate.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.issuingDate != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.issuingDate.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.activationDate != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.activationDate.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.inactivationDate != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.inactivationDate.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.expirationDate != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.expirationDate.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.renewalDate != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.renewalDate.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.revocationDate != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.revocationDate.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             if (this.revocationReasonCode != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.revocationReasonCode.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             // If this last field is null, its pending separator, along with any others still
             // waiting, is never copied into builderAll.
             if (this.certificateStatusCode != null)
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
                 builderField.Append(this.certificateStatusCode.ToString(encodingChars, false));
                 builderAll.Append(builderField);
                 builderField = new StringBuilder();
             }
             else
             {
-                builderField.Append(escapeChar);
+                builderField.Append(fieldSeperator);
             }
             // Only builderAll is returned, so whatever is still pending in builderField is
             // discarded here.

@@ -605,11 +605,9 @@ namespace HL7.Segments
             StringBuilder segStr = new StringBuilder();
             StringBuilder tmpVal = new StringBuilder();
 
-            // escChar holds the field separator, not the escape character from encodingChars.
-            char escChar = fieldSeperator;
             // Field 1 (quantityTiming) follows this separator directly, so it gets no separator of
             // its own.
-            segStr.Append("RXE" + escChar);
+            segStr.Append("RXE" + fieldSeperator);
 
             // When quantityTiming is null, nothing is written here.
             if (quantityTiming != null)
@@ -621,7 +619,7 @@ namespace HL7.Segments
 
             if (giveCode != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(giveCode.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
@@ -630,28 +628,28 @@ namespace HL7.Segments
             {
                 // For these early fields, the separator for a null value is committed at once, so
                 // the empty slot always appears in the output.
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
 
             if (giveAmountMinimum != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(giveAmountMinimum.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
 
             if (giveAmountMaximum != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(giveAmountMaximum.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
@@ -664,12 +662,12 @@ namespace HL7.Segments
                 // empty fields never appear. Example: with only quantityTiming "Q" and giveCode
                 // "A" set, the output is "RXE|Q|A|||". That is the header, "Q", "A", the separator
                 // committed for giveAmountMinimum, and the pair flushed by the null giveUnits.
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (giveUnits != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(giveUnits.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
@@ -678,21 +676,21 @@ namespace HL7.Segments
             {
                 // Flushes any separator held for giveAmountMaximum along with this one. This keeps
                 // the field positions aligned.
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
 
             if (giveDosageForm != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(giveDosageForm.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             // A null or empty array counts as absent and follows the held-separator rule.
@@ -701,7 +699,7 @@ namespace HL7.Segments
                 // The held separators and this field's own separator are flushed before the items.
                 // Without this, tmpVal.Length would be non-zero and a stray repetition separator
                 // would go in front of the first item.
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
                 foreach (CWE_DataType v in providerSAdministrationInstructions)
@@ -718,74 +716,74 @@ namespace HL7.Segments
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             // Written verbatim. The value passes through no ToString(encodingChars, ...) of a data
             // type.
             if (deliverToLocation != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(deliverToLocation);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (substitutionStatus != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(substitutionStatus.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (dispenseAmount != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(dispenseAmount.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (dispenseUnits != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(dispenseUnits.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (numberOfRefills != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(numberOfRefills.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (orderingProviderSDeaNumber != null && orderingProviderSDeaNumber.Count() != 0)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
                 foreach (XCN_DataType v in orderingProviderSDeaNumber)
@@ -799,12 +797,12 @@ namespace HL7.Segments
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (pharmacistTreatmentSupplierSVerifierId != null && pharmacistTreatmentSupplierSVerifierId.Count() != 0)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
                 foreach (XCN_DataType v in pharmacistTreatmentSupplierSVerifierId)
@@ -818,84 +816,84 @@ namespace HL7.Segments
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (prescriptionNumber != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(prescriptionNumber.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (numberOfRefillsRemaining != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(numberOfRefillsRemaining.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (numberOfRefillsDosesDispensed != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(numberOfRefillsDosesDispensed.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (dTOfMostRecentRefillOrDoseDispensed != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(dTOfMostRecentRefillOrDoseDispensed.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (totalDailyDose != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(totalDailyDose.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (needsHumanReview != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(needsHumanReview.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (pharmacyTreatmentSupplierSSpecialDispensingInstructions != null && pharmacyTreatmentSupplierSSpecialDispensingInstructions.Count() != 0)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
                 foreach (CWE_DataType v in pharmacyTreatmentSupplierSSpecialDispensingInstructions)
@@ -909,72 +907,72 @@ namespace HL7.Segments
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (givePerTimeUnit != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(givePerTimeUnit.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (giveRateAmount != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(giveRateAmount.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (giveRateUnits != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(giveRateUnits.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (giveStrength != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(giveStrength.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (giveStrengthUnits != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(giveStrengthUnits.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (giveIndication != null && giveIndication.Count() != 0)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
                 foreach (CWE_DataType v in giveIndication)
@@ -988,48 +986,48 @@ namespace HL7.Segments
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (dispensePackageSize != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(dispensePackageSize.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (dispensePackageSizeUnit != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(dispensePackageSizeUnit.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (dispensePackageMethod != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(dispensePackageMethod.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (supplementaryCode != null && supplementaryCode.Count() != 0)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
                 foreach (CWE_DataType v in supplementaryCode)
@@ -1043,72 +1041,72 @@ namespace HL7.Segments
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (originalOrderDateTime != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(originalOrderDateTime.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (giveDrugStrengthVolume != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(giveDrugStrengthVolume.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (giveDrugStrengthVolumeUnits != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(giveDrugStrengthVolumeUnits.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (controlledSubstanceSchedule != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(controlledSubstanceSchedule.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (formularyStatus != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(formularyStatus.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (pharmaceuticalSubstanceAlternative != null && pharmaceuticalSubstanceAlternative.Count() != 0)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
                 foreach (CWE_DataType v in pharmaceuticalSubstanceAlternative)
@@ -1122,98 +1120,98 @@ namespace HL7.Segments
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (pharmacyOfMostRecentFill != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(pharmacyOfMostRecentFill.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (initialDispenseAmount != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(initialDispenseAmount.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (dispensingPharmacy != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(dispensingPharmacy.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (dispensingPharmacyAddress != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(dispensingPharmacyAddress.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (deliverToPatientLocation != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(deliverToPatientLocation.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (deliverToAddress != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(deliverToAddress.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             if (pharmacyOrderType != null)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 tmpVal.Append(pharmacyOrderType.ToString(encodingChars, false));
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             // This is the last field, index 44. A separator held here, or earlier, is never
             // appended to segStr.
             if (pharmacyPhoneNumber != null && pharmacyPhoneNumber.Count() != 0)
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
                 segStr.Append(tmpVal);
                 tmpVal = new StringBuilder();
                 foreach (XTN_DataType v in pharmacyPhoneNumber)
@@ -1227,7 +1225,7 @@ namespace HL7.Segments
             }
             else
             {
-                tmpVal.Append(escChar);
+                tmpVal.Append(fieldSeperator);
             }
 
             // tmpVal is discarded here, together with any separators for trailing absent fields.
