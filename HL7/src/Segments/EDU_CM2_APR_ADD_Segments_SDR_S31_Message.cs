@@ -147,8 +147,7 @@ namespace HL7.Segments
         {
             var stringBuilder0 = new StringBuilder();
             var stringBuilder1 = new StringBuilder();
-            var c0 = fieldSeperator;
-            stringBuilder0.Append("EDU" + c0);
+            stringBuilder0.Append("EDU" + fieldSeperator);
             // The set id has no leading separator because the separator after "EDU" has already
             // been written.
             if (setIdEdu != null)
@@ -165,93 +164,93 @@ namespace HL7.Segments
 
             if (academicDegree != null)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder1.Append(academicDegree.ToString(encodingChars, false));
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             if (academicDegreeProgramDateRange != null)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder1.Append(academicDegreeProgramDateRange.ToString(encodingChars, false));
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             if (academicDegreeProgramParticipationDateRange != null)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder1.Append(academicDegreeProgramParticipationDateRange.ToString(encodingChars, false));
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             if (academicDegreeGrantedDate != null)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder1.Append(academicDegreeGrantedDate.ToString(encodingChars, false));
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             if (school != null)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder1.Append(school.ToString(encodingChars, false));
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             if (schoolTypeCode != null)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder1.Append(schoolTypeCode.ToString(encodingChars, false));
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             if (schoolAddress != null)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder1.Append(schoolAddress.ToString(encodingChars, false));
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             // Repetitions are joined with encodingChars[1], the repetition character ('~' by
             // default). A null array and an empty array produce the same output.
             if (majorFieldOfStudy != null && majorFieldOfStudy.Count() != 0)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
                 foreach (var type in majorFieldOfStudy)
@@ -266,7 +265,7 @@ namespace HL7.Segments
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             return stringBuilder0.ToString();
@@ -356,8 +355,7 @@ namespace HL7.Segments
         {
             var stringBuilder0 = new StringBuilder();
             var stringBuilder1 = new StringBuilder();
-            var c0 = fieldSeperator;
-            stringBuilder0.Append("CM2" + c0);
+            stringBuilder0.Append("CM2" + fieldSeperator);
             // When setIdCm2 is null nothing is appended, and the output continues directly after
             // "CM2|".
             if (setIdCm2 != null)
@@ -369,34 +367,34 @@ namespace HL7.Segments
 
             if (scheduledTimePoint != null)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder1.Append(scheduledTimePoint.ToString(encodingChars, false));
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
 
             if (descriptionOfTimePoint != null)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder1.Append(descriptionOfTimePoint.ToString(encodingChars, false));
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             // Repeats are separated by encodingChars[1].
             if (eventsScheduledThisTimePoint != null && eventsScheduledThisTimePoint.Count() != 0)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
                 foreach (var type in eventsScheduledThisTimePoint)
@@ -411,7 +409,7 @@ namespace HL7.Segments
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
@@ -518,8 +516,7 @@ namespace HL7.Segments
         {
             var stringBuilder0 = new StringBuilder();
             var stringBuilder1 = new StringBuilder();
-            var c0 = fieldSeperator;
-            stringBuilder0.Append("APR" + c0);
+            stringBuilder0.Append("APR" + fieldSeperator);
             // The first field has no leading separator because "APR|" already supplies it. An
             // empty first field appends nothing.
             if (timeSelectionCriteria != null && timeSelectionCriteria.Count() != 0)
@@ -541,7 +538,7 @@ namespace HL7.Segments
             // present. Trailing empty fields therefore disappear from the output.
             if (resourceSelectionCriteria != null && resourceSelectionCriteria.Count() != 0)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
                 foreach (var type1 in resourceSelectionCriteria)
@@ -556,12 +553,12 @@ namespace HL7.Segments
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             if (locationSelectionCriteria != null && locationSelectionCriteria.Count() != 0)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
                 foreach (var type2 in locationSelectionCriteria)
@@ -576,24 +573,24 @@ namespace HL7.Segments
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             if (slotSpacingCriteria != null)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder1.Append(slotSpacingCriteria.ToString(encodingChars, false));
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             if (fillerOverrideCriteria != null && fillerOverrideCriteria.Count() != 0)
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
                 foreach (var type3 in fillerOverrideCriteria)
@@ -608,7 +605,7 @@ namespace HL7.Segments
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             return stringBuilder0.ToString();
@@ -661,8 +658,7 @@ namespace HL7.Segments
         {
             var stringBuilder0 = new StringBuilder();
             var stringBuilder1 = new StringBuilder();
-            var c0 = fieldSeperator;
-            stringBuilder0.Append("ADD" + c0);
+            stringBuilder0.Append("ADD" + fieldSeperator);
             // When the pointer is null, the queued separator is never written, so the output is
             // just "ADD|".
             if (addendumContinuationPointer != null)
@@ -673,7 +669,7 @@ namespace HL7.Segments
             }
             else
             {
-                stringBuilder1.Append(c0);
+                stringBuilder1.Append(fieldSeperator);
             }
 
             return stringBuilder0.ToString();
@@ -791,13 +787,13 @@ namespace HL7.Messages
         {
             var stringBuilder0 = new StringBuilder();
             var stringBuilder1 = new StringBuilder();
-            var c0 = '\r';
+            var cr = '\r';
             // Every segment written here is preceded by CR, so the result starts with a CR.
             if (software != null && software.Count() != 0)
             {
                 foreach (var type in software)
                 {
-                    stringBuilder1.Append(c0);
+                    stringBuilder1.Append(cr);
                     stringBuilder1.Append(type.ToString(fieldSeperator, encodingChars));
                 }
 
@@ -807,7 +803,7 @@ namespace HL7.Messages
 
             if (userAuthenticationCredentialSegment != null)
             {
-                stringBuilder0.Append(c0 + userAuthenticationCredentialSegment.ToString(fieldSeperator, encodingChars));
+                stringBuilder0.Append(cr + userAuthenticationCredentialSegment.ToString(fieldSeperator, encodingChars));
             }
 
             if (antiMicrobialDeviceData != null)
