@@ -107,7 +107,7 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            var list0 = new List<CWE_DataType>();
+            var majorFieldOfStudyList = new List<CWE_DataType>();
             var arrstr = RemoveSegHeadAndSplit(str, fieldSeperator);
             for (var i = 0; i < arrstr.Length; i++)
             {
@@ -131,11 +131,11 @@ namespace HL7.Segments
                     schoolAddress = new XAD_DataType(arrstr[i], encodingChars, false);
                 else if (i == 8)
                     foreach (string rep in arrstr[i].Split(encodingChars[1]))
-                        list0.Add(new CWE_DataType(rep, encodingChars, false));
+                        majorFieldOfStudyList.Add(new CWE_DataType(rep, encodingChars, false));
             }
             // The array is always set, even when field 9 is absent. In that case it is empty
             // rather than null.
-            majorFieldOfStudy = list0.ToArray();
+            majorFieldOfStudy = majorFieldOfStudyList.ToArray();
         }
 
         /// <summary>
@@ -253,11 +253,11 @@ namespace HL7.Segments
                 stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
-                foreach (var type in majorFieldOfStudy)
+                foreach (var item in majorFieldOfStudy)
                 {
                     if (stringBuilder1.Length != 0)
                         stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(type.ToString(encodingChars, false));
+                    stringBuilder1.Append(item.ToString(encodingChars, false));
                 }
 
                 stringBuilder0.Append(stringBuilder1);
@@ -327,7 +327,7 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            var list0 = new List<CWE_DataType>();
+            var eventsScheduledThisTimePointList = new List<CWE_DataType>();
             var arrstr = RemoveSegHeadAndSplit(str, fieldSeperator);
             for (var i = 0; i < arrstr.Length; i++)
             {
@@ -341,9 +341,9 @@ namespace HL7.Segments
                     descriptionOfTimePoint = new ST_DataType(arrstr[i], encodingChars, false);
                 else if (i == 3)
                     foreach (string rep in arrstr[i].Split(encodingChars[1]))
-                        list0.Add(new CWE_DataType(rep, encodingChars, false));
+                        eventsScheduledThisTimePointList.Add(new CWE_DataType(rep, encodingChars, false));
             }
-            eventsScheduledThisTimePoint = list0.ToArray();
+            eventsScheduledThisTimePoint = eventsScheduledThisTimePointList.ToArray();
         }
 
         /// <summary>
@@ -397,11 +397,11 @@ namespace HL7.Segments
                 stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
-                foreach (var type in eventsScheduledThisTimePoint)
+                foreach (var item in eventsScheduledThisTimePoint)
                 {
                     if (stringBuilder1.Length != 0)
                         stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(type.ToString(encodingChars, false));
+                    stringBuilder1.Append(item.ToString(encodingChars, false));
                 }
 
                 stringBuilder0.Append(stringBuilder1);
@@ -482,7 +482,7 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            var list0 = new List<SCV_DataType>();
+            var timeSelectionCriteriaList = new List<SCV_DataType>();
             var list1 = new List<SCV_DataType>();
             var list2 = new List<SCV_DataType>();
             var list3 = new List<SCV_DataType>();
@@ -493,7 +493,7 @@ namespace HL7.Segments
                     continue;
                 if (i == 0)
                     foreach (string rep in arrstr[i].Split(encodingChars[1]))
-                        list0.Add(new SCV_DataType(rep, encodingChars, false));
+                        timeSelectionCriteriaList.Add(new SCV_DataType(rep, encodingChars, false));
                 else if (i == 1)
                     foreach (string rep in arrstr[i].Split(encodingChars[1]))
                         list1.Add(new SCV_DataType(rep, encodingChars, false));
@@ -506,7 +506,7 @@ namespace HL7.Segments
                     foreach (string rep in arrstr[i].Split(encodingChars[1]))
                         list3.Add(new SCV_DataType(rep, encodingChars, false));
             }
-            timeSelectionCriteria = list0.ToArray();
+            timeSelectionCriteria = timeSelectionCriteriaList.ToArray();
             resourceSelectionCriteria = list1.ToArray();
             locationSelectionCriteria = list2.ToArray();
             fillerOverrideCriteria = list3.ToArray();
@@ -735,45 +735,45 @@ namespace HL7.Messages
             // is any number of SFT segments, then at most one UAC, then one run of device-data
             // segments. Anything after that run is not read.
             var index = 1;
-            var str0 = index < segments.Length ? segments[index].Substring(0, 3) : "";
+            var segmentName = index < segments.Length ? segments[index].Substring(0, 3) : "";
             var list = new List<SFT_Segment>();
-            while (str0 == "SFT")
+            while (segmentName == "SFT")
             {
                 list.Add(new SFT_Segment(segments[index++], fieldSeperator, encodingChars));
                 // Once the segments run out, an empty tag is used so that none of the following
                 // tag checks match.
-                str0 = index < segments.Length ? segments[index].Substring(0, 3) : "";
+                segmentName = index < segments.Length ? segments[index].Substring(0, 3) : "";
             }
 
-            if (str0 == "UAC")
+            if (segmentName == "UAC")
             {
                 userAuthenticationCredentialSegment = new UAC_Segment(segments[index++], fieldSeperator, encodingChars);
-                str0 = index < segments.Length ? segments[index].Substring(0, 3) : "";
+                segmentName = index < segments.Length ? segments[index].Substring(0, 3) : "";
             }
 
             // The device-data group is optional. When the next tag does not belong to it,
             // antiMicrobialDeviceData stays null.
-            if (SDR_S31_ANTIMICROBIAL_DEVICE_DATA_Structure.Contains(str0))
+            if (SDR_S31_ANTIMICROBIAL_DEVICE_DATA_Structure.Contains(segmentName))
             {
-                var list0 = new List<string>();
+                var deviceDataSegments = new List<string>();
                 // The run is collected as raw strings and handed to the structure in one call. The
                 // structure decides which tags belong to it and how to parse them.
-                while (SDR_S31_ANTIMICROBIAL_DEVICE_DATA_Structure.Contains(str0))
+                while (SDR_S31_ANTIMICROBIAL_DEVICE_DATA_Structure.Contains(segmentName))
                 {
-                    list0.Add(segments[index++]);
+                    deviceDataSegments.Add(segments[index++]);
                     if (index < segments.Length)
                     {
-                        str0 = segments[index].Substring(0, 3);
+                        segmentName = segments[index].Substring(0, 3);
                     }
                     else
                     {
-                        str0 = "";
+                        segmentName = "";
                         break;
                     }
                 }
 
                 antiMicrobialDeviceData =
-                    new SDR_S31_ANTIMICROBIAL_DEVICE_DATA_Structure(list0.ToArray(), fieldSeperator, encodingChars);
+                    new SDR_S31_ANTIMICROBIAL_DEVICE_DATA_Structure(deviceDataSegments.ToArray(), fieldSeperator, encodingChars);
             }
 
 
@@ -791,10 +791,10 @@ namespace HL7.Messages
             // Every segment written here is preceded by CR, so the result starts with a CR.
             if (software != null && software.Count() != 0)
             {
-                foreach (var type in software)
+                foreach (var item in software)
                 {
                     stringBuilder1.Append(cr);
-                    stringBuilder1.Append(type.ToString(fieldSeperator, encodingChars));
+                    stringBuilder1.Append(item.ToString(fieldSeperator, encodingChars));
                 }
 
                 stringBuilder0.Append(stringBuilder1);
