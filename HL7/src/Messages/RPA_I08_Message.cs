@@ -608,14 +608,14 @@ namespace HL7.Messages
             // this method begins with a separator rather than ending with one. This method adds no
             // separator before group structures, so each group's own text has to carry its
             // separators.
-            char lvx = '\r';
+            char cr = '\r';
             // Both null and empty arrays are skipped, so neither writes anything.
             if (((this.softwareSegment != null) 
                         && (System.Linq.Enumerable.Count(this.softwareSegment) != 0)))
             {
                 foreach (HL7.Segments.SFT_Segment tmpsegment in this.softwareSegment)
                 {
-                    lastBuilder.Append(lvx);
+                    lastBuilder.Append(cr);
                     lastBuilder.Append(tmpsegment.ToString(fieldSeperator, encodingChars));
                 }
                 // lastBuilder is reused for each repeating block. It is reset after each one so
@@ -625,15 +625,15 @@ namespace HL7.Messages
             }
             if ((this.userAuthenticationCredential != null))
             {
-                builder.Append((lvx + this.userAuthenticationCredential.ToString(fieldSeperator, encodingChars)));
+                builder.Append((cr + this.userAuthenticationCredential.ToString(fieldSeperator, encodingChars)));
             }
             if ((this.messageAcknowledgment != null))
             {
-                builder.Append((lvx + this.messageAcknowledgment.ToString(fieldSeperator, encodingChars)));
+                builder.Append((cr + this.messageAcknowledgment.ToString(fieldSeperator, encodingChars)));
             }
             if ((this.referralInformation != null))
             {
-                builder.Append((lvx + this.referralInformation.ToString(fieldSeperator, encodingChars)));
+                builder.Append((cr + this.referralInformation.ToString(fieldSeperator, encodingChars)));
             }
             // No carriage return is added before a group's text.
             if ((this.authorization != null))
@@ -654,14 +654,14 @@ namespace HL7.Messages
             }
             if ((this.patientIdentification != null))
             {
-                builder.Append((lvx + this.patientIdentification.ToString(fieldSeperator, encodingChars)));
+                builder.Append((cr + this.patientIdentification.ToString(fieldSeperator, encodingChars)));
             }
             if (((this.nextOfKinAssociatedParties != null) 
                         && (System.Linq.Enumerable.Count(this.nextOfKinAssociatedParties) != 0)))
             {
                 foreach (HL7.Segments.NK1_Segment tmpsegment in this.nextOfKinAssociatedParties)
                 {
-                    lastBuilder.Append(lvx);
+                    lastBuilder.Append(cr);
                     lastBuilder.Append(tmpsegment.ToString(fieldSeperator, encodingChars));
                 }
                 builder.Append(lastBuilder);
@@ -672,7 +672,7 @@ namespace HL7.Messages
             {
                 foreach (HL7.Segments.GT1_Segment tmpsegment in this.guarantor)
                 {
-                    lastBuilder.Append(lvx);
+                    lastBuilder.Append(cr);
                     lastBuilder.Append(tmpsegment.ToString(fieldSeperator, encodingChars));
                 }
                 builder.Append(lastBuilder);
@@ -690,14 +690,14 @@ namespace HL7.Messages
             }
             if ((this.accidentInformation != null))
             {
-                builder.Append((lvx + this.accidentInformation.ToString(fieldSeperator, encodingChars)));
+                builder.Append((cr + this.accidentInformation.ToString(fieldSeperator, encodingChars)));
             }
             if (((this.diagnosis != null) 
                         && (System.Linq.Enumerable.Count(this.diagnosis) != 0)))
             {
                 foreach (HL7.Segments.DG1_Segment tmpsegment in this.diagnosis)
                 {
-                    lastBuilder.Append(lvx);
+                    lastBuilder.Append(cr);
                     lastBuilder.Append(tmpsegment.ToString(fieldSeperator, encodingChars));
                 }
                 builder.Append(lastBuilder);
@@ -708,7 +708,7 @@ namespace HL7.Messages
             {
                 foreach (HL7.Segments.DRG_Segment tmpsegment in this.diagnosisRelatedGroup)
                 {
-                    lastBuilder.Append(lvx);
+                    lastBuilder.Append(cr);
                     lastBuilder.Append(tmpsegment.ToString(fieldSeperator, encodingChars));
                 }
                 builder.Append(lastBuilder);
@@ -719,7 +719,7 @@ namespace HL7.Messages
             {
                 foreach (HL7.Segments.AL1_Segment tmpsegment in this.allergyInformation)
                 {
-                    lastBuilder.Append(lvx);
+                    lastBuilder.Append(cr);
                     lastBuilder.Append(tmpsegment.ToString(fieldSeperator, encodingChars));
                 }
                 builder.Append(lastBuilder);
@@ -754,7 +754,7 @@ namespace HL7.Messages
             {
                 foreach (HL7.Segments.NTE_Segment tmpsegment in this.notesAndComments)
                 {
-                    lastBuilder.Append(lvx);
+                    lastBuilder.Append(cr);
                     lastBuilder.Append(tmpsegment.ToString(fieldSeperator, encodingChars));
                 }
                 builder.Append(lastBuilder);
