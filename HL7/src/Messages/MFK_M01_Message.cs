@@ -211,7 +211,7 @@ namespace HL7.Messages
             StringBuilder segmentBuilder = new StringBuilder();
 
             // Character 13, the segment separator, despite the name.
-            char lineFeed = ((char)13);
+            char cr = ((char)13);
             #region software Segment
             if (software != null
                 && software.Count() > 0
@@ -219,7 +219,7 @@ namespace HL7.Messages
             {
                 foreach (SFT_Segment ssf in software)
                 {
-                    segmentBuilder.Append(lineFeed);
+                    segmentBuilder.Append(cr);
                     segmentBuilder.Append(ssf.ToString(fieldSeperator, encodingChars));
                 }
                 sb.Append(segmentBuilder);
@@ -231,13 +231,13 @@ namespace HL7.Messages
             #region User Authentication Credential Segment
             if (userAuthenticationCredential != null)
             {
-                sb.Append(lineFeed + userAuthenticationCredential.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + userAuthenticationCredential.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Message Acknowledgment Segment
             if (acknowledgment != null)
             {
-                sb.Append(lineFeed + acknowledgment.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + acknowledgment.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Error Segment
@@ -247,7 +247,7 @@ namespace HL7.Messages
             {
                 foreach (ERR_Segment err in error)
                 {
-                    segmentBuilder.Append(lineFeed);
+                    segmentBuilder.Append(cr);
                     segmentBuilder.Append(err.ToString(fieldSeperator, encodingChars));
                 }
                 sb.Append(segmentBuilder);
@@ -257,7 +257,7 @@ namespace HL7.Messages
             #region Master File Identification Segment
             if (masterFileIdentification != null)
             {
-                sb.Append(lineFeed + masterFileIdentification.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + masterFileIdentification.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Master File Acknowledgement Segment
@@ -267,7 +267,7 @@ namespace HL7.Messages
             {
                 foreach (MFA_Segment mfa in masterFileAckSegment)
                 {
-                    segmentBuilder.Append(lineFeed);
+                    segmentBuilder.Append(cr);
                     segmentBuilder.Append(mfa.ToString(fieldSeperator, encodingChars));
                 }
                 sb.Append(segmentBuilder);

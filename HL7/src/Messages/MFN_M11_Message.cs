@@ -189,7 +189,7 @@ namespace HL7.Messages
             StringBuilder segmentBuilder = new StringBuilder();
 
             // Character 13, the segment separator, not a line feed.
-            char lineFeed = ((char)13);
+            char cr = ((char)13);
             #region software Segment
             if (software != null
                 && software.Count() > 0
@@ -197,7 +197,7 @@ namespace HL7.Messages
             {
                 foreach (SFT_Segment ssf in software)
                 {
-                    segmentBuilder.Append(lineFeed);
+                    segmentBuilder.Append(cr);
                     segmentBuilder.Append(ssf.ToString(fieldSeperator, encodingChars));
                 }
                 sb.Append(segmentBuilder);
@@ -207,13 +207,13 @@ namespace HL7.Messages
             #region User Authentication Credential Segment
             if (userAuthenticationCredential != null)
             {
-                sb.Append(lineFeed + userAuthenticationCredential.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + userAuthenticationCredential.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Master Files Identification Segment
             if (masterFileIdentification != null)
             {
-                sb.Append(lineFeed + masterFileIdentification.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + masterFileIdentification.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Test/Observation ("Service") Master File Entry Segment

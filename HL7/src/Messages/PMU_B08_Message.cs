@@ -208,7 +208,7 @@ namespace HL7.Messages
             StringBuilder segmentBuilder = new StringBuilder();
 
             // Character 13 is a carriage return, the segment separator, despite the variable name.
-            char lineFeed = ((char)13);
+            char cr = ((char)13);
             #region software Segment
             if (software != null
                 && software.Count() > 0
@@ -216,7 +216,7 @@ namespace HL7.Messages
             {
                 foreach (SFT_Segment ssf in software)
                 {
-                    segmentBuilder.Append(lineFeed);
+                    segmentBuilder.Append(cr);
                     segmentBuilder.Append(ssf.ToString(fieldSeperator, encodingChars));
                 }
                 sb.Append(segmentBuilder);
@@ -227,25 +227,25 @@ namespace HL7.Messages
             #region User Authentication Credential Segment
             if (userAuthenticationCredential != null)
             {
-                sb.Append(lineFeed + userAuthenticationCredential.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + userAuthenticationCredential.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Event Type Segment
             if (eventType != null)
             {
-                sb.Append(lineFeed + eventType.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + eventType.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Staff Identification Segment
             if (staff != null)
             {
-                sb.Append(lineFeed + staff.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + staff.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Practitioner Detail Segment
             if (practitioner != null)
             {
-                sb.Append(lineFeed + practitioner.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + practitioner.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Certificate Detail Segment
@@ -255,7 +255,7 @@ namespace HL7.Messages
             {
                 foreach (CER_Segment cer in certificate)
                 {
-                    segmentBuilder.Append(lineFeed);
+                    segmentBuilder.Append(cr);
                     segmentBuilder.Append(cer.ToString(fieldSeperator, encodingChars));
                 }
                 sb.Append(segmentBuilder);

@@ -182,7 +182,7 @@ namespace HL7.Messages
 
             // Despite its name this is character 13, the carriage return used as the segment
             // terminator, not a line feed.
-            char lineFeed = ((char)13);
+            char cr = ((char)13);
             #region software Segment
             if (softwareSegment != null
                 && softwareSegment.Count() > 0
@@ -190,7 +190,7 @@ namespace HL7.Messages
             {
                 foreach (SFT_Segment ssf in softwareSegment)
                 {
-                    segmentBuilder.Append(lineFeed);
+                    segmentBuilder.Append(cr);
                     segmentBuilder.Append(ssf.ToString(fieldSeperator, encodingChars));
                 }
                 sb.Append(segmentBuilder);
@@ -202,25 +202,25 @@ namespace HL7.Messages
             #region User Authentication Credential Segment
             if (userAuthenticationCredential != null)
             {
-                sb.Append(lineFeed + userAuthenticationCredential.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + userAuthenticationCredential.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Query Parameter Definition Segment
             if (queryParameterDefinitionSegment != null)
             {
-                sb.Append(lineFeed + queryParameterDefinitionSegment.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + queryParameterDefinitionSegment.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Response Control Parameters Segment
             if (responseControlParameters != null)
             {
-                sb.Append(lineFeed + responseControlParameters.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + responseControlParameters.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             #region Continuation pointer Segment
             if (continuationPointer != null)
             {
-                sb.Append(lineFeed + continuationPointer.ToString(fieldSeperator, encodingChars));
+                sb.Append(cr + continuationPointer.ToString(fieldSeperator, encodingChars));
             }
             #endregion
             return sb.ToString();

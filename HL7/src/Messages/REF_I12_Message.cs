@@ -350,7 +350,7 @@ namespace HL7.Messages
             StringBuilder sb = new StringBuilder();
             // This is a carriage return (0x0D), the segment terminator. It is written before each
             // segment rather than after it.
-            char lineFeed = (char)0x0d;
+            char cr = (char)0x0d;
 
 
             // Each repeating plain segment is written with a carriage return in front of it.
@@ -358,7 +358,7 @@ namespace HL7.Messages
             {
                 foreach (SFT_Segment temp in softwareSegment)
                 {
-                    sb.Append(lineFeed);
+                    sb.Append(cr);
                     sb.Append(temp.ToString(fieldSeperator, encodingChars));
                 }
                 encodedMessage.Append(sb);
@@ -367,12 +367,12 @@ namespace HL7.Messages
                 
             if (userAuthenticationCredential != null)
             {
-                encodedMessage.Append(lineFeed + userAuthenticationCredential.ToString(fieldSeperator, encodingChars));
+                encodedMessage.Append(cr + userAuthenticationCredential.ToString(fieldSeperator, encodingChars));
             }
                 
             if (referralInformation != null)
             {
-                encodedMessage.Append(lineFeed + referralInformation.ToString(fieldSeperator, encodingChars));
+                encodedMessage.Append(cr + referralInformation.ToString(fieldSeperator, encodingChars));
             }
                 
             if (authorizationContact != null)
@@ -396,14 +396,14 @@ namespace HL7.Messages
                 
             if (patientIdentification != null)
             {
-                encodedMessage.Append(lineFeed + patientIdentification.ToString(fieldSeperator, encodingChars));
+                encodedMessage.Append(cr + patientIdentification.ToString(fieldSeperator, encodingChars));
             }
                 
             if (nextOfKinAssociatedParties != null && nextOfKinAssociatedParties.Count() != 0)
             {
                 foreach (NK1_Segment temp in nextOfKinAssociatedParties)
                 {
-                    sb.Append(lineFeed);
+                    sb.Append(cr);
                     sb.Append(temp.ToString(fieldSeperator, encodingChars));
                 }
                 encodedMessage.Append(sb);
@@ -414,7 +414,7 @@ namespace HL7.Messages
             {
                 foreach (GT1_Segment temp in guarantor)
                 {
-                    sb.Append(lineFeed);
+                    sb.Append(cr);
                     sb.Append(temp.ToString(fieldSeperator, encodingChars));
                 }
                 encodedMessage.Append(sb);
@@ -434,14 +434,14 @@ namespace HL7.Messages
                 
             if (accidentInformation != null)
             {
-                encodedMessage.Append(lineFeed + accidentInformation.ToString(fieldSeperator, encodingChars));
+                encodedMessage.Append(cr + accidentInformation.ToString(fieldSeperator, encodingChars));
             }
                 
             if (diagnosis != null && diagnosis.Count() != 0)
             {
                 foreach (DG1_Segment temp in diagnosis)
                 {
-                    sb.Append(lineFeed);
+                    sb.Append(cr);
                     sb.Append(temp.ToString(fieldSeperator, encodingChars));
                 }
                 encodedMessage.Append(sb);
@@ -452,7 +452,7 @@ namespace HL7.Messages
             {
                 foreach (DRG_Segment temp in diagnosisRelatedGroup)
                 {
-                    sb.Append(lineFeed);
+                    sb.Append(cr);
                     sb.Append(temp.ToString(fieldSeperator, encodingChars));
                 }
                 encodedMessage.Append(sb);
@@ -463,7 +463,7 @@ namespace HL7.Messages
             {
                 foreach (AL1_Segment temp in allergyInformation)
                 {
-                    sb.Append(lineFeed);
+                    sb.Append(cr);
                     sb.Append(temp.ToString(fieldSeperator, encodingChars));
                 }
                 encodedMessage.Append(sb);
@@ -503,7 +503,7 @@ namespace HL7.Messages
             {
                 foreach (NTE_Segment temp in notesAndComments)
                 {
-                    sb.Append(lineFeed);
+                    sb.Append(cr);
                     sb.Append(temp.ToString(fieldSeperator, encodingChars));
                 }
                 encodedMessage.Append(sb);
