@@ -148,7 +148,7 @@ namespace HL7.Messages
             StringBuilder tempString = new StringBuilder();
             // Each segment is prefixed with CR, so the result starts with a delimiter and has no
             // trailing one.
-            char segmentDelimiter = (char)0xD;
+            char segmentDelimiter = HL7Constants.SEGMENT_TERMINATOR_CR;
 
             if (softwareSegment != null && softwareSegment.Count() != 0)
             { 

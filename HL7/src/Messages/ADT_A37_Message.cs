@@ -181,7 +181,7 @@ namespace HL7.Messages
             // Each segment is written with a leading carriage return, so the output starts with CR
             // and has no trailing one. The header is presumably added in front of this text by the
             // base class.
-            char segmentDelimiter = (char)0xD;
+            char segmentDelimiter = HL7Constants.SEGMENT_TERMINATOR_CR;
 
             // Null and empty arrays both write nothing. Segments are written in the same order the
             // parser expects, which keeps the round trip stable.

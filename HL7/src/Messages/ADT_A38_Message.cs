@@ -210,7 +210,7 @@ namespace HL7.Messages
             StringBuilder segmentText = new StringBuilder();
             // Each segment is written with a carriage return before it rather than after it, so
             // the text joins straight onto the header text before it and has no trailing break.
-            char segmentDelimiter = (char)13;
+            char segmentDelimiter = HL7Constants.SEGMENT_TERMINATOR_CR;
 
             #region SFT - Software Segment
             if (this.softwareSegment != null && this.softwareSegment.Count() != 0)

@@ -105,7 +105,7 @@ namespace HL7.Messages
 			StringBuilder line = new StringBuilder();
 			// Every segment is preceded by a carriage return, so the text returned starts with one
 			// and joins directly after the header.
-			char seperator = (char)13;
+			char seperator = HL7Constants.SEGMENT_TERMINATOR_CR;
 
 			if (this.softwareSegment != null && this.softwareSegment.Count() > 0)
 			{

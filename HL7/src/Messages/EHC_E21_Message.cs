@@ -86,7 +86,7 @@ namespace HL7.Messages
 			StringBuilder message = new StringBuilder();
 			StringBuilder sb = new StringBuilder();
 
-			char cr = (char)0x0d; // <CR>
+			char cr = HL7Constants.SEGMENT_TERMINATOR_CR; // <CR>
 
 			if (software != null && software.Count() != 0)
 			{

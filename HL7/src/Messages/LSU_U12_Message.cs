@@ -158,7 +158,7 @@ namespace HL7.Messages
         {
             var sb = new StringBuilder();
             StringBuilder temp = new StringBuilder();
-            var cr = (char)0x0d;
+            var cr = HL7Constants.SEGMENT_TERMINATOR_CR;
             // Every segment gets a leading CR, so the output starts with a separator that follows
             // the header written by the base class.
             if (softwareSegment != null && softwareSegment.Count() > 0)

@@ -154,7 +154,7 @@ namespace HL7.Messages
         {
             var sb = new StringBuilder();
             StringBuilder temp = new StringBuilder();
-            var cr = (char)0x0d;
+            var cr = HL7Constants.SEGMENT_TERMINATOR_CR;
             if (software != null && software.Count() > 0)
             { foreach(var s in software) { temp.Append(cr); temp.Append(s.ToString(fieldSeperator, encodingChars)); } sb.Append(temp); temp = new StringBuilder(); }
             if (userAuthenticationCredential != null)

@@ -109,7 +109,7 @@ namespace HL7.Messages
         {
             StringBuilder result = new StringBuilder();
             StringBuilder temp = new StringBuilder();
-            char segmentSeperator = (char)13;
+            char segmentSeperator = HL7Constants.SEGMENT_TERMINATOR_CR;
             if (software != null && software.Count() != 0)
             {
                 foreach (SFT_Segment SFT in software)

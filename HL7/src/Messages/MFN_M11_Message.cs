@@ -189,7 +189,7 @@ namespace HL7.Messages
             StringBuilder segmentBuilder = new StringBuilder();
 
             // Character 13, the segment separator, not a line feed.
-            char cr = ((char)13);
+            char cr = HL7Constants.SEGMENT_TERMINATOR_CR;
             #region software Segment
             if (software != null
                 && software.Count() > 0

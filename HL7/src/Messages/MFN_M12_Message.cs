@@ -101,7 +101,7 @@ namespace HL7.Messages
 			StringBuilder sb = new StringBuilder();
 
 			// Segments get a leading CR so the body follows the header written by the base class.
-			char cr = (char)0x0d; // <CR>
+			char cr = HL7Constants.SEGMENT_TERMINATOR_CR; // <CR>
 
 			if (software != null && software.Count() != 0)
 			{

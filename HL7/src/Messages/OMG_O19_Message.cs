@@ -154,7 +154,7 @@ namespace HL7.Messages
         {
             var sb = new StringBuilder();
             StringBuilder temp = new StringBuilder();
-            var cr = (char)0x0d;
+            var cr = HL7Constants.SEGMENT_TERMINATOR_CR;
             // Each segment is written with a leading CR, so the text starts with a separator that
             // joins it to the header written before it.
             if (software != null && software.Count() > 0)

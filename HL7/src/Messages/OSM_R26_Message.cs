@@ -66,7 +66,7 @@ namespace HL7.Messages
             StringBuilder returnMessage = new StringBuilder();
             StringBuilder segmentBuilder = new StringBuilder();
             // Single segments get a leading CR; shipment structures add their own.
-            char endOfLine = (char)13;
+            char endOfLine = HL7Constants.SEGMENT_TERMINATOR_CR;
             if (this.softwareSegment!=null&&this.softwareSegment.Count() > 0) // SFT - Software
             {
                 foreach (SFT_Segment mySFT_Segment in this.softwareSegment)

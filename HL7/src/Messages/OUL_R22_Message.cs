@@ -99,7 +99,7 @@ namespace HL7.Messages
             StringBuilder returnMessage = new StringBuilder();
             StringBuilder segmentBuilder = new StringBuilder();
             // Segments get a leading carriage return. Structures write their own separators.
-            char endOfLine = (char)13;
+            char endOfLine = HL7Constants.SEGMENT_TERMINATOR_CR;
             if (this.softwareSegment!=null&&this.softwareSegment.Count() > 0) // SFT - Software
             {
                 foreach (SFT_Segment mySFT_Segment in this.softwareSegment)

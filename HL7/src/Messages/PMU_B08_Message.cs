@@ -208,7 +208,7 @@ namespace HL7.Messages
             StringBuilder segmentBuilder = new StringBuilder();
 
             // Character 13 is a carriage return, the segment separator, despite the variable name.
-            char cr = ((char)13);
+            char cr = HL7Constants.SEGMENT_TERMINATOR_CR;
             #region software Segment
             if (software != null
                 && software.Count() > 0

@@ -132,7 +132,7 @@ namespace HL7.Messages
             
             // Each segment is preceded by a CR terminator. The MSH output is expected to come
             // first.
-            char cr = (char)13;
+            char cr = HL7Constants.SEGMENT_TERMINATOR_CR;
             if(software != null && software.Count() > 0){
                 foreach(HL7.Segments.SFT_Segment sft in software){
                     segFields.Append(cr);

@@ -182,7 +182,7 @@ namespace HL7.Messages
 
             // Despite its name this is character 13, the carriage return used as the segment
             // terminator, not a line feed.
-            char cr = ((char)13);
+            char cr = HL7Constants.SEGMENT_TERMINATOR_CR;
             #region software Segment
             if (softwareSegment != null
                 && softwareSegment.Count() > 0

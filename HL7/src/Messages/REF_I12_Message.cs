@@ -350,7 +350,7 @@ namespace HL7.Messages
             StringBuilder sb = new StringBuilder();
             // This is a carriage return (0x0D), the segment terminator. It is written before each
             // segment rather than after it.
-            char cr = (char)0x0d;
+            char cr = HL7Constants.SEGMENT_TERMINATOR_CR;
 
 
             // Each repeating plain segment is written with a carriage return in front of it.

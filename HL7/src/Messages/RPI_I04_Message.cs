@@ -118,7 +118,7 @@ namespace HL7.Messages
         {
             StringBuilder returnMessage = new StringBuilder();
             StringBuilder segmentBuilder = new StringBuilder();
-            char endOfLine = (char)13;
+            char endOfLine = HL7Constants.SEGMENT_TERMINATOR_CR;
             if (this.softwareSegment!=null&&this.softwareSegment.Count() > 0) // SFT - Software
             {
                 foreach (SFT_Segment mySFT_Segment in this.softwareSegment)

@@ -200,7 +200,7 @@ namespace HL7.Messages
             StringBuilder returnMessage = new StringBuilder();
             StringBuilder sb = new StringBuilder();
             // Character 13 (carriage return) goes before each segment.
-            char newSeg = (char)13;
+            char newSeg = HL7Constants.SEGMENT_TERMINATOR_CR;
             if (this.softwareSegment != null && this.softwareSegment.Count() != 0)
             {
                 foreach (SFT_Segment segment in this.softwareSegment)

@@ -146,7 +146,7 @@ namespace HL7.Messages
             StringBuilder returnMessage = new StringBuilder();
             StringBuilder sb = new StringBuilder();
             // Character 13 (carriage return) is written before each segment, not after.
-            char newSeg = (char)13;
+            char newSeg = HL7Constants.SEGMENT_TERMINATOR_CR;
             if (this.software != null && this.software.Count() != 0)
             {
                 foreach (SFT_Segment segment in this.software)

@@ -183,7 +183,7 @@ namespace HL7.Messages
             StringBuilder sb = new StringBuilder();
             // Character 13 is a carriage return. It is put before each segment, not after, so the
             // body starts with a separator following the header text.
-            char newSeg = (char)13;
+            char newSeg = HL7Constants.SEGMENT_TERMINATOR_CR;
             if (this.softwareSegment != null && this.softwareSegment.Count() != 0)
             {
                 foreach (SFT_Segment segment in this.softwareSegment)

@@ -220,7 +220,7 @@ namespace HL7.Messages
             
             // Each segment is preceded by a CR, which is the segment terminator. The base class's
             // MSH text is expected to come before this output.
-            char cr = (char)13;
+            char cr = HL7Constants.SEGMENT_TERMINATOR_CR;
             if(messageAcknowledgement != null) {
                 sb.Append(cr + messageAcknowledgement.ToString(fieldSeperator, encodingChars));
             }

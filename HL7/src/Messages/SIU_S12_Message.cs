@@ -128,7 +128,7 @@ namespace HL7.Messages
 
 			// Each segment is written with a leading CR, so the output joins onto the header text
 			// that the base class writes before it.
-			char cr = (char)0x0d; // <CR>
+			char cr = HL7Constants.SEGMENT_TERMINATOR_CR; // <CR>
 
 			if (scheduleActivityInformation != null) { message.Append(cr + scheduleActivityInformation.ToString(fieldSeperator, encodingChars)); }
 

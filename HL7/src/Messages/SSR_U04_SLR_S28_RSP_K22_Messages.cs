@@ -160,7 +160,7 @@ namespace HL7.Messages
             // begins with a delimiter and is meant to follow text produced elsewhere.
             StringBuilder messageStringBuilder = new StringBuilder();
             StringBuilder structValueText = new StringBuilder();
-            char segmentDelim = (char)13;
+            char segmentDelim = HL7Constants.SEGMENT_TERMINATOR_CR;
 
             // Null and empty arrays both write nothing, which keeps a default-constructed message
             // serializable.
@@ -348,7 +348,7 @@ namespace HL7.Messages
             // the output again gives back the same grouping. The header is not part of this text.
             StringBuilder messageStringBuilder = new StringBuilder();
             StringBuilder structValueText = new StringBuilder();
-            char segmentDelim = (char)13;
+            char segmentDelim = HL7Constants.SEGMENT_TERMINATOR_CR;
 
             if (this.software != null && this.software.Count() != 0)
             {
@@ -600,7 +600,7 @@ namespace HL7.Messages
             // delimiter and has no header.
             StringBuilder messageStringBuilder = new StringBuilder();
             StringBuilder structValueText = new StringBuilder();
-            char segmentDelim = (char)13;
+            char segmentDelim = HL7Constants.SEGMENT_TERMINATOR_CR;
 
             if (this.softwareSegment != null && this.softwareSegment.Count() != 0)
             {

@@ -189,7 +189,7 @@ namespace HL7.Messages {
             StringBuilder msgSB = new StringBuilder();
             // Each segment written below starts with a carriage return rather than ending with
             // one, so the result has no trailing CR.
-            char cr = (char)13;
+            char cr = HL7Constants.SEGMENT_TERMINATOR_CR;
 
             if (this.softwareSegment != null && this.softwareSegment.Count() != 0) {
                 foreach (SFT_Segment softwareSegmentItem in this.softwareSegment) {
