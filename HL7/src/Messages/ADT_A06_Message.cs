@@ -249,21 +249,21 @@ namespace HL7.Messages
 			// Each block reads only when the current name matches and then moves on, so segments
 			// must arrive in the order of the summary. An out-of-order segment and everything
 			// after it is skipped without error.
-			while (segmentName == (string)"SFT")
+			while (segmentName == "SFT")
 			{
 				tempSoftwareSegment.Add(new Segments.SFT_Segment(segments[currentSegment++],fieldSeperator,encodingChars));
 				// Check for next segment and correct bounds
 				segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 			}
 			// UAC
-			if (segmentName == (string)"UAC")
+			if (segmentName == "UAC")
 			{
 				userAuthenticationCredential = new Segments.UAC_Segment(segments[currentSegment++],fieldSeperator,encodingChars);
 				// Check for next segment and correct bounds
 				segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 			}
 			// EVN
-			if (segmentName == (string)"EVN")
+			if (segmentName == "EVN")
 			{
 				// EVN, PID and PV1 are required in the summary but are read like optional
 				// segments, so a message without them leaves the property null and gives no error.
@@ -272,14 +272,14 @@ namespace HL7.Messages
 				segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 			}
 			// PID
-			if (segmentName == (string)"PID")
+			if (segmentName == "PID")
 			{
 				patientIdentification = new Segments.PID_Segment(segments[currentSegment++],fieldSeperator,encodingChars);
 				// Check for next segment and correct bounds
 				segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 			}
 			// PD1
-			if (segmentName == (string)"PD1")
+			if (segmentName == "PD1")
 			{
 				additionalDemographics = new Segments.PD1_Segment(segments[currentSegment++],fieldSeperator,encodingChars);
 				// Check for next segment and correct bounds
@@ -289,7 +289,7 @@ namespace HL7.Messages
 			List<Segments.ARV_Segment> tempAccessRestrictions = new List<Segments.ARV_Segment>();
 			// ARV and ROL occur twice. These first loops take only the runs before MRG and NK1, so
 			// ARV placed after PV1 is read by the later loop into accessRestrictions1.
-			while (segmentName == (string)"ARV")
+			while (segmentName == "ARV")
 			{
 				tempAccessRestrictions.Add(new Segments.ARV_Segment(segments[currentSegment++],fieldSeperator,encodingChars));
 				// Check for next segment and correct bounds
@@ -297,14 +297,14 @@ namespace HL7.Messages
 			}
 			// ROL
 			List<Segments.ROL_Segment> tempRole = new List<Segments.ROL_Segment>();
-			while (segmentName == (string)"ROL")
+			while (segmentName == "ROL")
 			{
 				tempRole.Add(new Segments.ROL_Segment(segments[currentSegment++],fieldSeperator,encodingChars));
 				// Check for next segment and correct bounds
 				segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 			}
 			// MRG
-			if (segmentName == (string)"MRG")
+			if (segmentName == "MRG")
 			{
 				mergeInformation = new Segments.MRG_Segment(segments[currentSegment++],fieldSeperator,encodingChars);
 				// Check for next segment and correct bounds
@@ -312,21 +312,21 @@ namespace HL7.Messages
 			}
 			// NK1
 			List<Segments.NK1_Segment> tempNextOfKinAssociatedParties = new List<Segments.NK1_Segment>();
-			while (segmentName == (string)"NK1")
+			while (segmentName == "NK1")
 			{
 				tempNextOfKinAssociatedParties.Add(new Segments.NK1_Segment(segments[currentSegment++],fieldSeperator,encodingChars));
 				// Check for next segment and correct bounds
 				segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 			}
 			// PV1
-			if (segmentName == (string)"PV1")
+			if (segmentName == "PV1")
 			{
 				patientVisit = new Segments.PV1_Segment(segments[currentSegment++],fieldSeperator,encodingChars);
 				// Check for next segment and correct bounds
 				segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 			}
 			// PV2
-			if (segmentName == (string)"PV2")
+			if (segmentName == "PV2")
 			{
 				patientVisitAdditionalInfo = new Segments.PV2_Segment(segments[currentSegment++],fieldSeperator,encodingChars);
 				// Check for next segment and correct bounds
@@ -336,7 +336,7 @@ namespace HL7.Messages
 			List<Segments.ARV_Segment> tempAccessRestrictions1 = new List<Segments.ARV_Segment>();
 			// This second ARV run belongs after PV2. The order of the blocks is what tells the two
 			// lists apart.
-			while (segmentName == (string)"ARV")
+			while (segmentName == "ARV")
 			{
 				tempAccessRestrictions1.Add(new Segments.ARV_Segment(segments[currentSegment++],fieldSeperator,encodingChars));
 				// Check for next segment and correct bounds
@@ -346,7 +346,7 @@ namespace HL7.Messages
 			List<Segments.ROL_Segment> tempRole1 = new List<Segments.ROL_Segment>();
 			// The second ROL run goes to role1. ROL lines after PR1 or IN1 are read by those
 			// groups and do not land here.
-			while (segmentName == (string)"ROL")
+			while (segmentName == "ROL")
 			{
 				tempRole1.Add(new Segments.ROL_Segment(segments[currentSegment++],fieldSeperator,encodingChars));
 				// Check for next segment and correct bounds
@@ -354,7 +354,7 @@ namespace HL7.Messages
 			}
 			// DB1
 			List<Segments.DB1_Segment> tempDisabilityInformation = new List<Segments.DB1_Segment>();
-			while (segmentName == (string)"DB1")
+			while (segmentName == "DB1")
 			{
 				tempDisabilityInformation.Add(new Segments.DB1_Segment(segments[currentSegment++],fieldSeperator,encodingChars));
 				// Check for next segment and correct bounds
@@ -362,7 +362,7 @@ namespace HL7.Messages
 			}
 			// OBX
 			List<Segments.OBX_Segment> tempObservationResult = new List<Segments.OBX_Segment>();
-			while (segmentName == (string)"OBX")
+			while (segmentName == "OBX")
 			{
 				tempObservationResult.Add(new Segments.OBX_Segment(segments[currentSegment++],fieldSeperator,encodingChars));
 				// Check for next segment and correct bounds
@@ -370,7 +370,7 @@ namespace HL7.Messages
 			}
 			// AL1
 			List<Segments.AL1_Segment> tempAllergyInformation = new List<Segments.AL1_Segment>();
-			while (segmentName == (string)"AL1")
+			while (segmentName == "AL1")
 			{
 				tempAllergyInformation.Add(new Segments.AL1_Segment(segments[currentSegment++],fieldSeperator,encodingChars));
 				// Check for next segment and correct bounds
@@ -378,14 +378,14 @@ namespace HL7.Messages
 			}
 			// DG1
 			List<Segments.DG1_Segment> tempDiagnosisInformation = new List<Segments.DG1_Segment>();
-			while (segmentName == (string)"DG1")
+			while (segmentName == "DG1")
 			{
 				tempDiagnosisInformation.Add(new Segments.DG1_Segment(segments[currentSegment++],fieldSeperator,encodingChars));
 				// Check for next segment and correct bounds
 				segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 			}
 			// DRG
-			if (segmentName == (string)"DRG")
+			if (segmentName == "DRG")
 			{
 				diagnosisRelatedGroup = new Segments.DRG_Segment(segments[currentSegment++],fieldSeperator,encodingChars);
 				// Check for next segment and correct bounds
@@ -427,7 +427,7 @@ namespace HL7.Messages
 			
 			// GT1
 			List<Segments.GT1_Segment> tempGuarantor = new List<Segments.GT1_Segment>();
-			while (segmentName == (string)"GT1")
+			while (segmentName == "GT1")
 			{
 				tempGuarantor.Add(new Segments.GT1_Segment(segments[currentSegment++],fieldSeperator,encodingChars));
 				// Check for next segment and correct bounds
@@ -464,21 +464,21 @@ namespace HL7.Messages
 			}
 			
 			// ACC
-			if (segmentName == (string)"ACC")
+			if (segmentName == "ACC")
 			{
 				accidentInformation = new Segments.ACC_Segment(segments[currentSegment++],fieldSeperator,encodingChars);
 				// Check for next segment and correct bounds
 				segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 			}
 			// UB1
-			if (segmentName == (string)"UB1")
+			if (segmentName == "UB1")
 			{
 				universalBillInformation = new Segments.UB1_Segment(segments[currentSegment++],fieldSeperator,encodingChars);
 				// Check for next segment and correct bounds
 				segmentName = currentSegment < segments.Length ? segments[currentSegment].Substring(0,3) : "";
 			}
 			// UB2
-			if (segmentName == (string)"UB2")
+			if (segmentName == "UB2")
 			{
 				universalBill92Information = new Segments.UB2_Segment(segments[currentSegment++],fieldSeperator,encodingChars);
 				// Check for next segment and correct bounds

@@ -88,13 +88,13 @@ namespace HL7.Messages
                 
             if (segType == "UAC")
             {
-                userAuthenticationCredential = new UAC_Segment((string)segments[segCnt++], fieldSeperator, encodingChars);
+                userAuthenticationCredential = new UAC_Segment(segments[segCnt++], fieldSeperator, encodingChars);
                 segType = segCnt < segments.Length ? segments[segCnt].Substring(0, 3) : "";
             }
                 
             if (segType == "PID")
             {
-                patientIdentification = new PID_Segment((string)segments[segCnt++], fieldSeperator, encodingChars);
+                patientIdentification = new PID_Segment(segments[segCnt++], fieldSeperator, encodingChars);
                 segType = segCnt < segments.Length ? segments[segCnt].Substring(0, 3) : "";
             }
                 
@@ -119,7 +119,7 @@ namespace HL7.Messages
                     }
                 }
             
-                patientVisit = new PPR_PC1_PATIENT_VISIT_Structure((string[])tmpStructList.ToArray(), fieldSeperator, encodingChars);
+                patientVisit = new PPR_PC1_PATIENT_VISIT_Structure(tmpStructList.ToArray(), fieldSeperator, encodingChars);
             }
 
             // The list is created before the test, so problem1111 becomes an empty array rather

@@ -87,19 +87,19 @@ namespace HL7.Messages
             {
                 // UAC, QRD and QRF are each optional and taken at most once, in this fixed order;
                 // a repeated segment of the same type is left unparsed.
-                userAuthenticationCredential = new UAC_Segment((string)segments[segCnt++], fieldSeperator, encodingChars);
+                userAuthenticationCredential = new UAC_Segment(segments[segCnt++], fieldSeperator, encodingChars);
                 segType = segCnt < segments.Length ? segments[segCnt].Substring(0, 3) : "";
             }
                 
             if (segType == "QRD")
             {
-                queryDefinition = new QRD_Segment((string)segments[segCnt++], fieldSeperator, encodingChars);
+                queryDefinition = new QRD_Segment(segments[segCnt++], fieldSeperator, encodingChars);
                 segType = segCnt < segments.Length ? segments[segCnt].Substring(0, 3) : "";
             }
                 
             if (segType == "QRF")
             {
-                queryFilter = new QRF_Segment((string)segments[segCnt++], fieldSeperator, encodingChars);
+                queryFilter = new QRF_Segment(segments[segCnt++], fieldSeperator, encodingChars);
                 segType = segCnt < segments.Length ? segments[segCnt].Substring(0, 3) : "";
             }
                 
