@@ -155,10 +155,10 @@ namespace HL7.Messages
 	    List<DRG_Segment> drgSegment = new List<DRG_Segment>();
 	    List<AL1_Segment> al1Segment = new List<AL1_Segment>();
 	    List<NTE_Segment> nteSegment = new List<NTE_Segment>();
-	    List<REF_I12_PROVIDER_CONTACT_Structure> vpr = new List<REF_I12_PROVIDER_CONTACT_Structure>();
+	    List<REF_I12_PROVIDER_CONTACT_Structure> providerContactList = new List<REF_I12_PROVIDER_CONTACT_Structure>();
 	    List<REF_I12_INSURANCE_Structure> ins = new List<REF_I12_INSURANCE_Structure>();
 	    List<REF_I12_PROCEDURE_Structure> prl = new List<REF_I12_PROCEDURE_Structure>();
-	    List<REF_I12_OBSERVATION_Structure> vxu = new List<REF_I12_OBSERVATION_Structure>();
+	    List<REF_I12_OBSERVATION_Structure> observationList = new List<REF_I12_OBSERVATION_Structure>();
 
             // Zero or more SFT segments may lead the message.
             while (pri == "SFT")
@@ -203,7 +203,7 @@ namespace HL7.Messages
                     // of two lines each.
                     if (REF_I12_PROVIDER_CONTACT_Structure.StartOfStructure(pri) && items.Count > 0)
                     {
-                        vpr.Add(new REF_I12_PROVIDER_CONTACT_Structure(items.ToArray(), fieldSeperator, encodingChars));
+                        providerContactList.Add(new REF_I12_PROVIDER_CONTACT_Structure(items.ToArray(), fieldSeperator, encodingChars));
                         items = new List<string>();
                     }
                     items.Add(segments[loop++]);
@@ -212,7 +212,7 @@ namespace HL7.Messages
                 }
                 // The last group is never closed inside the loop, so it is added here. That
                 // includes a group cut short by the end of input.
-                vpr.Add(new REF_I12_PROVIDER_CONTACT_Structure(items.ToArray(), fieldSeperator, encodingChars));
+                providerContactList.Add(new REF_I12_PROVIDER_CONTACT_Structure(items.ToArray(), fieldSeperator, encodingChars));
             }
 	    if (pri == "PID")
             {
@@ -292,14 +292,14 @@ namespace HL7.Messages
                 {
                     if (REF_I12_OBSERVATION_Structure.StartOfStructure(pri) && items.Count > 0)
                     {
-                        vxu.Add(new REF_I12_OBSERVATION_Structure(items.ToArray(), fieldSeperator, encodingChars));
+                        observationList.Add(new REF_I12_OBSERVATION_Structure(items.ToArray(), fieldSeperator, encodingChars));
                         items = new List<string>();
                     }
                     items.Add(segments[loop++]);
                     if (loop < segments.Length) { pri = segments[loop].Substring(0,3); }
                     else { pri = ""; break; }
                 }
-                vxu.Add(new REF_I12_OBSERVATION_Structure(items.ToArray(), fieldSeperator, encodingChars));
+                observationList.Add(new REF_I12_OBSERVATION_Structure(items.ToArray(), fieldSeperator, encodingChars));
             }
 	    // This is a single optional group. All consecutive matching segments form one structure.
 	    if (REF_I12_PATIENT_VISIT_Structure.Contains(pri))
@@ -332,10 +332,10 @@ namespace HL7.Messages
 		diagnosisRelatedGroup = drgSegment.ToArray();
 		allergyInformation = al1Segment.ToArray();
 		notesAndComments = nteSegment.ToArray();
-		providerContact = vpr.ToArray();
+		providerContact = providerContactList.ToArray();
 		insurance = ins.ToArray();
 		procedure = prl.ToArray();
-		observation = vxu.ToArray();
+		observation = observationList.ToArray();
 		
         }
 
