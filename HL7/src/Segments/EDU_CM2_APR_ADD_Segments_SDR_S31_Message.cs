@@ -523,11 +523,11 @@ namespace HL7.Segments
             {
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
-                foreach (var type0 in timeSelectionCriteria)
+                foreach (var item in timeSelectionCriteria)
                 {
                     if (stringBuilder1.Length != 0)
                         stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(type0.ToString(encodingChars, false));
+                    stringBuilder1.Append(item.ToString(encodingChars, false));
                 }
 
                 stringBuilder0.Append(stringBuilder1);
@@ -541,11 +541,11 @@ namespace HL7.Segments
                 stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
-                foreach (var type1 in resourceSelectionCriteria)
+                foreach (var item in resourceSelectionCriteria)
                 {
                     if (stringBuilder1.Length != 0)
                         stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(type1.ToString(encodingChars, false));
+                    stringBuilder1.Append(item.ToString(encodingChars, false));
                 }
 
                 stringBuilder0.Append(stringBuilder1);
@@ -561,11 +561,11 @@ namespace HL7.Segments
                 stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
-                foreach (var type2 in locationSelectionCriteria)
+                foreach (var item in locationSelectionCriteria)
                 {
                     if (stringBuilder1.Length != 0)
                         stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(type2.ToString(encodingChars, false));
+                    stringBuilder1.Append(item.ToString(encodingChars, false));
                 }
 
                 stringBuilder0.Append(stringBuilder1);
@@ -593,11 +593,11 @@ namespace HL7.Segments
                 stringBuilder1.Append(fieldSeperator);
                 stringBuilder0.Append(stringBuilder1);
                 stringBuilder1 = new StringBuilder();
-                foreach (var type3 in fillerOverrideCriteria)
+                foreach (var item in fillerOverrideCriteria)
                 {
                     if (stringBuilder1.Length != 0)
                         stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(type3.ToString(encodingChars, false));
+                    stringBuilder1.Append(item.ToString(encodingChars, false));
                 }
 
                 stringBuilder0.Append(stringBuilder1);
