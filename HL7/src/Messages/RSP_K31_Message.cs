@@ -173,14 +173,14 @@ namespace HL7.Messages
             // per group. A new group starts whenever a start-of-group segment appears and the
             // buffer already holds segments.
             if(HL7.Structures.RSP_K31_RESPONSE_Structure.Contains(currentSegName)){
-                List<string> lcmReserved = new List<string>();
+                List<string> groupSegments = new List<string>();
                 while(HL7.Structures.RSP_K31_RESPONSE_Structure.Contains(currentSegName)){
                     // The Count check keeps the first start segment from closing an empty group.
-                    if(HL7.Structures.RSP_K31_RESPONSE_Structure.StartOfStructure(currentSegName) && lcmReserved.Count > 0){
-                       responseList.Add(new HL7.Structures.RSP_K31_RESPONSE_Structure(lcmReserved.ToArray(), fieldSeperator, encodingChars)); 
-                       lcmReserved = new List<string>();
+                    if(HL7.Structures.RSP_K31_RESPONSE_Structure.StartOfStructure(currentSegName) && groupSegments.Count > 0){
+                       responseList.Add(new HL7.Structures.RSP_K31_RESPONSE_Structure(groupSegments.ToArray(), fieldSeperator, encodingChars)); 
+                       groupSegments = new List<string>();
                     }
-                    lcmReserved.Add(segments[pos++]);
+                    groupSegments.Add(segments[pos++]);
                     if(pos < segments.Length){
                         currentSegName = segments[pos].Substring(0, 3);
                     }
@@ -193,7 +193,7 @@ namespace HL7.Messages
                 }
                 // Adds the last group that is still in the buffer. This runs only when at least
                 // one group segment was seen, so the buffer is never empty here.
-                responseList.Add(new HL7.Structures.RSP_K31_RESPONSE_Structure(lcmReserved.ToArray(), fieldSeperator, encodingChars));  
+                responseList.Add(new HL7.Structures.RSP_K31_RESPONSE_Structure(groupSegments.ToArray(), fieldSeperator, encodingChars));  
             }
                         
             if(currentSegName == "DSC") {
