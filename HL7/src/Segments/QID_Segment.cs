@@ -94,7 +94,7 @@ namespace HL7.Segments
 		protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
 		{
 			StringBuilder builder = new StringBuilder();
-			StringBuilder adtBuilder = new StringBuilder();
+			StringBuilder fieldBuilder = new StringBuilder();
 			char fs = fieldSeperator ;
 			
 			// The header ends with the separator, so queryTag follows it directly with no
@@ -102,21 +102,21 @@ namespace HL7.Segments
 			builder.Append("QID" + fs);			
 			if ( queryTag!= null) 
 			{
-				adtBuilder.Append(queryTag.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(queryTag.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
 			// messageQueryName always writes its leading separator, even when it is null, so the
 			// output always has both field positions. For example, with only queryTag set to "T"
 			// the output is "QID|T|", and with neither field set it is "QID||".
 			if ( messageQueryName!= null) 
 			{
-				adtBuilder.Append(fs + messageQueryName.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + messageQueryName.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+			else {	fieldBuilder.Append(fs);				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 }
 			// Returns the segment text with no segment terminator.
 			return builder.ToString();

@@ -309,10 +309,10 @@ namespace HL7.Segments
 		/// <param name="encodingChars"></param>
 		protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
 		{
-			// builder collects the finished text. adtBuilder holds one field at a time and is
+			// builder collects the finished text. fieldBuilder holds one field at a time and is
 			// replaced after each append.
 			StringBuilder builder = new StringBuilder();
-			StringBuilder adtBuilder = new StringBuilder();
+			StringBuilder fieldBuilder = new StringBuilder();
 			char fs = fieldSeperator ;
 			
 			// The header already ends with a separator, so Set ID is appended with no leading
@@ -323,129 +323,129 @@ namespace HL7.Segments
 			// the output is "REL||X".
 			if ( setIdRel!= null) 
 			{
-				adtBuilder.Append(setIdRel.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(setIdRel.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
 			// For relationshipType through targetInformationInstanceIdentifier, a null field still
 			// writes a bare separator to builder. This keeps the fields after it at their
 			// positions.
 			if ( relationshipType!= null) 
 			{
-				adtBuilder.Append(fs + relationshipType.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + relationshipType.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+			else {	fieldBuilder.Append(fs);				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 }
 			if ( thisRelationshipInstanceIdentifier!= null) 
 			{
-				adtBuilder.Append(fs + thisRelationshipInstanceIdentifier.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + thisRelationshipInstanceIdentifier.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+			else {	fieldBuilder.Append(fs);				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 }
 			if ( sourceInformationInstanceIdentifier!= null) 
 			{
-				adtBuilder.Append(fs + sourceInformationInstanceIdentifier.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + sourceInformationInstanceIdentifier.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+			else {	fieldBuilder.Append(fs);				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 }
 			if ( targetInformationInstanceIdentifier!= null) 
 			{
-				adtBuilder.Append(fs + targetInformationInstanceIdentifier.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + targetInformationInstanceIdentifier.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+			else {	fieldBuilder.Append(fs);				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 }
 			// In this branch and every branch after it, a null field adds its separator to
-			// adtBuilder but not to builder. Those separators reach the output only when a later
-			// set field appends adtBuilder.
+			// fieldBuilder but not to builder. Those separators reach the output only when a later
+			// set field appends fieldBuilder.
 			if ( assertingEntityInstanceId!= null) 
 			{
-				adtBuilder.Append(fs + assertingEntityInstanceId.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + assertingEntityInstanceId.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);}
+			else {	fieldBuilder.Append(fs);}
 			if ( assertingPerson!= null) 
 			{
-				adtBuilder.Append(fs + assertingPerson.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + assertingPerson.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);}
+			else {	fieldBuilder.Append(fs);}
 			if ( assertingOrganization!= null) 
 			{
-				adtBuilder.Append(fs + assertingOrganization.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + assertingOrganization.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);}
+			else {	fieldBuilder.Append(fs);}
 			if ( assertorAddress!= null) 
 			{
-				adtBuilder.Append(fs + assertorAddress.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + assertorAddress.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);}
+			else {	fieldBuilder.Append(fs);}
 			if ( assertorContact!= null) 
 			{
-				adtBuilder.Append(fs + assertorContact.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + assertorContact.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);}
+			else {	fieldBuilder.Append(fs);}
 			if ( assertionDateRange!= null) 
 			{
-				adtBuilder.Append(fs + assertionDateRange.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + assertionDateRange.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);}
+			else {	fieldBuilder.Append(fs);}
 			if ( negationIndicator!= null) 
 			{
-				adtBuilder.Append(fs + negationIndicator.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + negationIndicator.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);}
+			else {	fieldBuilder.Append(fs);}
 			if ( certaintyOfRelationship!= null) 
 			{
-				adtBuilder.Append(fs + certaintyOfRelationship.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + certaintyOfRelationship.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);}
+			else {	fieldBuilder.Append(fs);}
 			if ( priorityNo!= null) 
 			{
-				adtBuilder.Append(fs + priorityNo.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + priorityNo.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);}
+			else {	fieldBuilder.Append(fs);}
 			if ( prioritySequenceNoRelPreferenceForConsideration!= null) 
 			{
-				adtBuilder.Append(fs + prioritySequenceNoRelPreferenceForConsideration.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + prioritySequenceNoRelPreferenceForConsideration.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);}
+			else {	fieldBuilder.Append(fs);}
 			if ( separabilityIndicator!= null) 
 			{
-				adtBuilder.Append(fs + separabilityIndicator.ToString(encodingChars,false));
-				builder.Append(adtBuilder);
-				adtBuilder = new StringBuilder();
+				fieldBuilder.Append(fs + separabilityIndicator.ToString(encodingChars,false));
+				builder.Append(fieldBuilder);
+				fieldBuilder = new StringBuilder();
 			}
-			else {	adtBuilder.Append(fs);}
+			else {	fieldBuilder.Append(fs);}
 			// Returns the segment text only. No segment terminator is appended here.
 			return builder.ToString();
 		}
