@@ -154,50 +154,50 @@ public class RXR_Segment : Segment
     {
         // The split drops the "RXR" ID, which keeps the indexes zero-based from the first data
         // field.
-        string[] mshVals = RemoveSegHeadAndSplit(str, fieldSeperator);
+        string[] fieldValues = RemoveSegHeadAndSplit(str, fieldSeperator);
         
         
-        for (int i = 0; (i < mshVals.Length); i++)
+        for (int i = 0; (i < fieldValues.Length); i++)
         {
             // Empty fields leave their property null instead of creating an empty value.
             // "RXR||SITE" sets only administrationSite.
-            if ((mshVals[i] != ""))
+            if ((fieldValues[i] != ""))
             {
                 if ((i == 0))
                 {
                     // Each field is parsed as a coded element using the message's encoding
                     // characters, so components split on the component character.
-                    this.route = new CWE_DataType(mshVals[i], encodingChars, false);
+                    this.route = new CWE_DataType(fieldValues[i], encodingChars, false);
                 }
                 else
                 {
                     if ((i == 1))
                     {
-                        this.administrationSite = new CWE_DataType(mshVals[i], encodingChars, false);
+                        this.administrationSite = new CWE_DataType(fieldValues[i], encodingChars, false);
                     }
                     else
                     {
                         if ((i == 2))
                         {
-                            this.administrationDevice = new CWE_DataType(mshVals[i], encodingChars, false);
+                            this.administrationDevice = new CWE_DataType(fieldValues[i], encodingChars, false);
                         }
                         else
                         {
                             if ((i == 3))
                             {
-                                this.administrationMethod = new CWE_DataType(mshVals[i], encodingChars, false);
+                                this.administrationMethod = new CWE_DataType(fieldValues[i], encodingChars, false);
                             }
                             else
                             {
                                 if ((i == 4))
                                 {
-                                    this.routingInstruction = new CWE_DataType(mshVals[i], encodingChars, false);
+                                    this.routingInstruction = new CWE_DataType(fieldValues[i], encodingChars, false);
                                 }
                                 else
                                 {
                                     if ((i == 5))
                                     {
-                                        this.administrationSiteModifier = new CWE_DataType(mshVals[i], encodingChars, false);
+                                        this.administrationSiteModifier = new CWE_DataType(fieldValues[i], encodingChars, false);
                                     }
                                 }
                             }
