@@ -349,7 +349,7 @@ namespace HL7.Messages
             // of those fields instead of changing the received header.
             MSH_Segment _mshSegment = new MSH_Segment(messageHeader.originalSegmentText);
             MSH_Segment mshSegment = new MSH_Segment();
-            MSA_Segment mshAcknowledgment = new MSA_Segment();
+            MSA_Segment msaAcknowledgment = new MSA_Segment();
 
             mshSegment.fieldSeparator = _mshSegment.fieldSeparator;
             mshSegment.encodingCharacters = _mshSegment.encodingCharacters;
@@ -378,11 +378,11 @@ namespace HL7.Messages
 
             // AA is always sent, so this reply only ever acknowledges acceptance. It does not
             // check whether parsing found every expected part.
-            mshAcknowledgment.acknowledgmentCode = new ID_DataType("AA", false);
-            mshAcknowledgment.messageControlId = _mshSegment.messageControlId;
+            msaAcknowledgment.acknowledgmentCode = new ID_DataType("AA", false);
+            msaAcknowledgment.messageControlId = _mshSegment.messageControlId;
 
             ackMessage.messageHeader = mshSegment;
-            ackMessage.messageAcknowledgment = mshAcknowledgment;
+            ackMessage.messageAcknowledgment = msaAcknowledgment;
 
             return ackMessage;
         }
