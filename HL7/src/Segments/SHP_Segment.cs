@@ -48,17 +48,17 @@ namespace HL7.Segments
 
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            List<EI_DataType> l0 = new List<EI_DataType>();
-            List<EI_DataType> l1 = new List<EI_DataType>();
-            List<CWE_DataType> l2 = new List<CWE_DataType>();
-            List<DTM_DataType> l3 = new List<DTM_DataType>();
-            List<TX_DataType> l4 = new List<TX_DataType>();
-            List<CWE_DataType> l5 = new List<CWE_DataType>();
-            List<CWE_DataType> l6 = new List<CWE_DataType>();
-            List<NM_DataType> l7 = new List<NM_DataType>();
-            List<CWE_DataType> l8 = new List<CWE_DataType>();
-            List<CWE_DataType> l9 = new List<CWE_DataType>();
-            List<CWE_DataType> l10 = new List<CWE_DataType>();
+            List<EI_DataType> shipmentIdList = new List<EI_DataType>();
+            List<EI_DataType> internalShipmentIdList = new List<EI_DataType>();
+            List<CWE_DataType> shipmentStatusList = new List<CWE_DataType>();
+            List<DTM_DataType> shipmentStatusDateTimeList = new List<DTM_DataType>();
+            List<TX_DataType> shipmentStatusReasonList = new List<TX_DataType>();
+            List<CWE_DataType> shipmentPriorityList = new List<CWE_DataType>();
+            List<CWE_DataType> shipmentConfidentialityList = new List<CWE_DataType>();
+            List<NM_DataType> numberOfPackagesInShipmentList = new List<NM_DataType>();
+            List<CWE_DataType> shipmentConditionList = new List<CWE_DataType>();
+            List<CWE_DataType> shipmentHandlingCodeList = new List<CWE_DataType>();
+            List<CWE_DataType> shipmentRiskCodeList = new List<CWE_DataType>();
             // subStr[i] is matched to property i in declaration order, so index 0 goes to
             // shipmentId and index 10 to shipmentRiskCode.
             string[] subStr = RemoveSegHeadAndSplit(str, fieldSeperator);
@@ -71,43 +71,43 @@ namespace HL7.Segments
                 if (subStr[i] != "")
                 {
                     if (i == 0)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) l0.Add(new EI_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentIdList.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 1)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) l1.Add(new EI_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) internalShipmentIdList.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 2)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) l2.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentStatusList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 3)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) l3.Add(new DTM_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentStatusDateTimeList.Add(new DTM_DataType(rep, encodingChars, false));
                     else if (i == 4)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) l4.Add(new TX_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentStatusReasonList.Add(new TX_DataType(rep, encodingChars, false));
                     else if (i == 5)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) l5.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentPriorityList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 6)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) l6.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentConfidentialityList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 7)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) l7.Add(new NM_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) numberOfPackagesInShipmentList.Add(new NM_DataType(rep, encodingChars, false));
                     else if (i == 8)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) l8.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentConditionList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 9)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) l9.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentHandlingCodeList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 10)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) l10.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentRiskCodeList.Add(new CWE_DataType(rep, encodingChars, false));
                 }
             }
 
             // Every property is replaced, including ones with no input, so parsing into a reused
             // instance leaves no stale values.
-            shipmentId = l0.ToArray();
-            internalShipmentId = l1.ToArray();
-            shipmentStatus = l2.ToArray();
-            shipmentStatusDateTime = l3.ToArray();
-            shipmentStatusReason = l4.ToArray();
-            shipmentPriority = l5.ToArray();
-            shipmentConfidentiality = l6.ToArray();
-            numberOfPackagesInShipment = l7.ToArray();
-            shipmentCondition = l8.ToArray();
-            shipmentHandlingCode = l9.ToArray();
-            shipmentRiskCode = l10.ToArray();
+            shipmentId = shipmentIdList.ToArray();
+            internalShipmentId = internalShipmentIdList.ToArray();
+            shipmentStatus = shipmentStatusList.ToArray();
+            shipmentStatusDateTime = shipmentStatusDateTimeList.ToArray();
+            shipmentStatusReason = shipmentStatusReasonList.ToArray();
+            shipmentPriority = shipmentPriorityList.ToArray();
+            shipmentConfidentiality = shipmentConfidentialityList.ToArray();
+            numberOfPackagesInShipment = numberOfPackagesInShipmentList.ToArray();
+            shipmentCondition = shipmentConditionList.ToArray();
+            shipmentHandlingCode = shipmentHandlingCodeList.ToArray();
+            shipmentRiskCode = shipmentRiskCodeList.ToArray();
         }
 
         /// <summary>
