@@ -160,12 +160,12 @@ namespace HL7.Segments
         {
             // One list per repeating field (CDM-2, 6, 7, 9, 11, 12). Each field is split again on
             // the repetition character, so each list receives one element per repetition.
-            List<CWE_DataType> temp1 = new List<CWE_DataType>();
-            List<CWE_DataType> temp2 = new List<CWE_DataType>();
-            List<CNE_DataType> temp3 = new List<CNE_DataType>();
-            List<CWE_DataType> temp4 = new List<CWE_DataType>();
-            List<CX_DataType> temp5 = new List<CX_DataType>();
-            List<XON_DataType> temp6 = new List<XON_DataType>();
+            List<CWE_DataType> chargeCodeAliasList = new List<CWE_DataType>();
+            List<CWE_DataType> explodingChargesList = new List<CWE_DataType>();
+            List<CNE_DataType> procedureCodeList = new List<CNE_DataType>();
+            List<CWE_DataType> inventoryNumberList = new List<CWE_DataType>();
+            List<CX_DataType> contractNumberList = new List<CX_DataType>();
+            List<XON_DataType> contractOrganizationList = new List<XON_DataType>();
             string[] tempStr = base.RemoveSegHeadAndSplit(str, fieldSeperator);
             for (int i = 0; i < tempStr.Length; i++)
             {
@@ -177,7 +177,7 @@ namespace HL7.Segments
                         this.primaryKeyValueCdm = new CWE_DataType(tempStr[i], encodingChars, false);
                     else if (i == 1)
                         foreach (string rep in tempStr[i].Split(encodingChars[1]))
-                            temp1.Add(new CWE_DataType(rep, encodingChars, false));
+                            chargeCodeAliasList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 2)
                         this.chargeDescriptionShort = new ST_DataType(tempStr[i], encodingChars, false);
                     else if (i == 3)
@@ -186,35 +186,35 @@ namespace HL7.Segments
                         this.descriptionOverrideIndicator = new CWE_DataType(tempStr[i], encodingChars, false);
                     else if (i == 5)
                         foreach (string rep in tempStr[i].Split(encodingChars[1]))
-                            temp2.Add(new CWE_DataType(rep, encodingChars, false));
+                            explodingChargesList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 6)
                         foreach (string rep in tempStr[i].Split(encodingChars[1]))
-                            temp3.Add(new CNE_DataType(rep, encodingChars, false));
+                            procedureCodeList.Add(new CNE_DataType(rep, encodingChars, false));
                     else if (i == 7)
                         this.activeInactiveFlag = new ID_DataType(tempStr[i], encodingChars, false);
                     else if (i == 8)
                         foreach (string rep in tempStr[i].Split(encodingChars[1]))
-                            temp4.Add(new CWE_DataType(rep, encodingChars, false));
+                            inventoryNumberList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 9)
                         this.resourceLoad = new NM_DataType(tempStr[i], encodingChars, false);
                     else if (i == 10)
                         foreach (string rep in tempStr[i].Split(encodingChars[1]))
-                            temp5.Add(new CX_DataType(rep, encodingChars, false));
+                            contractNumberList.Add(new CX_DataType(rep, encodingChars, false));
                     else if (i == 11)
                         foreach (string rep in tempStr[i].Split(encodingChars[1]))
-                            temp6.Add(new XON_DataType(rep, encodingChars, false));
+                            contractOrganizationList.Add(new XON_DataType(rep, encodingChars, false));
                     else if (i == 12)
                         this.roomFeeIndicator = new ID_DataType(tempStr[i], encodingChars, false);
                 }
             }
             // Every repeating property is assigned even when nothing was parsed, so it becomes an
             // empty array rather than null.
-            this.chargeCodeAlias = temp1.ToArray();
-            this.explodingCharges = temp2.ToArray();
-            this.procedureCode = temp3.ToArray();
-            this.inventoryNumber = temp4.ToArray();
-            this.contractNumber = temp5.ToArray();
-            this.contractOrganization = temp6.ToArray();
+            this.chargeCodeAlias = chargeCodeAliasList.ToArray();
+            this.explodingCharges = explodingChargesList.ToArray();
+            this.procedureCode = procedureCodeList.ToArray();
+            this.inventoryNumber = inventoryNumberList.ToArray();
+            this.contractNumber = contractNumberList.ToArray();
+            this.contractOrganization = contractOrganizationList.ToArray();
         }
 
         /// <summary>

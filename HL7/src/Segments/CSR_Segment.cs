@@ -154,18 +154,18 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            // tempList1 to tempList5 hold the repeating fields at index 6 (person performing
+            // These lists hold the repeating fields at index 6 (person performing
             // registration), 7 (authorizing provider), 10 (randomization date/time), 11 (study
             // arm) and 12 (stratum).
-            List<XCN_DataType> tempList1 = new List<XCN_DataType>();
+            List<XCN_DataType> personPerformingStudyRegistrationList = new List<XCN_DataType>();
 
-            List<XCN_DataType> tempList2 = new List<XCN_DataType>();
+            List<XCN_DataType> studyAuthorizingProviderList = new List<XCN_DataType>();
 
-            List<DTM_DataType> tempList3 = new List<DTM_DataType>();
+            List<DTM_DataType> studyRandomizationDateTimeList = new List<DTM_DataType>();
 
-            List<CWE_DataType> tempList4 = new List<CWE_DataType>();
+            List<CWE_DataType> randomizedStudyArmList = new List<CWE_DataType>();
 
-            List<CWE_DataType> tempList5 = new List<CWE_DataType>();
+            List<CWE_DataType> stratumForStudyRandomizationList = new List<CWE_DataType>();
 
             string[] fieldArray = RemoveSegHeadAndSplit(str, fieldSeperator);
 
@@ -196,10 +196,10 @@ namespace HL7.Segments
                         dateTimeOfPatientStudyRegistration = new DTM_DataType(fieldArray[count], encodingChars);
                    
                     else if (count == 6)
-                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) tempList1.Add(new XCN_DataType(rep, encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) personPerformingStudyRegistrationList.Add(new XCN_DataType(rep, encodingChars));
                         
                     else if (count == 7)
-                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) tempList2.Add(new XCN_DataType(rep, encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) studyAuthorizingProviderList.Add(new XCN_DataType(rep, encodingChars));
                         
                     else if (count == 8)
                         dateTimePatientStudyConsentSigned = new DTM_DataType(fieldArray[count], encodingChars);
@@ -208,13 +208,13 @@ namespace HL7.Segments
                         patientStudyEligibilityStatus = new CWE_DataType(fieldArray[count], encodingChars);
                    
                     else if (count == 10)
-                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) tempList3.Add(new DTM_DataType(rep, encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) studyRandomizationDateTimeList.Add(new DTM_DataType(rep, encodingChars));
                         
                     else if (count == 11)
-                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) tempList4.Add(new CWE_DataType(rep, encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) randomizedStudyArmList.Add(new CWE_DataType(rep, encodingChars));
                         
                     else if (count == 12)
-                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) tempList5.Add(new CWE_DataType(rep, encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) stratumForStudyRandomizationList.Add(new CWE_DataType(rep, encodingChars));
                         
                     else if (count == 13)
                         patientEvaluabilityStatus = new CWE_DataType(fieldArray[count], encodingChars);
@@ -232,15 +232,15 @@ namespace HL7.Segments
 
             // These arrays are always set, as empty arrays when the field was missing, never null.
             // The writer handles null and empty alike by writing only a separator.
-            personPerformingStudyRegistration = tempList1.ToArray();
+            personPerformingStudyRegistration = personPerformingStudyRegistrationList.ToArray();
 
-            studyAuthorizingProvider = tempList2.ToArray();
+            studyAuthorizingProvider = studyAuthorizingProviderList.ToArray();
 
-            studyRandomizationDateTime = tempList3.ToArray();
+            studyRandomizationDateTime = studyRandomizationDateTimeList.ToArray();
 
-            randomizedStudyArm = tempList4.ToArray();
+            randomizedStudyArm = randomizedStudyArmList.ToArray();
 
-            stratumForStudyRandomization = tempList5.ToArray();
+            stratumForStudyRandomization = stratumForStudyRandomizationList.ToArray();
         }
 
         #endregion

@@ -104,11 +104,11 @@ namespace HL7.Segments
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
-            // Holds protocolCode values (index 5). tempList2 holds scheduledProcedureStepLocation
+            // These lists hold protocolCode values (index 5) and scheduledProcedureStepLocation
             // values (index 7).
-            List<CWE_DataType> tempList1 = new List<CWE_DataType>();
+            List<CWE_DataType> protocolCodeList = new List<CWE_DataType>();
 
-            List<CWE_DataType> tempList2 = new List<CWE_DataType>();
+            List<CWE_DataType> scheduledProcedureStepLocationList = new List<CWE_DataType>();
 
             // Index 0 of the result is taken as the first field after the segment name, which is
             // why accessionIdentifier maps to count 0.
@@ -140,14 +140,14 @@ namespace HL7.Segments
                    
                     else if (count == 5)
                         foreach (string repetition in fieldArray[count].Split(encodingChars[1]))
-                            tempList1.Add(new CWE_DataType(repetition, encodingChars));
+                            protocolCodeList.Add(new CWE_DataType(repetition, encodingChars));
                         
                     else if (count == 6)
                         scheduledStationName = new EI_DataType(fieldArray[count], encodingChars);
                    
                     else if (count == 7)
                         foreach (string repetition in fieldArray[count].Split(encodingChars[1]))
-                            tempList2.Add(new CWE_DataType(repetition, encodingChars));
+                            scheduledProcedureStepLocationList.Add(new CWE_DataType(repetition, encodingChars));
                         
                     else if (count == 8)
                         scheduledStationAeTitle = new ST_DataType(fieldArray[count], encodingChars);
@@ -159,9 +159,9 @@ namespace HL7.Segments
 
             // Both arrays are always assigned, even when the field was missing. After parsing they
             // are empty arrays, never null. The writer treats an empty array the same as null.
-            protocolCode = tempList1.ToArray();
+            protocolCode = protocolCodeList.ToArray();
 
-            scheduledProcedureStepLocation = tempList2.ToArray();
+            scheduledProcedureStepLocation = scheduledProcedureStepLocationList.ToArray();
         }
 
         #endregion
