@@ -111,8 +111,7 @@ namespace HL7.Messages
             var segDelim = '\r';
             if (this.softwareSegment != null && Enumerable.Count<SFT_Segment>(this.softwareSegment) != 0)
             {
-                SFT_Segment[] array = this.softwareSegment;
-                foreach (SFT_Segment sFT_Segment in array)
+                foreach (SFT_Segment sFT_Segment in this.softwareSegment)
                 {
                     repSB.Append(segDelim);
                     repSB.Append(sFT_Segment.ToString(fieldSeperator, encodingChars));

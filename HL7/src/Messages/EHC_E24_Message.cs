@@ -171,8 +171,7 @@ namespace HL7.Messages
             var segDelim = '\r';
             if (this.software != null && Enumerable.Count<SFT_Segment>(this.software) != 0)
             {
-                SFT_Segment[] array = this.software;
-                foreach (SFT_Segment sFT_Segment in array)
+                foreach (SFT_Segment sFT_Segment in this.software)
                 {
                     repSB.Append(segDelim);
                     repSB.Append(sFT_Segment.ToString(fieldSeperator, encodingChars));
@@ -182,8 +181,7 @@ namespace HL7.Messages
             }
             if (this.userAuthenticationCredential != null && Enumerable.Count<UAC_Segment>(this.userAuthenticationCredential) != 0)
             {
-                UAC_Segment[] userAuthenticationCredential = this.userAuthenticationCredential;
-                foreach (UAC_Segment item in userAuthenticationCredential)
+                foreach (UAC_Segment item in this.userAuthenticationCredential)
                 {
                     repSB.Append(segDelim);
                     repSB.Append(item.ToString(fieldSeperator, encodingChars));
@@ -197,8 +195,7 @@ namespace HL7.Messages
             }
             if (this.error != null && Enumerable.Count<ERR_Segment>(this.error) != 0)
             {
-                ERR_Segment[] array2 = this.error;
-                foreach (ERR_Segment item2 in array2)
+                foreach (ERR_Segment item2 in this.error)
                 {
                     repSB.Append(segDelim);
                     repSB.Append(item2.ToString(fieldSeperator, encodingChars));

@@ -163,8 +163,7 @@ namespace HL7.Messages
             }
             if (this.error != null && Enumerable.Count<ERR_Segment>(this.error) != 0)
             {
-                ERR_Segment[] array = this.error;
-                foreach (ERR_Segment item in array)
+                foreach (ERR_Segment item in this.error)
                 {
                     repSB.Append(segDelim);
                     repSB.Append(item.ToString(fieldSeperator, encodingChars));
@@ -174,8 +173,7 @@ namespace HL7.Messages
             }
             if (this.software != null && Enumerable.Count<SFT_Segment>(this.software) != 0)
             {
-                SFT_Segment[] software = this.software;
-                foreach (SFT_Segment item2 in software)
+                foreach (SFT_Segment item2 in this.software)
                 {
                     repSB.Append(segDelim);
                     repSB.Append(item2.ToString(fieldSeperator, encodingChars));
@@ -189,8 +187,7 @@ namespace HL7.Messages
             }
             if (this.notesAndCommentsForHeader != null && Enumerable.Count<NTE_Segment>(this.notesAndCommentsForHeader) != 0)
             {
-                NTE_Segment[] notesAndCommentsForHeader = this.notesAndCommentsForHeader;
-                foreach (NTE_Segment item3 in notesAndCommentsForHeader)
+                foreach (NTE_Segment item3 in this.notesAndCommentsForHeader)
                 {
                     repSB.Append(segDelim);
                     repSB.Append(item3.ToString(fieldSeperator, encodingChars));

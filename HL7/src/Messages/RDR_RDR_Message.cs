@@ -230,8 +230,7 @@ namespace HL7.Messages
             }
             if (this.definition1 != null && Enumerable.Count<RDR_RDR_DEFINITION_Structure>(this.definition1) != 0)
             {
-                RDR_RDR_DEFINITION_Structure[] array = this.definition1;
-                foreach (RDR_RDR_DEFINITION_Structure dEF_Struct in array)
+                foreach (RDR_RDR_DEFINITION_Structure dEF_Struct in this.definition1)
                 {
                     // No '\r' is added here, so each group's ToString must supply its own leading
                     // delimiter.
