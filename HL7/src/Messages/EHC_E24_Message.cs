@@ -113,8 +113,8 @@ namespace HL7.Messages
             int num = 1;
             string text = num < segments.Length ? segments[num].Substring(0, 3) : "";
             List<SFT_Segment> list = new List<SFT_Segment>();
-            List<UAC_Segment> list2 = new List<UAC_Segment>();
-            List<ERR_Segment> list3 = new List<ERR_Segment>();
+            List<UAC_Segment> userAuthenticationCredentialList = new List<UAC_Segment>();
+            List<ERR_Segment> errorList = new List<ERR_Segment>();
             while (text == "SFT")
             {
                 list.Add(new SFT_Segment(segments[num++], fieldSeperator, encodingChars));
@@ -122,7 +122,7 @@ namespace HL7.Messages
             }
             while (text == "UAC")
             {
-                list2.Add(new UAC_Segment(segments[num++], fieldSeperator, encodingChars));
+                userAuthenticationCredentialList.Add(new UAC_Segment(segments[num++], fieldSeperator, encodingChars));
                 text = ((num < segments.Length) ? segments[num].Substring(0, 3) : "");
             }
             if (text == "MSA")
@@ -132,17 +132,17 @@ namespace HL7.Messages
             }
             while (text == "ERR")
             {
-                list3.Add(new ERR_Segment(segments[num++], fieldSeperator, encodingChars));
+                errorList.Add(new ERR_Segment(segments[num++], fieldSeperator, encodingChars));
                 text = ((num < segments.Length) ? segments[num].Substring(0, 3) : "");
             }
             // The group is not repeated. Every following segment that Contains accepts goes into
             // the single group, with no split on group starts.
             if (EHC_E24_AUTHORIZATION_RESPONSE_INFO_Structure.Contains(text))
             {
-                List<string> list4 = new List<string>();
+                List<string> groupSegments = new List<string>();
                 while (EHC_E24_AUTHORIZATION_RESPONSE_INFO_Structure.Contains(text))
                 {
-                    list4.Add(segments[num++]);
+                    groupSegments.Add(segments[num++]);
                     if (num < segments.Length)
                     {
                         text = segments[num].Substring(0, 3);
@@ -155,13 +155,13 @@ namespace HL7.Messages
                         break;
                     }
                 }
-                this.authorizationResponseInfo = new EHC_E24_AUTHORIZATION_RESPONSE_INFO_Structure(list4.ToArray(), fieldSeperator, encodingChars);
+                this.authorizationResponseInfo = new EHC_E24_AUTHORIZATION_RESPONSE_INFO_Structure(groupSegments.ToArray(), fieldSeperator, encodingChars);
             }
             // The arrays are always assigned, even empty ones. authorizationResponseInfo stays
             // null when no group segment was found.
             this.software = list.ToArray();
-            this.userAuthenticationCredential = list2.ToArray();
-            this.error = list3.ToArray();
+            this.userAuthenticationCredential = userAuthenticationCredentialList.ToArray();
+            this.error = errorList.ToArray();
         }
 
         protected override string MessageToString(char fieldSeperator, char[] encodingChars)
@@ -195,10 +195,10 @@ namespace HL7.Messages
             }
             if (this.error != null && Enumerable.Count<ERR_Segment>(this.error) != 0)
             {
-                foreach (ERR_Segment item2 in this.error)
+                foreach (ERR_Segment item in this.error)
                 {
                     repSB.Append(segDelim);
-                    repSB.Append(item2.ToString(fieldSeperator, encodingChars));
+                    repSB.Append(item.ToString(fieldSeperator, encodingChars));
                 }
                 sb.Append(repSB);
                 repSB = new StringBuilder();
@@ -220,25 +220,25 @@ namespace HL7.Messages
         {
             ACK_Message aCK_Message = new ACK_Message();
             MSH_Segment mSH_Segment = new MSH_Segment(this.messageHeader.originalSegmentText);
-            MSH_Segment mSH_Segment2 = new MSH_Segment();
+            MSH_Segment ackHeader = new MSH_Segment();
             MSA_Segment mSA_Segment = new MSA_Segment();
-            mSH_Segment2.fieldSeparator = mSH_Segment.fieldSeparator;
-            mSH_Segment2.encodingCharacters = mSH_Segment.encodingCharacters;
-            mSH_Segment2.sendingApplication = mSH_Segment.receivingApplication;
-            mSH_Segment2.receivingApplication = mSH_Segment.sendingApplication;
-            mSH_Segment2.sendingFacility = mSH_Segment.receivingFacility;
-            mSH_Segment2.receivingFacility = mSH_Segment.sendingFacility;
-            mSH_Segment2.dateTimeOfMessage = new DTM_DataType(DateTime.Now.ToString("yyyyMMddHHmmss"), false);
-            mSH_Segment2.messageType = mSH_Segment.messageType;
-            mSH_Segment2.messageType.messageCode = new ID_DataType("ACK", false);
-            mSH_Segment2.messageType.messageStructure = new ID_DataType("ACK", false);
-            mSH_Segment2.messageType.originalDataTypeText = "";
-            mSH_Segment2.messageControlId = mSH_Segment.messageControlId;
-            mSH_Segment2.processingId = mSH_Segment.processingId;
-            mSH_Segment2.versionId = new VID_DataType("2.7", false);
+            ackHeader.fieldSeparator = mSH_Segment.fieldSeparator;
+            ackHeader.encodingCharacters = mSH_Segment.encodingCharacters;
+            ackHeader.sendingApplication = mSH_Segment.receivingApplication;
+            ackHeader.receivingApplication = mSH_Segment.sendingApplication;
+            ackHeader.sendingFacility = mSH_Segment.receivingFacility;
+            ackHeader.receivingFacility = mSH_Segment.sendingFacility;
+            ackHeader.dateTimeOfMessage = new DTM_DataType(DateTime.Now.ToString("yyyyMMddHHmmss"), false);
+            ackHeader.messageType = mSH_Segment.messageType;
+            ackHeader.messageType.messageCode = new ID_DataType("ACK", false);
+            ackHeader.messageType.messageStructure = new ID_DataType("ACK", false);
+            ackHeader.messageType.originalDataTypeText = "";
+            ackHeader.messageControlId = mSH_Segment.messageControlId;
+            ackHeader.processingId = mSH_Segment.processingId;
+            ackHeader.versionId = new VID_DataType("2.7", false);
             mSA_Segment.acknowledgmentCode = new ID_DataType("AA", false);
             mSA_Segment.messageControlId = mSH_Segment.messageControlId;
-            aCK_Message.messageHeader = mSH_Segment2;
+            aCK_Message.messageHeader = ackHeader;
             aCK_Message.messageAcknowledgment = mSA_Segment;
             return aCK_Message;
         }

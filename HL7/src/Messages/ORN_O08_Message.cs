@@ -114,8 +114,8 @@ namespace HL7.Messages
             int num = 1;
             string text = num < segments.Length ? segments[num].Substring(0, 3) : "";
             List<ERR_Segment> list = new List<ERR_Segment>();
-            List<SFT_Segment> list2 = new List<SFT_Segment>();
-            List<NTE_Segment> list3 = new List<NTE_Segment>();
+            List<SFT_Segment> softwareList = new List<SFT_Segment>();
+            List<NTE_Segment> notesAndCommentsForHeaderList = new List<NTE_Segment>();
             if (text == "MSA")
             {
                 this.messageAcknowledgment = new MSA_Segment(segments[num++], fieldSeperator, encodingChars);
@@ -130,7 +130,7 @@ namespace HL7.Messages
             }
             while (text == "SFT")
             {
-                list2.Add(new SFT_Segment(segments[num++], fieldSeperator, encodingChars));
+                softwareList.Add(new SFT_Segment(segments[num++], fieldSeperator, encodingChars));
                 text = ((num < segments.Length) ? segments[num].Substring(0, 3) : "");
             }
             if (text == "UAC")
@@ -140,14 +140,14 @@ namespace HL7.Messages
             }
             while (text == "NTE")
             {
-                list3.Add(new NTE_Segment(segments[num++], fieldSeperator, encodingChars));
+                notesAndCommentsForHeaderList.Add(new NTE_Segment(segments[num++], fieldSeperator, encodingChars));
                 text = ((num < segments.Length) ? segments[num].Substring(0, 3) : "");
             }
             // The lists are always turned into arrays, even empty ones, so the properties are
             // non-null after parsing.
             this.error = list.ToArray();
-            this.software = list2.ToArray();
-            this.notesAndCommentsForHeader = list3.ToArray();
+            this.software = softwareList.ToArray();
+            this.notesAndCommentsForHeader = notesAndCommentsForHeaderList.ToArray();
         }
 
         protected override string MessageToString(char fieldSeperator, char[] encodingChars)
@@ -173,10 +173,10 @@ namespace HL7.Messages
             }
             if (this.software != null && Enumerable.Count<SFT_Segment>(this.software) != 0)
             {
-                foreach (SFT_Segment item2 in this.software)
+                foreach (SFT_Segment item in this.software)
                 {
                     repSB.Append(segDelim);
-                    repSB.Append(item2.ToString(fieldSeperator, encodingChars));
+                    repSB.Append(item.ToString(fieldSeperator, encodingChars));
                 }
                 sb.Append(repSB);
                 repSB = new StringBuilder();
@@ -187,10 +187,10 @@ namespace HL7.Messages
             }
             if (this.notesAndCommentsForHeader != null && Enumerable.Count<NTE_Segment>(this.notesAndCommentsForHeader) != 0)
             {
-                foreach (NTE_Segment item3 in this.notesAndCommentsForHeader)
+                foreach (NTE_Segment item in this.notesAndCommentsForHeader)
                 {
                     repSB.Append(segDelim);
-                    repSB.Append(item3.ToString(fieldSeperator, encodingChars));
+                    repSB.Append(item.ToString(fieldSeperator, encodingChars));
                 }
                 sb.Append(repSB);
                 repSB = new StringBuilder();
@@ -207,25 +207,25 @@ namespace HL7.Messages
         {
             ACK_Message aCK_Message = new ACK_Message();
             MSH_Segment mSH_Segment = new MSH_Segment(this.messageHeader.originalSegmentText);
-            MSH_Segment mSH_Segment2 = new MSH_Segment();
+            MSH_Segment ackHeader = new MSH_Segment();
             MSA_Segment mSA_Segment = new MSA_Segment();
-            mSH_Segment2.fieldSeparator = mSH_Segment.fieldSeparator;
-            mSH_Segment2.encodingCharacters = mSH_Segment.encodingCharacters;
-            mSH_Segment2.sendingApplication = mSH_Segment.receivingApplication;
-            mSH_Segment2.receivingApplication = mSH_Segment.sendingApplication;
-            mSH_Segment2.sendingFacility = mSH_Segment.receivingFacility;
-            mSH_Segment2.receivingFacility = mSH_Segment.sendingFacility;
-            mSH_Segment2.dateTimeOfMessage = new DTM_DataType(DateTime.Now.ToString("yyyyMMddHHmmss"), false);
-            mSH_Segment2.messageType = mSH_Segment.messageType;
-            mSH_Segment2.messageType.messageCode = new ID_DataType("ACK", false);
-            mSH_Segment2.messageType.messageStructure = new ID_DataType("ACK", false);
-            mSH_Segment2.messageType.originalDataTypeText = "";
-            mSH_Segment2.messageControlId = mSH_Segment.messageControlId;
-            mSH_Segment2.processingId = mSH_Segment.processingId;
-            mSH_Segment2.versionId = new VID_DataType("2.7", false);
+            ackHeader.fieldSeparator = mSH_Segment.fieldSeparator;
+            ackHeader.encodingCharacters = mSH_Segment.encodingCharacters;
+            ackHeader.sendingApplication = mSH_Segment.receivingApplication;
+            ackHeader.receivingApplication = mSH_Segment.sendingApplication;
+            ackHeader.sendingFacility = mSH_Segment.receivingFacility;
+            ackHeader.receivingFacility = mSH_Segment.sendingFacility;
+            ackHeader.dateTimeOfMessage = new DTM_DataType(DateTime.Now.ToString("yyyyMMddHHmmss"), false);
+            ackHeader.messageType = mSH_Segment.messageType;
+            ackHeader.messageType.messageCode = new ID_DataType("ACK", false);
+            ackHeader.messageType.messageStructure = new ID_DataType("ACK", false);
+            ackHeader.messageType.originalDataTypeText = "";
+            ackHeader.messageControlId = mSH_Segment.messageControlId;
+            ackHeader.processingId = mSH_Segment.processingId;
+            ackHeader.versionId = new VID_DataType("2.7", false);
             mSA_Segment.acknowledgmentCode = new ID_DataType("AA", false);
             mSA_Segment.messageControlId = mSH_Segment.messageControlId;
-            aCK_Message.messageHeader = mSH_Segment2;
+            aCK_Message.messageHeader = ackHeader;
             aCK_Message.messageAcknowledgment = mSA_Segment;
             return aCK_Message;
         }

@@ -133,7 +133,7 @@ namespace HL7.Messages
             int num = 1;
             string text = num < segments.Length ? segments[num].Substring(0, 3) : "";
             List<ERR_Segment> list = new List<ERR_Segment>();
-            List<RDR_RDR_DEFINITION_Structure> list2 = new List<RDR_RDR_DEFINITION_Structure>();
+            List<RDR_RDR_DEFINITION_Structure> definitionList = new List<RDR_RDR_DEFINITION_Structure>();
             if (text == "MSA")
             {
                 this.messageAcknowledgment = new MSA_Segment(segments[num++], fieldSeperator, encodingChars);
@@ -161,17 +161,17 @@ namespace HL7.Messages
             // [D1 X] and [D1 Y].
             if (RDR_RDR_DEFINITION_Structure.Contains(text))
             {
-                List<string> list3 = new List<string>();
+                List<string> groupSegments = new List<string>();
                 while (RDR_RDR_DEFINITION_Structure.Contains(text))
                 {
                     // The Count > 0 check stops the first start segment from closing an empty
                     // group.
-                    if (RDR_RDR_DEFINITION_Structure.StartOfStructure(text) && list3.Count > 0)
+                    if (RDR_RDR_DEFINITION_Structure.StartOfStructure(text) && groupSegments.Count > 0)
                     {
-                        list2.Add(new RDR_RDR_DEFINITION_Structure(list3.ToArray(), fieldSeperator, encodingChars));
-                        list3 = new List<string>();
+                        definitionList.Add(new RDR_RDR_DEFINITION_Structure(groupSegments.ToArray(), fieldSeperator, encodingChars));
+                        groupSegments = new List<string>();
                     }
-                    list3.Add(segments[num++]);
+                    groupSegments.Add(segments[num++]);
                     if (num < segments.Length)
                     {
                         text = segments[num].Substring(0, 3);
@@ -184,7 +184,7 @@ namespace HL7.Messages
                         break;
                     }
                 }
-                list2.Add(new RDR_RDR_DEFINITION_Structure(list3.ToArray(), fieldSeperator, encodingChars));
+                definitionList.Add(new RDR_RDR_DEFINITION_Structure(groupSegments.ToArray(), fieldSeperator, encodingChars));
             }
             if (text == "DSC")
             {
@@ -195,7 +195,7 @@ namespace HL7.Messages
             // MessageToString still checks for null, because a caller may build the message
             // through the setters.
             this.error = list.ToArray();
-            this.definition1 = list2.ToArray();
+            this.definition1 = definitionList.ToArray();
         }
 
         protected override string MessageToString(char fieldSeperator, char[] encodingChars)
@@ -256,31 +256,31 @@ namespace HL7.Messages
         {
             ACK_Message aCK_Message = new ACK_Message();
             MSH_Segment mSH_Segment = new MSH_Segment(this.messageHeader.originalSegmentText);
-            MSH_Segment mSH_Segment2 = new MSH_Segment();
+            MSH_Segment ackHeader = new MSH_Segment();
             MSA_Segment mSA_Segment = new MSA_Segment();
-            mSH_Segment2.fieldSeparator = mSH_Segment.fieldSeparator;
-            mSH_Segment2.encodingCharacters = mSH_Segment.encodingCharacters;
-            mSH_Segment2.sendingApplication = mSH_Segment.receivingApplication;
-            mSH_Segment2.receivingApplication = mSH_Segment.sendingApplication;
-            mSH_Segment2.sendingFacility = mSH_Segment.receivingFacility;
-            mSH_Segment2.receivingFacility = mSH_Segment.sendingFacility;
+            ackHeader.fieldSeparator = mSH_Segment.fieldSeparator;
+            ackHeader.encodingCharacters = mSH_Segment.encodingCharacters;
+            ackHeader.sendingApplication = mSH_Segment.receivingApplication;
+            ackHeader.receivingApplication = mSH_Segment.sendingApplication;
+            ackHeader.sendingFacility = mSH_Segment.receivingFacility;
+            ackHeader.receivingFacility = mSH_Segment.sendingFacility;
             // The current local time is written as yyyyMMddHHmmss; for example, 14:05:09 on 3
             // March 2021 becomes 20210303140509.
-            mSH_Segment2.dateTimeOfMessage = new DTM_DataType(DateTime.Now.ToString("yyyyMMddHHmmss"), false);
-            mSH_Segment2.messageType = mSH_Segment.messageType;
+            ackHeader.dateTimeOfMessage = new DTM_DataType(DateTime.Now.ToString("yyyyMMddHHmmss"), false);
+            ackHeader.messageType = mSH_Segment.messageType;
             // messageType is the reparsed header's object, so the code and structure are
             // overwritten to ACK on that copy only.
-            mSH_Segment2.messageType.messageCode = new ID_DataType("ACK", false);
-            mSH_Segment2.messageType.messageStructure = new ID_DataType("ACK", false);
+            ackHeader.messageType.messageCode = new ID_DataType("ACK", false);
+            ackHeader.messageType.messageStructure = new ID_DataType("ACK", false);
             // This clears the stored raw text, presumably so the type is written from the new ACK
             // fields rather than the text it was parsed from.
-            mSH_Segment2.messageType.originalDataTypeText = "";
-            mSH_Segment2.messageControlId = mSH_Segment.messageControlId;
-            mSH_Segment2.processingId = mSH_Segment.processingId;
-            mSH_Segment2.versionId = new VID_DataType("2.7", false);
+            ackHeader.messageType.originalDataTypeText = "";
+            ackHeader.messageControlId = mSH_Segment.messageControlId;
+            ackHeader.processingId = mSH_Segment.processingId;
+            ackHeader.versionId = new VID_DataType("2.7", false);
             mSA_Segment.acknowledgmentCode = new ID_DataType("AA", false);
             mSA_Segment.messageControlId = mSH_Segment.messageControlId;
-            aCK_Message.messageHeader = mSH_Segment2;
+            aCK_Message.messageHeader = ackHeader;
             aCK_Message.messageAcknowledgment = mSA_Segment;
             return aCK_Message;
         }
