@@ -483,9 +483,9 @@ namespace HL7.Segments
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
             var timeSelectionCriteriaList = new List<SCV_DataType>();
-            var list1 = new List<SCV_DataType>();
-            var list2 = new List<SCV_DataType>();
-            var list3 = new List<SCV_DataType>();
+            var resourceSelectionCriteriaList = new List<SCV_DataType>();
+            var locationSelectionCriteriaList = new List<SCV_DataType>();
+            var fillerOverrideCriteriaList = new List<SCV_DataType>();
             var arrstr = RemoveSegHeadAndSplit(str, fieldSeperator);
             for (var i = 0; i < arrstr.Length; i++)
             {
@@ -496,20 +496,20 @@ namespace HL7.Segments
                         timeSelectionCriteriaList.Add(new SCV_DataType(rep, encodingChars, false));
                 else if (i == 1)
                     foreach (string rep in arrstr[i].Split(encodingChars[1]))
-                        list1.Add(new SCV_DataType(rep, encodingChars, false));
+                        resourceSelectionCriteriaList.Add(new SCV_DataType(rep, encodingChars, false));
                 else if (i == 2)
                     foreach (string rep in arrstr[i].Split(encodingChars[1]))
-                        list2.Add(new SCV_DataType(rep, encodingChars, false));
+                        locationSelectionCriteriaList.Add(new SCV_DataType(rep, encodingChars, false));
                 else if (i == 3)
                     slotSpacingCriteria = new NM_DataType(arrstr[i], encodingChars, false);
                 else if (i == 4)
                     foreach (string rep in arrstr[i].Split(encodingChars[1]))
-                        list3.Add(new SCV_DataType(rep, encodingChars, false));
+                        fillerOverrideCriteriaList.Add(new SCV_DataType(rep, encodingChars, false));
             }
             timeSelectionCriteria = timeSelectionCriteriaList.ToArray();
-            resourceSelectionCriteria = list1.ToArray();
-            locationSelectionCriteria = list2.ToArray();
-            fillerOverrideCriteria = list3.ToArray();
+            resourceSelectionCriteria = resourceSelectionCriteriaList.ToArray();
+            locationSelectionCriteria = locationSelectionCriteriaList.ToArray();
+            fillerOverrideCriteria = fillerOverrideCriteriaList.ToArray();
         }
 
         protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
@@ -822,38 +822,38 @@ namespace HL7.Messages
             // The header is re-parsed from its original text so that the edits below, including
             // the in-place changes to messageType, land on a separate copy. The received message's
             // own header stays unchanged.
-            var messageHeader0 = new MSH_Segment(messageHeader.originalSegmentText);
-            var messageHeader1 = new MSH_Segment();
+            var receivedHeader = new MSH_Segment(messageHeader.originalSegmentText);
+            var ackHeader = new MSH_Segment();
             var messageAcknowledgment = new MSA_Segment();
-            messageHeader1.fieldSeparator = messageHeader0.fieldSeparator;
-            messageHeader1.encodingCharacters = messageHeader0.encodingCharacters;
+            ackHeader.fieldSeparator = receivedHeader.fieldSeparator;
+            ackHeader.encodingCharacters = receivedHeader.encodingCharacters;
             // Sender and receiver application and facility are swapped so the reply goes back to
             // whoever sent the message.
-            messageHeader1.sendingApplication = messageHeader0.receivingApplication;
-            messageHeader1.receivingApplication = messageHeader0.sendingApplication;
-            messageHeader1.sendingFacility = messageHeader0.receivingFacility;
-            messageHeader1.receivingFacility = messageHeader0.sendingFacility;
+            ackHeader.sendingApplication = receivedHeader.receivingApplication;
+            ackHeader.receivingApplication = receivedHeader.sendingApplication;
+            ackHeader.sendingFacility = receivedHeader.receivingFacility;
+            ackHeader.receivingFacility = receivedHeader.sendingFacility;
             // Local time in a 14-digit form. For example, 9 March at 14:05:07 gives "…0309140507".
-            messageHeader1.dateTimeOfMessage = new DTM_DataType(DateTime.Now.ToString("yyyyMMddHHmmss"), false);
-            messageHeader1.messageType = messageHeader0.messageType;
-            // messageType is shared with messageHeader0, so it is overwritten in place. Both code
+            ackHeader.dateTimeOfMessage = new DTM_DataType(DateTime.Now.ToString("yyyyMMddHHmmss"), false);
+            ackHeader.messageType = receivedHeader.messageType;
+            // messageType is shared with receivedHeader, so it is overwritten in place. Both code
             // and structure become ACK, and originalDataTypeText is cleared so the field is
             // rebuilt from these components rather than echoing the incoming type.
-            messageHeader1.messageType.messageCode = new ID_DataType("ACK", false);
-            messageHeader1.messageType.messageStructure = new ID_DataType("ACK", false);
-            messageHeader1.messageType.originalDataTypeText = "";
+            ackHeader.messageType.messageCode = new ID_DataType("ACK", false);
+            ackHeader.messageType.messageStructure = new ID_DataType("ACK", false);
+            ackHeader.messageType.originalDataTypeText = "";
             // The incoming control id is echoed both in the header and in MSA, so the sender can
             // match this reply to its message.
-            messageHeader1.messageControlId = messageHeader0.messageControlId;
-            messageHeader1.processingId = messageHeader0.processingId;
+            ackHeader.messageControlId = receivedHeader.messageControlId;
+            ackHeader.processingId = receivedHeader.processingId;
             // The version is fixed at 2.7 in the reply, regardless of the version on the incoming
             // header.
-            messageHeader1.versionId = new VID_DataType("2.7", false);
+            ackHeader.versionId = new VID_DataType("2.7", false);
             // The acknowledgement code is always AA. Nothing in this method inspects the parsed
             // content.
             messageAcknowledgment.acknowledgmentCode = new ID_DataType("AA", false);
-            messageAcknowledgment.messageControlId = messageHeader0.messageControlId;
-            ackMessage.messageHeader = messageHeader1;
+            messageAcknowledgment.messageControlId = receivedHeader.messageControlId;
+            ackMessage.messageHeader = ackHeader;
             ackMessage.messageAcknowledgment = messageAcknowledgment;
             return ackMessage;
         }
