@@ -139,136 +139,136 @@ namespace HL7.Segments
         }
 
         /// <summary>
-        /// Separators for absent fields are held in stringBuilder1 and only written out when a
+        /// Separators for absent fields are held in pending and only written out when a
         /// later field is present. As a result, trailing empty fields are dropped. For example,
         /// with only academicDegree set the output is "EDU||" followed by the degree.
         /// </summary>
         protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
         {
-            var stringBuilder0 = new StringBuilder();
-            var stringBuilder1 = new StringBuilder();
-            stringBuilder0.Append("EDU" + fieldSeperator);
+            var builder = new StringBuilder();
+            var pending = new StringBuilder();
+            builder.Append("EDU" + fieldSeperator);
             // The set id has no leading separator because the separator after "EDU" has already
             // been written.
             if (setIdEdu != null)
             {
-                stringBuilder1.Append(setIdEdu.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(setIdEdu.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
 
             if (academicDegree != null)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder1.Append(academicDegree.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(academicDegree.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
             if (academicDegreeProgramDateRange != null)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder1.Append(academicDegreeProgramDateRange.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(academicDegreeProgramDateRange.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
             if (academicDegreeProgramParticipationDateRange != null)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder1.Append(academicDegreeProgramParticipationDateRange.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(academicDegreeProgramParticipationDateRange.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
             if (academicDegreeGrantedDate != null)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder1.Append(academicDegreeGrantedDate.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(academicDegreeGrantedDate.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
             if (school != null)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder1.Append(school.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(school.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
             if (schoolTypeCode != null)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder1.Append(schoolTypeCode.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(schoolTypeCode.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
             if (schoolAddress != null)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder1.Append(schoolAddress.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(schoolAddress.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
             // Repetitions are joined with encodingChars[1], the repetition character ('~' by
             // default). A null array and an empty array produce the same output.
             if (majorFieldOfStudy != null && majorFieldOfStudy.Count() != 0)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                builder.Append(pending);
+                pending = new StringBuilder();
                 foreach (var item in majorFieldOfStudy)
                 {
-                    if (stringBuilder1.Length != 0)
-                        stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(item.ToString(encodingChars, false));
+                    if (pending.Length != 0)
+                        pending.Append(encodingChars[1]);
+                    pending.Append(item.ToString(encodingChars, false));
                 }
 
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
-            return stringBuilder0.ToString();
+            return builder.ToString();
         }
     }
 
@@ -353,68 +353,68 @@ namespace HL7.Segments
         /// </summary>
         protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
         {
-            var stringBuilder0 = new StringBuilder();
-            var stringBuilder1 = new StringBuilder();
-            stringBuilder0.Append("CM2" + fieldSeperator);
+            var builder = new StringBuilder();
+            var pending = new StringBuilder();
+            builder.Append("CM2" + fieldSeperator);
             // When setIdCm2 is null nothing is appended, and the output continues directly after
             // "CM2|".
             if (setIdCm2 != null)
             {
-                stringBuilder1.Append(setIdCm2.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(setIdCm2.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
 
             if (scheduledTimePoint != null)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder1.Append(scheduledTimePoint.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(scheduledTimePoint.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
 
             if (descriptionOfTimePoint != null)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder1.Append(descriptionOfTimePoint.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(descriptionOfTimePoint.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
             // Repeats are separated by encodingChars[1].
             if (eventsScheduledThisTimePoint != null && eventsScheduledThisTimePoint.Count() != 0)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                builder.Append(pending);
+                pending = new StringBuilder();
                 foreach (var item in eventsScheduledThisTimePoint)
                 {
-                    if (stringBuilder1.Length != 0)
-                        stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(item.ToString(encodingChars, false));
+                    if (pending.Length != 0)
+                        pending.Append(encodingChars[1]);
+                    pending.Append(item.ToString(encodingChars, false));
                 }
 
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
 
-            return stringBuilder0.ToString();
+            return builder.ToString();
         }
     }
 
@@ -514,101 +514,101 @@ namespace HL7.Segments
 
         protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
         {
-            var stringBuilder0 = new StringBuilder();
-            var stringBuilder1 = new StringBuilder();
-            stringBuilder0.Append("APR" + fieldSeperator);
+            var builder = new StringBuilder();
+            var pending = new StringBuilder();
+            builder.Append("APR" + fieldSeperator);
             // The first field has no leading separator because "APR|" already supplies it. An
             // empty first field appends nothing.
             if (timeSelectionCriteria != null && timeSelectionCriteria.Count() != 0)
             {
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                builder.Append(pending);
+                pending = new StringBuilder();
                 foreach (var item in timeSelectionCriteria)
                 {
-                    if (stringBuilder1.Length != 0)
-                        stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(item.ToString(encodingChars, false));
+                    if (pending.Length != 0)
+                        pending.Append(encodingChars[1]);
+                    pending.Append(item.ToString(encodingChars, false));
                 }
 
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
 
             // An empty field only queues its separator, which is written out if a later field is
             // present. Trailing empty fields therefore disappear from the output.
             if (resourceSelectionCriteria != null && resourceSelectionCriteria.Count() != 0)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                builder.Append(pending);
+                pending = new StringBuilder();
                 foreach (var item in resourceSelectionCriteria)
                 {
-                    if (stringBuilder1.Length != 0)
-                        stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(item.ToString(encodingChars, false));
+                    if (pending.Length != 0)
+                        pending.Append(encodingChars[1]);
+                    pending.Append(item.ToString(encodingChars, false));
                 }
 
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
             if (locationSelectionCriteria != null && locationSelectionCriteria.Count() != 0)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                builder.Append(pending);
+                pending = new StringBuilder();
                 foreach (var item in locationSelectionCriteria)
                 {
-                    if (stringBuilder1.Length != 0)
-                        stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(item.ToString(encodingChars, false));
+                    if (pending.Length != 0)
+                        pending.Append(encodingChars[1]);
+                    pending.Append(item.ToString(encodingChars, false));
                 }
 
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
             if (slotSpacingCriteria != null)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder1.Append(slotSpacingCriteria.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                pending.Append(slotSpacingCriteria.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
             if (fillerOverrideCriteria != null && fillerOverrideCriteria.Count() != 0)
             {
-                stringBuilder1.Append(fieldSeperator);
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(fieldSeperator);
+                builder.Append(pending);
+                pending = new StringBuilder();
                 foreach (var item in fillerOverrideCriteria)
                 {
-                    if (stringBuilder1.Length != 0)
-                        stringBuilder1.Append(encodingChars[1]);
-                    stringBuilder1.Append(item.ToString(encodingChars, false));
+                    if (pending.Length != 0)
+                        pending.Append(encodingChars[1]);
+                    pending.Append(item.ToString(encodingChars, false));
                 }
 
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
-            return stringBuilder0.ToString();
+            return builder.ToString();
         }
     }
 
@@ -656,23 +656,23 @@ namespace HL7.Segments
 
         protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
         {
-            var stringBuilder0 = new StringBuilder();
-            var stringBuilder1 = new StringBuilder();
-            stringBuilder0.Append("ADD" + fieldSeperator);
+            var builder = new StringBuilder();
+            var pending = new StringBuilder();
+            builder.Append("ADD" + fieldSeperator);
             // When the pointer is null, the queued separator is never written, so the output is
             // just "ADD|".
             if (addendumContinuationPointer != null)
             {
-                stringBuilder1.Append(addendumContinuationPointer.ToString(encodingChars, false));
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                pending.Append(addendumContinuationPointer.ToString(encodingChars, false));
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
             else
             {
-                stringBuilder1.Append(fieldSeperator);
+                pending.Append(fieldSeperator);
             }
 
-            return stringBuilder0.ToString();
+            return builder.ToString();
         }
     }
 }
@@ -785,35 +785,35 @@ namespace HL7.Messages
 
         protected override string MessageToString(char fieldSeperator, char[] encodingChars)
         {
-            var stringBuilder0 = new StringBuilder();
-            var stringBuilder1 = new StringBuilder();
+            var builder = new StringBuilder();
+            var pending = new StringBuilder();
             var cr = '\r';
             // Every segment written here is preceded by CR, so the result starts with a CR.
             if (software != null && software.Count() != 0)
             {
                 foreach (var item in software)
                 {
-                    stringBuilder1.Append(cr);
-                    stringBuilder1.Append(item.ToString(fieldSeperator, encodingChars));
+                    pending.Append(cr);
+                    pending.Append(item.ToString(fieldSeperator, encodingChars));
                 }
 
-                stringBuilder0.Append(stringBuilder1);
-                stringBuilder1 = new StringBuilder();
+                builder.Append(pending);
+                pending = new StringBuilder();
             }
 
             if (userAuthenticationCredentialSegment != null)
             {
-                stringBuilder0.Append(cr + userAuthenticationCredentialSegment.ToString(fieldSeperator, encodingChars));
+                builder.Append(cr + userAuthenticationCredentialSegment.ToString(fieldSeperator, encodingChars));
             }
 
             if (antiMicrobialDeviceData != null)
             {
                 // No CR is added before the device-data group. Its own ToString output is appended
                 // as is.
-                stringBuilder0.Append(antiMicrobialDeviceData.ToString(fieldSeperator, encodingChars));
+                builder.Append(antiMicrobialDeviceData.ToString(fieldSeperator, encodingChars));
             }
 
-            return stringBuilder0.ToString();
+            return builder.ToString();
         }
 
         protected override ACK_Message BuildACK()
