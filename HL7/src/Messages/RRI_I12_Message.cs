@@ -469,7 +469,7 @@ namespace HL7.Messages
             StringBuilder sBuilder = new StringBuilder();
             // Output always uses carriage return alone between segments, even if the input was
             // split on line feeds.
-            char segSep = (char)Convert.ToInt32("0D", 16);
+            char segSep = HL7Constants.SEGMENT_TERMINATOR_CR;
             // The plain segments below each get a carriage return placed in front, so the result
             // begins with a separator and is meant to follow the header text.
             if (softwareSegment != null && softwareSegment.Count() != 0)
