@@ -506,14 +506,14 @@ namespace HL7.DataTypes
             }
         }
         /// <summary>
-        /// The divider is encodingChars[3] inside a subcomponent and encodingChars[0] otherwise.
+        /// The divider is encodingChars[SUBCOMPONENT_SEPERATOR] inside a subcomponent and encodingChars[COMPONENT_SEPERATOR] otherwise.
         /// Nested values are always rendered as subcomponents.
         /// </summary>
         protected override string DataTypeToString(char[] encodingChars, bool isSubcomponent)
         {
             StringBuilder message = new StringBuilder();
             StringBuilder tempmsg = new StringBuilder();
-            char divChar = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char divChar = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if(sortByField != null)
             {
                 tempmsg.Append(sortByField.ToString(encodingChars, true));
@@ -595,7 +595,7 @@ namespace HL7.DataTypes
             StringBuilder tempmsg = new StringBuilder();
             // encodingChars must hold at least four entries, because index 3 is read for
             // subcomponents.
-            char divChar = isSubcomponent ? encodingChars[3] : encodingChars[0];
+            char divChar = isSubcomponent ? encodingChars[SUBCOMPONENT_SEPERATOR] : encodingChars[COMPONENT_SEPERATOR];
             if(occurrenceCode != null)
             {
                 tempmsg.Append(occurrenceCode.ToString(encodingChars, true));

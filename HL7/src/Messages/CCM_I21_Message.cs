@@ -117,8 +117,8 @@ namespace HL7.Messages
         /// <param name="fieldSeperator">Field seperator character for this message.</param>
         /// <param name="encodingChars">Array containing the 4 encoding characters for this message in the order:
         ///component, repetition, escape, subcomponent.
-        ///eg.: for "^~\&amp;", encodingChars[0] = '^', encodingChars[1] = '~', encodingChars[2] = '\' 
-        ///and encodingChars[3] = '&amp;'
+        ///eg.: for "^~\&amp;", encodingChars[COMPONENT_SEPERATOR] = '^', encodingChars[REPETITION_SEPERATOR] = '~', encodingChars[ESCAPE_CHAR] = '\' 
+        ///and encodingChars[SUBCOMPONENT_SEPERATOR] = '&amp;'
         /// </param>
         protected override void Parser(string[] segments, char fieldSeperator, char[] encodingChars)
         {
@@ -167,8 +167,8 @@ namespace HL7.Messages
         /// <param name="fieldSeperator">Field seperator character for this message.</param>
         /// <param name="encodingChars">Array containing the 4 encoding characters for this message in the order:
         ///component, repetition, escape, subcomponent.
-        ///eg.: for "^~\&amp;", encodingChars[0] = '^', encodingChars[1] = '~', encodingChars[2] = '\' 
-        ///and encodingChars[3] = '&amp;'
+        ///eg.: for "^~\&amp;", encodingChars[COMPONENT_SEPERATOR] = '^', encodingChars[REPETITION_SEPERATOR] = '~', encodingChars[ESCAPE_CHAR] = '\' 
+        ///and encodingChars[SUBCOMPONENT_SEPERATOR] = '&amp;'
         /// </param>
         /// <returns>string containing an entire HL7 message.</returns>
         protected override string MessageToString(char fieldSeperator, char[] encodingChars)

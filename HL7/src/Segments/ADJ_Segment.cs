@@ -255,12 +255,12 @@ namespace HL7.Segments
 		                        break;
 		                    // The value at this position is split on the repetition character and
 		                    // each repetition is added as one amount.
-		                    case 4: foreach (string rep in splitSegment[cnt].Split(encodingChars[1]))
+		                    case 4: foreach (string rep in splitSegment[cnt].Split(encodingChars[REPETITION_SEPERATOR]))
 		                                adjAMount.Add(new CP_DataType(rep, encodingChars, false));
 		                        break;
 		                    case 5: adjustmentQuantity = new CQ_DataType(splitSegment[cnt], encodingChars, false);
 		                        break;
-		                    case 6: foreach (string rep in splitSegment[cnt].Split(encodingChars[1]))
+		                    case 6: foreach (string rep in splitSegment[cnt].Split(encodingChars[REPETITION_SEPERATOR]))
 		                                adjReasonCode.Add(new CWE_DataType(rep, encodingChars, false));
 		                        break;
 		                    case 7: adjustmentDescription = new ST_DataType(splitSegment[cnt], encodingChars, false);
@@ -341,7 +341,7 @@ namespace HL7.Segments
 					 field = new StringBuilder();
 				}
 				// Repeating fields write one field separator, then join the values with
-				// encodingChars[1], the repetition character; for two amounts "a" and "b" this
+				// encodingChars[REPETITION_SEPERATOR], the repetition character; for two amounts "a" and "b" this
 				// gives "|a~b".
 				if(adjustmentAmount != null && adjustmentAmount.Count() != 0) {
 				   field.Append(fs);
@@ -351,7 +351,7 @@ namespace HL7.Segments
 				   	 // The builder is empty before the first value, so the repetition character
 				   	 // only ever goes between values, never before the first.
 				   	 if (field.Length != 0)
-				     	field.Append(encodingChars[1]);
+				     	field.Append(encodingChars[REPETITION_SEPERATOR]);
 				   	field.Append(dt.ToString(encodingChars,false));
 				   }
 				   adjSeg.Append(field);
@@ -380,7 +380,7 @@ namespace HL7.Segments
 					 field = new StringBuilder();
 				   foreach (CWE_DataType dt in adjustmentReasonPa) {
 				   	 if (field.Length != 0)
-				     	field.Append(encodingChars[1]);
+				     	field.Append(encodingChars[REPETITION_SEPERATOR]);
 				   	field.Append(dt.ToString(encodingChars,false));
 				   }
 				   adjSeg.Append(field);

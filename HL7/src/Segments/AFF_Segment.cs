@@ -26,7 +26,7 @@ namespace HL7.Segments
 
         public AFF_Segment(string str)
         {
-            // Uses the default delimiters. encodingChars[1] ('~') is the repetition separator that
+            // Uses the default delimiters. encodingChars[REPETITION_SEPERATOR] ('~') is the repetition separator that
             // SegmentToString places between date ranges.
             this.SegmentParser(str, '|', new char[] { '^', '~', '\\', '&' });
         }
@@ -53,7 +53,7 @@ namespace HL7.Segments
                     if (i == 2) this.professionalOrganizationAddress = new HL7.DataTypes.XAD_DataType(strArr[i], encodingChars);
                     // Field index 3 adds one DR per repetition, split on the repetition
                     // separator.
-                    if (i == 3) foreach (string rep in strArr[i].Split(encodingChars[1])) professionalOrganizationAffiliationDateRange__list.Add(new HL7.DataTypes.DR_DataType(rep, encodingChars));
+                    if (i == 3) foreach (string rep in strArr[i].Split(encodingChars[REPETITION_SEPERATOR])) professionalOrganizationAffiliationDateRange__list.Add(new HL7.DataTypes.DR_DataType(rep, encodingChars));
                     if (i == 4) this.professionalAffiliationAdditionalInformation = new HL7.DataTypes.ST_DataType(strArr[i], encodingChars);
                 }
             }
@@ -91,7 +91,7 @@ namespace HL7.Segments
                 {
                     // A repetition separator goes only between entries, never before the first.
                     // Two ranges "a" and "b" give "a~b".
-                    if (strFt.Length != 0) strFt.Append(encodingChars[1]);
+                    if (strFt.Length != 0) strFt.Append(encodingChars[REPETITION_SEPERATOR]);
                     strFt.Append(con.ToString(encodingChars));
                 }
                 sb.Append(strFt);

@@ -160,7 +160,7 @@ namespace HL7.Segments
                         case 3: resourceType = new CWE_DataType(strArr[i],encodingChars); break;
                         // The field text is split on the repetition separator, and each repetition
                         // becomes one CWE value in the list.
-                        case 4: foreach (string strRep in strArr[i].Split(encodingChars[1])) list_resourceGroup.Add(new CWE_DataType(strRep,encodingChars)); break;
+                        case 4: foreach (string strRep in strArr[i].Split(encodingChars[REPETITION_SEPERATOR])) list_resourceGroup.Add(new CWE_DataType(strRep,encodingChars)); break;
                         case 5: resourceQuantity = new NM_DataType(strArr[i],encodingChars); break;
                         case 6: resourceQuantityUnits = new CNE_DataType(strArr[i],encodingChars); break;
                         case 7: startDateTime = new DTM_DataType(strArr[i],encodingChars); break;
@@ -247,9 +247,9 @@ namespace HL7.Segments
                 strRtn.Append(strBld);                strBld = new StringBuilder();
                 foreach (CWE_DataType strThis in resourceGroup)
                 {
-                    // encodingChars[1] is the repetition separator. Two groups X and Y give "X~Y"
+                    // encodingChars[REPETITION_SEPERATOR] is the repetition separator. Two groups X and Y give "X~Y"
                     // with the default set.
-                    if (strBld.Length != 0) strBld.Append(encodingChars[1]);
+                    if (strBld.Length != 0) strBld.Append(encodingChars[REPETITION_SEPERATOR]);
                     strBld.Append(strThis.ToString(encodingChars));
                 }
                 strRtn.Append(strBld);                strBld = new StringBuilder();

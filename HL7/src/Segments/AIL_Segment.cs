@@ -203,7 +203,7 @@ namespace HL7.Segments
                         segmentActionCode = new ID_DataType(sF[i], encodingChars);
 
                     else if (i == 2)
-                        foreach (string rep in sF[i].Split(encodingChars[1]))
+                        foreach (string rep in sF[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             _locationResourceIdList.Add(new PL_DataType(rep, encodingChars));
 
                     else if (i == 3)
@@ -292,10 +292,10 @@ namespace HL7.Segments
                 sField = new StringBuilder();
                 foreach (PL_DataType el in this.locationResourceId)
                 {
-                    // encodingChars[1] is the repetition separator, '~' by default, placed between
+                    // encodingChars[REPETITION_SEPERATOR] is the repetition separator, '~' by default, placed between
                     // values but not before the first.
                     if (sField.Length != 0)
-                        sField.Append(encodingChars[1]);
+                        sField.Append(encodingChars[REPETITION_SEPERATOR]);
                     // With two locations A and B the field comes out as A~B.
                     sField.Append(el.ToString(encodingChars));
                 }

@@ -170,7 +170,7 @@ namespace HL7.Segments
                     } else  if(i == 1) {
                         this.segmentActionCode = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
                     } else  if(i == 2) {
-                        foreach(string rep in fields[i].Split(encodingChars[1])) {
+                        foreach(string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) {
                             personnelResourceIdList.Add(new HL7.DataTypes.XCN_DataType(rep, encodingChars, false));
                         }
                     } else  if(i == 3) {
@@ -237,7 +237,7 @@ namespace HL7.Segments
                 segFields.Append(fs);
             }
             
-            // Repetitions are joined with encodingChars[1], the repetition character (default
+            // Repetitions are joined with encodingChars[REPETITION_SEPERATOR], the repetition character (default
             // '~'). An empty array is treated the same as null.
             if(personnelResourceId != null && personnelResourceId.Count() > 0) {
                 segFields.Append(fs);
@@ -248,7 +248,7 @@ namespace HL7.Segments
 					// The buffer was just reset, so its length is zero only before the first
 					// repetition. This puts a '~' between items but not before the first one.
 					if(segFields.Length > 0) {
-					    segFields.Append(encodingChars[1]);
+					    segFields.Append(encodingChars[REPETITION_SEPERATOR]);
 					}
 					segFields.Append(mt.ToString(encodingChars, false));
 				}

@@ -130,8 +130,8 @@ namespace HL7.Segments
                         case 7: this.durationUnits=new HL7.DataTypes.CNE_DataType(fields[i],encodingChars, false); break;
                         case 8: this.allowSubstitutionCode=new HL7.DataTypes.CWE_DataType(fields[i],encodingChars, false); break;
                         case 9: this.fillerStatusCode=new HL7.DataTypes.CWE_DataType(fields[i],encodingChars, false); break;
-                        case 10: foreach(string rep in fields[i].Split(encodingChars[1])) _placerSupplementalServiceInformation.Add(new HL7.DataTypes.CWE_DataType(rep,encodingChars, false)); break;
-                        case 11: foreach(string rep in fields[i].Split(encodingChars[1])) _fillerSupplementalServiceInformation.Add(new HL7.DataTypes.CWE_DataType(rep,encodingChars, false)); break;
+                        case 10: foreach(string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) _placerSupplementalServiceInformation.Add(new HL7.DataTypes.CWE_DataType(rep,encodingChars, false)); break;
+                        case 11: foreach(string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) _fillerSupplementalServiceInformation.Add(new HL7.DataTypes.CWE_DataType(rep,encodingChars, false)); break;
                     }
                 }
             }
@@ -278,7 +278,7 @@ namespace HL7.Segments
                 {
                     // The join check relies on helpStr having just been cleared. For example, two
                     // codes X and Y give "X~Y".
-                    if(helpStr.Length!=0) helpStr.Append(encodingChars[1]);
+                    if(helpStr.Length!=0) helpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     helpStr.Append(myItem.ToString(encodingChars, false));
                 }
                 segmentStr.Append(helpStr);
@@ -296,7 +296,7 @@ namespace HL7.Segments
                 helpStr = new System.Text.StringBuilder();
                 foreach(HL7.DataTypes.CWE_DataType myItem in fillerSupplementalServiceInformation)
                 {
-                    if(helpStr.Length!=0) helpStr.Append(encodingChars[1]);
+                    if(helpStr.Length!=0) helpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     helpStr.Append(myItem.ToString(encodingChars, false));
                 }
                 segmentStr.Append(helpStr);

@@ -142,7 +142,7 @@ namespace HL7.Segments
                     else if (fieldNo == 3)
                         this.allergySeverityCode = new CWE_DataType(fields[fieldNo], encodingChars, false);
                     else if (fieldNo == 4)
-                        foreach (string rep in fields[fieldNo].Split(encodingChars[1]))
+                        foreach (string rep in fields[fieldNo].Split(encodingChars[REPETITION_SEPERATOR]))
                             tempAllergyReactionCode.Add(new ST_DataType(rep, encodingChars, false));
                     else if (fieldNo == 5)
                         this.identificationDate = fields[fieldNo];
@@ -232,10 +232,10 @@ namespace HL7.Segments
 
                 foreach (ST_DataType item in this.allergyReactionCode)
                 {
-                    // Repeats are joined with encodingChars[1], which is '~' with the default
+                    // Repeats are joined with encodingChars[REPETITION_SEPERATOR], which is '~' with the default
                     // separators.
                     if (sb1.Length != 0)
-                        sb1.Append(encodingChars[1]);
+                        sb1.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb1.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb1);

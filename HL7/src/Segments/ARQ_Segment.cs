@@ -234,7 +234,7 @@ namespace HL7.Segments
     protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
     {
       // One list per repeatable field. The field text is split on the repetition separator,
-      // encodingChars[1], and each repetition goes to its own constructor and list entry.
+      // encodingChars[REPETITION_SEPERATOR], and each repetition goes to its own constructor and list entry.
       List<DR_DataType> requestedStartDateTimeRangeList = new List<DR_DataType>();
       List<XCN_DataType> placerContactPersonList = new List<XCN_DataType>();
       List<XTN_DataType> placerContactPhoneNumberList = new List<XTN_DataType>();
@@ -273,7 +273,7 @@ namespace HL7.Segments
           else if (i == 9)
             appointmentDurationUnits = new CNE_DataType(values[i], encodingChars, false);
           else if (i == 10)
-            foreach (string rep in values[i].Split(encodingChars[1])) requestedStartDateTimeRangeList.Add(new DR_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) requestedStartDateTimeRangeList.Add(new DR_DataType(rep, encodingChars, false));
           else if (i == 11)
             priorityArq = new ST_DataType(values[i], encodingChars, false);
           else if (i == 12)
@@ -281,17 +281,17 @@ namespace HL7.Segments
           else if (i == 13)
             repeatingIntervalDuration = new ST_DataType(values[i], encodingChars, false);
           else if (i == 14)
-            foreach (string rep in values[i].Split(encodingChars[1])) placerContactPersonList.Add(new XCN_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) placerContactPersonList.Add(new XCN_DataType(rep, encodingChars, false));
           else if (i == 15)
-            foreach (string rep in values[i].Split(encodingChars[1])) placerContactPhoneNumberList.Add(new XTN_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) placerContactPhoneNumberList.Add(new XTN_DataType(rep, encodingChars, false));
           else if (i == 16)
-            foreach (string rep in values[i].Split(encodingChars[1])) placerContactAddressList.Add(new XAD_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) placerContactAddressList.Add(new XAD_DataType(rep, encodingChars, false));
           else if (i == 17)
             placerContactLocation = new PL_DataType(values[i], encodingChars, false);
           else if (i == 18)
-            foreach (string rep in values[i].Split(encodingChars[1])) enteredByPersonList.Add(new XCN_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) enteredByPersonList.Add(new XCN_DataType(rep, encodingChars, false));
           else if (i == 19)
-            foreach (string rep in values[i].Split(encodingChars[1])) enteredByPhoneNumberList.Add(new XTN_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) enteredByPhoneNumberList.Add(new XTN_DataType(rep, encodingChars, false));
           else if (i == 20)
             enteredByLocation = new PL_DataType(values[i], encodingChars, false);
           else if (i == 21)
@@ -299,9 +299,9 @@ namespace HL7.Segments
           else if (i == 22)
             parentFillerAppointmentId = new EI_DataType(values[i], encodingChars, false);
           else if (i == 23)
-            foreach (string rep in values[i].Split(encodingChars[1])) placerOrderNumberList.Add(new EI_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) placerOrderNumberList.Add(new EI_DataType(rep, encodingChars, false));
           else if (i == 24)
-            foreach (string rep in values[i].Split(encodingChars[1])) fillerOrderNumberList.Add(new EI_DataType(rep, encodingChars, false));
+            foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) fillerOrderNumberList.Add(new EI_DataType(rep, encodingChars, false));
         }
       }
       // The array properties are always reassigned here, so after a parse they are never null. A
@@ -456,7 +456,7 @@ namespace HL7.Segments
           // The repetition separator goes between items only, never before the first. Example: two
           // ranges a and b give "a~b" with the default encoding characters.
           if (internalBuilder.Length != 0)
-            internalBuilder.Append(encodingChars[1]);
+            internalBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
           internalBuilder.Append(entity.ToString(encodingChars, false));
         }
         builder.Append(internalBuilder);
@@ -507,7 +507,7 @@ namespace HL7.Segments
         foreach (XCN_DataType entity in placerContactPerson)
         {
           if (internalBuilder.Length != 0)
-            internalBuilder.Append(encodingChars[1]);
+            internalBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
           internalBuilder.Append(entity.ToString(encodingChars, false));
         }
         builder.Append(internalBuilder);
@@ -530,7 +530,7 @@ namespace HL7.Segments
         foreach (XTN_DataType entity in placerContactPhoneNumber)
         {
           if (internalBuilder.Length != 0)
-            internalBuilder.Append(encodingChars[1]);
+            internalBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
           internalBuilder.Append(entity.ToString(encodingChars, false));
         }
         builder.Append(internalBuilder);
@@ -548,7 +548,7 @@ namespace HL7.Segments
         foreach (XAD_DataType entity in placerContactAddress)
         {
           if (internalBuilder.Length != 0)
-            internalBuilder.Append(encodingChars[1]);
+            internalBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
           internalBuilder.Append(entity.ToString(encodingChars, false));
         }
         builder.Append(internalBuilder);
@@ -577,7 +577,7 @@ namespace HL7.Segments
         foreach (XCN_DataType entity in enteredByPerson)
         {
           if (internalBuilder.Length != 0)
-            internalBuilder.Append(encodingChars[1]);
+            internalBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
           internalBuilder.Append(entity.ToString(encodingChars, false));
         }
         builder.Append(internalBuilder);
@@ -600,7 +600,7 @@ namespace HL7.Segments
         foreach (XTN_DataType entity in enteredByPhoneNumber)
         {
           if (internalBuilder.Length != 0)
-            internalBuilder.Append(encodingChars[1]);
+            internalBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
           internalBuilder.Append(entity.ToString(encodingChars, false));
         }
         builder.Append(internalBuilder);
@@ -651,7 +651,7 @@ namespace HL7.Segments
         foreach (EI_DataType entity in placerOrderNumber)
         {
           if (internalBuilder.Length != 0)
-            internalBuilder.Append(encodingChars[1]);
+            internalBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
           internalBuilder.Append(entity.ToString(encodingChars, false));
         }
         builder.Append(internalBuilder);
@@ -669,7 +669,7 @@ namespace HL7.Segments
         foreach (EI_DataType entity in fillerOrderNumber)
         {
           if (internalBuilder.Length != 0)
-            internalBuilder.Append(encodingChars[1]);
+            internalBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
           internalBuilder.Append(entity.ToString(encodingChars, false));
         }
         builder.Append(internalBuilder);

@@ -61,7 +61,7 @@ namespace HL7.Segments
         
         /// <summary>
         /// Default separators: '|' between fields, and '^', '~', '\\', '&amp;' as encoding
-        /// characters. SegmentToString joins repetitions with encodingChars[1].
+        /// characters. SegmentToString joins repetitions with encodingChars[REPETITION_SEPERATOR].
         /// </summary>
         public ARV_Segment(string str)
         {
@@ -112,7 +112,7 @@ namespace HL7.Segments
                                 {
                                     // Each repeating field adds one entry per repetition,
                                     // split on the repetition character.
-                                    foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                    foreach (string rep in segarr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                                     {
                                         accessRestrictionReasonList.Add(new CWE_DataType(rep, encodingChars, false));
                                     }
@@ -121,7 +121,7 @@ namespace HL7.Segments
                                 {
                                     if ((i == 4))
                                     {
-                                        foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                        foreach (string rep in segarr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                                         {
                                             specialInstructionsList.Add(new ST_DataType(rep, encodingChars, false));
                                         }
@@ -200,7 +200,7 @@ namespace HL7.Segments
                 {
                     if ((pending.Length != 0))
                     {
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     pending.Append(tempField.ToString(encodingChars, false));
                 }
@@ -222,7 +222,7 @@ namespace HL7.Segments
                 {
                     if ((pending.Length != 0))
                     {
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     pending.Append(tempField.ToString(encodingChars, false));
                 }

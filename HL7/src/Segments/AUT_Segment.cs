@@ -239,7 +239,7 @@ namespace HL7.Segments
         public AUT_Segment(string str) : base()
         {
             // The default separators are '|' for fields, then '^', '~', '\' and '&'. The writer
-            // uses encodingChars[1] between repeated values.
+            // uses encodingChars[REPETITION_SEPERATOR] between repeated values.
             SegmentParser(str, '|', new char[] { '^', '~', '\\', '&' });
         }
 
@@ -293,10 +293,10 @@ namespace HL7.Segments
                     else if (i == 9)
                         processDate = new DTM_DataType(strArr[i], encodingChars);
                     else if (i == 10)
-                        foreach (string rep in strArr[i].Split(encodingChars[1]))
+                        foreach (string rep in strArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             requestedDisciplineSList.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 11)
-                        foreach (string rep in strArr[i].Split(encodingChars[1]))
+                        foreach (string rep in strArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             authorizedDisciplineSList.Add(new CWE_DataType(rep, encodingChars));
                 }
             }
@@ -444,7 +444,7 @@ namespace HL7.Segments
                     // An item that writes empty text adds no '~' after itself, so it merges with
                     // the next item.
                     if (pending.Length != 0)
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     pending.Append(item.ToString(encodingChars));
                 }
                 strRtn.Append(pending);
@@ -464,7 +464,7 @@ namespace HL7.Segments
                 foreach (var item in this.authorizedDisciplineS)
                 {
                     if (pending.Length != 0)
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     pending.Append(item.ToString(encodingChars));
                 }
                 strRtn.Append(pending);

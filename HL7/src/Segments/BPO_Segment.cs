@@ -169,11 +169,11 @@ namespace HL7.Segments
 							setIdBpo = new SI_DataType(split[i], encodingChars, false);	
 							break;
 						case 1:
-							foreach(string rep in split[i].Split(encodingChars[1]))
+							foreach(string rep in split[i].Split(encodingChars[REPETITION_SEPERATOR]))
 								universalServiceIdentifiers.Add(new CWE_DataType(rep, encodingChars, false));
 							break;
 						case 2:
-							foreach(string rep in split[i].Split(encodingChars[1]))
+							foreach(string rep in split[i].Split(encodingChars[REPETITION_SEPERATOR]))
 								processingRequirements.Add(new CWE_DataType(rep, encodingChars, false));
 							break;
 						case 3:
@@ -183,7 +183,7 @@ namespace HL7.Segments
 							bpAmount = new NM_DataType(split[i], encodingChars, false);	
 							break;
 						case 5:
-							foreach(string rep in split[i].Split(encodingChars[1]))
+							foreach(string rep in split[i].Split(encodingChars[REPETITION_SEPERATOR]))
 								units.Add(new CWE_DataType(rep, encodingChars, false));
 							break;
 						case 6:
@@ -205,11 +205,11 @@ namespace HL7.Segments
 							bpRequestedDispenseToAddress = new XAD_DataType(split[i], encodingChars, false);	
 							break;
 						case 12:
-							foreach(string rep in split[i].Split(encodingChars[1]))
+							foreach(string rep in split[i].Split(encodingChars[REPETITION_SEPERATOR]))
 								indicationsForUse.Add(new CWE_DataType(rep, encodingChars, false));
 							break;
 						case 13:
-							foreach(string rep in split[i].Split(encodingChars[1]))
+							foreach(string rep in split[i].Split(encodingChars[REPETITION_SEPERATOR]))
 								informedConsentIndicators.Add(new ID_DataType(rep, encodingChars, false));
 							break;
 					}
@@ -261,7 +261,7 @@ namespace HL7.Segments
 					// After each reset segstring is empty. The repetition character therefore goes
 					// only between items, never before the first one.
 					if(segstring.Length != 0)
-						segstring.Append(encodingChars[1]); // field repeat
+						segstring.Append(encodingChars[REPETITION_SEPERATOR]); // field repeat
 					segstring.Append(item.ToString(encodingChars,false));
 				}
 				returnString.Append(segstring);
@@ -283,7 +283,7 @@ namespace HL7.Segments
 				foreach(CWE_DataType item in bpProcessingRequirements)
 				{
 					if(segstring.Length != 0)
-						segstring.Append(encodingChars[1]); // field repeat
+						segstring.Append(encodingChars[REPETITION_SEPERATOR]); // field repeat
 					segstring.Append(item.ToString(encodingChars,false));
 				}
 				returnString.Append(segstring);
@@ -332,7 +332,7 @@ namespace HL7.Segments
 
 				{
 					if(segstring.Length != 0)
-						segstring.Append(encodingChars[1]); // field repeat
+						segstring.Append(encodingChars[REPETITION_SEPERATOR]); // field repeat
 					segstring.Append(item.ToString(encodingChars,false));
 				}
 				returnString.Append(segstring);
@@ -418,7 +418,7 @@ namespace HL7.Segments
 				foreach(CWE_DataType item in bpIndicationForUse)
 				{
 					if(segstring.Length != 0)
-						segstring.Append(encodingChars[1]); // field repeat
+						segstring.Append(encodingChars[REPETITION_SEPERATOR]); // field repeat
 					segstring.Append(item.ToString(encodingChars,false));
 				}
 				returnString.Append(segstring);
@@ -438,7 +438,7 @@ namespace HL7.Segments
 				foreach(ID_DataType item in bpInformedConsentIndicator)
 				{
 					if(segstring.Length != 0)
-						segstring.Append(encodingChars[1]); // field repeat
+						segstring.Append(encodingChars[REPETITION_SEPERATOR]); // field repeat
 					segstring.Append(item.ToString(encodingChars,false));
 				}
 				returnString.Append(segstring);

@@ -253,7 +253,7 @@ namespace HL7.Segments
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
             // Collects the special testing values. A non-empty field 11 adds one item for each
-            // repetition, split on encodingChars[1].
+            // repetition, split on encodingChars[REPETITION_SEPERATOR].
             System.Collections.Generic.List<CNE_DataType> tmp_bcSpecialTesting = new System.Collections.Generic.List<CNE_DataType>();
             string[] fields = RemoveSegHeadAndSplit(str, fieldSeperator);
             for (int i = 0; i < fields.Length; i++)
@@ -271,7 +271,7 @@ namespace HL7.Segments
                     else if (i == 8) cpManufacturer = new XON_DataType(fields[i], encodingChars);
                     else if (i == 9) cpLotNumber = new EI_DataType(fields[i], encodingChars);
                     else if (i == 10) bpBloodGroup = new CNE_DataType(fields[i], encodingChars);
-                    else if (i == 11) foreach (string rep in fields[i].Split(encodingChars[1])) tmp_bcSpecialTesting.Add(new CNE_DataType(rep, encodingChars));
+                    else if (i == 11) foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) tmp_bcSpecialTesting.Add(new CNE_DataType(rep, encodingChars));
                     else if (i == 12) bpExpirationDateTime = new DTM_DataType(fields[i], encodingChars);
                     else if (i == 13) bpQuantity = new NM_DataType(fields[i], encodingChars);
                     else if (i == 14) bpAmount = new NM_DataType(fields[i], encodingChars);
@@ -456,10 +456,10 @@ namespace HL7.Segments
                 sb = new StringBuilder();
                 foreach (CNE_DataType item in bcSpecialTesting)
                 {
-                    // Repetitions are joined with encodingChars[1], which is '~' with the default
+                    // Repetitions are joined with encodingChars[REPETITION_SEPERATOR], which is '~' with the default
                     // delimiters. The check on sb.Length stops a leading repetition character. For
                     // example, two items "A" and "B" give "A~B".
-                    if (sb.Length != 0) sb.Append(encodingChars[1]);
+                    if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(item.ToString(encodingChars));
                 }
                 ret.Append(sb);

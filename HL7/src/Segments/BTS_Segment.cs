@@ -89,7 +89,7 @@ namespace HL7.Segments
                     else if (i == 1)
                         this.batchComment = new ST_DataType(tempStr[i], encodingChars, false);
                     else if (i == 2)
-                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                        foreach (string rep in tempStr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             temp.Add(new NM_DataType(rep, encodingChars, false));
                 }
             }
@@ -147,7 +147,7 @@ namespace HL7.Segments
                     // The first total has no leading '~', because tempStr was reset just before
                     // the loop.
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(bat.ToString(encodingChars, false));
                 }
                 str.Append(tempStr);

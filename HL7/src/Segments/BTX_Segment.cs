@@ -208,7 +208,7 @@ namespace HL7.Segments
           else if (i==16)
             bpTransfusionEndDateTimeOfStatus=new DTM_DataType(fields[i], encodingChars, false);
           else if (i==17)
-            foreach (string rep in fields[i].Split(encodingChars[1])) tAdverseReactionType.Add(new CWE_DataType(rep, encodingChars, false));
+            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) tAdverseReactionType.Add(new CWE_DataType(rep, encodingChars, false));
           else if (i==18)
             bpTransfusionInterruptedReason=new CWE_DataType(fields[i], encodingChars, false);
         }
@@ -445,11 +445,11 @@ namespace HL7.Segments
         segStr.Append(sb);
         sb=new StringBuilder();
         // sb was emptied just above, so a non-zero length means an item has already been written
-        // and the repeat character encodingChars[1] is needed first.
+        // and the repeat character encodingChars[REPETITION_SEPERATOR] is needed first.
         foreach (CWE_DataType item in bpAdverseReactionType)
         {
           if (sb.Length!=0)
-            sb.Append(encodingChars[1]);
+            sb.Append(encodingChars[REPETITION_SEPERATOR]);
           sb.Append(item.ToString(encodingChars, false));
         }
         segStr.Append(sb);

@@ -147,7 +147,7 @@ namespace HL7.Segments
         /// <param name="encodingChars">Encoding chars can not be null.</param>
         public CDM_Segment(string str, char fieldSeperator, char[] encodingChars)
         {
-            // Serialization indexes encodingChars[1] for repeats, so the array needs at least two
+            // Serialization indexes encodingChars[REPETITION_SEPERATOR] for repeats, so the array needs at least two
             // characters.
             base.SegmentParser(str, fieldSeperator, encodingChars);
         }
@@ -176,7 +176,7 @@ namespace HL7.Segments
                     if (i == 0)
                         this.primaryKeyValueCdm = new CWE_DataType(tempStr[i], encodingChars, false);
                     else if (i == 1)
-                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                        foreach (string rep in tempStr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             chargeCodeAliasList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 2)
                         this.chargeDescriptionShort = new ST_DataType(tempStr[i], encodingChars, false);
@@ -185,23 +185,23 @@ namespace HL7.Segments
                     else if (i == 4)
                         this.descriptionOverrideIndicator = new CWE_DataType(tempStr[i], encodingChars, false);
                     else if (i == 5)
-                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                        foreach (string rep in tempStr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             explodingChargesList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 6)
-                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                        foreach (string rep in tempStr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             procedureCodeList.Add(new CNE_DataType(rep, encodingChars, false));
                     else if (i == 7)
                         this.activeInactiveFlag = new ID_DataType(tempStr[i], encodingChars, false);
                     else if (i == 8)
-                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                        foreach (string rep in tempStr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             inventoryNumberList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 9)
                         this.resourceLoad = new NM_DataType(tempStr[i], encodingChars, false);
                     else if (i == 10)
-                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                        foreach (string rep in tempStr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             contractNumberList.Add(new CX_DataType(rep, encodingChars, false));
                     else if (i == 11)
-                        foreach (string rep in tempStr[i].Split(encodingChars[1]))
+                        foreach (string rep in tempStr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             contractOrganizationList.Add(new XON_DataType(rep, encodingChars, false));
                     else if (i == 12)
                         this.roomFeeIndicator = new ID_DataType(tempStr[i], encodingChars, false);
@@ -257,7 +257,7 @@ namespace HL7.Segments
                     // first one. tempStr was just reset, which makes its length work as an "is
                     // this the first item" test.
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(cda.ToString(encodingChars, false));
                 }
                 str.Append(tempStr);
@@ -316,7 +316,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType ec in this.explodingCharges)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(ec.ToString(encodingChars, false));
                 }
                 str.Append(tempStr);
@@ -335,7 +335,7 @@ namespace HL7.Segments
                 foreach (CNE_DataType pc in this.procedureCode)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(pc.ToString(encodingChars, false));
                 }
                 str.Append(tempStr);
@@ -366,7 +366,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType inn in this.inventoryNumber)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(inn.ToString(encodingChars, false));
                 }
                 str.Append(tempStr);
@@ -397,7 +397,7 @@ namespace HL7.Segments
                 foreach (CX_DataType con in this.contractNumber)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(con.ToString(encodingChars, false));
                 }
                 str.Append(tempStr);
@@ -416,7 +416,7 @@ namespace HL7.Segments
                 foreach (XON_DataType conn in this.contractOrganization)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(conn.ToString(encodingChars, false));
                 }
                 str.Append(tempStr);

@@ -113,7 +113,7 @@ namespace HL7.Segments
                     else if (i == 12)
                         this.subjectName = new ST_DataType(strs[i], encodingChars, false);
                     else if (i == 13)
-                        foreach (string rep in strs[i].Split(encodingChars[1]))
+                        foreach (string rep in strs[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             subjectDirectoryAttributeExtension.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 14)
                         this.subjectPublicKeyInfo = new CWE_DataType(strs[i], encodingChars, false);
@@ -122,7 +122,7 @@ namespace HL7.Segments
                     else if (i == 16)
                         this.basicConstraint = new ID_DataType(strs[i], encodingChars, false);
                     else if (i == 17)
-                        foreach (string rep in strs[i].Split(encodingChars[1]))
+                        foreach (string rep in strs[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             crlDistributionPoint.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 18)
                         this.jurisdictionCountry = new ID_DataType(strs[i], encodingChars, false);
@@ -131,7 +131,7 @@ namespace HL7.Segments
                     else if (i == 20)
                         this.jurisdictionCountyParish = new CWE_DataType(strs[i], encodingChars, false);
                     else if (i == 21)
-                        foreach (string rep in strs[i].Split(encodingChars[1]))
+                        foreach (string rep in strs[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             jurisdictionBreadth.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 22)
                         this.grantingDate = new DTM_DataType(strs[i], encodingChars, false);
@@ -347,7 +347,7 @@ namespace HL7.Segments
                     // The repetition character goes only between items. For example, two items "A"
                     // and "B" give "A~B" with the default delimiters.
                     if (builderField.Length != 0)
-                        builderField.Append(encodingChars[1]);
+                        builderField.Append(encodingChars[REPETITION_SEPERATOR]);
                     builderField.Append(field.ToString(encodingChars, false));
                 }
                 // The repeated items are flushed immediately and the builder is reset, so a later
@@ -404,7 +404,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType field in this.crlDistributionPoint)
                 {
                     if (builderField.Length != 0)
-                        builderField.Append(encodingChars[1]);
+                        builderField.Append(encodingChars[REPETITION_SEPERATOR]);
                     builderField.Append(field.ToString(encodingChars, false));
                 }
                 builderAll.Append(builderField);
@@ -457,7 +457,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType field in this.jurisdictionBreadth)
                 {
                     if (builderField.Length != 0)
-                        builderField.Append(encodingChars[1]);
+                        builderField.Append(encodingChars[REPETITION_SEPERATOR]);
                     builderField.Append(field.ToString(encodingChars, false));
                 }
                 builderAll.Append(builderField);

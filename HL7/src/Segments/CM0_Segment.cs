@@ -202,12 +202,12 @@ namespace HL7.Segments
                     else if (i == 1)
                         this.sponsorStudyId = new EI_DataType(arrData[i], encodingChars, false);
                     else if (i == 2)
-                        foreach (string rep in arrData[i].Split(encodingChars[1]))
+                        foreach (string rep in arrData[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             _alternateStudyIdList.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 3)
                         this.titleOfStudy = new ST_DataType(arrData[i], encodingChars, false);
                     else if (i == 4)
-                        foreach (string rep in arrData[i].Split(encodingChars[1]))
+                        foreach (string rep in arrData[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             _chairmanOfStudyList.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 5)
                         this.lastIrbApprovalDate = new DT_DataType(arrData[i], encodingChars, false);
@@ -216,12 +216,12 @@ namespace HL7.Segments
                     else if (i == 7)
                         this.lastAccrualDate = new DT_DataType(arrData[i], encodingChars, false);
                     else if (i == 8)
-                        foreach (string rep in arrData[i].Split(encodingChars[1]))
+                        foreach (string rep in arrData[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             _contactForStudyList.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 9)
                         this.contactSTelephoneNumber = new XTN_DataType(arrData[i], encodingChars, false);
                     else if (i == 10)
-                        foreach (string rep in arrData[i].Split(encodingChars[1]))
+                        foreach (string rep in arrData[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             _contactSAddressList.Add(new XAD_DataType(rep, encodingChars, false));
                 }
             }
@@ -285,7 +285,7 @@ namespace HL7.Segments
                     // For example, two alternate IDs "X" and "Y" are written as "X~Y" with the
                     // default delimiters.
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);//重复符
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);//重复符
                     sb.Append(item.ToString(encodingChars, false));
                 }
 
@@ -322,7 +322,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType item in this.chairmanOfStudy)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);//重复符
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);//重复符
                     sb.Append(item.ToString(encodingChars, false));
                 }
 
@@ -385,7 +385,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType item in this.contactForStudy)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);//重复符
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);//重复符
                     sb.Append(item.ToString(encodingChars, false));
                 }
 
@@ -423,7 +423,7 @@ namespace HL7.Segments
                 foreach (XAD_DataType item in this.contactSAddress)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);//重复符
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);//重复符
                     sb.Append(item.ToString(encodingChars, false));
                 }
 

@@ -254,11 +254,11 @@ namespace HL7.Segments
 					else if (i == 1) consentType = new DataTypes.CWE_DataType(fromParser[i], encodingChars);
 					else if (i == 2) consentFormIdAndVersion = new DataTypes.ST_DataType(fromParser[i], encodingChars);
 					else if (i == 3) consentFormNumber = new DataTypes.EI_DataType(fromParser[i], encodingChars);
-					else if (i == 4) cTextTmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
-					else if (i == 5) scTextTmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
-					else if (i == 6) cBITmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
-					else if (i == 7) sCBITmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
-					else if (i == 8) cILTmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
+					else if (i == 4) cTextTmp.AddRange(fromParser[i].Split(encodingChars[REPETITION_SEPERATOR]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
+					else if (i == 5) scTextTmp.AddRange(fromParser[i].Split(encodingChars[REPETITION_SEPERATOR]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
+					else if (i == 6) cBITmp.AddRange(fromParser[i].Split(encodingChars[REPETITION_SEPERATOR]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
+					else if (i == 7) sCBITmp.AddRange(fromParser[i].Split(encodingChars[REPETITION_SEPERATOR]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
+					else if (i == 8) cILTmp.AddRange(fromParser[i].Split(encodingChars[REPETITION_SEPERATOR]).Select(s => new DataTypes.FT_DataType(s, encodingChars)));
 					else if (i == 9) consentMode = new DataTypes.CNE_DataType(fromParser[i], encodingChars);
 					else if (i == 10) consentStatus = new DataTypes.CNE_DataType(fromParser[i], encodingChars);
 					else if (i == 11) consentDiscussionDateTime = new DataTypes.DTM_DataType(fromParser[i], encodingChars);
@@ -273,8 +273,8 @@ namespace HL7.Segments
 					else if (i == 20) consentDisclosureLevel = new DataTypes.ID_DataType(fromParser[i], encodingChars);
 					else if (i == 21) consentNonDisclosureReason = new DataTypes.CWE_DataType(fromParser[i], encodingChars);
 					else if (i == 22) nonSubjectConsenterReason = new DataTypes.CWE_DataType(fromParser[i], encodingChars);
-					else if (i == 23) consTmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.XPN_DataType(s, encodingChars)));
-					else if (i == 24) relTmp.AddRange(fromParser[i].Split(encodingChars[1]).Select(s => new DataTypes.CWE_DataType(s, encodingChars)));
+					else if (i == 23) consTmp.AddRange(fromParser[i].Split(encodingChars[REPETITION_SEPERATOR]).Select(s => new DataTypes.XPN_DataType(s, encodingChars)));
+					else if (i == 24) relTmp.AddRange(fromParser[i].Split(encodingChars[REPETITION_SEPERATOR]).Select(s => new DataTypes.CWE_DataType(s, encodingChars)));
 				}
 			}
 
@@ -353,11 +353,11 @@ namespace HL7.Segments
 				rstStrBld.Append(tmpStrBld);
 				tmpStrBld = new StringBuilder();
 				foreach (var obj in this.consentText) {
-					// Repetitions are joined with encodingChars[1], so encodingChars must have at
+					// Repetitions are joined with encodingChars[REPETITION_SEPERATOR], so encodingChars must have at
 					// least two entries. For values "A" and "B" this gives "A~B" with the
 					// defaults. If an earlier repetition renders as empty text, the builder is
 					// still empty and no separator is added before the next one.
-					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[1]);
+					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[REPETITION_SEPERATOR]);
 					tmpStrBld.Append(obj.ToString(encodingChars));
 				}
 				rstStrBld.Append(tmpStrBld);
@@ -369,7 +369,7 @@ namespace HL7.Segments
 				rstStrBld.Append(tmpStrBld);
 				tmpStrBld = new StringBuilder();
 				foreach (var obj in this.subjectSpecificConsentText) {
-					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[1]);
+					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[REPETITION_SEPERATOR]);
 					tmpStrBld.Append(obj.ToString(encodingChars));
 				}
 				rstStrBld.Append(tmpStrBld);
@@ -381,7 +381,7 @@ namespace HL7.Segments
 				rstStrBld.Append(tmpStrBld);
 				tmpStrBld = new StringBuilder();
 				foreach (var obj in this.consentBackgroundInformation) {
-					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[1]);
+					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[REPETITION_SEPERATOR]);
 					tmpStrBld.Append(obj.ToString(encodingChars));
 				}
 				rstStrBld.Append(tmpStrBld);
@@ -393,7 +393,7 @@ namespace HL7.Segments
 				rstStrBld.Append(tmpStrBld);
 				tmpStrBld = new StringBuilder();
 				foreach (var obj in this.subjectSpecificConsentBackgroundText) {
-					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[1]);
+					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[REPETITION_SEPERATOR]);
 					tmpStrBld.Append(obj.ToString(encodingChars));
 				}
 				rstStrBld.Append(tmpStrBld);
@@ -405,7 +405,7 @@ namespace HL7.Segments
 				rstStrBld.Append(tmpStrBld);
 				tmpStrBld = new StringBuilder();
 				foreach (var obj in this.consenterImposedLimitations) {
-					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[1]);
+					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[REPETITION_SEPERATOR]);
 					tmpStrBld.Append(obj.ToString(encodingChars));
 				}
 				rstStrBld.Append(tmpStrBld);
@@ -523,7 +523,7 @@ namespace HL7.Segments
 				rstStrBld.Append(tmpStrBld);
 				tmpStrBld = new StringBuilder();
 				foreach (var obj in this.consenterId) {
-					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[1]);
+					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[REPETITION_SEPERATOR]);
 					tmpStrBld.Append(obj.ToString(encodingChars));
 				}
 				rstStrBld.Append(tmpStrBld);
@@ -541,7 +541,7 @@ namespace HL7.Segments
 				rstStrBld.Append(tmpStrBld);
 				tmpStrBld = new StringBuilder();
 				foreach (var obj in this.relationshipToSubject) {
-					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[1]);
+					if(tmpStrBld.Length != 0) tmpStrBld.Append(encodingChars[REPETITION_SEPERATOR]);
 					tmpStrBld.Append(obj.ToString(encodingChars));
 				}
 				rstStrBld.Append(tmpStrBld);

@@ -135,7 +135,7 @@ namespace HL7.Segments
 
         /// <summary>
         /// Uses '|' as the field separator and '^', '~', '\\', '&amp;' as the encoding characters.
-        /// The writer places encodingChars[1] between repeated values.
+        /// The writer places encodingChars[REPETITION_SEPERATOR] between repeated values.
         /// </summary>
         public CSR_Segment(string str)
         {
@@ -196,10 +196,10 @@ namespace HL7.Segments
                         dateTimeOfPatientStudyRegistration = new DTM_DataType(fieldArray[count], encodingChars);
                    
                     else if (count == 6)
-                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) personPerformingStudyRegistrationList.Add(new XCN_DataType(rep, encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[REPETITION_SEPERATOR])) personPerformingStudyRegistrationList.Add(new XCN_DataType(rep, encodingChars));
                         
                     else if (count == 7)
-                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) studyAuthorizingProviderList.Add(new XCN_DataType(rep, encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[REPETITION_SEPERATOR])) studyAuthorizingProviderList.Add(new XCN_DataType(rep, encodingChars));
                         
                     else if (count == 8)
                         dateTimePatientStudyConsentSigned = new DTM_DataType(fieldArray[count], encodingChars);
@@ -208,13 +208,13 @@ namespace HL7.Segments
                         patientStudyEligibilityStatus = new CWE_DataType(fieldArray[count], encodingChars);
                    
                     else if (count == 10)
-                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) studyRandomizationDateTimeList.Add(new DTM_DataType(rep, encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[REPETITION_SEPERATOR])) studyRandomizationDateTimeList.Add(new DTM_DataType(rep, encodingChars));
                         
                     else if (count == 11)
-                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) randomizedStudyArmList.Add(new CWE_DataType(rep, encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[REPETITION_SEPERATOR])) randomizedStudyArmList.Add(new CWE_DataType(rep, encodingChars));
                         
                     else if (count == 12)
-                        foreach (string rep in fieldArray[count].Split(encodingChars[1])) stratumForStudyRandomizationList.Add(new CWE_DataType(rep, encodingChars));
+                        foreach (string rep in fieldArray[count].Split(encodingChars[REPETITION_SEPERATOR])) stratumForStudyRandomizationList.Add(new CWE_DataType(rep, encodingChars));
                         
                     else if (count == 13)
                         patientEvaluabilityStatus = new CWE_DataType(fieldArray[count], encodingChars);
@@ -384,9 +384,9 @@ namespace HL7.Segments
                 foreach (XCN_DataType item in personPerformingStudyRegistration)
                 {
                     // The first value has no leading repetition character. Three providers X, Y
-                    // and Z are written as "X~Y~Z" when '~' is encodingChars[1].
+                    // and Z are written as "X~Y~Z" when '~' is encodingChars[REPETITION_SEPERATOR].
                     if (strEncoding.Length != 0)
-                        strEncoding.Append(encodingChars[1]);
+                        strEncoding.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strEncoding.Append(item.ToString(encodingChars));
                 }
@@ -411,7 +411,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType item in studyAuthorizingProvider)
                 {
                     if (strEncoding.Length != 0)
-                        strEncoding.Append(encodingChars[1]);
+                        strEncoding.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strEncoding.Append(item.ToString(encodingChars));
                 }
@@ -476,7 +476,7 @@ namespace HL7.Segments
                     // The builder was reset after the flush, so its length is zero only before the
                     // first date. This prevents a leading repetition character.
                     if (strEncoding.Length != 0)
-                        strEncoding.Append(encodingChars[1]);
+                        strEncoding.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strEncoding.Append(item.ToString(encodingChars));
                 }
@@ -501,7 +501,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType item in randomizedStudyArm)
                 {
                     if (strEncoding.Length != 0)
-                        strEncoding.Append(encodingChars[1]);
+                        strEncoding.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strEncoding.Append(item.ToString(encodingChars));
                 }
@@ -528,7 +528,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType item in stratumForStudyRandomization)
                 {
                     if (strEncoding.Length != 0)
-                        strEncoding.Append(encodingChars[1]);
+                        strEncoding.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strEncoding.Append(item.ToString(encodingChars));
                 }

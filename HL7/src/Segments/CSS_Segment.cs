@@ -93,7 +93,7 @@ namespace HL7.Segments {
                         // Study Scheduled Patient Time Point
                         case 1: studyScheduledPatientTimePoint = new DTM_DataType(strFields[i], encodingChars, false); break;
                         // Study Quality Control Codes
-                        case 2: foreach (string rep in strFields[i].Split(encodingChars[1])) _studyQualityControlCodes.Add(new CWE_DataType(rep, encodingChars, false)); break;
+                        case 2: foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) _studyQualityControlCodes.Add(new CWE_DataType(rep, encodingChars, false)); break;
                     }
                 }
 
@@ -143,13 +143,13 @@ namespace HL7.Segments {
                 segStrSB.Append(fs);
                 completeSeg.Append(segStrSB);
                 segStrSB = new StringBuilder();
-                // Repeats are joined with encodingChars[1], the repetition character ('~' with the
+                // Repeats are joined with encodingChars[REPETITION_SEPERATOR], the repetition character ('~' with the
                 // default set). For example, codes A and B give "A~B".
                 foreach (CWE_DataType studyQualityControlCodesItem in this.studyQualityControlCodes) {
                     // The length check keeps the repetition character out of the spot before the
                     // first item.
                     if (segStrSB.Length != 0)
-                        segStrSB.Append(encodingChars[1]);
+                        segStrSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     segStrSB.Append(studyQualityControlCodesItem.ToString(encodingChars, false));
                 }
                 completeSeg.Append(segStrSB);

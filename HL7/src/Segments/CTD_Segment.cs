@@ -59,13 +59,13 @@ namespace HL7.Segments
 				{
 					switch (i)
 					{
-						case 0: foreach (string rep in arrLine[i].Split(encodingChars[1])) contactRoleList.Add(new CWE_DataType(rep, encodingChars)); break;
-						case 1: foreach (string rep in arrLine[i].Split(encodingChars[1])) contactNameList.Add(new XPN_DataType(rep, encodingChars)); break;
-						case 2: foreach (string rep in arrLine[i].Split(encodingChars[1])) contactAddressList.Add(new XAD_DataType(rep, encodingChars)); break;
+						case 0: foreach (string rep in arrLine[i].Split(encodingChars[REPETITION_SEPERATOR])) contactRoleList.Add(new CWE_DataType(rep, encodingChars)); break;
+						case 1: foreach (string rep in arrLine[i].Split(encodingChars[REPETITION_SEPERATOR])) contactNameList.Add(new XPN_DataType(rep, encodingChars)); break;
+						case 2: foreach (string rep in arrLine[i].Split(encodingChars[REPETITION_SEPERATOR])) contactAddressList.Add(new XAD_DataType(rep, encodingChars)); break;
 						case 3: contactLocation = new PL_DataType(arrLine[i], encodingChars); break;
-						case 4: foreach (string rep in arrLine[i].Split(encodingChars[1])) contactCommunicationInformationList.Add(new XTN_DataType(rep, encodingChars)); break;
+						case 4: foreach (string rep in arrLine[i].Split(encodingChars[REPETITION_SEPERATOR])) contactCommunicationInformationList.Add(new XTN_DataType(rep, encodingChars)); break;
 						case 5: preferredMethodOfContact = new CWE_DataType(arrLine[i], encodingChars); break;
-						case 6: foreach (string rep in arrLine[i].Split(encodingChars[1])) contactIdentifiersList.Add(new PLN_DataType(rep, encodingChars)); break;
+						case 6: foreach (string rep in arrLine[i].Split(encodingChars[REPETITION_SEPERATOR])) contactIdentifiersList.Add(new PLN_DataType(rep, encodingChars)); break;
 					}
 				}
 			}
@@ -97,7 +97,7 @@ namespace HL7.Segments
 					bldStr = new StringBuilder();
 					foreach (CWE_DataType contactRoleRepeatingItem in contactRole)
 					{
-						if (bldStr.Length != 0) bldStr.Append(encodingChars[1]);
+						if (bldStr.Length != 0) bldStr.Append(encodingChars[REPETITION_SEPERATOR]);
 						bldStr.Append(contactRoleRepeatingItem.ToString(encodingChars));
 					}
 					segmentString.Append(bldStr);
@@ -124,9 +124,9 @@ namespace HL7.Segments
 					bldStr = new StringBuilder();
 					foreach (XPN_DataType contactNameRepeatingItem in contactName)
 					{
-						// Repetitions are joined with encodingChars[1], so the array must have at
+						// Repetitions are joined with encodingChars[REPETITION_SEPERATOR], so the array must have at
 						// least two entries.
-						if (bldStr.Length != 0) bldStr.Append(encodingChars[1]);
+						if (bldStr.Length != 0) bldStr.Append(encodingChars[REPETITION_SEPERATOR]);
 						bldStr.Append(contactNameRepeatingItem.ToString(encodingChars));
 					}
 					segmentString.Append(bldStr);
@@ -150,7 +150,7 @@ namespace HL7.Segments
 					bldStr = new StringBuilder();
 					foreach (XAD_DataType contactAddressRepeatingItem in contactAddress)
 					{
-						if (bldStr.Length != 0) bldStr.Append(encodingChars[1]);
+						if (bldStr.Length != 0) bldStr.Append(encodingChars[REPETITION_SEPERATOR]);
 						bldStr.Append(contactAddressRepeatingItem.ToString(encodingChars));
 					}
 					segmentString.Append(bldStr);
@@ -185,7 +185,7 @@ namespace HL7.Segments
 					bldStr = new StringBuilder();
 					foreach (XTN_DataType contactCommunicationInformationRepeatingItem in contactCommunicationInformation)
 					{
-						if (bldStr.Length != 0) bldStr.Append(encodingChars[1]);
+						if (bldStr.Length != 0) bldStr.Append(encodingChars[REPETITION_SEPERATOR]);
 						bldStr.Append(contactCommunicationInformationRepeatingItem.ToString(encodingChars));
 					}
 					segmentString.Append(bldStr);
@@ -222,7 +222,7 @@ namespace HL7.Segments
 					bldStr = new StringBuilder();
 					foreach (PLN_DataType contactIdentifiersRepeatingItem in contactIdentifiers)
 					{
-						if (bldStr.Length != 0) bldStr.Append(encodingChars[1]);
+						if (bldStr.Length != 0) bldStr.Append(encodingChars[REPETITION_SEPERATOR]);
 						bldStr.Append(contactIdentifiersRepeatingItem.ToString(encodingChars));
 					}
 					segmentString.Append(bldStr);

@@ -67,7 +67,7 @@ namespace HL7.Segments
 
     /// <summary>
     /// Uses the default '|' field separator and the encoding characters '^', '~', '\\' and '&amp;'.
-    /// encodingChars[1] is used as the repeat separator when writing.
+    /// encodingChars[REPETITION_SEPERATOR] is used as the repeat separator when writing.
     /// </summary>
     public DB1_Segment(String str)
     {
@@ -97,7 +97,7 @@ namespace HL7.Segments
           else if (i==1)
             disabledPersonCode=new CWE_DataType(fields[i], encodingChars, false);
           else if (i==2)
-            foreach (string rep in fields[i].Split(encodingChars[1])) tDisabledPersonIdentifier.Add(new CX_DataType(rep, encodingChars, false));
+            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) tDisabledPersonIdentifier.Add(new CX_DataType(rep, encodingChars, false));
           else if (i==3)
             disabilityIndicator=new ID_DataType(fields[i], encodingChars, false);
           else if (i==4)
@@ -159,7 +159,7 @@ namespace HL7.Segments
         foreach (CX_DataType item in disabledPersonIdentifier)
         {
           if (sb.Length!=0)
-            sb.Append(encodingChars[1]);
+            sb.Append(encodingChars[REPETITION_SEPERATOR]);
           sb.Append(item.ToString(encodingChars, false));
         }
         segStr.Append(sb);

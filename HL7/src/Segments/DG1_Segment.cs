@@ -284,7 +284,7 @@ namespace HL7.Segments
         public DG1_Segment(string str)
         {
             // The no-separator constructor uses the default delimiters: '|' between fields and, in
-            // order, '^', '~', '\\' and '&' as encoding characters. encodingChars[1] ('~') is the
+            // order, '^', '~', '\\' and '&' as encoding characters. encodingChars[REPETITION_SEPERATOR] ('~') is the
             // one SegmentToString uses to join repeats.
             this.SegmentParser(str, '|', new char[]{'^', '~', '\\', '&'});
         }
@@ -391,7 +391,7 @@ namespace HL7.Segments
                     {
                         // The field text is split on the repetition character and each repeat
                         // becomes one XCN item.
-                        foreach (string rep in tempMessage[i].Split(encodingChars[1]))
+                        foreach (string rep in tempMessage[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         {
                             tempDiagnosingClinician.Add(new XCN_DataType( rep, encodingChars, false));
                         }
@@ -652,7 +652,7 @@ namespace HL7.Segments
                     // The repetition separator goes only between items: the first item finds the
                     // builder empty and is written without a prefix. For example, two items A and
                     // B give "A~B" with the default characters.
-                    if (fieldValueStr.Length != 0 ) fieldValueStr.Append(encodingChars[1]);
+                    if (fieldValueStr.Length != 0 ) fieldValueStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     fieldValueStr.Append(item.ToString(encodingChars, false));
                 }            commonStr.Append(fieldValueStr);
                 fieldValueStr = new StringBuilder();

@@ -96,7 +96,7 @@ namespace HL7.Segments
                     else if (i == 1) this.remoteControlCommand = new CWE_DataType(f[i], encodingChars);
                     else if (i == 2) this.responseRequired = new ID_DataType(f[i], encodingChars);
                     else if (i == 3) this.requestedCompletionTime = f[i];
-                    else if (i == 4) foreach (string rep in f[i].Split(encodingChars[1])) _Parameters.Add(new TX_DataType(rep, encodingChars));
+                    else if (i == 4) foreach (string rep in f[i].Split(encodingChars[REPETITION_SEPERATOR])) _Parameters.Add(new TX_DataType(rep, encodingChars));
                 }
             }
 
@@ -179,9 +179,9 @@ namespace HL7.Segments
                 strBdr = new StringBuilder();
                 foreach (TX_DataType obj in parameters)
                 {
-                    // Repetitions are joined with encodingChars[1], the repetition character
+                    // Repetitions are joined with encodingChars[REPETITION_SEPERATOR], the repetition character
                     // (default '~'). The first value gets no leading character.
-                    if (strBdr.Length != 0) strBdr.Append(encodingChars[1]);
+                    if (strBdr.Length != 0) strBdr.Append(encodingChars[REPETITION_SEPERATOR]);
                     strBdr.Append(obj.ToString(encodingChars));
                 }
                 sgtStr.Append(strBdr);

@@ -84,7 +84,7 @@ namespace HL7.Segments
                             {
                                 // Each repetition, split on the repetition character, becomes
                                 // one list entry.
-                                foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                foreach (string rep in segarr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                                 {
                                     commandResponseParametersList.Add(new TX_DataType(rep, encodingChars, false));
                                 }
@@ -137,7 +137,7 @@ namespace HL7.Segments
                 {
                     if ((pending.Length != 0))
                     {
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     pending.Append(tempField.ToString(encodingChars, false));
                 }

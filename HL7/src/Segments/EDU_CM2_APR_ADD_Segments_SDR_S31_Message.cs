@@ -87,7 +87,7 @@ namespace HL7.Segments
 
         /// <summary>
         /// '|' is the field separator, and the defaults are '^' component, '~' repetition, '\\'
-        /// escape, '&amp;' subcomponent. The array order matters, because encodingChars[1] is used
+        /// escape, '&amp;' subcomponent. The array order matters, because encodingChars[REPETITION_SEPERATOR] is used
         /// as the repetition separator when writing.
         /// </summary>
         public EDU_Segment(string str)
@@ -130,7 +130,7 @@ namespace HL7.Segments
                 else if (i == 7)
                     schoolAddress = new XAD_DataType(arrstr[i], encodingChars, false);
                 else if (i == 8)
-                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                    foreach (string rep in arrstr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         majorFieldOfStudyList.Add(new CWE_DataType(rep, encodingChars, false));
             }
             // The array is always set, even when field 9 is absent. In that case it is empty
@@ -246,7 +246,7 @@ namespace HL7.Segments
                 pending.Append(fieldSeperator);
             }
 
-            // Repetitions are joined with encodingChars[1], the repetition character ('~' by
+            // Repetitions are joined with encodingChars[REPETITION_SEPERATOR], the repetition character ('~' by
             // default). A null array and an empty array produce the same output.
             if (majorFieldOfStudy != null && majorFieldOfStudy.Count() != 0)
             {
@@ -256,7 +256,7 @@ namespace HL7.Segments
                 foreach (var item in majorFieldOfStudy)
                 {
                     if (pending.Length != 0)
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     pending.Append(item.ToString(encodingChars, false));
                 }
 
@@ -340,7 +340,7 @@ namespace HL7.Segments
                 else if (i == 2)
                     descriptionOfTimePoint = new ST_DataType(arrstr[i], encodingChars, false);
                 else if (i == 3)
-                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                    foreach (string rep in arrstr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         eventsScheduledThisTimePointList.Add(new CWE_DataType(rep, encodingChars, false));
             }
             eventsScheduledThisTimePoint = eventsScheduledThisTimePointList.ToArray();
@@ -391,7 +391,7 @@ namespace HL7.Segments
                 pending.Append(fieldSeperator);
             }
 
-            // Repeats are separated by encodingChars[1].
+            // Repeats are separated by encodingChars[REPETITION_SEPERATOR].
             if (eventsScheduledThisTimePoint != null && eventsScheduledThisTimePoint.Count() != 0)
             {
                 pending.Append(fieldSeperator);
@@ -400,7 +400,7 @@ namespace HL7.Segments
                 foreach (var item in eventsScheduledThisTimePoint)
                 {
                     if (pending.Length != 0)
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     pending.Append(item.ToString(encodingChars, false));
                 }
 
@@ -492,18 +492,18 @@ namespace HL7.Segments
                 if (!(arrstr[i] != ""))
                     continue;
                 if (i == 0)
-                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                    foreach (string rep in arrstr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         timeSelectionCriteriaList.Add(new SCV_DataType(rep, encodingChars, false));
                 else if (i == 1)
-                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                    foreach (string rep in arrstr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         resourceSelectionCriteriaList.Add(new SCV_DataType(rep, encodingChars, false));
                 else if (i == 2)
-                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                    foreach (string rep in arrstr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         locationSelectionCriteriaList.Add(new SCV_DataType(rep, encodingChars, false));
                 else if (i == 3)
                     slotSpacingCriteria = new NM_DataType(arrstr[i], encodingChars, false);
                 else if (i == 4)
-                    foreach (string rep in arrstr[i].Split(encodingChars[1]))
+                    foreach (string rep in arrstr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         fillerOverrideCriteriaList.Add(new SCV_DataType(rep, encodingChars, false));
             }
             timeSelectionCriteria = timeSelectionCriteriaList.ToArray();
@@ -526,7 +526,7 @@ namespace HL7.Segments
                 foreach (var item in timeSelectionCriteria)
                 {
                     if (pending.Length != 0)
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     pending.Append(item.ToString(encodingChars, false));
                 }
 
@@ -544,7 +544,7 @@ namespace HL7.Segments
                 foreach (var item in resourceSelectionCriteria)
                 {
                     if (pending.Length != 0)
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     pending.Append(item.ToString(encodingChars, false));
                 }
 
@@ -564,7 +564,7 @@ namespace HL7.Segments
                 foreach (var item in locationSelectionCriteria)
                 {
                     if (pending.Length != 0)
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     pending.Append(item.ToString(encodingChars, false));
                 }
 
@@ -596,7 +596,7 @@ namespace HL7.Segments
                 foreach (var item in fillerOverrideCriteria)
                 {
                     if (pending.Length != 0)
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     pending.Append(item.ToString(encodingChars, false));
                 }
 

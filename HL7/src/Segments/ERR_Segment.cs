@@ -104,7 +104,7 @@ namespace HL7.Segments
         /// <summary>
         /// Uses the default separators: '|' between fields, and '^', '~', '\\', '&amp;' as the
         /// encoding characters in that order. SegmentToString relies on that order, because it uses
-        /// encodingChars[1] as the repetition separator.
+        /// encodingChars[REPETITION_SEPERATOR] as the repetition separator.
         /// </summary>
         public ERR_Segment(string str)
         {
@@ -152,7 +152,7 @@ namespace HL7.Segments
                         {
                             // The field text is split on the repetition character, and each
                             // repetition becomes one element of the list.
-                            foreach (string rep in segarr[i].Split(encodingChars[1]))
+                            foreach (string rep in segarr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             {
                                 errorLocationList.Add(new ERL_DataType(rep, encodingChars, false));
                             }
@@ -179,7 +179,7 @@ namespace HL7.Segments
                                     {
                                         if ((i == 5))
                                         {
-                                            foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                            foreach (string rep in segarr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                                             {
                                                 applicationErrorParameterList.Add(new ST_DataType(rep, encodingChars, false));
                                             }
@@ -200,7 +200,7 @@ namespace HL7.Segments
                                                 {
                                                     if ((i == 8))
                                                     {
-                                                        foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                                        foreach (string rep in segarr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                                                         {
                                                             informPersonIndicatorList.Add(new CWE_DataType(rep, encodingChars, false));
                                                         }
@@ -215,7 +215,7 @@ namespace HL7.Segments
                                                         {
                                                             if ((i == 10))
                                                             {
-                                                                foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                                                foreach (string rep in segarr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                                                                 {
                                                                     overrideReasonCodeList.Add(new CWE_DataType(rep, encodingChars, false));
                                                                 }
@@ -224,7 +224,7 @@ namespace HL7.Segments
                                                             {
                                                                 if ((i == 11))
                                                                 {
-                                                                    foreach (string rep in segarr[i].Split(encodingChars[1]))
+                                                                    foreach (string rep in segarr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                                                                     {
                                                                         helpDeskContactPointList.Add(new XTN_DataType(rep, encodingChars, false));
                                                                     }
@@ -288,7 +288,7 @@ namespace HL7.Segments
                     // "A~B".
                     if ((pending.Length != 0))
                     {
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     pending.Append(tempField.ToString(encodingChars, false));
                 }
@@ -351,7 +351,7 @@ namespace HL7.Segments
                 {
                     if ((pending.Length != 0))
                     {
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     pending.Append(tempField.ToString(encodingChars, false));
                 }
@@ -394,7 +394,7 @@ namespace HL7.Segments
                 {
                     if ((pending.Length != 0))
                     {
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     pending.Append(tempField.ToString(encodingChars, false));
                 }
@@ -426,7 +426,7 @@ namespace HL7.Segments
                 {
                     if ((pending.Length != 0))
                     {
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     pending.Append(tempField.ToString(encodingChars, false));
                 }
@@ -447,7 +447,7 @@ namespace HL7.Segments
                 {
                     if ((pending.Length != 0))
                     {
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     pending.Append(tempField.ToString(encodingChars, false));
                 }

@@ -95,7 +95,7 @@ namespace HL7.Segments
           else if (i==3)
             eventReasonCode=new CWE_DataType(fields[i], encodingChars, false);
           else if (i==4)
-            foreach (string rep in fields[i].Split(encodingChars[1])) tOperatorId.Add(new XCN_DataType(rep, encodingChars, false));
+            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) tOperatorId.Add(new XCN_DataType(rep, encodingChars, false));
           else if (i==5)
             eventOccurred=new DTM_DataType(fields[i], encodingChars, false);
           else if (i==6)
@@ -170,11 +170,11 @@ namespace HL7.Segments
         segStr.Append(sb);
         sb=new StringBuilder();
         // sb was just emptied, so its length shows whether a repeat has already been written.
-        // Repeats are joined with encodingChars[1], for example "a~b".
+        // Repeats are joined with encodingChars[REPETITION_SEPERATOR], for example "a~b".
         foreach (XCN_DataType item in operatorId)
         {
           if (sb.Length!=0)
-            sb.Append(encodingChars[1]);
+            sb.Append(encodingChars[REPETITION_SEPERATOR]);
           sb.Append(item.ToString(encodingChars, false));
         }
         segStr.Append(sb);

@@ -92,7 +92,7 @@ namespace HL7.Segments
         public FAC_Segment(string str)
         {
             // Default delimiters: '|' between fields. The encoding array is ordered as component,
-            // repetition, escape and subcomponent, so encodingChars[1] is '~'.
+            // repetition, escape and subcomponent, so encodingChars[REPETITION_SEPERATOR] is '~'.
             this.SegmentParser(str, '|', new char[4]{'^','~','\\','&'});
         }
         /// <param name="str">the string to be parsed</param>
@@ -140,15 +140,15 @@ namespace HL7.Segments
                         case 1: this.facilityType=new HL7.DataTypes.ID_DataType(fields[i],encodingChars, false); break;
                         // Repeating fields are split on the repetition character, one item per
                         // repetition.
-                        case 2: foreach(string rep in fields[i].Split(encodingChars[1])) _facilityAddress.Add(new HL7.DataTypes.XAD_DataType(rep,encodingChars, false)); break;
+                        case 2: foreach(string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) _facilityAddress.Add(new HL7.DataTypes.XAD_DataType(rep,encodingChars, false)); break;
                         case 3: this.facilityTelecommunication=new HL7.DataTypes.XTN_DataType(fields[i],encodingChars, false); break;
-                        case 4: foreach(string rep in fields[i].Split(encodingChars[1])) _contactPerson.Add(new HL7.DataTypes.XCN_DataType(rep,encodingChars, false)); break;
-                        case 5: foreach(string rep in fields[i].Split(encodingChars[1])) _contactTitle.Add(new HL7.DataTypes.ST_DataType(rep,encodingChars, false)); break;
-                        case 6: foreach(string rep in fields[i].Split(encodingChars[1])) _contactAddress.Add(new HL7.DataTypes.XAD_DataType(rep,encodingChars, false)); break;
-                        case 7: foreach(string rep in fields[i].Split(encodingChars[1])) _contactTelecommunication.Add(new HL7.DataTypes.XTN_DataType(rep,encodingChars, false)); break;
-                        case 8: foreach(string rep in fields[i].Split(encodingChars[1])) _signatureAuthority.Add(new HL7.DataTypes.XCN_DataType(rep,encodingChars, false)); break;
+                        case 4: foreach(string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) _contactPerson.Add(new HL7.DataTypes.XCN_DataType(rep,encodingChars, false)); break;
+                        case 5: foreach(string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) _contactTitle.Add(new HL7.DataTypes.ST_DataType(rep,encodingChars, false)); break;
+                        case 6: foreach(string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) _contactAddress.Add(new HL7.DataTypes.XAD_DataType(rep,encodingChars, false)); break;
+                        case 7: foreach(string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) _contactTelecommunication.Add(new HL7.DataTypes.XTN_DataType(rep,encodingChars, false)); break;
+                        case 8: foreach(string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) _signatureAuthority.Add(new HL7.DataTypes.XCN_DataType(rep,encodingChars, false)); break;
                         case 9: this.signatureAuthorityTitle=new HL7.DataTypes.ST_DataType(fields[i],encodingChars, false); break;
-                        case 10: foreach(string rep in fields[i].Split(encodingChars[1])) _signatureAuthorityAddress.Add(new HL7.DataTypes.XAD_DataType(rep,encodingChars, false)); break;
+                        case 10: foreach(string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) _signatureAuthorityAddress.Add(new HL7.DataTypes.XAD_DataType(rep,encodingChars, false)); break;
                         case 11: this.signatureAuthorityTelecommunication=new HL7.DataTypes.XTN_DataType(fields[i],encodingChars, false); break;
                     }
                 }
@@ -209,10 +209,10 @@ namespace HL7.Segments
                 helpStr = new System.Text.StringBuilder();
                 foreach(HL7.DataTypes.XAD_DataType myItem in facilityAddress)
                 {
-                    // Items are joined with the repetition character, encodingChars[1]. For
+                    // Items are joined with the repetition character, encodingChars[REPETITION_SEPERATOR]. For
                     // example, three items A, B and C give "A~B~C", with no leading or trailing
                     // '~'.
-                    if(helpStr.Length!=0) helpStr.Append(encodingChars[1]);
+                    if(helpStr.Length!=0) helpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     helpStr.Append(myItem.ToString(encodingChars, false));
                 }
                 segmentStr.Append(helpStr);
@@ -246,7 +246,7 @@ namespace HL7.Segments
                 helpStr = new System.Text.StringBuilder();
                 foreach(HL7.DataTypes.XCN_DataType myItem in contactPerson)
                 {
-                    if(helpStr.Length!=0) helpStr.Append(encodingChars[1]);
+                    if(helpStr.Length!=0) helpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     helpStr.Append(myItem.ToString(encodingChars, false));
                 }
                 segmentStr.Append(helpStr);
@@ -264,7 +264,7 @@ namespace HL7.Segments
                 helpStr = new System.Text.StringBuilder();
                 foreach(HL7.DataTypes.ST_DataType myItem in contactTitle)
                 {
-                    if(helpStr.Length!=0) helpStr.Append(encodingChars[1]);
+                    if(helpStr.Length!=0) helpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     helpStr.Append(myItem.ToString(encodingChars, false));
                 }
                 segmentStr.Append(helpStr);
@@ -281,7 +281,7 @@ namespace HL7.Segments
                 helpStr = new System.Text.StringBuilder();
                 foreach(HL7.DataTypes.XAD_DataType myItem in contactAddress)
                 {
-                    if(helpStr.Length!=0) helpStr.Append(encodingChars[1]);
+                    if(helpStr.Length!=0) helpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     helpStr.Append(myItem.ToString(encodingChars, false));
                 }
                 segmentStr.Append(helpStr);
@@ -298,7 +298,7 @@ namespace HL7.Segments
                 helpStr = new System.Text.StringBuilder();
                 foreach(HL7.DataTypes.XTN_DataType myItem in contactTelecommunication)
                 {
-                    if(helpStr.Length!=0) helpStr.Append(encodingChars[1]);
+                    if(helpStr.Length!=0) helpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     helpStr.Append(myItem.ToString(encodingChars, false));
                 }
                 segmentStr.Append(helpStr);
@@ -315,7 +315,7 @@ namespace HL7.Segments
                 helpStr = new System.Text.StringBuilder();
                 foreach(HL7.DataTypes.XCN_DataType myItem in signatureAuthority)
                 {
-                    if(helpStr.Length!=0) helpStr.Append(encodingChars[1]);
+                    if(helpStr.Length!=0) helpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     helpStr.Append(myItem.ToString(encodingChars, false));
                 }
                 segmentStr.Append(helpStr);
@@ -347,7 +347,7 @@ namespace HL7.Segments
                 helpStr = new System.Text.StringBuilder();
                 foreach(HL7.DataTypes.XAD_DataType myItem in signatureAuthorityAddress)
                 {
-                    if(helpStr.Length!=0) helpStr.Append(encodingChars[1]);
+                    if(helpStr.Length!=0) helpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     helpStr.Append(myItem.ToString(encodingChars, false));
                 }
                 segmentStr.Append(helpStr);

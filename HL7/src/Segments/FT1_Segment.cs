@@ -621,7 +621,7 @@ namespace HL7.Segments
 
         /// <summary>
         /// Uses '|' as the field separator. The encoding characters go in the order component,
-        /// repetition, escape, subcomponent, so encodingChars[1] is the repetition character '~'
+        /// repetition, escape, subcomponent, so encodingChars[REPETITION_SEPERATOR] is the repetition character '~'
         /// that SegmentToString places between repeats.
         /// </summary>
         public FT1_Segment(string str)
@@ -737,21 +737,21 @@ namespace HL7.Segments
                     else if (i == 18)
                     {
                         // Each repeat, separated by the repetition character, becomes one element.
-                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        foreach (string repeat in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         {
                             diagnosisCodes.Add(new CWE_DataType(repeat, encodingChars, false));
                         }
                     }
                     else if (i == 19)
                     {
-                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        foreach (string repeat in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         {
                             performedByCodes.Add(new XCN_DataType(repeat, encodingChars, false));
                         }
                     }
                     else if (i == 20)
                     {
-                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        foreach (string repeat in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         {
                             orderedByCodes.Add(new XCN_DataType(repeat, encodingChars, false));
                         }
@@ -766,7 +766,7 @@ namespace HL7.Segments
                     }
                     else if (i == 23)
                     {
-                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        foreach (string repeat in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         {
                             enteredByCodes.Add(new XCN_DataType(repeat, encodingChars, false));
                         }
@@ -777,7 +777,7 @@ namespace HL7.Segments
                     }
                     else if (i == 25)
                     {
-                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        foreach (string repeat in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         {
                             procedureCodeModifiers.Add(new CNE_DataType(repeat, encodingChars, false));
                         }
@@ -800,14 +800,14 @@ namespace HL7.Segments
                     }
                     else if (i == 30)
                     {
-                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        foreach (string repeat in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         {
                             transactionReferenceKeys.Add(new SI_DataType(repeat, encodingChars, false));
                         }
                     }
                     else if (i == 31)
                     {
-                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        foreach (string repeat in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         {
                             performingFacilities.Add(new XON_DataType(repeat, encodingChars, false));
                         }
@@ -826,7 +826,7 @@ namespace HL7.Segments
                     }
                     else if (i == 35)
                     {
-                        foreach (string repeat in fields[i].Split(encodingChars[1]))
+                        foreach (string repeat in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         {
                             specialProcessingCodes.Add(new CWE_DataType(repeat, encodingChars, false));
                         }
@@ -1121,7 +1121,7 @@ namespace HL7.Segments
                     // Three codes give "a~b~c".
                     if (fieldBuilder.Length != 0)
                     {
-                        fieldBuilder.Append(encodingChars[1]);
+                        fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     // A null element in the array would fail here. Parser never stores null
                     // elements.
@@ -1137,7 +1137,7 @@ namespace HL7.Segments
                 fieldBuilder.Append(separator);
             }
             // Same repeat pattern as the diagnosis codes: flush separators, then join the elements
-            // with encodingChars[1].
+            // with encodingChars[REPETITION_SEPERATOR].
             if (this.performedByCode != null && this.performedByCode.Count<XCN_DataType>() != 0)
             {
                 fieldBuilder.Append(separator);
@@ -1149,7 +1149,7 @@ namespace HL7.Segments
                     XCN_DataType performedBy = performedByCodes[i];
                     if (fieldBuilder.Length != 0)
                     {
-                        fieldBuilder.Append(encodingChars[1]);
+                        fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     fieldBuilder.Append(performedBy.ToString(encodingChars, false));
                 }
@@ -1172,7 +1172,7 @@ namespace HL7.Segments
                     XCN_DataType orderedBy = orderedByCodes[i];
                     if (fieldBuilder.Length != 0)
                     {
-                        fieldBuilder.Append(encodingChars[1]);
+                        fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     fieldBuilder.Append(orderedBy.ToString(encodingChars, false));
                 }
@@ -1217,7 +1217,7 @@ namespace HL7.Segments
                     XCN_DataType enteredBy = enteredByCodes[i];
                     if (fieldBuilder.Length != 0)
                     {
-                        fieldBuilder.Append(encodingChars[1]);
+                        fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     fieldBuilder.Append(enteredBy.ToString(encodingChars, false));
                 }
@@ -1251,7 +1251,7 @@ namespace HL7.Segments
                     CNE_DataType modifier = procedureCodeModifiers[i];
                     if (fieldBuilder.Length != 0)
                     {
-                        fieldBuilder.Append(encodingChars[1]);
+                        fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     fieldBuilder.Append(modifier.ToString(encodingChars, false));
                 }
@@ -1319,7 +1319,7 @@ namespace HL7.Segments
                     SI_DataType referenceKey = transactionReferenceKeys[i];
                     if (fieldBuilder.Length != 0)
                     {
-                        fieldBuilder.Append(encodingChars[1]);
+                        fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     fieldBuilder.Append(referenceKey.ToString(encodingChars, false));
                 }
@@ -1342,7 +1342,7 @@ namespace HL7.Segments
                     XON_DataType facility = performingFacilities[i];
                     if (fieldBuilder.Length != 0)
                     {
-                        fieldBuilder.Append(encodingChars[1]);
+                        fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     fieldBuilder.Append(facility.ToString(encodingChars, false));
                 }
@@ -1398,7 +1398,7 @@ namespace HL7.Segments
                     CWE_DataType processingCode = specialProcessingCodes[i];
                     if (fieldBuilder.Length != 0)
                     {
-                        fieldBuilder.Append(encodingChars[1]);
+                        fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
                     fieldBuilder.Append(processingCode.ToString(encodingChars, false));
                 }

@@ -409,7 +409,7 @@ namespace HL7.Segments
         public GOL_Segment(string str) : base()
         {
             // The default separators are '|' for fields, then '^', '~', '\' and '&' in that order.
-            // encodingChars[1] ('~') is what the writer puts between repeated values.
+            // encodingChars[REPETITION_SEPERATOR] ('~') is what the writer puts between repeated values.
             SegmentParser(str, '|', new char[] { '^', '~', '\\', '&' });
         }
 
@@ -449,7 +449,7 @@ namespace HL7.Segments
                 if (strArr[i] != "")
                 {
                     // Each field text is given to its type's constructor whole. For a repeating
-                    // field, the text is split at encodingChars[1] and each repetition becomes its
+                    // field, the text is split at encodingChars[REPETITION_SEPERATOR] and each repetition becomes its
                     // own list element.
                     if (i == 0)
                         actionCode = new ID_DataType(strArr[i], encodingChars);
@@ -484,17 +484,17 @@ namespace HL7.Segments
                     else if (i == 15)
                         goalEvaluation = new CWE_DataType(strArr[i], encodingChars);
                     else if (i == 16)
-                        foreach (string rep in strArr[i].Split(encodingChars[1]))
+                        foreach (string rep in strArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             goalEvaluationCommentList.Add(new ST_DataType(rep, encodingChars));
                     else if (i == 17)
                         goalLifeCycleStatus = new CWE_DataType(strArr[i], encodingChars);
                     else if (i == 18)
                         goalLifeCycleStatusDateTime = new DTM_DataType(strArr[i], encodingChars);
                     else if (i == 19)
-                        foreach (string rep in strArr[i].Split(encodingChars[1]))
+                        foreach (string rep in strArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             goalTargetTypeList.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 20)
-                        foreach (string rep in strArr[i].Split(encodingChars[1]))
+                        foreach (string rep in strArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             goalTargetNameList.Add(new XPN_DataType(rep, encodingChars));
                     else if (i == 21)
                         moodCode = new CNE_DataType(strArr[i], encodingChars);
@@ -725,7 +725,7 @@ namespace HL7.Segments
                     // item whose text is empty adds no separator, so the next item joins it
                     // without a '~'.
                     if (pending.Length != 0)
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     pending.Append(item.ToString(encodingChars));
                 }
                 strRtn.Append(pending);
@@ -759,7 +759,7 @@ namespace HL7.Segments
             {
                 pending.Append(fieldSeperator);
             }
-            // Same scheme as GOL-17. Items are joined with encodingChars[1].
+            // Same scheme as GOL-17. Items are joined with encodingChars[REPETITION_SEPERATOR].
             if (goalTargetType != null && goalTargetType.Count() > 0)
             {
                 pending.Append(fieldSeperator);
@@ -768,7 +768,7 @@ namespace HL7.Segments
                 foreach (var item in this.goalTargetType)
                 {
                     if (pending.Length != 0)
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     pending.Append(item.ToString(encodingChars));
                 }
                 strRtn.Append(pending);
@@ -788,7 +788,7 @@ namespace HL7.Segments
                 foreach (var item in this.goalTargetName)
                 {
                     if (pending.Length != 0)
-                        pending.Append(encodingChars[1]);
+                        pending.Append(encodingChars[REPETITION_SEPERATOR]);
                     pending.Append(item.ToString(encodingChars));
                 }
                 strRtn.Append(pending);

@@ -84,12 +84,12 @@ namespace HL7.Segments
 					if( i == 0 )
 						this.typeOfBillCode = new CWE_DataType( firstParse[i], encodingChars, false );
 					else if( i == 1 )
-						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+						foreach (string rep in firstParse[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							revenueCode_lst0.Add( new CWE_DataType( rep, encodingChars, false ) );
 					else if( i == 2 )
 						this.overallClaimDispositionCode = new CWE_DataType( firstParse[i], encodingChars, false );
 					else if( i == 3 )
-						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+						foreach (string rep in firstParse[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							oceEditsPerVisitCode_lst0.Add( new CWE_DataType( rep, encodingChars, false ) );
 					else if( i == 4 )
 						this.outlierCost = new CP_DataType( firstParse[i], encodingChars, false );
@@ -132,11 +132,11 @@ namespace HL7.Segments
 				fieldBuilder = new StringBuilder();
 				foreach(CWE_DataType item in this.revenueCode)
 				{
-					// encodingChars[1] separates repetitions. It goes only between items, never
+					// encodingChars[REPETITION_SEPERATOR] separates repetitions. It goes only between items, never
 					// before the first one, because fieldBuilder is empty at the start of the
 					// loop.
 					if( fieldBuilder.Length != 0 )
-						fieldBuilder.Append( encodingChars[1] );
+						fieldBuilder.Append( encodingChars[REPETITION_SEPERATOR] );
 					fieldBuilder.Append( item.ToString(encodingChars, false) );
 				}
 				builder.Append( fieldBuilder );
@@ -165,7 +165,7 @@ namespace HL7.Segments
 				foreach(CWE_DataType item in this.oceEditsPerVisitCode)
 				{
 					if( fieldBuilder.Length != 0 )
-						fieldBuilder.Append( encodingChars[1] );
+						fieldBuilder.Append( encodingChars[REPETITION_SEPERATOR] );
 					fieldBuilder.Append( item.ToString(encodingChars, false) );
 				}
 				builder.Append( fieldBuilder );

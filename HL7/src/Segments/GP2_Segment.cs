@@ -155,19 +155,19 @@ namespace HL7.Segments
 					else if (i==1)
 						numberOfServiceUnits = new HL7.DataTypes.NM_DataType(s[i], encodingChars);
 					else if (i==2)
-						foreach (string rep in s[i].Split(encodingChars[1]))
+						foreach (string rep in s[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							tempchargeList.Add(new HL7.DataTypes.CP_DataType(rep, encodingChars));
 					else if (i==3)
 						reimbursementActionCode = new HL7.DataTypes.CWE_DataType(s[i], encodingChars);
 					else if (i==4)
 						denialOrRejectionCode = new HL7.DataTypes.CWE_DataType(s[i], encodingChars);
 					else if (i==5)
-						foreach (string rep in s[i].Split(encodingChars[1]))
+						foreach (string rep in s[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							tempoceEditCodeList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars));
 					else if (i==6)
 						ambulatoryPaymentClassificationCode = new HL7.DataTypes.CWE_DataType(s[i], encodingChars);
 					else if (i==7)
-						foreach (string rep in s[i].Split(encodingChars[1]))
+						foreach (string rep in s[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							tempmodifierEditCodeList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars));
 					else if (i==8)
 						paymentAdjustmentCode = new HL7.DataTypes.CWE_DataType(s[i], encodingChars);
@@ -234,7 +234,7 @@ namespace HL7.Segments
 				{
 					// The repetition separator, '~' by default, goes only between entries. For
 					// example, two charges "10.00" and "5.00" give "10.00~5.00".
-					if (sb.Length != 0) sb.Append(encodingChars[1]);
+					if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
 					sb.Append(rep.ToString(encodingChars));
 				}
 				result.Append(sb);
@@ -269,7 +269,7 @@ namespace HL7.Segments
 				sb.Append(fS);
 			}
 			// This works the same way as charge: null or zero entries give an empty field, and
-			// entries are joined with encodingChars[1].
+			// entries are joined with encodingChars[REPETITION_SEPERATOR].
 			if (oceEditCode != null && oceEditCode.Count() != 0)
 			{
 				sb.Append(fS);
@@ -277,7 +277,7 @@ namespace HL7.Segments
 				sb = new StringBuilder();
 				foreach (CWE_DataType rep in oceEditCode)
 				{
-					if (sb.Length != 0) sb.Append(encodingChars[1]);
+					if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
 					sb.Append(rep.ToString(encodingChars));
 				}
 				result.Append(sb);
@@ -307,7 +307,7 @@ namespace HL7.Segments
 				sb = new StringBuilder();
 				foreach (CWE_DataType rep in modifierEditCode)
 				{
-					if (sb.Length != 0) sb.Append(encodingChars[1]);
+					if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
 					sb.Append(rep.ToString(encodingChars));
 				}
 				result.Append(sb);

@@ -706,7 +706,7 @@ namespace HL7.Segments
         /// <summary>
         /// Uses '|' as the field separator and the default encoding characters in this order:
         /// component '^', repetition '~', escape '\\', subcomponent '&amp;'. The index positions
-        /// used elsewhere depend on this order, since the writer reads encodingChars[1] as the
+        /// used elsewhere depend on this order, since the writer reads encodingChars[REPETITION_SEPERATOR] as the
         /// repetition delimiter.
         /// </summary>
         public GT1_Segment(string str)
@@ -732,7 +732,7 @@ namespace HL7.Segments
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars)
         {
             // There is one list per repeatable property. Each gets one element per repetition,
-            // because a repeatable field's text is split on encodingChars[1] and each repetition
+            // because a repeatable field's text is split on encodingChars[REPETITION_SEPERATOR] and each repetition
             // goes to its own data-type constructor.
             List<HL7.DataTypes.CX_DataType> numberList = new List<HL7.DataTypes.CX_DataType>();
             List<HL7.DataTypes.XPN_DataType> nameList = new List<HL7.DataTypes.XPN_DataType>();
@@ -772,22 +772,22 @@ namespace HL7.Segments
                         this.setIdGt1 = new HL7.DataTypes.SI_DataType(fields[i], encodingChars, false);
                     else
                         if (i == 1)
-                            foreach (string rep in fields[i].Split(encodingChars[1])) numberList.Add(new HL7.DataTypes.CX_DataType(rep, encodingChars, false));
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) numberList.Add(new HL7.DataTypes.CX_DataType(rep, encodingChars, false));
                         else
                             if (i == 2)
-                                foreach (string rep in fields[i].Split(encodingChars[1])) nameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
+                                foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) nameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
                             else
                                 if (i == 3)
-                                    foreach (string rep in fields[i].Split(encodingChars[1])) spouseNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
+                                    foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) spouseNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
                                 else
                                     if (i == 4)
-                                        foreach (string rep in fields[i].Split(encodingChars[1])) addressList.Add(new HL7.DataTypes.XAD_DataType(rep, encodingChars, false));
+                                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) addressList.Add(new HL7.DataTypes.XAD_DataType(rep, encodingChars, false));
                                     else
                                         if (i == 5)
-                                            foreach (string rep in fields[i].Split(encodingChars[1])) phoneHomeList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
+                                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) phoneHomeList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
                                         else
                                             if (i == 6)
-                                                foreach (string rep in fields[i].Split(encodingChars[1])) phoneBusinessList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
+                                                foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) phoneBusinessList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
                                             else
                                                 if (i == 7)
                                                     this.guarantorDateTimeOfBirth = new HL7.DataTypes.DTM_DataType(fields[i], encodingChars, false);
@@ -814,22 +814,22 @@ namespace HL7.Segments
                                                                                 this.guarantorPriority = new HL7.DataTypes.NM_DataType(fields[i], encodingChars, false);
                                                                             else
                                                                                 if (i == 15)
-                                                                                    foreach (string rep in fields[i].Split(encodingChars[1])) employerNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
+                                                                                    foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) employerNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
                                                                                 else
                                                                                     if (i == 16)
-                                                                                        foreach (string rep in fields[i].Split(encodingChars[1])) employerAddressList.Add(new HL7.DataTypes.XAD_DataType(rep, encodingChars, false));
+                                                                                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) employerAddressList.Add(new HL7.DataTypes.XAD_DataType(rep, encodingChars, false));
                                                                                     else
                                                                                         if (i == 17)
-                                                                                            foreach (string rep in fields[i].Split(encodingChars[1])) employerPhoneList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
+                                                                                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) employerPhoneList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
                                                                                         else
                                                                                             if (i == 18)
-                                                                                                foreach (string rep in fields[i].Split(encodingChars[1])) employeeIdList.Add(new HL7.DataTypes.CX_DataType(rep, encodingChars, false));
+                                                                                                foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) employeeIdList.Add(new HL7.DataTypes.CX_DataType(rep, encodingChars, false));
                                                                                             else
                                                                                                 if (i == 19)
                                                                                                     this.guarantorEmploymentStatus = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                                                                                                 else
                                                                                                     if (i == 20)
-                                                                                                        foreach (string rep in fields[i].Split(encodingChars[1])) organizationNameList.Add(new HL7.DataTypes.XON_DataType(rep, encodingChars, false));
+                                                                                                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) organizationNameList.Add(new HL7.DataTypes.XON_DataType(rep, encodingChars, false));
                                                                                                     else
                                                                                                         if (i == 21)
                                                                                                             this.guarantorBillingHoldFlag = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
@@ -853,7 +853,7 @@ namespace HL7.Segments
                                                                                                                                     this.guarantorHouseholdSize = new HL7.DataTypes.NM_DataType(fields[i], encodingChars, false);
                                                                                                                                 else
                                                                                                                                     if (i == 28)
-                                                                                                                                        foreach (string rep in fields[i].Split(encodingChars[1])) employerIdList.Add(new HL7.DataTypes.CX_DataType(rep, encodingChars, false));
+                                                                                                                                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) employerIdList.Add(new HL7.DataTypes.CX_DataType(rep, encodingChars, false));
                                                                                                                                     else
                                                                                                                                         if (i == 29)
                                                                                                                                             this.guarantorMaritalStatusCode = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
@@ -868,10 +868,10 @@ namespace HL7.Segments
                                                                                                                                                         this.livingDependency = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                                                                                                                                                     else
                                                                                                                                                         if (i == 33)
-                                                                                                                                                            foreach (string rep in fields[i].Split(encodingChars[1])) ambulatoryStatusList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
+                                                                                                                                                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) ambulatoryStatusList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                                                                                                                                                         else
                                                                                                                                                             if (i == 34)
-                                                                                                                                                                foreach (string rep in fields[i].Split(encodingChars[1])) citizenshipList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
+                                                                                                                                                                foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) citizenshipList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                                                                                                                                                             else
                                                                                                                                                                 if (i == 35)
                                                                                                                                                                     this.primaryLanguage = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
@@ -892,19 +892,19 @@ namespace HL7.Segments
                                                                                                                                                                                         this.religion = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                                                                                                                                                                                     else
                                                                                                                                                                                         if (i == 41)
-                                                                                                                                                                                            foreach (string rep in fields[i].Split(encodingChars[1])) maidenNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
+                                                                                                                                                                                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) maidenNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
                                                                                                                                                                                         else
                                                                                                                                                                                             if (i == 42)
                                                                                                                                                                                                 this.nationality = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                                                                                                                                                                                             else
                                                                                                                                                                                                 if (i == 43)
-                                                                                                                                                                                                    foreach (string rep in fields[i].Split(encodingChars[1])) ethnicGroupList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
+                                                                                                                                                                                                    foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) ethnicGroupList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                                                                                                                                                                                                 else
                                                                                                                                                                                                     if (i == 44)
-                                                                                                                                                                                                        foreach (string rep in fields[i].Split(encodingChars[1])) contactNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
+                                                                                                                                                                                                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) contactNameList.Add(new HL7.DataTypes.XPN_DataType(rep, encodingChars, false));
                                                                                                                                                                                                     else
                                                                                                                                                                                                         if (i == 45)
-                                                                                                                                                                                                            foreach (string rep in fields[i].Split(encodingChars[1])) contactPhoneList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
+                                                                                                                                                                                                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) contactPhoneList.Add(new HL7.DataTypes.XTN_DataType(rep, encodingChars, false));
                                                                                                                                                                                                         else
                                                                                                                                                                                                             if (i == 46)
                                                                                                                                                                                                                 this.contactReason = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
@@ -919,7 +919,7 @@ namespace HL7.Segments
                                                                                                                                                                                                                             this.jobCodeClass = new HL7.DataTypes.JCC_DataType(fields[i], encodingChars, false);
                                                                                                                                                                                                                         else
                                                                                                                                                                                                                             if (i == 50)
-                                                                                                                                                                                                                                foreach (string rep in fields[i].Split(encodingChars[1])) employerOrganizationNameList.Add(new HL7.DataTypes.XON_DataType(rep, encodingChars, false));
+                                                                                                                                                                                                                                foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) employerOrganizationNameList.Add(new HL7.DataTypes.XON_DataType(rep, encodingChars, false));
                                                                                                                                                                                                                             else
                                                                                                                                                                                                                                 if (i == 51)
                                                                                                                                                                                                                                     this.handicap = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
@@ -931,7 +931,7 @@ namespace HL7.Segments
                                                                                                                                                                                                                                             this.guarantorFinancialClass = new HL7.DataTypes.FC_DataType(fields[i], encodingChars, false);
                                                                                                                                                                                                                                         else
                                                                                                                                                                                                                                             if (i == 54)
-                                                                                                                                                                                                                                                foreach (string rep in fields[i].Split(encodingChars[1])) raceList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
+                                                                                                                                                                                                                                                foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) raceList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                                                                                                                                                                                                                                             else
                                                                                                                                                                                                                                                 if (i == 55)
                                                                                                                                                                                                                                                     this.guarantorBirthPlace = new HL7.DataTypes.ST_DataType(fields[i], encodingChars, false);
@@ -1007,12 +1007,12 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (DataTypes.CX_DataType item in this.guarantorNumber)
                 {
-                    // Repetitions are joined with encodingChars[1], which is '~' for the default
+                    // Repetitions are joined with encodingChars[REPETITION_SEPERATOR], which is '~' for the default
                     // characters passed by the one-argument constructor. No delimiter comes before
                     // the first item. This is why encodingChars must have at least two elements
                     // whenever an array field has items.
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     // Each repetition is written with the same flag the parser used. Any component
                     // or escape handling is left to the data type.
                     field.Append(item.ToString(encodingChars, false));
@@ -1034,7 +1034,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XPN_DataType item in this.guarantorName)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1054,7 +1054,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XPN_DataType item in this.guarantorSpouseName)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1072,7 +1072,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XAD_DataType item in this.guarantorAddress)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1090,7 +1090,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XTN_DataType item in this.guarantorPhNumHome)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1108,7 +1108,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XTN_DataType item in this.guarantorPhNumBusiness)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1217,7 +1217,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XPN_DataType item in this.guarantorEmployerName)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1235,7 +1235,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XAD_DataType item in this.guarantorEmployerAddress)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1253,7 +1253,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XTN_DataType item in this.guarantorEmployerPhoneNumber)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1271,7 +1271,7 @@ namespace HL7.Segments
                 foreach (DataTypes.CX_DataType item in this.guarantorEmployeeIdNumber)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1300,7 +1300,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XON_DataType item in this.guarantorOrganizationName)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1395,7 +1395,7 @@ namespace HL7.Segments
                 foreach (DataTypes.CX_DataType item in this.guarantorEmployerIdNumber)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1457,7 +1457,7 @@ namespace HL7.Segments
                 foreach (DataTypes.CWE_DataType item in this.ambulatoryStatus)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1475,7 +1475,7 @@ namespace HL7.Segments
                 foreach (DataTypes.CWE_DataType item in this.citizenship)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1559,7 +1559,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XPN_DataType item in this.motherSMaidenName)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1588,7 +1588,7 @@ namespace HL7.Segments
                 foreach (DataTypes.CWE_DataType item in this.ethnicGroup)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1606,7 +1606,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XPN_DataType item in this.contactPersonSName)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1624,7 +1624,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XTN_DataType item in this.contactPersonSTelephoneNumber)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1686,7 +1686,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XON_DataType item in this.guarantorEmployerSOrganizationName)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1737,7 +1737,7 @@ namespace HL7.Segments
                 foreach (DataTypes.CWE_DataType item in this.guarantorRace)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(item.ToString(encodingChars, false));
                 }
                 segment.Append(field);

@@ -518,7 +518,7 @@ namespace HL7.Segments
         {
             // Uses the standard default delimiters: '|' between fields, then component '^',
             // repetition '~', escape '\\' and subcomponent '&'. SegmentToString relies on this
-            // order, since it takes encodingChars[1] as the repetition separator.
+            // order, since it takes encodingChars[REPETITION_SEPERATOR] as the repetition separator.
             SegmentParser(str, '|', new char[] { '^', '~', '\\', '&' });
         }
 
@@ -586,8 +586,8 @@ namespace HL7.Segments
 					}
 					else if(index == 4)
 					{
-						// Each repetition, separated by encodingChars[1], becomes its own ST value.
-						foreach(string allergyReactionCode_rep in field[index].Split(encodingChars[1]))
+						// Each repetition, separated by encodingChars[REPETITION_SEPERATOR], becomes its own ST value.
+						foreach(string allergyReactionCode_rep in field[index].Split(encodingChars[REPETITION_SEPERATOR]))
 							allergyReactionCode_collection.Add(new ST_DataType(allergyReactionCode_rep, encodingChars, false));
 						continue;
 					}
@@ -812,9 +812,9 @@ namespace HL7.Segments
 					// and "B" give "A~B" with the default delimiters.
 					if(buf.Length != 0)
 					{
-						// encodingChars[1] is the repetition character under the component,
+						// encodingChars[REPETITION_SEPERATOR] is the repetition character under the component,
 						// repetition, escape, subcomponent order.
-						buf.Append(encodingChars[1]);
+						buf.Append(encodingChars[REPETITION_SEPERATOR]);
 					}
 					buf.Append(allergyReactionCode_index.ToString(encodingChars, false));
 				}

@@ -222,7 +222,7 @@ namespace HL7.Segments
                         case 14:
                             // The field text is split on the repetition character, so each
                             // repetition becomes one entry.
-                            foreach (string rep in segMembers[i].Split(encodingChars[1]))
+                            foreach (string rep in segMembers[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             {
                                 procCodeModifierList.Add(new CNE_DataType(rep, encodingChars, false));
                             }
@@ -459,7 +459,7 @@ namespace HL7.Segments
                 {
                     // The repetition character goes between entries only. Example: modifiers A and
                     // B give "A~B" with the default delimiters.
-                    if (dtMembers.Length != 0) { dtMembers.Append(encodingChars[1]); }
+                    if (dtMembers.Length != 0) { dtMembers.Append(encodingChars[REPETITION_SEPERATOR]); }
                     dtMembers.Append(dt.ToString(encodingChars, false));
                 }
                 encodedSegMemberString.Append(dtMembers);

@@ -738,23 +738,23 @@ namespace HL7.Segments
                     else if (1 == i)
                         healthPlanId = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (2 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuranceCompanyId.Add( new CX_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lInsuranceCompanyId.Add( new CX_DataType(rep, encodingChars, false));
                     else if (3 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuranceCompanyName.Add( new XON_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lInsuranceCompanyName.Add( new XON_DataType(rep, encodingChars, false));
                     else if (4 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuranceCompanyAddress.Add( new XAD_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lInsuranceCompanyAddress.Add( new XAD_DataType(rep, encodingChars, false));
                     else if (5 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuranceCoContactPerson.Add( new XPN_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lInsuranceCoContactPerson.Add( new XPN_DataType(rep, encodingChars, false));
                     else if (6 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuranceCoPhoneNumber.Add( new XTN_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lInsuranceCoPhoneNumber.Add( new XTN_DataType(rep, encodingChars, false));
                     else if (7 == i)
                         groupNumber = new ST_DataType(strFields[i], encodingChars, false);
                     else if (8 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lGroupName.Add( new XON_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lGroupName.Add( new XON_DataType(rep, encodingChars, false));
                     else if (9 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuredSGroupEmpId.Add( new CX_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lInsuredSGroupEmpId.Add( new CX_DataType(rep, encodingChars, false));
                     else if (10 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuredSGroupEmpName.Add( new XON_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lInsuredSGroupEmpName.Add( new XON_DataType(rep, encodingChars, false));
                     else if (11 == i)
                         planEffectiveDate = new DT_DataType(strFields[i], encodingChars, false);
                     else if (12 == i)
@@ -764,13 +764,13 @@ namespace HL7.Segments
                     else if (14 == i)
                         planType = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (15 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lNameOfInsured.Add( new XPN_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lNameOfInsured.Add( new XPN_DataType(rep, encodingChars, false));
                     else if (16 == i)
                         insuredSRelationshipToPatient = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (17 == i)
                         insuredSDateOfBirth = new DTM_DataType(strFields[i], encodingChars, false);
                     else if (18 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuredSAddress.Add( new XAD_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lInsuredSAddress.Add( new XAD_DataType(rep, encodingChars, false));
                     else if (19 == i)
                         assignmentOfBenefits = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (20 == i)
@@ -792,7 +792,7 @@ namespace HL7.Segments
                     else if (28 == i)
                         verificationDateTime = new DTM_DataType(strFields[i], encodingChars, false);
                     else if (29 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lVerificationBy.Add( new XCN_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lVerificationBy.Add( new XCN_DataType(rep, encodingChars, false));
                     else if (30 == i)
                         typeOfAgreementCode = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (31 == i)
@@ -820,7 +820,7 @@ namespace HL7.Segments
                     else if (42 == i)
                         insuredSAdministrativeSex = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (43 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuredSEmployerSAddress.Add( new XAD_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lInsuredSEmployerSAddress.Add( new XAD_DataType(rep, encodingChars, false));
                     else if (44 == i)
                         verificationStatus = new ST_DataType(strFields[i], encodingChars, false);
                     else if (45 == i)
@@ -830,7 +830,7 @@ namespace HL7.Segments
                     else if (47 == i)
                         handicap = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (48 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lInsuredSIdNumber.Add( new CX_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lInsuredSIdNumber.Add( new CX_DataType(rep, encodingChars, false));
                     else if (49 == i)
                         signatureCode = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (50 == i)
@@ -840,7 +840,7 @@ namespace HL7.Segments
                     else if (52 == i)
                         vipIndicator = new CWE_DataType(strFields[i], encodingChars, false);
                     else if (53 == i)
-                        foreach (string rep in strFields[i].Split(encodingChars[1])) lExternalHealthPlanIdentifiers.Add( new CX_DataType(rep, encodingChars, false));
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR])) lExternalHealthPlanIdentifiers.Add( new CX_DataType(rep, encodingChars, false));
                 }
             }
 
@@ -919,10 +919,10 @@ namespace HL7.Segments
                 foreach (CX_DataType field in insuranceCompanyId)
                 {
                     // The first element gets no prefix. Each later element is preceded by
-                    // encodingChars[1], the repetition separator, which is '~' by default. For
+                    // encodingChars[REPETITION_SEPERATOR], the repetition separator, which is '~' by default. For
                     // example, two IDs "A" and "B" give "A~B".
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -945,7 +945,7 @@ namespace HL7.Segments
                 foreach (XON_DataType field in insuranceCompanyName)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -970,7 +970,7 @@ namespace HL7.Segments
                 foreach (XAD_DataType field in insuranceCompanyAddress)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -989,7 +989,7 @@ namespace HL7.Segments
                 foreach (XPN_DataType field in insuranceCoContactPerson)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -1008,7 +1008,7 @@ namespace HL7.Segments
                 foreach (XTN_DataType field in insuranceCoPhoneNumber)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -1042,7 +1042,7 @@ namespace HL7.Segments
                 foreach (XON_DataType field in groupName)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -1061,7 +1061,7 @@ namespace HL7.Segments
                 foreach (CX_DataType field in insuredSGroupEmpId)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -1080,7 +1080,7 @@ namespace HL7.Segments
                 foreach (XON_DataType field in insuredSGroupEmpName)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -1147,7 +1147,7 @@ namespace HL7.Segments
                 foreach (XPN_DataType field in nameOfInsured)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -1190,7 +1190,7 @@ namespace HL7.Segments
                 foreach (XAD_DataType field in insuredSAddress)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -1329,7 +1329,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType field in verificationBy)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -1506,7 +1506,7 @@ namespace HL7.Segments
                 foreach (XAD_DataType field in insuredSEmployerSAddress)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -1573,7 +1573,7 @@ namespace HL7.Segments
                 foreach (CX_DataType field in insuredSIdNumber)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);
@@ -1640,7 +1640,7 @@ namespace HL7.Segments
                 foreach (CX_DataType field in externalHealthPlanIdentifiers)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(field.ToString(encodingChars, false));
                 }
                 builder.Append(sb);

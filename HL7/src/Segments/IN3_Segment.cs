@@ -164,7 +164,7 @@ namespace HL7.Segments
       
         /// <summary>
         /// Use this overload when the message declares its own delimiters. The encodingChars array
-        /// must have at least two entries, because SegmentToString reads encodingChars[1].
+        /// must have at least two entries, because SegmentToString reads encodingChars[REPETITION_SEPERATOR].
         /// </summary>
         public IN3_Segment(string str, char fieldSeperator, char[] encodingChars)
 		{
@@ -193,7 +193,7 @@ namespace HL7.Segments
 
 			// The split is on the field separator only. Each entry is one whole field, and it goes
 			// to the data type constructor with the encoding characters still in it. A repeating
-			// field is first split on encodingChars[1], one constructor call per repetition.
+			// field is first split on encodingChars[REPETITION_SEPERATOR], one constructor call per repetition.
 			string[] firstParse = this.RemoveSegHeadAndSplit(str,fieldSeperator);
 
 			for (int i = 0; i < firstParse.Length; i++)
@@ -210,7 +210,7 @@ namespace HL7.Segments
 					else if( i == 1 )
 						this.certificationNumber = new CX_DataType( firstParse[i], encodingChars, false );
 					else if( i == 2 )
-						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+						foreach (string rep in firstParse[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							certifiedBy_lst0.Add( new XCN_DataType( rep, encodingChars, false ) );
 					else if( i == 3 )
 						this.certificationRequired = new ID_DataType( firstParse[i], encodingChars, false );
@@ -221,7 +221,7 @@ namespace HL7.Segments
 					else if( i == 6 )
 						this.certificationModifyDateTime = new DTM_DataType( firstParse[i], encodingChars, false );
 					else if( i == 7 )
-						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+						foreach (string rep in firstParse[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							operator__lst0.Add( new XCN_DataType( rep, encodingChars, false ) );
 					else if( i == 8 )
 						this.certificationBeginDate = new DT_DataType( firstParse[i], encodingChars, false );
@@ -234,22 +234,22 @@ namespace HL7.Segments
 					else if( i == 12 )
 						this.nonConcurEffectiveDateTime = new DTM_DataType( firstParse[i], encodingChars, false );
 					else if( i == 13 )
-						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+						foreach (string rep in firstParse[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							physicianReviewer_lst0.Add( new XCN_DataType( rep, encodingChars, false ) );
 					else if( i == 14 )
 						this.certificationContact = new ST_DataType( firstParse[i], encodingChars, false );
 					else if( i == 15 )
-						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+						foreach (string rep in firstParse[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							certificationContactPhoneNumber_lst0.Add( new XTN_DataType( rep, encodingChars, false ) );
 					else if( i == 16 )
 						this.appealReason = new CWE_DataType( firstParse[i], encodingChars, false );
 					else if( i == 17 )
 						this.certificationAgency = new CWE_DataType( firstParse[i], encodingChars, false );
 					else if( i == 18 )
-						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+						foreach (string rep in firstParse[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							certificationAgencyPhoneNumber_lst0.Add( new XTN_DataType( rep, encodingChars, false ) );
 					else if( i == 19 )
-						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+						foreach (string rep in firstParse[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							preCertificationRequirement_lst0.Add( new ICD_DataType( rep, encodingChars, false ) );
 					else if( i == 20 )
 						this.caseManager = new ST_DataType( firstParse[i], encodingChars, false );
@@ -258,10 +258,10 @@ namespace HL7.Segments
 					else if( i == 22 )
 						this.secondOpinionStatus = new CWE_DataType( firstParse[i], encodingChars, false );
 					else if( i == 23 )
-						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+						foreach (string rep in firstParse[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							secondOpinionDocumentationReceived_lst0.Add( new CWE_DataType( rep, encodingChars, false ) );
 					else if( i == 24 )
-						foreach (string rep in firstParse[i].Split(encodingChars[1]))
+						foreach (string rep in firstParse[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							secondOpinionPhysician_lst0.Add( new XCN_DataType( rep, encodingChars, false ) );
 				}
 			}
@@ -335,7 +335,7 @@ namespace HL7.Segments
 					// The repetition separator goes only between items. Two items therefore give
 					// "a~b" with the default delimiters.
 					if( fieldBuilder.Length != 0 )
-						fieldBuilder.Append( encodingChars[1] );
+						fieldBuilder.Append( encodingChars[REPETITION_SEPERATOR] );
 					// Each item is serialized with the same encoding characters, so the components
 					// inside it use the same delimiters as the rest of the segment.
 					fieldBuilder.Append( item.ToString(encodingChars, false) );
@@ -399,7 +399,7 @@ namespace HL7.Segments
 				foreach(XCN_DataType item in this.operator_)
 				{
 					if( fieldBuilder.Length != 0 )
-						fieldBuilder.Append( encodingChars[1] );
+						fieldBuilder.Append( encodingChars[REPETITION_SEPERATOR] );
 					fieldBuilder.Append( item.ToString(encodingChars, false) );
 				}
 				builder.Append( fieldBuilder );
@@ -472,7 +472,7 @@ namespace HL7.Segments
 				foreach(XCN_DataType item in this.physicianReviewer)
 				{
 					if( fieldBuilder.Length != 0 )
-						fieldBuilder.Append( encodingChars[1] );
+						fieldBuilder.Append( encodingChars[REPETITION_SEPERATOR] );
 					fieldBuilder.Append( item.ToString(encodingChars, false) );
 				}
 				builder.Append( fieldBuilder );
@@ -501,7 +501,7 @@ namespace HL7.Segments
 				foreach(XTN_DataType item in this.certificationContactPhoneNumber)
 				{
 					if( fieldBuilder.Length != 0 )
-						fieldBuilder.Append( encodingChars[1] );
+						fieldBuilder.Append( encodingChars[REPETITION_SEPERATOR] );
 					fieldBuilder.Append( item.ToString(encodingChars, false) );
 				}
 				builder.Append( fieldBuilder );
@@ -541,7 +541,7 @@ namespace HL7.Segments
 				foreach(XTN_DataType item in this.certificationAgencyPhoneNumber)
 				{
 					if( fieldBuilder.Length != 0 )
-						fieldBuilder.Append( encodingChars[1] );
+						fieldBuilder.Append( encodingChars[REPETITION_SEPERATOR] );
 					fieldBuilder.Append( item.ToString(encodingChars, false) );
 				}
 				builder.Append( fieldBuilder );
@@ -559,7 +559,7 @@ namespace HL7.Segments
 				foreach(ICD_DataType item in this.preCertificationRequirement)
 				{
 					if( fieldBuilder.Length != 0 )
-						fieldBuilder.Append( encodingChars[1] );
+						fieldBuilder.Append( encodingChars[REPETITION_SEPERATOR] );
 					fieldBuilder.Append( item.ToString(encodingChars, false) );
 				}
 				builder.Append( fieldBuilder );
@@ -610,7 +610,7 @@ namespace HL7.Segments
 				foreach(CWE_DataType item in this.secondOpinionDocumentationReceived)
 				{
 					if( fieldBuilder.Length != 0 )
-						fieldBuilder.Append( encodingChars[1] );
+						fieldBuilder.Append( encodingChars[REPETITION_SEPERATOR] );
 					fieldBuilder.Append( item.ToString(encodingChars, false) );
 				}
 				builder.Append( fieldBuilder );
@@ -628,7 +628,7 @@ namespace HL7.Segments
 				foreach(XCN_DataType item in this.secondOpinionPhysician)
 				{
 					if( fieldBuilder.Length != 0 )
-						fieldBuilder.Append( encodingChars[1] );
+						fieldBuilder.Append( encodingChars[REPETITION_SEPERATOR] );
 					fieldBuilder.Append( item.ToString(encodingChars, false) );
 				}
 				builder.Append( fieldBuilder );

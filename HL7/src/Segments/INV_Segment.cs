@@ -243,7 +243,7 @@ namespace HL7.Segments
                     else if (i == 1)
                     {
                         // Each repeat in field 2 becomes its own element.
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             substanceStatus_.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 2)
@@ -299,7 +299,7 @@ namespace HL7.Segments
                     else if (i == 14)
                     {
                         // As with field 2, each repeat in field 15 becomes its own element.
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             testFluidIdentifierS_.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 15)
@@ -384,11 +384,11 @@ namespace HL7.Segments
                 sbAux = new StringBuilder();
                 foreach (CWE_DataType i in substanceStatus)
                 {
-                    // The repeat separator, encodingChars[1], goes only between elements. The
+                    // The repeat separator, encodingChars[REPETITION_SEPERATOR], goes only between elements. The
                     // first element has none because sbAux is empty at that point. Example: two
                     // entries give "A~B".
                     if (sbAux.Length != 0)
-                        sbAux.Append(encodingChars[1]);
+                        sbAux.Append(encodingChars[REPETITION_SEPERATOR]);
                     sbAux.Append(i.ToString(encodingChars, false));
                 }
                 MessageString.Append(sbAux);
@@ -570,10 +570,10 @@ namespace HL7.Segments
                 sbAux = new StringBuilder();
                 foreach (CWE_DataType i in testFluidIdentifierS)
                 {
-                    // Same rule as for field 2: encodingChars[1] separates repeats, with none
+                    // Same rule as for field 2: encodingChars[REPETITION_SEPERATOR] separates repeats, with none
                     // before the first.
                     if (sbAux.Length != 0)
-                        sbAux.Append(encodingChars[1]);
+                        sbAux.Append(encodingChars[REPETITION_SEPERATOR]);
                     sbAux.Append(i.ToString(encodingChars, false));
                 }
                 MessageString.Append(sbAux);

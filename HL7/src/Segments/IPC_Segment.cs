@@ -139,14 +139,14 @@ namespace HL7.Segments
                         modality = new CWE_DataType(fieldArray[count], encodingChars);
                    
                     else if (count == 5)
-                        foreach (string repetition in fieldArray[count].Split(encodingChars[1]))
+                        foreach (string repetition in fieldArray[count].Split(encodingChars[REPETITION_SEPERATOR]))
                             protocolCodeList.Add(new CWE_DataType(repetition, encodingChars));
                         
                     else if (count == 6)
                         scheduledStationName = new EI_DataType(fieldArray[count], encodingChars);
                    
                     else if (count == 7)
-                        foreach (string repetition in fieldArray[count].Split(encodingChars[1]))
+                        foreach (string repetition in fieldArray[count].Split(encodingChars[REPETITION_SEPERATOR]))
                             scheduledProcedureStepLocationList.Add(new CWE_DataType(repetition, encodingChars));
                         
                     else if (count == 8)
@@ -286,7 +286,7 @@ namespace HL7.Segments
                     // An empty builder means this is the first value, so a repetition character is
                     // added only between values. For example, values A and B give "A~B".
                     if (strEncoding.Length != 0)
-                        strEncoding.Append(encodingChars[1]);
+                        strEncoding.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strEncoding.Append(item.ToString(encodingChars));
                 }
@@ -329,7 +329,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType item in scheduledProcedureStepLocation)
                 {
                     if (strEncoding.Length != 0)
-                        strEncoding.Append(encodingChars[1]);
+                        strEncoding.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strEncoding.Append(item.ToString(encodingChars));
                 }

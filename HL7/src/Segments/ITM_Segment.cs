@@ -224,7 +224,7 @@ namespace HL7.Segments
         {
             // Uses the default delimiters: '|' between fields and, in order, component,
             // repetition, escape and subcomponent characters. The order matters because the output
-            // code reads the repetition separator as encodingChars[1].
+            // code reads the repetition separator as encodingChars[REPETITION_SEPERATOR].
             SegmentParser(str, '|', new char[] { '^', '~', '\\', '&' });
         }
 
@@ -290,11 +290,11 @@ namespace HL7.Segments
                     else if (i == 14)
                         this.supplyRiskCodes = new CWE_DataType(fieldList[i], encodingChars, false);
                     else if (i == 15)
-                        l_approvingRegulatoryAgency.AddRange(fieldList[i].Split(encodingChars[1]).Select(s => new XON_DataType(s, encodingChars, false)));
+                        l_approvingRegulatoryAgency.AddRange(fieldList[i].Split(encodingChars[REPETITION_SEPERATOR]).Select(s => new XON_DataType(s, encodingChars, false)));
                     else if (i == 16)
                         this.latexIndicator = new CNE_DataType(fieldList[i], encodingChars, false);
                     else if (i == 17)
-                        l_rulingAct.AddRange(fieldList[i].Split(encodingChars[1]).Select(s => new CWE_DataType(s, encodingChars, false)));
+                        l_rulingAct.AddRange(fieldList[i].Split(encodingChars[REPETITION_SEPERATOR]).Select(s => new CWE_DataType(s, encodingChars, false)));
                     else if (i == 18)
                         this.itemNaturalAccountCode = new CWE_DataType(fieldList[i], encodingChars, false);
                     else if (i == 19)
@@ -314,7 +314,7 @@ namespace HL7.Segments
                     else if (i == 26)
                         this.procedureCode = new CNE_DataType(fieldList[i], encodingChars, false);
                     else if (i == 27)
-                        l_procedureCodeModifier.AddRange(fieldList[i].Split(encodingChars[1]).Select(s => new CNE_DataType(s, encodingChars, false)));
+                        l_procedureCodeModifier.AddRange(fieldList[i].Split(encodingChars[REPETITION_SEPERATOR]).Select(s => new CNE_DataType(s, encodingChars, false)));
                     else if (i == 28)
                         this.specialHandlingCode = new CWE_DataType(fieldList[i], encodingChars, false);
                 }
@@ -544,7 +544,7 @@ namespace HL7.Segments
                     // first one. For three entries A, B and C the result is "A~B~C" with the
                     // default delimiters.
                     if (sb_temp.Length != 0)
-                        sb_temp.Append(encodingChars[1]);
+                        sb_temp.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb_temp.Append(item.ToString(encodingChars, false));
                 }
                 // After the loop, sb_temp holds only the joined repetitions, so it is flushed and
@@ -570,7 +570,7 @@ namespace HL7.Segments
             }
 
             // This follows the same rule as the repeating field above: null or empty is held back,
-            // and otherwise the entries are joined with encodingChars[1].
+            // and otherwise the entries are joined with encodingChars[REPETITION_SEPERATOR].
             if (this.rulingAct != null && this.rulingAct.Count() != 0)
             {
                 // The separator is flushed before the loop so that the sb_temp.Length check inside
@@ -581,7 +581,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType item in this.rulingAct)
                 {
                     if (sb_temp.Length != 0)
-                        sb_temp.Append(encodingChars[1]);
+                        sb_temp.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb_temp.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb_temp.ToString());
@@ -712,7 +712,7 @@ namespace HL7.Segments
                 foreach (CNE_DataType item in this.procedureCodeModifier)
                 {
                     if (sb_temp.Length != 0)
-                        sb_temp.Append(encodingChars[1]);
+                        sb_temp.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb_temp.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb_temp.ToString());

@@ -236,7 +236,7 @@ namespace HL7.Segments
 		// Only this position accumulates. Each repetition at index 23 adds one entry instead of
 		// overwriting the previous one.
 		case 23:
-			foreach (var rep in pHL7Values[i].Split(encodingChars[1]))
+			foreach (var rep in pHL7Values[i].Split(encodingChars[REPETITION_SEPERATOR]))
 				vatRatesAppliedList.Add(new NM_DataType(rep, encodingChars, false));
 			break;
 		case 24: this.benefitGroup = new CWE_DataType(pHL7Values[i], encodingChars, false); break;
@@ -561,7 +561,7 @@ namespace HL7.Segments
 				// become "|7~19" with the default encoding characters. An item whose text is empty
 				// leaves fieldValue empty, so no separator is added in front of the next item.
 				if(fieldValue.Length > 0)
-					fieldValue.Append(encodingChars[1]);
+					fieldValue.Append(encodingChars[REPETITION_SEPERATOR]);
 				fieldValue.Append(item.ToString(encodingChars, false));
 			}
 			strHL7.Append(fieldValue);

@@ -23,7 +23,7 @@ namespace HL7.Segments
 		}
 		/// <summary>
 		/// Parses with the default separator '|' and encoding characters ^ ~ \ &amp;, in that
-		/// order; encodingChars[1] is the repetition separator used when writing.
+		/// order; encodingChars[REPETITION_SEPERATOR] is the repetition separator used when writing.
 		/// </summary>
 		public IVT_Segment(string str)
 		{
@@ -31,7 +31,7 @@ namespace HL7.Segments
 		}
 		/// <summary>
 		/// encodingChars must have at least two entries, because SegmentToString uses
-		/// encodingChars[1] between repetitions.
+		/// encodingChars[REPETITION_SEPERATOR] between repetitions.
 		/// </summary>
 		public IVT_Segment(string str, char fieldSeperator, char[] encodingChars)
 		{
@@ -138,9 +138,9 @@ namespace HL7.Segments
 					}
 					else if (i == 6)
 					{
-						// The component at this index is split into repetitions on encodingChars[1],
+						// The component at this index is split into repetitions on encodingChars[REPETITION_SEPERATOR],
 						// and each repetition goes into the list.
-						foreach (string rep in splitString[i].Split(encodingChars[1]))
+						foreach (string rep in splitString[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							binLocationIdentifierList.Add(new EI_DataType(rep, encodingChars, false));
 					}
 					else if (i == 7)
@@ -189,7 +189,7 @@ namespace HL7.Segments
 					}
 					else if (i == 18)
 					{
-						foreach (string rep in splitString[i].Split(encodingChars[1]))
+						foreach (string rep in splitString[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							substituteItemIdentifierList.Add(new EI_DataType(rep, encodingChars, false));
 					}
 					else if (i == 19)
@@ -328,11 +328,11 @@ namespace HL7.Segments
 				str = new System.Text.StringBuilder();
 				foreach (EI_DataType value in binLocationIdentifier)
 				{
-					// str.Length is zero only before the first repetition, so encodingChars[1]
+					// str.Length is zero only before the first repetition, so encodingChars[REPETITION_SEPERATOR]
 					// goes between entries only. For example, two entries A and B give "A~B" with
 					// the default characters.
 					if (str.Length != 0)
-						str.Append(encodingChars[1]);
+						str.Append(encodingChars[REPETITION_SEPERATOR]);
 					// A null element in the array would throw here.
 					str.Append(value.ToString(encodingChars, false));
 				}
@@ -465,7 +465,7 @@ namespace HL7.Segments
 				str.Append(ch);
 			}
 			// Same rules as the bin location repetitions: empty counts as absent, and entries are
-			// joined with encodingChars[1].
+			// joined with encodingChars[REPETITION_SEPERATOR].
 			if (substituteItemIdentifier != null && (substituteItemIdentifier).Count() != 0)
 			{
 				str.Append(ch);
@@ -474,7 +474,7 @@ namespace HL7.Segments
 				foreach (EI_DataType value in substituteItemIdentifier)
 				{
 					if (str.Length != 0)
-						str.Append(encodingChars[1]);
+						str.Append(encodingChars[REPETITION_SEPERATOR]);
 					str.Append(value.ToString(encodingChars, false));
 				}
 				builder.Append(str);

@@ -71,7 +71,7 @@ namespace HL7.Segments
                     else if (i == 1)
                         languageCode = new CWE_DataType(strArray[i], encodingChars, false);
                     else if (i == 2)
-                        foreach (string rep in strArray[i].Split(encodingChars[1]))
+                        foreach (string rep in strArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             LanguageAbilityCodetemp.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 3)
                         languageProficiencyCode = new CWE_DataType(strArray[i], encodingChars, false);
@@ -84,7 +84,7 @@ namespace HL7.Segments
         
         /// <summary>
         /// Writes "LAN" and the fields in parse order. The repeating field's values are joined with
-        /// encodingChars[1], the repetition separator.
+        /// encodingChars[REPETITION_SEPERATOR], the repetition separator.
         /// </summary>
         protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
         {
@@ -133,7 +133,7 @@ namespace HL7.Segments
                     // Puts a separator between values but not before the first one. For example,
                     // two values "E" and "F" become "E~F" with the default characters.
                     if (str.Length != 0)
-                        str.Append(encodingChars[1]);
+                        str.Append(encodingChars[REPETITION_SEPERATOR]);
                     str.Append(languageAbilityCode1.ToString(encodingChars, false));
                 }
                 strRet.Append(str);

@@ -48,8 +48,8 @@ namespace HL7.Segments
                 {
                     if (i == 0) this.primaryKeyValueLcc = new PL_DataType(cmpAry[i], encodingChars, false);
                     else if (i == 1) this.locationDepartment = new CWE_DataType(cmpAry[i], encodingChars, false);
-                    else if (i == 2) foreach (string rep in cmpAry[i].Split(encodingChars[1])) accommodationType.Add(new CWE_DataType(rep, encodingChars, false));
-                    else if (i == 3) foreach (string rep in cmpAry[i].Split(encodingChars[1])) chargeCode.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (i == 2) foreach (string rep in cmpAry[i].Split(encodingChars[REPETITION_SEPERATOR])) accommodationType.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (i == 3) foreach (string rep in cmpAry[i].Split(encodingChars[REPETITION_SEPERATOR])) chargeCode.Add(new CWE_DataType(rep, encodingChars, false));
                 }
             }
             // Both arrays are always set after parsing, so callers can test Length instead of
@@ -101,12 +101,12 @@ namespace HL7.Segments
                 component.Append(fs);
                 output.Append(component);
                 component = new StringBuilder();
-                // Repeats are joined with encodingChars[1], and the length test prevents a leading
+                // Repeats are joined with encodingChars[REPETITION_SEPERATOR], and the length test prevents a leading
                 // repeat character.
                 foreach (CWE_DataType subcomponent in this.accommodationType)
                 {
                     if (component.Length != 0)
-                        component.Append(encodingChars[1]);
+                        component.Append(encodingChars[REPETITION_SEPERATOR]);
                     component.Append(subcomponent.ToString(encodingChars, false));
                 }
                 output.Append(component);
@@ -125,7 +125,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType subcomponent in this.chargeCode)
                 {
                     if (component.Length != 0)
-                        component.Append(encodingChars[1]);
+                        component.Append(encodingChars[REPETITION_SEPERATOR]);
                     component.Append(subcomponent.ToString(encodingChars, false));
                 }
                 output.Append(component);

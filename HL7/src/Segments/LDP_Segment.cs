@@ -122,7 +122,7 @@ namespace HL7.Segments
 
         public LDP_Segment(string str)
         {
-            // Uses '|' as the field separator. encodingChars[1] ('~') joins repetitions of a field
+            // Uses '|' as the field separator. encodingChars[REPETITION_SEPERATOR] ('~') joins repetitions of a field
             // when the segment is written.
             this.SegmentParser(str, '|', new[] { '^', '~', '\\', '&' });
         }
@@ -163,19 +163,19 @@ namespace HL7.Segments
                     }
                     else if (i == 2)
                     {
-                        foreach (string rep in s.Split(encodingChars[1]))
+                        foreach (string rep in s.Split(encodingChars[REPETITION_SEPERATOR]))
                             _locationServiceList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 3)
                     {
-                        foreach (string rep in s.Split(encodingChars[1]))
+                        foreach (string rep in s.Split(encodingChars[REPETITION_SEPERATOR]))
                             _specialtyTypeList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 4)
                     {
-                        foreach (string rep in s.Split(encodingChars[1]))
+                        foreach (string rep in s.Split(encodingChars[REPETITION_SEPERATOR]))
                             _validPatientClassesList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
@@ -201,7 +201,7 @@ namespace HL7.Segments
                     }
                     else if (i == 9)
                     {
-                        foreach (string rep in s.Split(encodingChars[1]))
+                        foreach (string rep in s.Split(encodingChars[REPETITION_SEPERATOR]))
                             _visitingHoursList.Add(new VH_DataType(rep, encodingChars, false));
 
                     }
@@ -276,7 +276,7 @@ namespace HL7.Segments
                 {
                     // Because sb1 is empty before the first repetition, the repetition character
                     // only goes between items.
-                    if (sb1.Length != 0) sb1.Append(encodingChars[1]);
+                    if (sb1.Length != 0) sb1.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb1.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb1);
@@ -294,7 +294,7 @@ namespace HL7.Segments
                 sb1 = new StringBuilder();
                 foreach (var item in this.specialtyType)
                 {
-                    if (sb1.Length != 0) sb1.Append(encodingChars[1]);
+                    if (sb1.Length != 0) sb1.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb1.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb1);
@@ -312,7 +312,7 @@ namespace HL7.Segments
                 sb1 = new StringBuilder();
                 foreach (var item in this.validPatientClasses)
                 {
-                    if (sb1.Length != 0) sb1.Append(encodingChars[1]);
+                    if (sb1.Length != 0) sb1.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb1.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb1);
@@ -369,7 +369,7 @@ namespace HL7.Segments
                 sb1.Append(FS);
             }
 
-            // Visiting hours repeat, and their items are joined with encodingChars[1] like the
+            // Visiting hours repeat, and their items are joined with encodingChars[REPETITION_SEPERATOR] like the
             // other repeating fields.
             if (this.visitingHours != null && this.visitingHours.Count() != 0)
             {
@@ -378,7 +378,7 @@ namespace HL7.Segments
                 sb1 = new StringBuilder();
                 foreach (var item in this.visitingHours)
                 {
-                    if (sb1.Length != 0) sb1.Append(encodingChars[1]);
+                    if (sb1.Length != 0) sb1.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb1.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb1);

@@ -147,37 +147,37 @@ namespace HL7.Segments
                     }
                     else if (i == 2)
                     {
-                        foreach (string rep in s.Split(encodingChars[1]))
+                        foreach (string rep in s.Split(encodingChars[REPETITION_SEPERATOR]))
                             _locationTypeLocList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 3)
                     {
-                        foreach (string rep in s.Split(encodingChars[1]))
+                        foreach (string rep in s.Split(encodingChars[REPETITION_SEPERATOR]))
                             _organizationNameLocList.Add(new XON_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 4)
                     {
-                        foreach (string rep in s.Split(encodingChars[1]))
+                        foreach (string rep in s.Split(encodingChars[REPETITION_SEPERATOR]))
                             _locationAddressList.Add(new XAD_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 5)
                     {
-                        foreach (string rep in s.Split(encodingChars[1]))
+                        foreach (string rep in s.Split(encodingChars[REPETITION_SEPERATOR]))
                             _locationPhoneList.Add(new XTN_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 6)
                     {
-                        foreach (string rep in s.Split(encodingChars[1]))
+                        foreach (string rep in s.Split(encodingChars[REPETITION_SEPERATOR]))
                             _licenseNumberList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
                     else if (i == 7)
                     {
-                        foreach (string rep in s.Split(encodingChars[1]))
+                        foreach (string rep in s.Split(encodingChars[REPETITION_SEPERATOR]))
                             _locationEquipmentList.Add(new CWE_DataType(rep, encodingChars, false));
 
                     }
@@ -246,7 +246,7 @@ namespace HL7.Segments
                 {
                     // sb1 was reset just above, so its length is 0 only before the first item. No
                     // repetition character is written before the first item.
-                    if (sb1.Length != 0) sb1.Append(encodingChars[1]);
+                    if (sb1.Length != 0) sb1.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb1.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb1);
@@ -266,7 +266,7 @@ namespace HL7.Segments
                 sb1 = new StringBuilder();
                 foreach (var item in this.organizationNameLoc)
                 {
-                    if (sb1.Length != 0) sb1.Append(encodingChars[1]);
+                    if (sb1.Length != 0) sb1.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb1.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb1);
@@ -284,7 +284,7 @@ namespace HL7.Segments
                 sb1 = new StringBuilder();
                 foreach (var item in this.locationAddress)
                 {
-                    if (sb1.Length != 0) sb1.Append(encodingChars[1]);
+                    if (sb1.Length != 0) sb1.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb1.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb1);
@@ -302,7 +302,7 @@ namespace HL7.Segments
                 sb1 = new StringBuilder();
                 foreach (var item in this.locationPhone)
                 {
-                    if (sb1.Length != 0) sb1.Append(encodingChars[1]);
+                    if (sb1.Length != 0) sb1.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb1.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb1);
@@ -320,7 +320,7 @@ namespace HL7.Segments
                 sb1 = new StringBuilder();
                 foreach (var item in this.licenseNumber)
                 {
-                    if (sb1.Length != 0) sb1.Append(encodingChars[1]);
+                    if (sb1.Length != 0) sb1.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb1.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb1);
@@ -338,7 +338,7 @@ namespace HL7.Segments
                 sb1 = new StringBuilder();
                 foreach (var item in this.locationEquipment)
                 {
-                    if (sb1.Length != 0) sb1.Append(encodingChars[1]);
+                    if (sb1.Length != 0) sb1.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb1.Append(item.ToString(encodingChars, false));
                 }
                 sb.Append(sb1);

@@ -58,9 +58,9 @@ namespace HL7.Segments
 						case 1: segmentActionCode = new ID_DataType(arrLine[i], encodingChars); break;
 						case 2: segmentUniqueKey = new EI_DataType(arrLine[i], encodingChars); break;
 						case 3: locationRelationshipId = new CWE_DataType(arrLine[i], encodingChars); break;
-						// Repetitions in this field are split on encodingChars[1], one entry each.
+						// Repetitions in this field are split on encodingChars[REPETITION_SEPERATOR], one entry each.
 						case 4:
-							foreach (String repetition in arrLine[i].Split(encodingChars[1]))
+							foreach (String repetition in arrLine[i].Split(encodingChars[REPETITION_SEPERATOR]))
 								organizationalLocationRelationshipValueList.Add(new XON_DataType(repetition, encodingChars));
 							break;
 						case 5: patientLocationRelationshipValue = new PL_DataType(arrLine[i], encodingChars); break;
@@ -135,9 +135,9 @@ namespace HL7.Segments
 					bldStr = new StringBuilder();
 					foreach (XON_DataType organizationalLocationRelationshipValueRepeatingItem in organizationalLocationRelationshipValue)
 					{
-						// Repetitions are joined with encodingChars[1], which is '~' under the
+						// Repetitions are joined with encodingChars[REPETITION_SEPERATOR], which is '~' under the
 						// default set.
-						if (bldStr.Length != 0) bldStr.Append(encodingChars[1]);
+						if (bldStr.Length != 0) bldStr.Append(encodingChars[REPETITION_SEPERATOR]);
 						bldStr.Append(organizationalLocationRelationshipValueRepeatingItem.ToString(encodingChars));
 					}
 					segmentString.Append(bldStr);

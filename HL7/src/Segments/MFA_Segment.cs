@@ -140,9 +140,9 @@ namespace HL7.Segments
                     else if (i == 3)
                         this.mfnRecordLevelErrorReturn = new CWE_DataType(arrData[i], encodingChars, false);
                     else if (i == 4)
-                        _primaryKeyValueMfaList.AddRange(arrData[i].Split(encodingChars[1]));
+                        _primaryKeyValueMfaList.AddRange(arrData[i].Split(encodingChars[REPETITION_SEPERATOR]));
                     else if (i == 5)
-                        foreach (string rep in arrData[i].Split(encodingChars[1]))
+                        foreach (string rep in arrData[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             _primaryKeyValueTypeMfaList.Add(new ID_DataType(rep, encodingChars, false));
                 }
             }
@@ -229,10 +229,10 @@ namespace HL7.Segments
                 sb = new StringBuilder();
                 foreach (string item in this.primaryKeyValueMfa)
                 {
-                    // Repetitions are joined with encodingChars[1]. For example, items "A" and "B"
+                    // Repetitions are joined with encodingChars[REPETITION_SEPERATOR]. For example, items "A" and "B"
                     // give "A~B" with the default delimiters.
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);//重复符
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);//重复符
                     sb.Append(item);
                 }
 
@@ -254,7 +254,7 @@ namespace HL7.Segments
                 foreach (ID_DataType item in this.primaryKeyValueTypeMfa)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);//重复符
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);//重复符
                     sb.Append(item.ToString(encodingChars, false));
                 }
 

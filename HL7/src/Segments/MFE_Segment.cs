@@ -107,10 +107,10 @@ namespace HL7.Segments
                         case 0: recordLevelEventCode = new ID_DataType(strArr[i],encodingChars); break;
                         case 1: mfnControlId = new ST_DataType(strArr[i],encodingChars); break;
                         case 2: effectiveDateTime = new DTM_DataType(strArr[i],encodingChars); break;
-                        // The raw field text is split on encodingChars[1], and each repetition is
+                        // The raw field text is split on encodingChars[REPETITION_SEPERATOR], and each repetition is
                         // stored as one element.
-                        case 3: list_primaryKeyValueMfe.AddRange(strArr[i].Split(encodingChars[1])); break;
-                        case 4: foreach (string rep in strArr[i].Split(encodingChars[1])) list_primaryKeyValueType.Add(new ID_DataType(rep,encodingChars)); break;
+                        case 3: list_primaryKeyValueMfe.AddRange(strArr[i].Split(encodingChars[REPETITION_SEPERATOR])); break;
+                        case 4: foreach (string rep in strArr[i].Split(encodingChars[REPETITION_SEPERATOR])) list_primaryKeyValueType.Add(new ID_DataType(rep,encodingChars)); break;
                         case 5: enteredDateTime = new DTM_DataType(strArr[i],encodingChars); break;
                         case 6: enteredBy = new XCN_DataType(strArr[i],encodingChars); break;
                     }
@@ -179,9 +179,9 @@ namespace HL7.Segments
                 strRtn.Append(strBld);                strBld = new StringBuilder();
                 foreach (string strThis in primaryKeyValueMfe)
                 {
-                    // encodingChars[1] is the repetition separator ('~' with the default set). It
+                    // encodingChars[REPETITION_SEPERATOR] is the repetition separator ('~' with the default set). It
                     // goes between elements only, so {"A","B"} becomes "A~B".
-                    if (strBld.Length != 0) strBld.Append(encodingChars[1]);
+                    if (strBld.Length != 0) strBld.Append(encodingChars[REPETITION_SEPERATOR]);
                     strBld.Append(strThis);
                 }
                 strRtn.Append(strBld);                strBld = new StringBuilder();
@@ -199,7 +199,7 @@ namespace HL7.Segments
                 strRtn.Append(strBld);                strBld = new StringBuilder();
                 foreach (ID_DataType strThis in primaryKeyValueType)
                 {
-                    if (strBld.Length != 0) strBld.Append(encodingChars[1]);
+                    if (strBld.Length != 0) strBld.Append(encodingChars[REPETITION_SEPERATOR]);
                     strBld.Append(strThis.ToString(encodingChars));
                 }
                 strRtn.Append(strBld);                strBld = new StringBuilder();

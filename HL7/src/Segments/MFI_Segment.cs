@@ -63,7 +63,7 @@ namespace HL7.Segments
                     if (i == 0)
                         masterFileIdentifier = new CWE_DataType(fields[i], encodingChars);
                     else if (i == 1)
-                        foreach (String rep in fields[i].Split(encodingChars[1]))
+                        foreach (String rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             masterFileApplicationIdentifierList.Add(new HD_DataType(rep, encodingChars));
                     else if (i == 2)
                         fileLevelEventCode = new ID_DataType(fields[i], encodingChars);
@@ -111,10 +111,10 @@ namespace HL7.Segments
                 tmpBuilder = new StringBuilder();
                 foreach (HD_DataType data in masterFileApplicationIdentifier)
                 {
-                    // Repeats are joined with encodingChars[1]. No separator goes before the first
+                    // Repeats are joined with encodingChars[REPETITION_SEPERATOR]. No separator goes before the first
                     // entry.
                     if (tmpBuilder.Length != 0)
-                        tmpBuilder.Append(encodingChars[1]);
+                        tmpBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpBuilder.Append(data.ToString(encodingChars));
                 }
                 strb.Append(tmpBuilder);

@@ -84,7 +84,7 @@ namespace HL7.Segments
                 if (fieldValues[i] != "")
                 {
                     if (i == 0)
-                        foreach (string rep in fieldValues[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldValues[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             pplList.Add(new DataTypes.CX_DataType(rep, encodingChars, false));
                     else if (i == 1)
                         priorAlternatePatientId = fieldValues[i];
@@ -97,7 +97,7 @@ namespace HL7.Segments
                     else if (i == 5)
                         priorAlternateVisitId = new DataTypes.CX_DataType(fieldValues[i], encodingChars, false);
                     else if (i == 6)
-                        foreach (string rep in fieldValues[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldValues[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             ppnList.Add(new DataTypes.XPN_DataType(rep, encodingChars, false));
                 }
             }
@@ -125,7 +125,7 @@ namespace HL7.Segments
                 foreach (DataTypes.CX_DataType rfv in priorPatientIdentifierList)
                 {
                     if (bldrFinal.Length != 0)
-                        bldrFinal.Append(encodingChars[1]);
+                        bldrFinal.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     bldrFinal.Append(rfv.ToString(encodingChars, false));
                 }
@@ -192,7 +192,7 @@ namespace HL7.Segments
                 bldrFinal.Append(separator);
             }
             // An empty array is treated as absent. Pending separators are flushed before the names
-            // are joined with encodingChars[1].
+            // are joined with encodingChars[REPETITION_SEPERATOR].
             if (priorPatientName != null && priorPatientName.Count() != 0)
             {           
                 bldrFinal.Append(separator);
@@ -201,7 +201,7 @@ namespace HL7.Segments
                 foreach (DataTypes.XPN_DataType rfv in priorPatientName)
                 {
                     if (bldrFinal.Length != 0)
-                        bldrFinal.Append(encodingChars[1]);
+                        bldrFinal.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     bldrFinal.Append(rfv.ToString(encodingChars, false));
                 }

@@ -83,12 +83,12 @@ namespace HL7.Segments
                     if (i == 14) { this.acceptAcknowledgmentType = new ID_DataType(strs[i], encodingChars, false); }
                     if (i == 15) { this.applicationAcknowledgmentType = new ID_DataType(strs[i], encodingChars, false); }
                     if (i == 16) { this.countryCode = new ID_DataType(strs[i], encodingChars, false); }
-                    // The field is split on encodingChars[1], so each repeated character set
+                    // The field is split on encodingChars[REPETITION_SEPERATOR], so each repeated character set
                     // becomes one entry.
-                    if (i == 17) { foreach (string rep in strs[i].Split(encodingChars[1])) { cS.Add(new ID_DataType(rep, encodingChars, false)); } }
+                    if (i == 17) { foreach (string rep in strs[i].Split(encodingChars[REPETITION_SEPERATOR])) { cS.Add(new ID_DataType(rep, encodingChars, false)); } }
                     if (i == 18) { this.principalLanguageOfMessage = new CWE_DataType(strs[i], encodingChars, false); }
                     if (i == 19) { this.alternateCharacterSetHandlingScheme = new ID_DataType(strs[i], encodingChars, false); }
-                    if (i == 20) { foreach (string rep in strs[i].Split(encodingChars[1])) { mPI.Add(new EI_DataType(rep, encodingChars, false)); } }
+                    if (i == 20) { foreach (string rep in strs[i].Split(encodingChars[REPETITION_SEPERATOR])) { mPI.Add(new EI_DataType(rep, encodingChars, false)); } }
                     if (i == 21) { this.sendingResponsibleOrganization = new XON_DataType(strs[i], encodingChars, false); }
                     if (i == 22) { this.receivingResponsibleOrganization = new XON_DataType(strs[i], encodingChars, false); }
                     if (i == 23) { this.sendingNetworkAddress = new HD_DataType(strs[i], encodingChars, false); }
@@ -345,10 +345,10 @@ namespace HL7.Segments
                 seg = new StringBuilder();
                 foreach (ID_DataType x in characterSet)
                 {
-                    // encodingChars[1] joins repeats, which is '~' in the default set. The array
+                    // encodingChars[REPETITION_SEPERATOR] joins repeats, which is '~' in the default set. The array
                     // must have at least two entries. The separator goes to the output before the
                     // loop so that seg.Length counts only the repeats.
-                    if (seg.Length != 0) { seg.Append(encodingChars[1]); }
+                    if (seg.Length != 0) { seg.Append(encodingChars[REPETITION_SEPERATOR]); }
                     seg.Append(x.ToString(encodingChars, false));
                 }
                 str.Append(seg);
@@ -391,8 +391,8 @@ namespace HL7.Segments
                 foreach (EI_DataType x in messageProfileIdentifier)
                 {
                     // Repeats are joined the same way as the character sets, with
-                    // encodingChars[1].
-                    if (seg.Length != 0) { seg.Append(encodingChars[1]); }
+                    // encodingChars[REPETITION_SEPERATOR].
+                    if (seg.Length != 0) { seg.Append(encodingChars[REPETITION_SEPERATOR]); }
                     seg.Append(x.ToString(encodingChars, false));
                 }
                 str.Append(seg);

@@ -788,18 +788,18 @@ namespace HL7.Segments
                     if (i == 0)
                         setIdNk1 = new DataTypes.SI_DataType(items[i], encodingChars);
                     else if (i == 1)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             name.Add(new DataTypes.XPN_DataType(rep, encodingChars));
                     else if (i == 2)
                         relationship = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 3)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             address.Add(new DataTypes.XAD_DataType(rep, encodingChars));
                     else if (i == 4)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             phoneNumber.Add(new DataTypes.XTN_DataType(rep, encodingChars));
                     else if (i == 5)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             businessPhoneNumber.Add(new DataTypes.XTN_DataType(rep, encodingChars));
                     else if (i == 6)
                         contactRole = new DataTypes.CWE_DataType(items[i], encodingChars);
@@ -814,7 +814,7 @@ namespace HL7.Segments
                     else if (i == 11)
                         nextOfKinAssociatedPartiesEmployeeNumber = new DataTypes.CX_DataType(items[i], encodingChars);
                     else if (i == 12)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             organizationNameNk1.Add(new DataTypes.XON_DataType(rep, encodingChars));
                     else if (i == 13)
                         maritalStatus = new DataTypes.CWE_DataType(items[i], encodingChars);
@@ -823,13 +823,13 @@ namespace HL7.Segments
                     else if (i == 15)
                         dateTimeOfBirth = new DataTypes.DTM_DataType(items[i], encodingChars);
                     else if (i == 16)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             livingDependency.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 17)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             ambulatoryStatus.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 18)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             citizenship.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 19)
                         primaryLanguage = new DataTypes.CWE_DataType(items[i], encodingChars);
@@ -844,32 +844,32 @@ namespace HL7.Segments
                     else if (i == 24)
                         religion = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 25)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             motherSMaidenName.Add(new DataTypes.XPN_DataType(rep, encodingChars));
                     else if (i == 26)
                         nationality = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 27)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             ethnicGroup.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 28)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             contactReason.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 29)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             contactPersonSName.Add(new DataTypes.XPN_DataType(rep, encodingChars));
                     else if (i == 30)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             contactPersonSTelephoneNumber.Add(new DataTypes.XTN_DataType(rep, encodingChars));
                     else if (i == 31)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             contactPersonSAddress.Add(new DataTypes.XAD_DataType(rep, encodingChars));
                     else if (i == 32)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             nextOfKinAssociatedPartySIdentifiers.Add(new DataTypes.CX_DataType(rep, encodingChars));
                     else if (i == 33)
                         jobStatus = new DataTypes.CWE_DataType(items[i], encodingChars);
                     else if (i == 34)
-                        foreach (string rep in items[i].Split(encodingChars[1]))
+                        foreach (string rep in items[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             race.Add(new DataTypes.CWE_DataType(rep, encodingChars));
                     else if (i == 35)
                         handicap = new DataTypes.CWE_DataType(items[i], encodingChars);
@@ -943,11 +943,11 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in name)
                 {
-                    // Items of a repeating field are joined with encodingChars[1], which is '~' in
+                    // Items of a repeating field are joined with encodingChars[REPETITION_SEPERATOR], which is '~' in
                     // the default encoding characters. eachItemStr was reset just before the loop,
                     // so its length is zero only before the first item. No joiner goes before the
                     // first item. This needs encodingChars to have at least two entries.
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -975,7 +975,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in address)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -990,7 +990,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in phoneNumber)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1005,7 +1005,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in businessPhoneNumber)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1074,7 +1074,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in organizationNameNk1)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1119,7 +1119,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in livingDependency)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1134,7 +1134,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in ambulatoryStatus)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1149,7 +1149,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in citizenship)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1218,7 +1218,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in motherSMaidenName)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1242,7 +1242,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in ethnicGroup)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1257,7 +1257,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in contactReason)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1272,7 +1272,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in contactPersonSName)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1287,7 +1287,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in contactPersonSTelephoneNumber)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1302,7 +1302,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in contactPersonSAddress)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1317,7 +1317,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in nextOfKinAssociatedPartySIdentifiers)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);
@@ -1343,7 +1343,7 @@ namespace HL7.Segments
                 eachItemStr = new StringBuilder();
                 foreach (var item in race)
                 {
-                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[1]);
+                    if (eachItemStr.Length != 0) eachItemStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     eachItemStr.Append(item.ToString(encodingChars));
                 }
                 retStr.Append(eachItemStr);

@@ -68,7 +68,7 @@ namespace HL7.Segments {
         [SuppressMessage("Microsoft.StyleCop.CSharp.DocumentationRules", "CSE0002", Justification="Automatically generated")]protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
         {
 // The header ends with the field separator, so NPU-1 is written with no leading separator.
-StringBuilder strB = new StringBuilder();StringBuilder fieldb = new StringBuilder();char f = fieldSeperator;char cf = encodingChars[1];strB.Append("NPU" + f);
+StringBuilder strB = new StringBuilder();StringBuilder fieldb = new StringBuilder();char f = fieldSeperator;char cf = encodingChars[REPETITION_SEPERATOR];strB.Append("NPU" + f);
 
     // Only NPU-1 is written without a separator before it. NPU-2 adds its own in front of the
     // value, so a segment with both fields reads "NPU|loc|status".

@@ -163,10 +163,10 @@ namespace HL7.Segments
                              { this.sourceOfComment = new ID_DataType(fields[i], encodingChars, false); }
                         break;
      
-                    // The comment field is split on the repeat separator, encodingChars[1]. Text
+                    // The comment field is split on the repeat separator, encodingChars[REPETITION_SEPERATOR]. Text
                     // such as "a~b" becomes two FT elements, "a" and "b".
                     case 2 : if(fields[i] != "")
-                             { foreach(string rep in fields[i].Split(encodingChars[1])) tempComment.Add(new FT_DataType(rep, encodingChars, false)); }
+                             { foreach(string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) tempComment.Add(new FT_DataType(rep, encodingChars, false)); }
                         break;
      
                     case 3 : if(fields[i] != "")
@@ -244,9 +244,9 @@ namespace HL7.Segments
                 foreach(FT_DataType v in this.comment)
                 {
                     // Every comment after the first is preceded by the repeat separator,
-                    // encodingChars[1]. Two comments "a" and "b" are written as "a~b" with the
+                    // encodingChars[REPETITION_SEPERATOR]. Two comments "a" and "b" are written as "a~b" with the
                     // default characters.
-                    if(fieldValue.Length != 0) fieldValue.Append(encodingChars[1]); fieldValue.Append(v.ToString(encodingChars, false));
+                    if(fieldValue.Length != 0) fieldValue.Append(encodingChars[REPETITION_SEPERATOR]); fieldValue.Append(v.ToString(encodingChars, false));
                 }
                     // Any separators still pending from null fields before the comment were
                     // already added to sb together with this field's separator.

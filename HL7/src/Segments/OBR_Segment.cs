@@ -158,7 +158,7 @@ namespace HL7.Segments
                     else if (i == 8)
                         collectionVolume = new CQ_DataType(fieldSep[i], encodingChars);//FIELD:  Collection Volume
                     else if (i == 9)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             collectorIdentifierTemp.Add(new XCN_DataType(rep, encodingChars));//FIELD:  Collector Identifier
                     else if (i == 10)
                         specimenActionCode = new ID_DataType(fieldSep[i], encodingChars);//FIELD:  Specimen Action Code
@@ -171,10 +171,10 @@ namespace HL7.Segments
                     else if (i == 14)
                         specimenSource = fieldSep[i]; //FIELD:  Specimen Source
                     else if (i == 15)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             orderingProviderTemp.Add(new XCN_DataType(rep, encodingChars));//FIELD:  Ordering Provider
                     else if (i == 16)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             orderCallbackPhoneNumberTemp.Add(new XTN_DataType(rep, encodingChars));//FIELD:  Order Callback Phone Number
                     else if (i == 17)
                         placerField1 = new ST_DataType(fieldSep[i], encodingChars);//FIELD:  Placer Field 1
@@ -195,38 +195,38 @@ namespace HL7.Segments
                     else if (i == 25)
                         parentResult = new PRL_DataType(fieldSep[i], encodingChars);//FIELD:  Parent Result 
                     else if (i == 26)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             quantityTimingTemp.Add(rep); //FIELD:  Quantity/Timing
                     else if (i == 27)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             resultCopiesToTemp.Add(new XCN_DataType(rep, encodingChars));//FIELD:  Result Copies To 
                     else if (i == 28)
                         parent = new EIP_DataType(fieldSep[i], encodingChars);//FIELD:  Parent - Applb 
                     else if (i == 29)
                         transportationMode = new ID_DataType(fieldSep[i], encodingChars);//FIELD:  Transportation Mode 
                     else if (i == 30)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             reasonForStudyTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Reason for Study 
                     else if (i == 31)
                         principalResultInterpreter = new NDL_DataType(fieldSep[i], encodingChars);//FIELD:  Principal Result Interpreter
                     else if (i == 32)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             assistantResultInterpreterTemp.Add(new NDL_DataType(rep, encodingChars));//FIELD:  Assistant Result Interpreter
                     else if (i == 33)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             technicianTemp.Add(new NDL_DataType(rep, encodingChars));//FIELD:  Technician
                     else if (i == 34)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             transcriptionistTemp.Add(new NDL_DataType(rep, encodingChars));//FIELD:  Transcriptionist
                     else if (i == 35)
                         scheduledDateTime = new DTM_DataType(fieldSep[i], encodingChars);//FIELD:  Scheduled Date/Time
                     else if (i == 36)
                         numberOfSampleContainers = new NM_DataType(fieldSep[i], encodingChars);//FIELD:  Number of Sample Containers
                     else if (i == 37)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             transportLogisticsOfCollectedSampleTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Transport Logistics of Collected Sample 
                     else if (i == 38)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             collectorSCommentTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Collector's Comment
                     else if (i == 39)
                         transportArrangementResponsibility = new CWE_DataType(fieldSep[i], encodingChars);//FIELD:  Transport Arrangement Responsibility
@@ -235,18 +235,18 @@ namespace HL7.Segments
                     else if (i == 41)
                         escortRequired = new ID_DataType(fieldSep[i], encodingChars);//FIELD:  Escort Required
                     else if (i == 42)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             plannedPatientTransportCommentTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Planned Patient Transport Comment
                     else if (i == 43)
                         procedureCode = new CNE_DataType(fieldSep[i], encodingChars);//FIELD:  Procedure Code
                     else if (i == 44)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             procedureCodeModifierTemp.Add(new CNE_DataType(rep, encodingChars));//FIELD:  Procedure Code Modifier
                     else if (i == 45)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             placerSupplementalServiceInformationTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Placer Supplemental Service Information 
                     else if (i == 46)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             fillerSupplementalServiceInformationTemp.Add(new CWE_DataType(rep, encodingChars));//FIELD:  Filler Supplemental Service Information
                     else if (i == 47)
                         medicallyNecessaryDuplicateProcedureReason = new CWE_DataType(fieldSep[i], encodingChars);//FIELD:  Medically Necessary Duplicate Procedure Reason 
@@ -259,7 +259,7 @@ namespace HL7.Segments
                     else if (i == 51)
                         parentObservationGroupId = new EI_DataType(fieldSep[i], encodingChars);//FIELD:  Parent Observation Group ID
                     else if (i == 52)
-                        foreach (string rep in fieldSep[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldSep[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             alternatePlacerOrderNumberTemp.Add(new CX_DataType(rep, encodingChars));//FIELD:  Alternate Placer Order Number 
                 }
             }
@@ -403,10 +403,10 @@ namespace HL7.Segments
 
                 foreach (XCN_DataType rep in collectorIdentifier)
                 {
-                    // encodingChars[1] is the repetition separator in the order the constructors
+                    // encodingChars[REPETITION_SEPERATOR] is the repetition separator in the order the constructors
                     // use; with two items the output is "a~b" under the default characters.
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     // A null element in the array would throw here, because each item's ToString
                     // is called directly.
                     tempStr.Append(rep.ToString(encodingChars));
@@ -471,7 +471,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType rep in orderingProvider)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -489,7 +489,7 @@ namespace HL7.Segments
                 foreach (XTN_DataType rep in orderCallbackPhoneNumber)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -590,7 +590,7 @@ namespace HL7.Segments
                 foreach (string rep in quantityTiming)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep);
                 }
 
@@ -608,7 +608,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType rep in resultCopiesTo)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -644,7 +644,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType rep in reasonForStudy)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -671,7 +671,7 @@ namespace HL7.Segments
                 foreach (NDL_DataType rep in assistantResultInterpreter)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -689,7 +689,7 @@ namespace HL7.Segments
                 foreach (NDL_DataType rep in technician)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -707,7 +707,7 @@ namespace HL7.Segments
                 foreach (NDL_DataType rep in transcriptionist)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -743,7 +743,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType rep in transportLogisticsOfCollectedSample)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -761,7 +761,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType rep in collectorSComment)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -806,7 +806,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType rep in plannedPatientTransportComment)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -833,7 +833,7 @@ namespace HL7.Segments
                 foreach (CNE_DataType rep in procedureCodeModifier)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -851,7 +851,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType rep in placerSupplementalServiceInformation)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -869,7 +869,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType rep in fillerSupplementalServiceInformation)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 
@@ -934,7 +934,7 @@ namespace HL7.Segments
                 foreach (CX_DataType rep in alternatePlacerOrderNumber)
                 {
                     if (tempStr.Length != 0)
-                        tempStr.Append(encodingChars[1]);
+                        tempStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tempStr.Append(rep.ToString(encodingChars));
                 }
 

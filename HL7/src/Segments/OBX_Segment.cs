@@ -114,7 +114,7 @@ namespace HL7.Segments
                     else if (i == 6)
                         referencesRange = new ST_DataType(fields[i], encodingChars);
                     else if (i == 7)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             interpretationCodesList.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 8)
                         probability = new NM_DataType(fields[i], encodingChars);
@@ -131,31 +131,31 @@ namespace HL7.Segments
                     else if (i == 14)
                         producerSId = new CWE_DataType(fields[i], encodingChars);
                     else if (i == 15)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             responsibleObserverList.Add(new XCN_DataType(rep, encodingChars));
                     else if (i == 16)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             observationMethodList.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 17)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             equipmentInstanceIdentifierList.Add(new EI_DataType(rep, encodingChars));
                     else if (i == 18)
                         dateTimeOfTheAnalysis = new DTM_DataType(fields[i], encodingChars);
                     else if (i == 19)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             observationSiteList.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 20)
                         observationInstanceIdentifier = new EI_DataType(fields[i], encodingChars);
                     else if (i == 21)
                         moodCode = new CNE_DataType(fields[i], encodingChars);
                     else if (i == 22)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             performingOrganizationNameList.Add(new XON_DataType(rep, encodingChars));
                     else if (i == 23)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             performingOrganizationAddressList.Add(new XAD_DataType(rep, encodingChars));
                     else if (i == 24)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             performingOrganizationMedicalDirectorList.Add(new XCN_DataType(rep, encodingChars));
                 }
             }
@@ -290,7 +290,7 @@ namespace HL7.Segments
                     // give "a~b~c" with the default characters. An entry whose text is empty adds
                     // no repetition character after it, so it merges into the following repeat.
                     if (tmpBuilder.Length != 0)
-                        tmpBuilder.Append(encodingChars[1]);
+                        tmpBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpBuilder.Append(data.ToString(encodingChars));
                 }
                 strb.Append(tmpBuilder);
@@ -386,7 +386,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType data in responsibleObserver)
                 {
                     if (tmpBuilder.Length != 0)
-                        tmpBuilder.Append(encodingChars[1]);
+                        tmpBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpBuilder.Append(data.ToString(encodingChars));
                 }
                 strb.Append(tmpBuilder);
@@ -404,7 +404,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType data in observationMethod)
                 {
                     if (tmpBuilder.Length != 0)
-                        tmpBuilder.Append(encodingChars[1]);
+                        tmpBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpBuilder.Append(data.ToString(encodingChars));
                 }
                 strb.Append(tmpBuilder);
@@ -422,7 +422,7 @@ namespace HL7.Segments
                 foreach (EI_DataType data in equipmentInstanceIdentifier)
                 {
                     if (tmpBuilder.Length != 0)
-                        tmpBuilder.Append(encodingChars[1]);
+                        tmpBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpBuilder.Append(data.ToString(encodingChars));
                 }
                 strb.Append(tmpBuilder);
@@ -451,7 +451,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType data in observationSite)
                 {
                     if (tmpBuilder.Length != 0)
-                        tmpBuilder.Append(encodingChars[1]);
+                        tmpBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpBuilder.Append(data.ToString(encodingChars));
                 }
                 strb.Append(tmpBuilder);
@@ -492,7 +492,7 @@ namespace HL7.Segments
                 tmpBuilder = new StringBuilder();
                 foreach (XON_DataType data in performingOrganizationName)
                 {
-                    if (tmpBuilder.Length != 0) tmpBuilder.Append(encodingChars[1]);
+                    if (tmpBuilder.Length != 0) tmpBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpBuilder.Append(data.ToString(encodingChars));
                 }
                 strb.Append(tmpBuilder);
@@ -509,7 +509,7 @@ namespace HL7.Segments
                 tmpBuilder = new StringBuilder();
                 foreach (XAD_DataType data in performingOrganizationAddress)
                 {
-                    if (tmpBuilder.Length != 0) tmpBuilder.Append(encodingChars[1]);
+                    if (tmpBuilder.Length != 0) tmpBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpBuilder.Append(data.ToString(encodingChars));
                 }
                 strb.Append(tmpBuilder);
@@ -526,7 +526,7 @@ namespace HL7.Segments
                 tmpBuilder = new StringBuilder();
                 foreach (XCN_DataType data in performingOrganizationMedicalDirector)
                 {
-                    if (tmpBuilder.Length != 0) tmpBuilder.Append(encodingChars[1]);
+                    if (tmpBuilder.Length != 0) tmpBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpBuilder.Append(data.ToString(encodingChars));
                 }
                 strb.Append(tmpBuilder);

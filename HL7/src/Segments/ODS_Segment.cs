@@ -51,9 +51,9 @@ namespace HL7.Segments
                     // Any index past 3 is ignored, so extra trailing fields are dropped without
                     // notice.
                     if (i == 0) this.type = new ID_DataType(cmpAry[i], encodingChars, false);
-                    else if (i == 1) foreach (string rep in cmpAry[i].Split(encodingChars[1])) servicePeriod.Add(new CWE_DataType(rep, encodingChars, false));
-                    else if (i == 2) foreach (string rep in cmpAry[i].Split(encodingChars[1])) dietSupplementOrPreferenceCode.Add(new CWE_DataType(rep, encodingChars, false));
-                    else if (i == 3) foreach (string rep in cmpAry[i].Split(encodingChars[1])) textInstruction.Add(new ST_DataType(rep, encodingChars, false));
+                    else if (i == 1) foreach (string rep in cmpAry[i].Split(encodingChars[REPETITION_SEPERATOR])) servicePeriod.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (i == 2) foreach (string rep in cmpAry[i].Split(encodingChars[REPETITION_SEPERATOR])) dietSupplementOrPreferenceCode.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (i == 3) foreach (string rep in cmpAry[i].Split(encodingChars[REPETITION_SEPERATOR])) textInstruction.Add(new ST_DataType(rep, encodingChars, false));
                 }
             }
             // The arrays are always assigned, never null, after parsing. When the field was absent
@@ -91,12 +91,12 @@ namespace HL7.Segments
                 component.Append(fs);
                 output.Append(component);
                 component = new StringBuilder();
-                // Repeated values are joined with encodingChars[1]. The length test keeps a repeat
+                // Repeated values are joined with encodingChars[REPETITION_SEPERATOR]. The length test keeps a repeat
                 // character from landing before the first value.
                 foreach (CWE_DataType subcomponent in this.servicePeriod)
                 {
                     if (component.Length != 0)
-                        component.Append(encodingChars[1]);
+                        component.Append(encodingChars[REPETITION_SEPERATOR]);
                     component.Append(subcomponent.ToString(encodingChars, false));
                 }
                 output.Append(component);
@@ -112,11 +112,11 @@ namespace HL7.Segments
                 output.Append(component);
                 component = new StringBuilder();
                 // Uses the same joining rule as servicePeriod: values are separated by
-                // encodingChars[1], with none before the first.
+                // encodingChars[REPETITION_SEPERATOR], with none before the first.
                 foreach (CWE_DataType subcomponent in this.dietSupplementOrPreferenceCode)
                 {
                     if (component.Length != 0)
-                        component.Append(encodingChars[1]);
+                        component.Append(encodingChars[REPETITION_SEPERATOR]);
                     component.Append(subcomponent.ToString(encodingChars, false));
                 }
                 output.Append(component);
@@ -140,7 +140,7 @@ namespace HL7.Segments
                 foreach (ST_DataType subcomponent in this.textInstruction)
                 {
                     if (component.Length != 0)
-                        component.Append(encodingChars[1]);
+                        component.Append(encodingChars[REPETITION_SEPERATOR]);
                     component.Append(subcomponent.ToString(encodingChars, false));
                 }
                 output.Append(component);

@@ -70,7 +70,7 @@ namespace HL7.Segments
                     if (x == 0)
                         trayType = new CWE_DataType(ss[x], encodingChars, false);
                     else if (x == 1)
-                        foreach (string rep in ss[x].Split(encodingChars[1]))
+                        foreach (string rep in ss[x].Split(encodingChars[REPETITION_SEPERATOR]))
                             servicePeriod1.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (x == 2)
                         textInstruction = new ST_DataType(ss[x], encodingChars, false);
@@ -110,7 +110,7 @@ namespace HL7.Segments
 
 
             // Service periods are written as one field: one leading separator, then entries joined
-            // by encodingChars[1], as in "|B~L" for two entries.
+            // by encodingChars[REPETITION_SEPERATOR], as in "|B~L" for two entries.
             if (servicePeriod != null && servicePeriod.Count() > 0)
             {
                 storeDataType.Append(fs);
@@ -121,7 +121,7 @@ namespace HL7.Segments
                     // The separator is added only between entries, because the builder is empty
                     // when the first entry is appended.
                     if (storeDataType.Length != 0)
-                        storeDataType.Append(encodingChars[1]);
+                        storeDataType.Append(encodingChars[REPETITION_SEPERATOR]);
                     storeDataType.Append(hl7type.ToString(encodingChars, false));
                 }
                 segment.Append(storeDataType);

@@ -641,7 +641,7 @@ namespace HL7.Segments
                     else if (i == 1)
                         this.producerSServiceTestObservationId = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 2)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             permittedDataTypesList.Add(new HL7.DataTypes.ID_DataType(rep, encodingChars, false));
                     else if (i == 3)
                         this.specimenRequired = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
@@ -652,7 +652,7 @@ namespace HL7.Segments
                     else if (i == 6)
                         this.otherServiceTestObservationIdsForTheObservation = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 7)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             otherNamesList.Add(new HL7.DataTypes.ST_DataType(rep, encodingChars, false));
                     else if (i == 8)
                         this.preferredReportNameForTheObservation = new HL7.DataTypes.ST_DataType(fields[i], encodingChars, false);
@@ -663,15 +663,15 @@ namespace HL7.Segments
                     else if (i == 11)
                         this.orderability = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
                     else if (i == 12)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             instrumentList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 13)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             methodList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 14)
                         this.portableDeviceIndicator = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
                     else if (i == 15)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             departmentList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 16)
                         this.telephoneNumberOfSection = new HL7.DataTypes.XTN_DataType(fields[i], encodingChars, false);
@@ -690,15 +690,15 @@ namespace HL7.Segments
                     else if (i == 23)
                         this.processingTime = new HL7.DataTypes.NM_DataType(fields[i], encodingChars, false);
                     else if (i == 24)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             processingPriorityList.Add(new HL7.DataTypes.ID_DataType(rep, encodingChars, false));
                     else if (i == 25)
                         this.reportingPriority = new HL7.DataTypes.ID_DataType(fields[i], encodingChars, false);
                     else if (i == 26)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             outsideSiteList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 27)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             outsideSiteAddressList.Add(new HL7.DataTypes.XAD_DataType(rep, encodingChars, false));
                     else if (i == 28)
                         this.phoneNumberOfOutsideSite = new HL7.DataTypes.XTN_DataType(fields[i], encodingChars, false);
@@ -711,7 +711,7 @@ namespace HL7.Segments
                     else if (i == 32)
                         this.contraindicationsToObservations = new HL7.DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 33)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             reflexTestsList.Add(new HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 34)
                         this.rulesThatTriggerReflexTesting = new HL7.DataTypes.TX_DataType(fields[i], encodingChars, false);
@@ -724,7 +724,7 @@ namespace HL7.Segments
                     else if (i == 38)
                         this.factorsThatMayAffectTheObservation = new HL7.DataTypes.TX_DataType(fields[i], encodingChars, false);
                     else if (i == 39)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             performanceScheduleList.Add(new HL7.DataTypes.ST_DataType(rep, encodingChars, false));
                     else if (i == 40)
                         this.descriptionOfTestMethods = new HL7.DataTypes.TX_DataType(fields[i], encodingChars, false);
@@ -809,10 +809,10 @@ namespace HL7.Segments
                 foreach (var obj in this.permittedDataTypes)
                 {
                     // A repetition separator goes only between elements. With the default encoding
-                    // characters, encodingChars[1] is '~', so two elements "A" and "B" become
+                    // characters, encodingChars[REPETITION_SEPERATOR] is '~', so two elements "A" and "B" become
                     // "A~B".
                     if (subSegStr.Length != 0)
-                        subSegStr.Append(encodingChars[1]);
+                        subSegStr.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     // Each element is written with the same encoding characters, so its own
                     // components are delimited consistently with the rest of the segment.
@@ -877,7 +877,7 @@ namespace HL7.Segments
                 foreach (var obj in this.otherNames)
                 {
                     if (subSegStr.Length != 0)
-                        subSegStr.Append(encodingChars[1]);
+                        subSegStr.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     subSegStr.Append(obj.ToString(encodingChars, false));
                 }
@@ -935,7 +935,7 @@ namespace HL7.Segments
                 foreach (var obj in this.identityOfInstrumentUsedToPerformThisStudy)
                 {
                     if (subSegStr.Length != 0)
-                        subSegStr.Append(encodingChars[1]);
+                        subSegStr.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     subSegStr.Append(obj.ToString(encodingChars, false));
                 }
@@ -953,7 +953,7 @@ namespace HL7.Segments
                 foreach (var obj in this.codedRepresentationOfMethod)
                 {
                     if (subSegStr.Length != 0)
-                        subSegStr.Append(encodingChars[1]);
+                        subSegStr.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     subSegStr.Append(obj.ToString(encodingChars, false));
                 }
@@ -980,7 +980,7 @@ namespace HL7.Segments
                 foreach (var obj in this.observationProducingDepartmentSection)
                 {
                     if (subSegStr.Length != 0)
-                        subSegStr.Append(encodingChars[1]);
+                        subSegStr.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     subSegStr.Append(obj.ToString(encodingChars, false));
                 }
@@ -1072,7 +1072,7 @@ namespace HL7.Segments
                 foreach (var obj in this.processingPriority)
                 {
                     if (subSegStr.Length != 0)
-                        subSegStr.Append(encodingChars[1]);
+                        subSegStr.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     subSegStr.Append(obj.ToString(encodingChars, false));
                 }
@@ -1099,7 +1099,7 @@ namespace HL7.Segments
                 foreach (var obj in this.outsideSiteSWhereObservationMayBePerformed)
                 {
                     if (subSegStr.Length != 0)
-                        subSegStr.Append(encodingChars[1]);
+                        subSegStr.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     subSegStr.Append(obj.ToString(encodingChars, false));
                 }
@@ -1117,7 +1117,7 @@ namespace HL7.Segments
                 foreach (var obj in this.addressOfOutsideSiteS)
                 {
                     if (subSegStr.Length != 0)
-                        subSegStr.Append(encodingChars[1]);
+                        subSegStr.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     subSegStr.Append(obj.ToString(encodingChars, false));
                 }
@@ -1180,7 +1180,7 @@ namespace HL7.Segments
                 foreach (var obj in this.reflexTestsObservations)
                 {
                     if (subSegStr.Length != 0)
-                        subSegStr.Append(encodingChars[1]);
+                        subSegStr.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     subSegStr.Append(obj.ToString(encodingChars, false));
                 }
@@ -1243,7 +1243,7 @@ namespace HL7.Segments
                 foreach (var obj in this.serviceTestObservationPerformanceSchedule)
                 {
                     if (subSegStr.Length != 0)
-                        subSegStr.Append(encodingChars[1]);
+                        subSegStr.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     subSegStr.Append(obj.ToString(encodingChars, false));
                 }

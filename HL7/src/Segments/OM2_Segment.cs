@@ -128,22 +128,22 @@ namespace HL7.Segments
                     else if (i == 1)
                         this.unitsOfMeasure = new DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 2)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             rangeOfDecimalPrecisionList.Add(new DataTypes.NM_DataType(rep, encodingChars, false));
                     else if (i == 3)
                         this.correspondingSiUnitsOfMeasure = new DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 4)
                         this.siConversionFactor = new DataTypes.TX_DataType(fields[i], encodingChars, false);
                     else if (i == 5)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             referenceNormalRangeForOrdinalAndContinuousObservationsList.Add(new DataTypes.RFR_DataType(rep, encodingChars, false));
                     else if (i == 6)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             criticalRangeForOrdinalAndContinuousObservationsList.Add(new DataTypes.RFR_DataType(rep, encodingChars, false));
                     else if (i == 7)
                         this.absoluteRangeForOrdinalAndContinuousObservations = new DataTypes.RFR_DataType(fields[i], encodingChars, false);
                     else if (i == 8)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             deltaCheckCriteriaList.Add(new DataTypes.DLT_DataType(rep, encodingChars, false));
                     else if (i == 9)
                         this.minimumMeaningfulIncrements = new DataTypes.NM_DataType(fields[i], encodingChars, false);
@@ -210,7 +210,7 @@ namespace HL7.Segments
                 {
                     // Puts the repeat character only between elements. A single element is
                     // written with no repeat character.
-                    if (repeats.Length != 0) repeats.Append(encodingChars[1]);
+                    if (repeats.Length != 0) repeats.Append(encodingChars[REPETITION_SEPERATOR]);
                     repeats.Append(nM_DataType.ToString(encodingChars, false));
                 }
                 hl7Msg.Append(repeats);
@@ -251,7 +251,7 @@ namespace HL7.Segments
                 repeats = new StringBuilder();
                 foreach (DataTypes.RFR_DataType rFR_DataType in this.referenceNormalRangeForOrdinalAndContinuousObservations)
                 {
-                    if (repeats.Length != 0) repeats.Append(encodingChars[1]);
+                    if (repeats.Length != 0) repeats.Append(encodingChars[REPETITION_SEPERATOR]);
                     repeats.Append(rFR_DataType.ToString(encodingChars, false));
                 }
                 hl7Msg.Append(repeats);
@@ -268,7 +268,7 @@ namespace HL7.Segments
                 repeats = new StringBuilder();
                 foreach (DataTypes.RFR_DataType rFR_DataType in this.criticalRangeForOrdinalAndContinuousObservations)
                 {
-                    if (repeats.Length != 0) repeats.Append(encodingChars[1]);
+                    if (repeats.Length != 0) repeats.Append(encodingChars[REPETITION_SEPERATOR]);
                     repeats.Append(rFR_DataType.ToString(encodingChars, false));
                 }
                 hl7Msg.Append(repeats);
@@ -298,7 +298,7 @@ namespace HL7.Segments
                 repeats = new StringBuilder();
                 foreach (DataTypes.DLT_DataType dLT_DataType in this.deltaCheckCriteria)
                 {
-                    if (repeats.Length != 0) repeats.Append(encodingChars[1]);
+                    if (repeats.Length != 0) repeats.Append(encodingChars[REPETITION_SEPERATOR]);
                     repeats.Append(dLT_DataType.ToString(encodingChars, false));
                 }
                 hl7Msg.Append(repeats);

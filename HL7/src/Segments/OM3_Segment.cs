@@ -89,10 +89,10 @@ namespace HL7.Segments
                 {
                     if (i == 0) sequenceNumberTestObservationMasterFile = (new NM_DataType(values[i], encodingChars));
                     else if (i == 1) preferredCodingSystem = (new CWE_DataType(values[i], encodingChars));
-                    else if (i == 2) foreach (string rep in values[i].Split(encodingChars[1])) lst_validCodedAnswers.Add((new CWE_DataType(rep, encodingChars)));
-                    else if (i == 3) foreach (string rep in values[i].Split(encodingChars[1])) lst_normalTextCodesForCategoricalObservations.Add((new CWE_DataType(rep, encodingChars)));
-                    else if (i == 4) foreach (string rep in values[i].Split(encodingChars[1])) lst_abnormalTextCodesForCategoricalObservations.Add((new CWE_DataType(rep, encodingChars)));
-                    else if (i == 5) foreach (string rep in values[i].Split(encodingChars[1])) lst_criticalTextCodesForCategoricalObservations.Add((new CWE_DataType(rep, encodingChars)));
+                    else if (i == 2) foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) lst_validCodedAnswers.Add((new CWE_DataType(rep, encodingChars)));
+                    else if (i == 3) foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) lst_normalTextCodesForCategoricalObservations.Add((new CWE_DataType(rep, encodingChars)));
+                    else if (i == 4) foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) lst_abnormalTextCodesForCategoricalObservations.Add((new CWE_DataType(rep, encodingChars)));
+                    else if (i == 5) foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) lst_criticalTextCodesForCategoricalObservations.Add((new CWE_DataType(rep, encodingChars)));
                     else if (i == 6) valueType = (new ID_DataType(values[i], encodingChars));
                 }
             }
@@ -146,10 +146,10 @@ namespace HL7.Segments
                 sb2 = new StringBuilder();
                 foreach (CWE_DataType obj in this.validCodedAnswers)
                 {
-                    // Every element after the first is preceded by encodingChars[1]. With the
+                    // Every element after the first is preceded by encodingChars[REPETITION_SEPERATOR]. With the
                     // default characters, codes A, B and C give "A~B~C".
                     if (sb2.Length != 0)
-                        sb2.Append(encodingChars[1]);
+                        sb2.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb2.Append(obj.ToString(encodingChars));
                 }
                 sb.Append(sb2);
@@ -166,7 +166,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType obj in this.normalTextCodesForCategoricalObservations)
                 {
                     if (sb2.Length != 0)
-                        sb2.Append(encodingChars[1]);
+                        sb2.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb2.Append(obj.ToString(encodingChars));
                 }
                 sb.Append(sb2);
@@ -183,7 +183,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType obj in this.abnormalTextCodesForCategoricalObservations)
                 {
                     if (sb2.Length != 0)
-                        sb2.Append(encodingChars[1]);
+                        sb2.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb2.Append(obj.ToString(encodingChars));
                 }
                 sb.Append(sb2);
@@ -200,7 +200,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType obj in this.criticalTextCodesForCategoricalObservations)
                 {
                     if (sb2.Length != 0)
-                        sb2.Append(encodingChars[1]);
+                        sb2.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb2.Append(obj.ToString(encodingChars));
                 }
                 sb.Append(sb2);

@@ -86,7 +86,7 @@ namespace HL7.Segments
 
         /// <summary>
         /// Specimen priorities is the only repeating field here. It is parsed and written as a
-        /// list, with encodingChars[1] between entries.
+        /// list, with encodingChars[REPETITION_SEPERATOR] between entries.
         /// </summary>
         private DataTypes.ID_DataType[] _specimenPriorities;
         public DataTypes.ID_DataType[] specimenPriorities {
@@ -158,7 +158,7 @@ namespace HL7.Segments
                     else if (i == 11)
                         specimenRequirements = new DataTypes.TX_DataType(fieldValues[i], encodingChars, false);
                     else if (i == 12)
-                        foreach (string rep in fieldValues[i].Split(encodingChars[1]))
+                        foreach (string rep in fieldValues[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             spList.Add(new DataTypes.ID_DataType(rep, encodingChars, false));
                     else if (i == 13)
                         specimenRetentionTime = new DataTypes.CQ_DataType(fieldValues[i], encodingChars, false);
@@ -330,7 +330,7 @@ namespace HL7.Segments
                     // The builder was just reset, so a nonzero length means at least one entry has
                     // been written and a repetition character is needed before the next one.
                     if (bldrFinal.Length != 0)
-                        bldrFinal.Append(encodingChars[1]);
+                        bldrFinal.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     bldrFinal.Append(rfv.ToString(encodingChars, false));
                 }

@@ -80,8 +80,8 @@ namespace HL7.Segments
                     }
                     if (i == 1)
                     {
-                        // Each repetition, split on encodingChars[1], becomes its own list entry.
-                        foreach (string rep in strFields[i].Split(encodingChars[1]))
+                        // Each repetition, split on encodingChars[REPETITION_SEPERATOR], becomes its own list entry.
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             testObservationsIncludedWithinAnOrderedTestBattery_l.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     if (i == 2)
@@ -123,10 +123,10 @@ namespace HL7.Segments
                 sb = new StringBuilder();
                 foreach (CWE_DataType dt in testObservationsIncludedWithinAnOrderedTestBattery)
                 {
-                    // encodingChars[1] separates the repetitions, so encodingChars must hold at
+                    // encodingChars[REPETITION_SEPERATOR] separates the repetitions, so encodingChars must hold at
                     // least two characters when the list has an entry.
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(dt.ToString(encodingChars, false));
                 }
                 segment.Append(sb);

@@ -213,14 +213,14 @@ namespace HL7.Segments
 						universalServiceIdentifier = new CWE_DataType(splits[i], encodingChars, false);
 					
 					else if (i == 2)
-						foreach (string rep in splits[i].Split(encodingChars[1]))
+						foreach (string rep in splits[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							temp_categoryIdentifier.Add(new CWE_DataType(rep, encodingChars, false));
 					
 					else if (i == 3)
 						categoryDescription = new TX_DataType(splits[i], encodingChars, false);
 					
 					else if (i == 4)
-						foreach (string rep in splits[i].Split(encodingChars[1]))
+						foreach (string rep in splits[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							temp_categorySynonym.Add(new ST_DataType(rep, encodingChars, false));
 					
 					else if (i == 5)
@@ -269,7 +269,7 @@ namespace HL7.Segments
 						enteredBy = new XCN_DataType(splits[i], encodingChars, false);
 					
 					else if (i == 20)
-						foreach (string rep in splits[i].Split(encodingChars[1]))
+						foreach (string rep in splits[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							temp_orderableAtLocation.Add(new PL_DataType(rep, encodingChars, false));
 					
 					else if (i == 21)
@@ -279,7 +279,7 @@ namespace HL7.Segments
 						specialOrderIndicator = new ID_DataType(splits[i], encodingChars, false);
 					
 					else if (i == 23)
-						foreach (string rep in splits[i].Split(encodingChars[1]))
+						foreach (string rep in splits[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							temp_primaryKeyValueCdm.Add(new CWE_DataType(rep, encodingChars, false));
 					
 				}
@@ -347,11 +347,11 @@ namespace HL7.Segments
 
 				foreach(CWE_DataType item in categoryIdentifier)
 				{
-					// Items are joined with encodingChars[1] and no separator is placed before the
+					// Items are joined with encodingChars[REPETITION_SEPERATOR] and no separator is placed before the
 					// first item. For example, items "A" and "B" with the default characters give
 					// "A~B".
 					if (strB2.Length != 0)
-						strB2.Append(encodingChars[1]);
+						strB2.Append(encodingChars[REPETITION_SEPERATOR]);
 					strB2.Append(item.ToString(encodingChars, false));
 				}
 				strB1.Append(strB2);
@@ -375,7 +375,7 @@ namespace HL7.Segments
 				foreach(ST_DataType item in categorySynonym)
 				{
 					if (strB2.Length != 0)
-						strB2.Append(encodingChars[1]);
+						strB2.Append(encodingChars[REPETITION_SEPERATOR]);
 					strB2.Append(item.ToString(encodingChars, false));
 				}
 				strB1.Append(strB2);
@@ -488,7 +488,7 @@ namespace HL7.Segments
 		else{
 		strB2.Append(f);}
 	 // Repeating field, written with the same pattern as categoryIdentifier: flush the pending
-	 // separators, then join the items with encodingChars[1].
+	 // separators, then join the items with encodingChars[REPETITION_SEPERATOR].
 	 if(orderableAtLocation  != null && orderableAtLocation.Count() != 0)
 			{
 				strB2.Append(f);
@@ -498,7 +498,7 @@ namespace HL7.Segments
 				foreach(PL_DataType item in orderableAtLocation)
 				{
 					if (strB2.Length != 0)
-						strB2.Append(encodingChars[1]);
+						strB2.Append(encodingChars[REPETITION_SEPERATOR]);
 					strB2.Append(item.ToString(encodingChars, false));
 				}
 				strB1.Append(strB2);
@@ -530,7 +530,7 @@ namespace HL7.Segments
 				foreach(CWE_DataType item in primaryKeyValueCdm)
 				{
 					if (strB2.Length != 0)
-						strB2.Append(encodingChars[1]);
+						strB2.Append(encodingChars[REPETITION_SEPERATOR]);
 					strB2.Append(item.ToString(encodingChars, false));
 				}
 				strB1.Append(strB2);

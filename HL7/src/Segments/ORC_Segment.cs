@@ -142,24 +142,24 @@ else if (i == 2) fillerOrderNumber = new DataTypes.EI_DataType(temp[i], encoding
 else if (i == 3) placerGroupNumber = new DataTypes.EI_DataType(temp[i], encodingChars);
 else if (i == 4) orderStatus = new DataTypes.ID_DataType(temp[i], encodingChars);
 else if (i == 5) responseFlag = new DataTypes.ID_DataType(temp[i], encodingChars);
-else if (i == 6) foreach (string rep in temp[i].Split(encodingChars[1])) _quantityTiming_Reps.Add(rep);
+else if (i == 6) foreach (string rep in temp[i].Split(encodingChars[REPETITION_SEPERATOR])) _quantityTiming_Reps.Add(rep);
 else if (i == 7) parent = new DataTypes.EIP_DataType(temp[i], encodingChars);
 else if (i == 8) dateTimeOfTransaction = new DataTypes.DTM_DataType(temp[i], encodingChars);
-else if (i == 9) foreach (string rep in temp[i].Split(encodingChars[1])) _enteredBy_Reps.Add(new DataTypes.XCN_DataType(rep, encodingChars));
-else if (i == 10) foreach (string rep in temp[i].Split(encodingChars[1])) _verifiedBy_Reps.Add(new DataTypes.XCN_DataType(rep, encodingChars));
-else if (i == 11) foreach (string rep in temp[i].Split(encodingChars[1])) _orderingProvider_Reps.Add(new DataTypes.XCN_DataType(rep, encodingChars));
+else if (i == 9) foreach (string rep in temp[i].Split(encodingChars[REPETITION_SEPERATOR])) _enteredBy_Reps.Add(new DataTypes.XCN_DataType(rep, encodingChars));
+else if (i == 10) foreach (string rep in temp[i].Split(encodingChars[REPETITION_SEPERATOR])) _verifiedBy_Reps.Add(new DataTypes.XCN_DataType(rep, encodingChars));
+else if (i == 11) foreach (string rep in temp[i].Split(encodingChars[REPETITION_SEPERATOR])) _orderingProvider_Reps.Add(new DataTypes.XCN_DataType(rep, encodingChars));
 else if (i == 12) entererSLocation = new DataTypes.PL_DataType(temp[i], encodingChars);
-else if (i == 13) foreach (string rep in temp[i].Split(encodingChars[1])) _callBackPhoneNumber_Reps.Add(new DataTypes.XTN_DataType(rep, encodingChars));
+else if (i == 13) foreach (string rep in temp[i].Split(encodingChars[REPETITION_SEPERATOR])) _callBackPhoneNumber_Reps.Add(new DataTypes.XTN_DataType(rep, encodingChars));
 else if (i == 14) orderEffectiveDateTime = new DataTypes.DTM_DataType(temp[i], encodingChars);
 else if (i == 15) orderControlCodeReason = new DataTypes.CWE_DataType(temp[i], encodingChars);
 else if (i == 16) enteringOrganization = new DataTypes.CWE_DataType(temp[i], encodingChars);
 else if (i == 17) enteringDevice = new DataTypes.CWE_DataType(temp[i], encodingChars);
-else if (i == 18) foreach (string rep in temp[i].Split(encodingChars[1])) _actionBy_Reps.Add(new DataTypes.XCN_DataType(rep, encodingChars));
+else if (i == 18) foreach (string rep in temp[i].Split(encodingChars[REPETITION_SEPERATOR])) _actionBy_Reps.Add(new DataTypes.XCN_DataType(rep, encodingChars));
 else if (i == 19) advancedBeneficiaryNoticeCode = new DataTypes.CWE_DataType(temp[i], encodingChars);
-else if (i == 20) foreach (string rep in temp[i].Split(encodingChars[1])) _orderingFacilityName_Reps.Add(new DataTypes.XON_DataType(rep, encodingChars));
-else if (i == 21) foreach (string rep in temp[i].Split(encodingChars[1])) _orderingFacilityAddress_Reps.Add(new DataTypes.XAD_DataType(rep, encodingChars));
-else if (i == 22) foreach (string rep in temp[i].Split(encodingChars[1])) _orderingFacilityPhoneNumber_Reps.Add(new DataTypes.XTN_DataType(rep, encodingChars));
-else if (i == 23) foreach (string rep in temp[i].Split(encodingChars[1])) _orderingProviderAddress_Reps.Add(new DataTypes.XAD_DataType(rep, encodingChars));
+else if (i == 20) foreach (string rep in temp[i].Split(encodingChars[REPETITION_SEPERATOR])) _orderingFacilityName_Reps.Add(new DataTypes.XON_DataType(rep, encodingChars));
+else if (i == 21) foreach (string rep in temp[i].Split(encodingChars[REPETITION_SEPERATOR])) _orderingFacilityAddress_Reps.Add(new DataTypes.XAD_DataType(rep, encodingChars));
+else if (i == 22) foreach (string rep in temp[i].Split(encodingChars[REPETITION_SEPERATOR])) _orderingFacilityPhoneNumber_Reps.Add(new DataTypes.XTN_DataType(rep, encodingChars));
+else if (i == 23) foreach (string rep in temp[i].Split(encodingChars[REPETITION_SEPERATOR])) _orderingProviderAddress_Reps.Add(new DataTypes.XAD_DataType(rep, encodingChars));
 else if (i == 24) orderStatusModifier = new DataTypes.CWE_DataType(temp[i], encodingChars);
 else if (i == 25) advancedBeneficiaryNoticeOverrideReason = new DataTypes.CWE_DataType(temp[i], encodingChars);
 else if (i == 26) fillerSExpectedAvailabilityDateTime = new DataTypes.DTM_DataType(temp[i], encodingChars);
@@ -168,7 +168,7 @@ else if (i == 28) orderType = new DataTypes.CWE_DataType(temp[i], encodingChars)
 else if (i == 29) entererAuthorizationMode = new DataTypes.CNE_DataType(temp[i], encodingChars);
 else if (i == 30) parentUniversalServiceIdentifier = new DataTypes.CWE_DataType(temp[i], encodingChars);
 else if (i == 31) advancedBeneficiaryNoticeDate = new DataTypes.DT_DataType(temp[i], encodingChars);
-else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alternatePlacerOrderNumber_Reps.Add(new DataTypes.CX_DataType(rep, encodingChars));
+else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[REPETITION_SEPERATOR])) _alternatePlacerOrderNumber_Reps.Add(new DataTypes.CX_DataType(rep, encodingChars));
             }
             
             // These arrays are assigned even when nothing was collected, which replaces any
@@ -292,7 +292,7 @@ else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alter
             		// temp is empty only before the first item, so the repetition separator goes
             		// between items and never before the first one.
             		if(temp.Length != 0)
-					    temp.Append(encodingChars[1]);
+					    temp.Append(encodingChars[REPETITION_SEPERATOR]);
 					// Quantity/timing items are raw strings and are written exactly as stored,
 					// with no encoding applied.
 					temp.Append(item);
@@ -342,7 +342,7 @@ else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alter
             	foreach (DataTypes.XCN_DataType item in enteredBy)
 	            {
             		if(temp.Length != 0)
-					    temp.Append(encodingChars[1]);
+					    temp.Append(encodingChars[REPETITION_SEPERATOR]);
 					temp.Append(item.ToString(encodingChars));
 	            }
 				retVal.Append(temp);
@@ -362,7 +362,7 @@ else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alter
             	foreach (DataTypes.XCN_DataType item in verifiedBy)
 	            {
             		if(temp.Length != 0)
-					    temp.Append(encodingChars[1]);
+					    temp.Append(encodingChars[REPETITION_SEPERATOR]);
 					temp.Append(item.ToString(encodingChars));
 	            }
 				retVal.Append(temp);
@@ -382,7 +382,7 @@ else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alter
             	foreach (DataTypes.XCN_DataType item in orderingProvider)
 	            {
             		if(temp.Length != 0)
-					    temp.Append(encodingChars[1]);
+					    temp.Append(encodingChars[REPETITION_SEPERATOR]);
 					temp.Append(item.ToString(encodingChars));
 	            }
 				retVal.Append(temp);
@@ -414,7 +414,7 @@ else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alter
             	foreach (DataTypes.XTN_DataType item in callBackPhoneNumber)
 	            {
             		if(temp.Length != 0)
-					    temp.Append(encodingChars[1]);
+					    temp.Append(encodingChars[REPETITION_SEPERATOR]);
 					temp.Append(item.ToString(encodingChars));
 	            }
 				retVal.Append(temp);
@@ -482,7 +482,7 @@ else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alter
             	foreach (DataTypes.XCN_DataType item in actionBy)
 	            {
             		if(temp.Length != 0)
-					    temp.Append(encodingChars[1]);
+					    temp.Append(encodingChars[REPETITION_SEPERATOR]);
 					temp.Append(item.ToString(encodingChars));
 	            }
 				retVal.Append(temp);
@@ -514,7 +514,7 @@ else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alter
             	foreach (DataTypes.XON_DataType item in orderingFacilityName)
 	            {
             		if(temp.Length != 0)
-					    temp.Append(encodingChars[1]);
+					    temp.Append(encodingChars[REPETITION_SEPERATOR]);
 					temp.Append(item.ToString(encodingChars));
 	            }
 				retVal.Append(temp);
@@ -534,7 +534,7 @@ else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alter
             	foreach (DataTypes.XAD_DataType item in orderingFacilityAddress)
 	            {
             		if(temp.Length != 0)
-					    temp.Append(encodingChars[1]);
+					    temp.Append(encodingChars[REPETITION_SEPERATOR]);
 					temp.Append(item.ToString(encodingChars));
 	            }
 				retVal.Append(temp);
@@ -554,7 +554,7 @@ else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alter
             	foreach (DataTypes.XTN_DataType item in orderingFacilityPhoneNumber)
 	            {
             		if(temp.Length != 0)
-					    temp.Append(encodingChars[1]);
+					    temp.Append(encodingChars[REPETITION_SEPERATOR]);
 					temp.Append(item.ToString(encodingChars));
 	            }
 				retVal.Append(temp);
@@ -574,7 +574,7 @@ else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alter
             	foreach (DataTypes.XAD_DataType item in orderingProviderAddress)
 	            {
             		if(temp.Length != 0)
-					    temp.Append(encodingChars[1]);
+					    temp.Append(encodingChars[REPETITION_SEPERATOR]);
 					temp.Append(item.ToString(encodingChars));
 	            }
 				retVal.Append(temp);
@@ -692,7 +692,7 @@ else if (i == 32) foreach (string rep in temp[i].Split(encodingChars[1])) _alter
             	foreach (DataTypes.CX_DataType item in alternatePlacerOrderNumber)
 	            {
             		if(temp.Length != 0)
-					    temp.Append(encodingChars[1]);
+					    temp.Append(encodingChars[REPETITION_SEPERATOR]);
 					temp.Append(item.ToString(encodingChars));
 	            }
 				retVal.Append(temp);

@@ -123,7 +123,7 @@ namespace HL7.Segments
 
         /// <summary>
         /// Parses with the default delimiters '|' and "^~\&amp;". The repetition character '~' is
-        /// encodingChars[1].
+        /// encodingChars[REPETITION_SEPERATOR].
         /// </summary>
         public ORG_Segment(string str)
         {
@@ -174,7 +174,7 @@ namespace HL7.Segments
                     else if (x == 11)
                         primaryCarePhysicianIndicator = new ID_DataType(ss[x], encodingChars, false);
                     else if (x == 12)
-                        foreach (string rep in ss[x].Split(encodingChars[1]))
+                        foreach (string rep in ss[x].Split(encodingChars[REPETITION_SEPERATOR]))
                             costCenterCode1.Add(new CWE_DataType(rep, encodingChars, false));
                 }
             }
@@ -356,7 +356,7 @@ namespace HL7.Segments
 
 
             // Null and empty arrays both fall through to the else branch. A non-empty array is
-            // written as one field with repetitions joined by encodingChars[1]. For example, codes
+            // written as one field with repetitions joined by encodingChars[REPETITION_SEPERATOR]. For example, codes
             // X, Y and Z produce "|X~Y~Z".
             if (costCenterCode != null && costCenterCode.Count() > 0)
             {
@@ -368,7 +368,7 @@ namespace HL7.Segments
                     // The repetition separator goes only between entries, never before the first
                     // one, because storeDataType was just reset.
                     if (storeDataType.Length != 0)
-                        storeDataType.Append(encodingChars[1]);
+                        storeDataType.Append(encodingChars[REPETITION_SEPERATOR]);
                     storeDataType.Append(hl7type.ToString(encodingChars, false));
                 }
                 segment.Append(storeDataType);

@@ -38,7 +38,7 @@ namespace HL7.Segments {
 
         /// <summary>
         /// encodingChars must keep the standard order, because SegmentToString takes
-        /// encodingChars[1] as the repetition separator.
+        /// encodingChars[REPETITION_SEPERATOR] as the repetition separator.
         /// </summary>
         public PAC_Segment(string str, char fieldSeperator, char[] encodingChars)
         {
@@ -100,14 +100,14 @@ namespace HL7.Segments {
                 {
       // The field string is split on the repetition character and each repetition is handed to
       // the data type constructor. Any component splitting happens there.
-      if (i == 0) foreach (string rep in strfields[i].Split(encodingChars[1])) setIdPacList.Add(new SI_DataType(rep, encodingChars, false)); 
-      else if (i == 1) foreach (string rep in strfields[i].Split(encodingChars[1])) packageIdList.Add(new EI_DataType(rep, encodingChars, false)); 
-      else if (i == 2) foreach (string rep in strfields[i].Split(encodingChars[1])) parentPackageIdList.Add(new EI_DataType(rep, encodingChars, false)); 
-      else if (i == 3) foreach (string rep in strfields[i].Split(encodingChars[1])) positionInParentPackageList.Add(new NA_DataType(rep, encodingChars, false)); 
-      else if (i == 4) foreach (string rep in strfields[i].Split(encodingChars[1])) packageTypeList.Add(new CWE_DataType(rep, encodingChars, false)); 
-      else if (i == 5) foreach (string rep in strfields[i].Split(encodingChars[1])) packageConditionList.Add(new CWE_DataType(rep, encodingChars, false)); 
-      else if (i == 6) foreach (string rep in strfields[i].Split(encodingChars[1])) packageHandlingCodeList.Add(new CWE_DataType(rep, encodingChars, false)); 
-      else if (i == 7) foreach (string rep in strfields[i].Split(encodingChars[1])) packageRiskCodeList.Add(new CWE_DataType(rep, encodingChars, false)); 
+      if (i == 0) foreach (string rep in strfields[i].Split(encodingChars[REPETITION_SEPERATOR])) setIdPacList.Add(new SI_DataType(rep, encodingChars, false)); 
+      else if (i == 1) foreach (string rep in strfields[i].Split(encodingChars[REPETITION_SEPERATOR])) packageIdList.Add(new EI_DataType(rep, encodingChars, false)); 
+      else if (i == 2) foreach (string rep in strfields[i].Split(encodingChars[REPETITION_SEPERATOR])) parentPackageIdList.Add(new EI_DataType(rep, encodingChars, false)); 
+      else if (i == 3) foreach (string rep in strfields[i].Split(encodingChars[REPETITION_SEPERATOR])) positionInParentPackageList.Add(new NA_DataType(rep, encodingChars, false)); 
+      else if (i == 4) foreach (string rep in strfields[i].Split(encodingChars[REPETITION_SEPERATOR])) packageTypeList.Add(new CWE_DataType(rep, encodingChars, false)); 
+      else if (i == 5) foreach (string rep in strfields[i].Split(encodingChars[REPETITION_SEPERATOR])) packageConditionList.Add(new CWE_DataType(rep, encodingChars, false)); 
+      else if (i == 6) foreach (string rep in strfields[i].Split(encodingChars[REPETITION_SEPERATOR])) packageHandlingCodeList.Add(new CWE_DataType(rep, encodingChars, false)); 
+      else if (i == 7) foreach (string rep in strfields[i].Split(encodingChars[REPETITION_SEPERATOR])) packageRiskCodeList.Add(new CWE_DataType(rep, encodingChars, false)); 
                 }
             }
 
@@ -118,13 +118,13 @@ this.setIdPac = setIdPacList.ToArray();this.packageId = packageIdList.ToArray();
 
         /// <summary>
         /// Writes PAC-1 to PAC-8 in order. Each non-empty array is written as its items joined with
-        /// encodingChars[1].
+        /// encodingChars[REPETITION_SEPERATOR].
         /// </summary>
         [SuppressMessage("Microsoft.StyleCop.CSharp.DocumentationRules", "CSE0002", Justification="Automatically generated")]protected override string SegmentToString(char fieldSeperator, char[] encodingChars)
         {
 // The header "PAC" plus the field separator already marks where PAC-1 starts, so the first field
 // writes no separator of its own.
-StringBuilder strB = new StringBuilder();StringBuilder fieldb = new StringBuilder();char f = fieldSeperator;char cf = encodingChars[1];strB.Append("PAC" + f);
+StringBuilder strB = new StringBuilder();StringBuilder fieldb = new StringBuilder();char f = fieldSeperator;char cf = encodingChars[REPETITION_SEPERATOR];strB.Append("PAC" + f);
 
     // Null and zero-length arrays are treated alike, which matches the empty arrays the parser
     // produces.

@@ -277,7 +277,7 @@ namespace HL7.Segments
                     {
                         // The field text is split on the repetition character, and each
                         // repetition becomes its own list entry.
-                        foreach (string rep in strFields[i].Split(encodingChars[1]))
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             productSerialLotNumber_l.Add(new ST_DataType(rep, encodingChars, false));
                     }
                     if (i == 12)
@@ -316,17 +316,17 @@ namespace HL7.Segments
                     {
                         // Like index 11, each repetition is added as its own entry of this
                         // repeating field.
-                        foreach (string rep in strFields[i].Split(encodingChars[1]))
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             actionTakenInResponseToTheEvent_l.Add(new ID_DataType(rep, encodingChars, false));
                     }
                     if (i == 21)
                     {
-                        foreach (string rep in strFields[i].Split(encodingChars[1]))
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             eventCausalityObservations_l.Add(new ID_DataType(rep, encodingChars, false));
                     }
                     if (i == 22)
                     {
-                        foreach (string rep in strFields[i].Split(encodingChars[1]))
+                        foreach (string rep in strFields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             indirectExposureMechanism_l.Add(new ID_DataType(rep, encodingChars, false));
                     }
                 }
@@ -503,7 +503,7 @@ namespace HL7.Segments
                     // characters. If an entry renders as an empty string, the next entry also gets
                     // no separator.
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(dt.ToString(encodingChars, false));
                 }
                 // sb is reset after a repeating field so that the next field starts with no
@@ -612,7 +612,7 @@ namespace HL7.Segments
                 foreach (ID_DataType dt in actionTakenInResponseToTheEvent)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(dt.ToString(encodingChars, false));
                 }
                 segment.Append(sb);
@@ -631,7 +631,7 @@ namespace HL7.Segments
                 foreach (ID_DataType dt in eventCausalityObservations)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(dt.ToString(encodingChars, false));
                 }
                 segment.Append(sb);
@@ -651,7 +651,7 @@ namespace HL7.Segments
                 foreach (ID_DataType dt in indirectExposureMechanism)
                 {
                     if (sb.Length != 0)
-                        sb.Append(encodingChars[1]);
+                        sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(dt.ToString(encodingChars, false));
                 }
                 segment.Append(sb);

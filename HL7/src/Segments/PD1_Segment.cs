@@ -133,7 +133,7 @@ namespace HL7.Segments
         public PD1_Segment(string str)
         {
             // With no separators given, parsing uses '|' between fields and the encoding
-            // characters '^', '~', '\\', '&' in that order. SegmentToString takes encodingChars[1]
+            // characters '^', '~', '\\', '&' in that order. SegmentToString takes encodingChars[REPETITION_SEPERATOR]
             // as the join between repeats, so that position must hold the repeat character ('~'
             // here).
             SegmentParser(str, '|', new[] { '^', '~', '\\', '&' });
@@ -185,12 +185,12 @@ namespace HL7.Segments
                 // Each repeating field's text is split on the repeat character here, so each list
                 // holds one item per repetition after parsing.
                 if (i == 0)
-                    foreach (string rep in arrLine[i].Split(encodingChars[1]))
+                    foreach (string rep in arrLine[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         livingDependency.Add(new CWE_DataType(rep, encodingChars));
                 else if (i == 1)
                     livingArrangement = new CWE_DataType(arrLine[i], encodingChars);
                 else if (i == 2)
-                    foreach (string rep in arrLine[i].Split(encodingChars[1]))
+                    foreach (string rep in arrLine[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         patientPrimaryFacility.Add(new XON_DataType(rep, encodingChars));
                 else if (i == 3)
                     patientPrimaryCareProviderNameIdNo = arrLine[i];
@@ -205,7 +205,7 @@ namespace HL7.Segments
                 else if (i == 8)
                     separateBill = new ID_DataType(arrLine[i], encodingChars);
                 else if (i == 9)
-                    foreach (string rep in arrLine[i].Split(encodingChars[1]))
+                    foreach (string rep in arrLine[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         duplicatePatient.Add(new CX_DataType(rep, encodingChars));
                 else if (i == 10)
                     publicityCode = new CWE_DataType(arrLine[i], encodingChars);
@@ -214,10 +214,10 @@ namespace HL7.Segments
                 else if (i == 12)
                     protectionIndicatorEffectiveDate = new DT_DataType(arrLine[i], encodingChars);
                 else if (i == 13)
-                    foreach (string rep in arrLine[i].Split(encodingChars[1]))
+                    foreach (string rep in arrLine[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         placeOfWorship.Add(new XON_DataType(rep, encodingChars));
                 else if (i == 14)
-                    foreach (string rep in arrLine[i].Split(encodingChars[1]))
+                    foreach (string rep in arrLine[i].Split(encodingChars[REPETITION_SEPERATOR]))
                         advanceDirectiveCode.Add(new CWE_DataType(rep, encodingChars));
                 else if (i == 15)
                     immunizationRegistryStatus = new CWE_DataType(arrLine[i], encodingChars);
@@ -276,10 +276,10 @@ namespace HL7.Segments
                 temp = new System.Text.StringBuilder();
                 foreach (var item in livingDependency)
                 {
-                    // Repeats are joined with encodingChars[1]. The check on temp.Length keeps a
+                    // Repeats are joined with encodingChars[REPETITION_SEPERATOR]. The check on temp.Length keeps a
                     // repeat separator from appearing before the first item.
                     if (temp.Length != 0)
-                        temp.Append(encodingChars[1]);
+                        temp.Append(encodingChars[REPETITION_SEPERATOR]);
                     temp.Append(item.ToString(encodingChars));
                 }
                 message.Append(temp);
@@ -310,7 +310,7 @@ namespace HL7.Segments
                 foreach (var item in patientPrimaryFacility)
                 {
                     if (temp.Length != 0)
-                        temp.Append(encodingChars[1]);
+                        temp.Append(encodingChars[REPETITION_SEPERATOR]);
                     temp.Append(item.ToString(encodingChars));
                 }
                 message.Append(temp);
@@ -390,7 +390,7 @@ namespace HL7.Segments
                 temp.Append(sepStr);
             }
             // This has the same layout as the other repeating fields: pending separators plus this
-            // field's own are flushed first, then the items are joined with encodingChars[1].
+            // field's own are flushed first, then the items are joined with encodingChars[REPETITION_SEPERATOR].
             if (duplicatePatient != null && duplicatePatient.Count() != 0)
             {
                 temp.Append(fieldSeperator);
@@ -399,7 +399,7 @@ namespace HL7.Segments
                 foreach (var item in duplicatePatient)
                 {
                     if (temp.Length != 0)
-                        temp.Append(encodingChars[1]);
+                        temp.Append(encodingChars[REPETITION_SEPERATOR]);
                     temp.Append(item.ToString(encodingChars));
                 }
                 message.Append(temp);
@@ -450,7 +450,7 @@ namespace HL7.Segments
                 foreach (var item in placeOfWorship)
                 {
                     if (temp.Length != 0)
-                        temp.Append(encodingChars[1]);
+                        temp.Append(encodingChars[REPETITION_SEPERATOR]);
                     temp.Append(item.ToString(encodingChars));
                 }
                 message.Append(temp);
@@ -468,7 +468,7 @@ namespace HL7.Segments
                 foreach (var item in advanceDirectiveCode)
                 {
                     if (temp.Length != 0)
-                        temp.Append(encodingChars[1]);
+                        temp.Append(encodingChars[REPETITION_SEPERATOR]);
                     temp.Append(item.ToString(encodingChars));
                 }
                 message.Append(temp);

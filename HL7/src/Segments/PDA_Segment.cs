@@ -97,9 +97,9 @@ namespace HL7.Segments
                 // record is written again, such a field comes out as empty.
                 if (values[i] != "")
                 {
-                    // The field text is split on the repeat separator, encodingChars[1], and each
+                    // The field text is split on the repeat separator, encodingChars[REPETITION_SEPERATOR], and each
                     // repetition becomes one CWE element.
-                    if (i == 0) foreach (string rep in values[i].Split(encodingChars[1])) lst_deathCauseCode.Add((new CWE_DataType(rep, encodingChars)));
+                    if (i == 0) foreach (string rep in values[i].Split(encodingChars[REPETITION_SEPERATOR])) lst_deathCauseCode.Add((new CWE_DataType(rep, encodingChars)));
                     else if (i == 1) deathLocation = (new PL_DataType(values[i], encodingChars));
                     else if (i == 2) deathCertifiedIndicator = (new ID_DataType(values[i], encodingChars));
                     else if (i == 3) deathCertificateSignedDateTime = (new DTM_DataType(values[i], encodingChars));
@@ -136,10 +136,10 @@ namespace HL7.Segments
                 sb2 = new StringBuilder();
                 foreach (CWE_DataType obj in this.deathCauseCode)
                 {
-                    // Elements are joined with encodingChars[1], which is '~' by default. Two
+                    // Elements are joined with encodingChars[REPETITION_SEPERATOR], which is '~' by default. Two
                     // codes A and B give "A~B".
                     if (sb2.Length != 0)
-                        sb2.Append(encodingChars[1]);
+                        sb2.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb2.Append(obj.ToString(encodingChars));
                 }
                 sb.Append(sb2);

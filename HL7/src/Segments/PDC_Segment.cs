@@ -148,17 +148,17 @@ namespace HL7.Segments {
     // null.
     if (strfields[i] != "")
                 {
-      // Each field string, or each repetition of a repeating field split on encodingChars[1], is
+      // Each field string, or each repetition of a repeating field split on encodingChars[REPETITION_SEPERATOR], is
       // passed to the data type constructor along with encodingChars. Splitting into components is
       // left to that type.
-      if (i == 0) foreach (string rep in strfields[i].Split(encodingChars[1])) manufacturerDistributorList.Add(new XON_DataType(rep, encodingChars, false)); 
+      if (i == 0) foreach (string rep in strfields[i].Split(encodingChars[REPETITION_SEPERATOR])) manufacturerDistributorList.Add(new XON_DataType(rep, encodingChars, false)); 
       else if (i == 1) this.country = new CWE_DataType(strfields[i], encodingChars, false); 
       else if (i == 2) this.brandName = new ST_DataType(strfields[i], encodingChars, false); 
       else if (i == 3) this.deviceFamilyName = new ST_DataType(strfields[i], encodingChars, false); 
       else if (i == 4) this.genericName = new CWE_DataType(strfields[i], encodingChars, false); 
-      else if (i == 5) foreach (string rep in strfields[i].Split(encodingChars[1])) modelIdentifierList.Add(new ST_DataType(rep, encodingChars, false)); 
+      else if (i == 5) foreach (string rep in strfields[i].Split(encodingChars[REPETITION_SEPERATOR])) modelIdentifierList.Add(new ST_DataType(rep, encodingChars, false)); 
       else if (i == 6) this.catalogueIdentifier = new ST_DataType(strfields[i], encodingChars, false); 
-      else if (i == 7) foreach (string rep in strfields[i].Split(encodingChars[1])) otherIdentifierList.Add(new ST_DataType(rep, encodingChars, false)); 
+      else if (i == 7) foreach (string rep in strfields[i].Split(encodingChars[REPETITION_SEPERATOR])) otherIdentifierList.Add(new ST_DataType(rep, encodingChars, false)); 
       else if (i == 8) this.productCode = new CWE_DataType(strfields[i], encodingChars, false); 
       else if (i == 9) this.marketingBasis = new ID_DataType(strfields[i], encodingChars, false); 
       else if (i == 10) this.marketingApprovalId = new ST_DataType(strfields[i], encodingChars, false); 
@@ -182,7 +182,7 @@ this.manufacturerDistributor = manufacturerDistributorList.ToArray();this.modelI
         {
 // The header already ends with a field separator. PDC-1 therefore needs no leading separator of
 // its own, while every later field writes its separator first.
-StringBuilder strB = new StringBuilder();StringBuilder fieldb = new StringBuilder();char f = fieldSeperator;char cf = encodingChars[1];strB.Append("PDC" + f);
+StringBuilder strB = new StringBuilder();StringBuilder fieldb = new StringBuilder();char f = fieldSeperator;char cf = encodingChars[REPETITION_SEPERATOR];strB.Append("PDC" + f);
 
     // Count() is the LINQ extension on the array. A zero-length array is handled the same as null.
     if ((this.manufacturerDistributor != null) && (this.manufacturerDistributor.Count() != 0))
@@ -241,7 +241,7 @@ fieldb.Append(f );
 }
 
     // Repeating fields after the first are written as a leading field separator, flushed on its
-    // own, followed by the repetitions joined with encodingChars[1].
+    // own, followed by the repetitions joined with encodingChars[REPETITION_SEPERATOR].
     if ((this.modelIdentifier != null) && (this.modelIdentifier.Count() != 0))
     {
 fieldb.Append(f );

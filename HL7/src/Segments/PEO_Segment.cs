@@ -51,7 +51,7 @@ namespace HL7.Segments
         /// <summary>
         /// Uses '|' as the field separator and the encoding characters in the order component,
         /// repetition, escape, subcomponent. SegmentToString joins repeated values with
-        /// encodingChars[1], so a caller passing its own array must keep this order.
+        /// encodingChars[REPETITION_SEPERATOR], so a caller passing its own array must keep this order.
         /// </summary>
         public PEO_Segment(string str)
             : this(str, '|', new char[] { '^', '~', '\\', '&' })
@@ -100,27 +100,27 @@ namespace HL7.Segments
                 {
                     // The branch index is the field position in the split array. Positions past 24
                     // are ignored, so extra trailing fields are dropped without an error.
-                    if (i == 0) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventIdentifiersUsedList.Add(new CWE_DataType(rep, encodingChars, false)); }
-                    else if (i == 1) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventSymptomDiagnosisCodeList.Add(new CWE_DataType(rep, encodingChars, false)); }
+                    if (i == 0) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) eventIdentifiersUsedList.Add(new CWE_DataType(rep, encodingChars, false)); }
+                    else if (i == 1) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) eventSymptomDiagnosisCodeList.Add(new CWE_DataType(rep, encodingChars, false)); }
                     else if (i == 2) { eventOnsetDateTime = new DTM_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 3) { eventExacerbationDateTime = new DTM_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 4) { eventImprovedDateTime = new DTM_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 5) { eventEndedDataTime = new DTM_DataType(strFldAry[i], encodingChars, false); }
-                    else if (i == 6) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventLocationOccurredAddressList.Add(new XAD_DataType(rep, encodingChars, false)); }
-                    else if (i == 7) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventQualificationList.Add(new ID_DataType(rep, encodingChars, false)); }
+                    else if (i == 6) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) eventLocationOccurredAddressList.Add(new XAD_DataType(rep, encodingChars, false)); }
+                    else if (i == 7) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) eventQualificationList.Add(new ID_DataType(rep, encodingChars, false)); }
                     else if (i == 8) { eventSerious = new ID_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 9) { eventExpected = new ID_DataType(strFldAry[i], encodingChars, false); }
-                    else if (i == 10) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventOutcomeList.Add(new ID_DataType(rep, encodingChars, false)); }
+                    else if (i == 10) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) eventOutcomeList.Add(new ID_DataType(rep, encodingChars, false)); }
                     else if (i == 11) { patientOutcome = new ID_DataType(strFldAry[i], encodingChars, false); }
-                    else if (i == 12) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventDescriptionFromOthersList.Add(new FT_DataType(rep, encodingChars, false)); }
-                    else if (i == 13) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventDescriptionFromOriginalReporterList.Add(new FT_DataType(rep, encodingChars, false)); }
-                    else if (i == 14) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventDescriptionFromPatientList.Add(new FT_DataType(rep, encodingChars, false)); }
-                    else if (i == 15) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventDescriptionFromPractitionerList.Add(new FT_DataType(rep, encodingChars, false)); }
-                    else if (i == 16) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) eventDescriptionFromAutopsyList.Add(new FT_DataType(rep, encodingChars, false)); }
-                    else if (i == 17) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) causeOfDeathList.Add(new CWE_DataType(rep, encodingChars, false)); }
-                    else if (i == 18) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) primaryObserverNameList.Add(new XPN_DataType(rep, encodingChars, false)); }
-                    else if (i == 19) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) primaryObserverAddressList.Add(new XAD_DataType(rep, encodingChars, false)); }
-                    else if (i == 20) { foreach (string rep in strFldAry[i].Split(encodingChars[1])) primaryObserverTelephoneList.Add(new XTN_DataType(rep, encodingChars, false)); }
+                    else if (i == 12) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) eventDescriptionFromOthersList.Add(new FT_DataType(rep, encodingChars, false)); }
+                    else if (i == 13) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) eventDescriptionFromOriginalReporterList.Add(new FT_DataType(rep, encodingChars, false)); }
+                    else if (i == 14) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) eventDescriptionFromPatientList.Add(new FT_DataType(rep, encodingChars, false)); }
+                    else if (i == 15) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) eventDescriptionFromPractitionerList.Add(new FT_DataType(rep, encodingChars, false)); }
+                    else if (i == 16) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) eventDescriptionFromAutopsyList.Add(new FT_DataType(rep, encodingChars, false)); }
+                    else if (i == 17) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) causeOfDeathList.Add(new CWE_DataType(rep, encodingChars, false)); }
+                    else if (i == 18) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) primaryObserverNameList.Add(new XPN_DataType(rep, encodingChars, false)); }
+                    else if (i == 19) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) primaryObserverAddressList.Add(new XAD_DataType(rep, encodingChars, false)); }
+                    else if (i == 20) { foreach (string rep in strFldAry[i].Split(encodingChars[REPETITION_SEPERATOR])) primaryObserverTelephoneList.Add(new XTN_DataType(rep, encodingChars, false)); }
                     else if (i == 21) { primaryObserverSQualification = new ID_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 22) { confirmationProvidedBy = new ID_DataType(strFldAry[i], encodingChars, false); }
                     else if (i == 23) { primaryObserverAwareDateTime = new DTM_DataType(strFldAry[i], encodingChars, false); }
@@ -172,7 +172,7 @@ namespace HL7.Segments
                     // A non-empty builder means a value was already written, so the repetition
                     // character goes between values and never before the first one. For three
                     // values x, y and z this gives "x~y~z".
-                    if(eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if(eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -194,7 +194,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (CWE_DataType dataType in eventSymptomDiagnosisCode)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -255,7 +255,7 @@ namespace HL7.Segments
                 eachFld.Append(fS);
             }
             // Repeatable fields follow the pattern of field 1: flush the pending separators, then
-            // join the values with encodingChars[1].
+            // join the values with encodingChars[REPETITION_SEPERATOR].
             if (eventLocationOccurredAddress != null && eventLocationOccurredAddress.Count() != 0)
             {
                 eachFld.Append(fS);
@@ -263,7 +263,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (XAD_DataType dataType in eventLocationOccurredAddress)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -280,7 +280,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (ID_DataType dataType in eventQualification)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -321,7 +321,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (ID_DataType dataType in eventOutcome)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -349,7 +349,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (FT_DataType dataType in eventDescriptionFromOthers)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -366,7 +366,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (FT_DataType dataType in eventDescriptionFromOriginalReporter)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -383,7 +383,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (FT_DataType dataType in eventDescriptionFromPatient)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -400,7 +400,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (FT_DataType dataType in eventDescriptionFromPractitioner)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -417,7 +417,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (FT_DataType dataType in eventDescriptionFromAutopsy)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -434,7 +434,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (CWE_DataType dataType in causeOfDeath)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -451,7 +451,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (XPN_DataType dataType in primaryObserverName)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -468,7 +468,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (XAD_DataType dataType in primaryObserverAddress)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);
@@ -485,7 +485,7 @@ namespace HL7.Segments
                 eachFld = new StringBuilder();
                 foreach (XTN_DataType dataType in primaryObserverTelephone)
                 {
-                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[1]); }
+                    if (eachFld.Length != 0) { eachFld.Append(encodingChars[REPETITION_SEPERATOR]); }
                     eachFld.Append(dataType.ToString(encodingChars, false));
                 }
                 rtnSeg.Append(eachFld);

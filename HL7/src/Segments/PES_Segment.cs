@@ -84,23 +84,23 @@ namespace HL7.Segments
                 if (pesArr[i] != "")
                 {
                     if (i == 0)
-                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                        foreach (string rep in pesArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             senderOrganizationName.Add(new XON_DataType(rep, encodingChars, false));
                     else if (i == 1)
-                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                        foreach (string rep in pesArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             senderIndividualName.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 2)
-                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                        foreach (string rep in pesArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             senderAddress.Add(new XAD_DataType(rep, encodingChars, false));
                     else if (i == 3)
-                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                        foreach (string rep in pesArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             senderTelephone.Add(new XTN_DataType(rep, encodingChars, false));
                     else if (i == 4)
                         this.senderEventIdentifier = new EI_DataType(pesArr[i], encodingChars, false);
                     else if (i == 5)
                         this.senderSequenceNumber = new NM_DataType(pesArr[i], encodingChars, false);
                     else if (i == 6)
-                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                        foreach (string rep in pesArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             senderEventDescription.Add(new FT_DataType(rep, encodingChars, false));
                     else if (i == 7)
                         this.senderComment = new FT_DataType(pesArr[i], encodingChars, false);
@@ -109,12 +109,12 @@ namespace HL7.Segments
                     else if (i == 9)
                         this.eventReportDate = new DTM_DataType(pesArr[i], encodingChars, false);
                     else if (i == 10)
-                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                        foreach (string rep in pesArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             eventReportTimingType.Add(new ID_DataType(rep, encodingChars, false));
                     else if (i == 11)
                         this.eventReportSource = new ID_DataType(pesArr[i], encodingChars, false);
                     else if (i == 12)
-                        foreach (string rep in pesArr[i].Split(encodingChars[1]))
+                        foreach (string rep in pesArr[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             eventReportedTo.Add(new ID_DataType(rep, encodingChars, false));
                 }
             }
@@ -157,10 +157,10 @@ namespace HL7.Segments
 
                 foreach (var fld in this.senderOrganizationName)
                 {
-                    // Repeats are joined with encodingChars[1] ('~' by default). The length check
+                    // Repeats are joined with encodingChars[REPETITION_SEPERATOR] ('~' by default). The length check
                     // keeps a separator from going before the first repeat.
                     if (strBuilderFld.Length != 0)
-                        strBuilderFld.Append(encodingChars[1]);
+                        strBuilderFld.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strBuilderFld.Append(fld.ToString(encodingChars, false));
                 }
@@ -182,7 +182,7 @@ namespace HL7.Segments
                 foreach (var fld in this.senderIndividualName)
                 {
                     if (strBuilderFld.Length != 0)
-                        strBuilderFld.Append(encodingChars[1]);
+                        strBuilderFld.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strBuilderFld.Append(fld.ToString(encodingChars, false));
                 }
@@ -208,7 +208,7 @@ namespace HL7.Segments
                 foreach (var fld in this.senderAddress)
                 {
                     if (strBuilderFld.Length != 0)
-                        strBuilderFld.Append(encodingChars[1]);
+                        strBuilderFld.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strBuilderFld.Append(fld.ToString(encodingChars, false));
                 }
@@ -232,7 +232,7 @@ namespace HL7.Segments
                 foreach (var fld in this.senderTelephone)
                 {
                     if (strBuilderFld.Length != 0)
-                        strBuilderFld.Append(encodingChars[1]);
+                        strBuilderFld.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strBuilderFld.Append(fld.ToString(encodingChars, false));
                 }
@@ -286,7 +286,7 @@ namespace HL7.Segments
                 foreach (var fld in this.senderEventDescription)
                 {
                     if (strBuilderFld.Length != 0)
-                        strBuilderFld.Append(encodingChars[1]);
+                        strBuilderFld.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strBuilderFld.Append(fld.ToString(encodingChars, false));
                 }
@@ -354,7 +354,7 @@ namespace HL7.Segments
                 foreach (var fld in this.eventReportTimingType)
                 {
                     if (strBuilderFld.Length != 0)
-                        strBuilderFld.Append(encodingChars[1]);
+                        strBuilderFld.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strBuilderFld.Append(fld.ToString(encodingChars, false));
                 }
@@ -392,7 +392,7 @@ namespace HL7.Segments
                 foreach (var fld in this.eventReportedTo)
                 {
                     if (strBuilderFld.Length != 0)
-                        strBuilderFld.Append(encodingChars[1]);
+                        strBuilderFld.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     strBuilderFld.Append(fld.ToString(encodingChars, false));
                 }

@@ -27,7 +27,7 @@ namespace HL7.Segments
         private string       _patientId;
         /// <summary>
         /// Repeatable fields are arrays. After Parser runs they are never null, but they may be
-        /// empty. Parser adds one element per repetition, splitting each field on encodingChars[1].
+        /// empty. Parser adds one element per repetition, splitting each field on encodingChars[REPETITION_SEPERATOR].
         /// </summary>
         private CX_DataType[] _patientIdentifierList;
         private string       _alternatePatientIdPid;
@@ -528,16 +528,16 @@ namespace HL7.Segments
                         this.patientId = tmp[i]; // Andere Vorgaben ignorieren.
                     // 3rd Value: Patient Identifier List (CX)
                     else if (i == 2)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) patientIdentifierListTemp.Add(new CX_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) patientIdentifierListTemp.Add(new CX_DataType(rep, encodingChars, false)); 
                     // 4th Value: Alternate Patient ID - PID (CX)
                     else if (i == 3)
                         this.alternatePatientIdPid = tmp[i]; // Andere Vorgaben ignorieren.
                     // 5th Value: Patient Name (XPN)
                     else if (i == 4)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) patientNameTemp.Add(new XPN_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) patientNameTemp.Add(new XPN_DataType(rep, encodingChars, false)); 
                     // 6th Value: Mother's Maiden Name (XPN)
                     else if (i == 5)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) motherSMaidenNameTemp.Add(new XPN_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) motherSMaidenNameTemp.Add(new XPN_DataType(rep, encodingChars, false)); 
                     // 7th Value: Date/Time of Birth (DTM)
                     else if (i == 6)
                         this.dateTimeOfBirth = new DTM_DataType(tmp[i], encodingChars, false); 
@@ -549,19 +549,19 @@ namespace HL7.Segments
                         this.patientAlias = tmp[i]; // Andere Vorgaben ignorieren.
                     // 10th Value: Race (CWE)
                     else if (i == 9)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) raceTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) raceTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 11th Value: Patient Address (XAD)
                     else if (i == 10)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) patientAddressTemp.Add(new XAD_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) patientAddressTemp.Add(new XAD_DataType(rep, encodingChars, false)); 
                     // 12th Value: County Code (IS)
                     else if (i == 11)
                         this.countyCode = tmp[i]; // Andere Vorgaben ignorieren.
                     // 13th Value: Phone Number - Home (XTN)
                     else if (i == 12)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) phoneNumberHomeTemp.Add(new XTN_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) phoneNumberHomeTemp.Add(new XTN_DataType(rep, encodingChars, false)); 
                     // 14th Value: Phone Number - Business (XTN)
                     else if (i == 13)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) phoneNumberBusinessTemp.Add(new XTN_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) phoneNumberBusinessTemp.Add(new XTN_DataType(rep, encodingChars, false)); 
                     // 15th Value: Primary Language (CWE)
                     else if (i == 14)
                         this.primaryLanguage = new CWE_DataType(tmp[i], encodingChars, false); 
@@ -582,10 +582,10 @@ namespace HL7.Segments
                         this.driverSLicenseNumberPatient = tmp[i]; // Andere Vorgaben ignorieren.
                     // 21st Value: Mother's Identifier (CX)
                     else if (i == 20)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) motherSIdentifierTemp.Add(new CX_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) motherSIdentifierTemp.Add(new CX_DataType(rep, encodingChars, false)); 
                     // 22nd Value: Ethnic Group (CWE)
                     else if (i == 21)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) ethnicGroupTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) ethnicGroupTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 23rd Value: Birth Place (ST)
                     else if (i == 22)
                         this.birthPlace = new ST_DataType(tmp[i], encodingChars, false); 
@@ -597,7 +597,7 @@ namespace HL7.Segments
                         this.birthOrder = new NM_DataType(tmp[i], encodingChars, false); 
                     // 26th Value: Citizenship (CWE)
                     else if (i == 25)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) citizenshipTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) citizenshipTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 27th Value: Veterans Military Status (CWE)
                     else if (i == 26)
                         this.veteransMilitaryStatus = new CWE_DataType(tmp[i], encodingChars, false); 
@@ -615,7 +615,7 @@ namespace HL7.Segments
                         this.identityUnknownIndicator = new ID_DataType(tmp[i], encodingChars, false); 
                     // 32nd Value: Identity Reliability Code (CWE)
                     else if (i == 31)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) identityReliabilityCodeTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) identityReliabilityCodeTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 33rd Value: Last Update Date/Time (DTM)
                     else if (i == 32)
                         this.lastUpdateDateTime = new DTM_DataType(tmp[i], encodingChars, false); 
@@ -633,13 +633,13 @@ namespace HL7.Segments
                         this.strain = new ST_DataType(tmp[i], encodingChars, false); 
                     // 38th Value: Production Class Code (CWE)
                     else if (i == 37)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) productionClassCodeTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) productionClassCodeTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 39th Value: Tribal Citizenship (CWE)
                     else if (i == 38)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) tribalCitizenshipTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) tribalCitizenshipTemp.Add(new CWE_DataType(rep, encodingChars, false)); 
                     // 40th Value: Patient Telecommunication Information (XTN)
                     else if (i == 39)
-                        foreach (string rep in tmp[i].Split(encodingChars[1])) patientTelecommunicationInformationTemp.Add(new XTN_DataType(rep, encodingChars, false)); 
+                        foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) patientTelecommunicationInformationTemp.Add(new XTN_DataType(rep, encodingChars, false)); 
                     
                 }
 
@@ -648,7 +648,7 @@ namespace HL7.Segments
             /* Add the List with Repeats as separeted Fields to the List */
             /*-----------------------------------------------------------*/
             this.patientIdentifierList              = patientIdentifierListTemp.ToArray();
-            // Each repetition, split on encodingChars[1] in the loop, became its own element.
+            // Each repetition, split on encodingChars[REPETITION_SEPERATOR] in the loop, became its own element.
             // Splitting into components is left to the data type constructor.
             this.patientName                        = patientNameTemp.ToArray();
             this.motherSMaidenName                  = motherSMaidenNameTemp.ToArray();
@@ -722,12 +722,12 @@ namespace HL7.Segments
                 foreach (var dataType in patientIdentifierList)
                 {
 					// field was just reset, so the first repeat gets no separator. Each later
-					// repeat is preceded by encodingChars[1]. For example, two entries "A" and "B"
+					// repeat is preceded by encodingChars[REPETITION_SEPERATOR]. For example, two entries "A" and "B"
 					// with the default characters give "A~B". This test looks at the buffer
 					// length, so it stops adding separators while every repeat written so far has
 					// been empty.
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -766,7 +766,7 @@ namespace HL7.Segments
                 foreach (var dataType in patientName)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -794,7 +794,7 @@ namespace HL7.Segments
                 foreach (var dataType in motherSMaidenName)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -852,7 +852,7 @@ namespace HL7.Segments
                 foreach (var dataType in race)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -872,7 +872,7 @@ namespace HL7.Segments
                 foreach (var dataType in patientAddress)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -903,7 +903,7 @@ namespace HL7.Segments
                 foreach (var dataType in phoneNumberHome)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -923,7 +923,7 @@ namespace HL7.Segments
                 foreach (var dataType in phoneNumberBusiness)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -1009,7 +1009,7 @@ namespace HL7.Segments
                 foreach (var dataType in motherSIdentifier)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -1029,7 +1029,7 @@ namespace HL7.Segments
                 foreach (var dataType in ethnicGroup)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -1082,7 +1082,7 @@ namespace HL7.Segments
                 foreach (var dataType in citizenship)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -1157,7 +1157,7 @@ namespace HL7.Segments
                 foreach (var dataType in identityReliabilityCode)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -1232,7 +1232,7 @@ namespace HL7.Segments
                 foreach (var dataType in productionClassCode)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -1252,7 +1252,7 @@ namespace HL7.Segments
                 foreach (var dataType in tribalCitizenship)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);
@@ -1274,7 +1274,7 @@ namespace HL7.Segments
                 foreach (var dataType in patientTelecommunicationInformation)
                 {
 					if (field.Length != 0) 
-						field.Append(encodingChars[1]); 
+						field.Append(encodingChars[REPETITION_SEPERATOR]); 
 					field.Append(dataType.ToString(encodingChars, false));
 				}
                 str.Append(field);

@@ -185,14 +185,14 @@ namespace HL7.Segments
 						case 12: consentCode = new CWE_DataType(aFields[i], encodingChars, false); break;
 						case 13: procedurePriority = new NM_DataType(aFields[i], encodingChars, false); break;
 						case 14: associatedDiagnosisCode = new CWE_DataType(aFields[i], encodingChars, false); break;
-						case 15: foreach (string rep in aFields[i].Split(encodingChars[1])) PR1_15.Add(new CNE_DataType(rep, encodingChars, false)); break;
+						case 15: foreach (string rep in aFields[i].Split(encodingChars[REPETITION_SEPERATOR])) PR1_15.Add(new CNE_DataType(rep, encodingChars, false)); break;
 						case 16: procedureDrgType = new CWE_DataType(aFields[i], encodingChars, false); break;
-						case 17: foreach (string rep in aFields[i].Split(encodingChars[1])) PR1_17.Add(new CWE_DataType(rep, encodingChars, false)); break;
+						case 17: foreach (string rep in aFields[i].Split(encodingChars[REPETITION_SEPERATOR])) PR1_17.Add(new CWE_DataType(rep, encodingChars, false)); break;
 						case 18: procedureIdentifier = new EI_DataType(aFields[i], encodingChars, false); break;
 						case 19: procedureActionCode = new ID_DataType(aFields[i], encodingChars, false); break;
 						case 20: drgProcedureDeterminationStatus = new CWE_DataType(aFields[i], encodingChars, false); break;
 						case 21: drgProcedureRelevance = new CWE_DataType(aFields[i], encodingChars, false); break;
-						case 22: foreach (string rep in aFields[i].Split(encodingChars[1])) PR1_22.Add(new PL_DataType(rep, encodingChars, false)); break;
+						case 22: foreach (string rep in aFields[i].Split(encodingChars[REPETITION_SEPERATOR])) PR1_22.Add(new PL_DataType(rep, encodingChars, false)); break;
 						case 23: respiratoryWithinSurgery = new ID_DataType(aFields[i], encodingChars, false); break;
 						case 24: parentProcedureId = new EI_DataType(aFields[i], encodingChars, false); break;
 					}
@@ -465,7 +465,7 @@ namespace HL7.Segments
 				sSeg.Append(sTempF);
 				sTempF = new System.Text.StringBuilder();
 
-				// Repetitions are joined with encodingChars[1], which is '~' with the default set.
+				// Repetitions are joined with encodingChars[REPETITION_SEPERATOR], which is '~' with the default set.
 				// For example, two modifiers "A" and "B" give "A~B". encodingChars must therefore
 				// hold at least two characters.
 				foreach (CNE_DataType r in procedureCodeModifier)
@@ -474,7 +474,7 @@ namespace HL7.Segments
 					// separator comes before the first one. A repetition whose text is empty
 					// leaves Length at zero, so the next one gets no separator either.
 					if (sTempF.Length != 0)
-						sTempF.Append(encodingChars[1]);
+						sTempF.Append(encodingChars[REPETITION_SEPERATOR]);
 					sTempF.Append(r.ToString(encodingChars, false));
 				}
 
@@ -515,7 +515,7 @@ namespace HL7.Segments
 				foreach (CWE_DataType r in tissueTypeCode)
 				{
 					if (sTempF.Length != 0)
-						sTempF.Append(encodingChars[1]);
+						sTempF.Append(encodingChars[REPETITION_SEPERATOR]);
 					sTempF.Append(r.ToString(encodingChars, false));
 				}
 
@@ -599,7 +599,7 @@ namespace HL7.Segments
 				foreach (PL_DataType r in treatingOrganizationalUnit)
 				{
 					if (sTempF.Length != 0)
-						sTempF.Append(encodingChars[1]);
+						sTempF.Append(encodingChars[REPETITION_SEPERATOR]);
 					sTempF.Append(r.ToString(encodingChars, false));
 				}
 

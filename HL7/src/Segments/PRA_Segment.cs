@@ -143,21 +143,21 @@ namespace HL7.Segments
                     if (i == 0)
                         this.primaryKeyValuePra = new DataTypes.CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 1)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             practitionerGroupList.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 2)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             practitionerCategoryList.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 3)
                         this.providerBilling = new DataTypes.ID_DataType(fields[i], encodingChars, false);
                     else if (i == 4)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             specialtyList.Add(new DataTypes.SPD_DataType(rep, encodingChars, false));
                     else if (i == 5)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             practitionerIdNumbersList.Add(new DataTypes.PLN_DataType(rep, encodingChars, false));
                     else if (i == 6)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             privilegesList.Add(new DataTypes.PIP_DataType(rep, encodingChars, false));
                     else if (i == 7)
                         this.dateEnteredPractice = new DataTypes.DT_DataType(fields[i], encodingChars, false);
@@ -166,7 +166,7 @@ namespace HL7.Segments
                     else if (i == 9)
                         this.dateLeftPractice = new DataTypes.DT_DataType(fields[i], encodingChars, false);
                     else if (i == 10)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             governmentReimbursementBillingEligibilityList.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
                     else if (i == 11)
                         this.setIdPra = new DataTypes.SI_DataType(fields[i], encodingChars, false);
@@ -226,7 +226,7 @@ namespace HL7.Segments
                     // The buffer was just emptied, so a non-empty buffer means an earlier element
                     // was written. Only then is the repeat character put before the next one,
                     // giving "a~b~c" and no leading '~'.
-                    if (repeats.Length != 0) repeats.Append(encodingChars[1]);
+                    if (repeats.Length != 0) repeats.Append(encodingChars[REPETITION_SEPERATOR]);
                     repeats.Append(cWE_DataType.ToString(encodingChars, false));
                 }
                 hl7Msg.Append(repeats);
@@ -245,7 +245,7 @@ namespace HL7.Segments
                 repeats = new StringBuilder();
                 foreach (DataTypes.CWE_DataType cWE_DataType in this.practitionerCategory)
                 {
-                    if (repeats.Length != 0) repeats.Append(encodingChars[1]);
+                    if (repeats.Length != 0) repeats.Append(encodingChars[REPETITION_SEPERATOR]);
                     repeats.Append(cWE_DataType.ToString(encodingChars, false));
                 }
                 hl7Msg.Append(repeats);
@@ -276,7 +276,7 @@ namespace HL7.Segments
                 repeats = new StringBuilder();
                 foreach (DataTypes.SPD_DataType sPD_DataType in this.specialty)
                 {
-                    if (repeats.Length != 0) repeats.Append(encodingChars[1]);
+                    if (repeats.Length != 0) repeats.Append(encodingChars[REPETITION_SEPERATOR]);
                     repeats.Append(sPD_DataType.ToString(encodingChars, false));
                 }
                 hl7Msg.Append(repeats);
@@ -293,7 +293,7 @@ namespace HL7.Segments
                 repeats = new StringBuilder();
                 foreach (DataTypes.PLN_DataType pLN_DataType in this.practitionerIdNumbers)
                 {
-                    if (repeats.Length != 0) repeats.Append(encodingChars[1]);
+                    if (repeats.Length != 0) repeats.Append(encodingChars[REPETITION_SEPERATOR]);
                     repeats.Append(pLN_DataType.ToString(encodingChars, false));
                 }
                 hl7Msg.Append(repeats);
@@ -310,7 +310,7 @@ namespace HL7.Segments
                 repeats = new StringBuilder();
                 foreach (DataTypes.PIP_DataType pIP_DataType in this.privileges)
                 {
-                    if (repeats.Length != 0) repeats.Append(encodingChars[1]);
+                    if (repeats.Length != 0) repeats.Append(encodingChars[REPETITION_SEPERATOR]);
                     repeats.Append(pIP_DataType.ToString(encodingChars, false));
                 }
                 hl7Msg.Append(repeats);
@@ -362,7 +362,7 @@ namespace HL7.Segments
                 repeats = new StringBuilder();
                 foreach (DataTypes.CWE_DataType cWE_DataType in this.governmentReimbursementBillingEligibility)
                 {
-                    if (repeats.Length != 0) repeats.Append(encodingChars[1]);
+                    if (repeats.Length != 0) repeats.Append(encodingChars[REPETITION_SEPERATOR]);
                     repeats.Append(cWE_DataType.ToString(encodingChars, false));
                 }
                 hl7Msg.Append(repeats);

@@ -353,7 +353,7 @@ namespace HL7.Segments {
         /// </summary>
         protected override void Parser(string str, char fieldSeperator, char[] encodingChars) {
             // These collect fields 10 and 19, which are stored as arrays. Each list gets one entry
-            // here per repetition, split on encodingChars[1].
+            // here per repetition, split on encodingChars[REPETITION_SEPERATOR].
             System.Collections.Generic.List<global::HL7.DataTypes.CWE_DataType> disciplineList = new System.Collections.Generic.List<global::HL7.DataTypes.CWE_DataType>();
             System.Collections.Generic.List<global::HL7.DataTypes.NM_DataType> probabilityList = new System.Collections.Generic.List<global::HL7.DataTypes.NM_DataType>();
             string[] fields = base.RemoveSegHeadAndSplit(str, fieldSeperator);
@@ -408,9 +408,9 @@ namespace HL7.Segments {
                                                         }
                                                         else {
                                                             if ((fieldIndex == 10)) {
-                                                                // The text of field 10 is split on encodingChars[1],
+                                                                // The text of field 10 is split on encodingChars[REPETITION_SEPERATOR],
                                                                 // and each repetition becomes one element.
-                                                                foreach (string rep in fields[fieldIndex].Split(encodingChars[1]))
+                                                                foreach (string rep in fields[fieldIndex].Split(encodingChars[REPETITION_SEPERATOR]))
                                                                     disciplineList.Add(new global::HL7.DataTypes.CWE_DataType(rep, encodingChars, false));
                                                             }
                                                             else {
@@ -456,7 +456,7 @@ namespace HL7.Segments {
                                                                                                 if ((fieldIndex == 19)) {
                                                                                                     // As with field 10, each repetition becomes one
                                                                                                     // array element.
-                                                                                                    foreach (string rep in fields[fieldIndex].Split(encodingChars[1]))
+                                                                                                    foreach (string rep in fields[fieldIndex].Split(encodingChars[REPETITION_SEPERATOR]))
                                                                                                         probabilityList.Add(
                                                                                                                 new global::HL7.DataTypes.NM_DataType(rep, encodingChars, false));
                                                                                                 }
@@ -673,12 +673,12 @@ namespace HL7.Segments {
                 fieldBuilder.Append(separator);
                 segmentBuilder.Append(fieldBuilder);
                 fieldBuilder = new System.Text.StringBuilder();
-                // Repeats are joined with encodingChars[1]. For example, two elements written as
+                // Repeats are joined with encodingChars[REPETITION_SEPERATOR]. For example, two elements written as
                 // "A" and "B" give "A~B" with the default characters. A null element would throw
                 // here.
                 foreach (global::HL7.DataTypes.CWE_DataType eachValue in this.problemManagementDiscipline) {
                     if ((fieldBuilder.Length != 0)) {
-                        fieldBuilder.Append(encodingChars[1]);
+                        fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
 
                     fieldBuilder.Append(eachValue.ToString(encodingChars, false));
@@ -779,11 +779,11 @@ namespace HL7.Segments {
                 fieldBuilder.Append(separator);
                 segmentBuilder.Append(fieldBuilder);
                 fieldBuilder = new System.Text.StringBuilder();
-                // Elements are separated by encodingChars[1], so this array must hold at least two
+                // Elements are separated by encodingChars[REPETITION_SEPERATOR], so this array must hold at least two
                 // characters.
                 foreach (global::HL7.DataTypes.NM_DataType eachValue in this.probabilityOfProblem01) {
                     if ((fieldBuilder.Length != 0)) {
-                        fieldBuilder.Append(encodingChars[1]);
+                        fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]);
                     }
 
                     fieldBuilder.Append(eachValue.ToString(encodingChars, false));

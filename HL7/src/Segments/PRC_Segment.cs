@@ -53,7 +53,7 @@ namespace HL7.Segments
 		
 		/// <summary>
 		/// Uses '|' as the field separator and "^~\&amp;" as the encoding characters. The
-		/// serializer treats encodingChars[1] ('~' here) as the repeat separator, so this order
+		/// serializer treats encodingChars[REPETITION_SEPERATOR] ('~' here) as the repeat separator, so this order
 		/// must be kept.
 		/// </summary>
 		public PRC_Segment(string str) {
@@ -85,19 +85,19 @@ namespace HL7.Segments
 					if (i == 0) 
 						primaryKeyValuePrc = new DataTypes.CWE_DataType(fields[i], encodingChars, false);
 					else if (i == 1) 
-						foreach (string rep in fields[i].Split(encodingChars[1]))
+						foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							_facilityIdPrc.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if (i == 2) 
-						foreach (string rep in fields[i].Split(encodingChars[1]))
+						foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							_department.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if (i == 3) 
-						foreach (string rep in fields[i].Split(encodingChars[1]))
+						foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							_validPatientClasses.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if (i == 4) 
-						foreach (string rep in fields[i].Split(encodingChars[1]))
+						foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							_price.Add(new DataTypes.CP_DataType(rep, encodingChars, false));
 					else if (i == 5) 
-						foreach (string rep in fields[i].Split(encodingChars[1]))
+						foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							_formula.Add(new DataTypes.ST_DataType(rep, encodingChars, false));
 					else if (i == 6) 
 						minimumQuantity = new DataTypes.NM_DataType(fields[i], encodingChars, false);
@@ -114,7 +114,7 @@ namespace HL7.Segments
 					else if (i == 12) 
 						priceOverrideFlag = new DataTypes.CWE_DataType(fields[i], encodingChars, false);
 					else if (i == 13) 
-						foreach (string rep in fields[i].Split(encodingChars[1]))
+						foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							_billingCategory.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if (i == 14) 
 						chargeableFlag = new DataTypes.ID_DataType(fields[i], encodingChars, false);
@@ -175,7 +175,7 @@ namespace HL7.Segments
 				{
 					// The repeat separator goes only between items, never before the first one.
 					// This depends on res being cleared just above.
-					if (res.Length != 0) res.Append(encodingChars[1]);
+					if (res.Length != 0) res.Append(encodingChars[REPETITION_SEPERATOR]);
 					res.Append(item.ToString(encodingChars, false));
 				}
 				builder.Append(res);
@@ -190,7 +190,7 @@ namespace HL7.Segments
 				res = new StringBuilder();
 				foreach(DataTypes.CWE_DataType item in department)
 				{
-					if (res.Length != 0) res.Append(encodingChars[1]);
+					if (res.Length != 0) res.Append(encodingChars[REPETITION_SEPERATOR]);
 					res.Append(item.ToString(encodingChars, false));
 				}
 				builder.Append(res);
@@ -204,7 +204,7 @@ namespace HL7.Segments
 				res = new StringBuilder();
 				foreach(DataTypes.CWE_DataType item in validPatientClasses)
 				{
-					if (res.Length != 0) res.Append(encodingChars[1]);
+					if (res.Length != 0) res.Append(encodingChars[REPETITION_SEPERATOR]);
 					res.Append(item.ToString(encodingChars, false));
 				}
 				builder.Append(res);
@@ -218,7 +218,7 @@ namespace HL7.Segments
 				res = new StringBuilder();
 				foreach(DataTypes.CP_DataType item in price)
 				{
-					if (res.Length != 0) res.Append(encodingChars[1]);
+					if (res.Length != 0) res.Append(encodingChars[REPETITION_SEPERATOR]);
 					res.Append(item.ToString(encodingChars, false));
 				}
 				builder.Append(res);
@@ -232,7 +232,7 @@ namespace HL7.Segments
 				res = new StringBuilder();
 				foreach(DataTypes.ST_DataType item in formula)
 				{
-					if (res.Length != 0) res.Append(encodingChars[1]);
+					if (res.Length != 0) res.Append(encodingChars[REPETITION_SEPERATOR]);
 					res.Append(item.ToString(encodingChars, false));
 				}
 				builder.Append(res);
@@ -304,7 +304,7 @@ namespace HL7.Segments
 				res = new StringBuilder();
 				foreach(DataTypes.CWE_DataType item in billingCategory)
 				{
-					if (res.Length != 0) res.Append(encodingChars[1]);
+					if (res.Length != 0) res.Append(encodingChars[REPETITION_SEPERATOR]);
 					res.Append(item.ToString(encodingChars, false));
 				}
 				builder.Append(res);

@@ -117,7 +117,7 @@ namespace HL7.Segments
 
         /// <summary>
         /// Uses the default delimiters: '|' between fields, then '^', '~', '\\' and '&amp;' as the
-        /// encoding characters. SegmentToString joins repetitions with encodingChars[1], so the
+        /// encoding characters. SegmentToString joins repetitions with encodingChars[REPETITION_SEPERATOR], so the
         /// order of this array matters.
         /// </summary>
         public PRD_Segment(string str) { SegmentParser(str, '|', new char[] { '^', '~', '\\', '&' }); }
@@ -152,46 +152,46 @@ namespace HL7.Segments
                 if (segArray[i] != "")
                 {
                     // Each field string is passed to its data type, with the encoding characters.
-                    // A repeating field is first split on encodingChars[1], and each repetition
+                    // A repeating field is first split on encodingChars[REPETITION_SEPERATOR], and each repetition
                     // counts as one element.
                     if (i == 0)
-                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                        foreach (string rep in segArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             provRole.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 1)
-                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                        foreach (string rep in segArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             provName.Add(new XPN_DataType(rep, encodingChars));
                     else if (i == 2)
-                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                        foreach (string rep in segArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             provAdd.Add(new XAD_DataType(rep, encodingChars));
                     else if (i == 3)
                         providerLocation = new PL_DataType(segArray[i], encodingChars);
                     else if (i == 4)
-                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                        foreach (string rep in segArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             provComInfo.Add(new XTN_DataType(rep, encodingChars));
                     else if (i == 5)
                         preferredMethodOfContact = new CWE_DataType(segArray[i], encodingChars);
                     else if (i == 6)
-                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                        foreach (string rep in segArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             provIden.Add(new PLN_DataType(rep, encodingChars));
                     else if (i == 7)
                         effectiveStartDateOfProviderRole = new DTM_DataType(segArray[i], encodingChars);
                     else if (i == 8)
-                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                        foreach (string rep in segArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             effedDateOfProRole.Add(new DTM_DataType(rep, encodingChars));
                     else if (i == 9)
-                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                        foreach (string rep in segArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             provOrgNameAndId.Add(new XON_DataType(rep, encodingChars));
                     else if (i == 10)
-                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                        foreach (string rep in segArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             provOrgAdd.Add(new XAD_DataType(rep, encodingChars));
                     else if (i == 11)
-                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                        foreach (string rep in segArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             provOrgInfo.Add(new PL_DataType(rep, encodingChars));
                     else if (i == 12)
-                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                        foreach (string rep in segArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             provOrgComInfo.Add(new XTN_DataType(rep, encodingChars));
                     else if (i == 13)
-                        foreach (string rep in segArray[i].Split(encodingChars[1]))
+                        foreach (string rep in segArray[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             provOrgMethodOfCont.Add(new CWE_DataType(rep, encodingChars));
                 }
             }
@@ -232,11 +232,11 @@ namespace HL7.Segments
             {
                 foreach (CWE_DataType pr in providerRole)
                 {
-                    // Repetitions are joined with encodingChars[1], and nothing goes before the
+                    // Repetitions are joined with encodingChars[REPETITION_SEPERATOR], and nothing goes before the
                     // first one. innerSB holds only this field's repetitions while the loop runs,
                     // because the pending separators were already written to sb.
                     if (innerSB.Length != 0)
-                        innerSB.Append(encodingChars[1]);
+                        innerSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     innerSB.Append(pr.ToString(encodingChars));
                 }
                 sb.Append(innerSB);
@@ -255,7 +255,7 @@ namespace HL7.Segments
                 foreach (XPN_DataType pn in providerName)
                 {
                     if (innerSB.Length != 0)
-                        innerSB.Append(encodingChars[1]);
+                        innerSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     innerSB.Append(pn.ToString(encodingChars));
                 }
                 sb.Append(innerSB);
@@ -272,7 +272,7 @@ namespace HL7.Segments
                 foreach (XAD_DataType pa in providerAddress)
                 {
                     if (innerSB.Length != 0)
-                        innerSB.Append(encodingChars[1]);
+                        innerSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     innerSB.Append(pa.ToString(encodingChars));
                 }
                 sb.Append(innerSB);
@@ -303,7 +303,7 @@ namespace HL7.Segments
                 foreach (XTN_DataType pci in providerCommunicationInformation)
                 {
                     if (innerSB.Length != 0)
-                        innerSB.Append(encodingChars[1]);
+                        innerSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     innerSB.Append(pci.ToString(encodingChars));
                 }
                 sb.Append(innerSB);
@@ -330,7 +330,7 @@ namespace HL7.Segments
                 foreach (PLN_DataType pi in providerIdentifiers)
                 {
                     if (innerSB.Length != 0)
-                        innerSB.Append(encodingChars[1]);
+                        innerSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     innerSB.Append(pi.ToString(encodingChars));
                 }
                 sb.Append(innerSB);
@@ -359,7 +359,7 @@ namespace HL7.Segments
                 foreach (DTM_DataType eeodpr in effectiveEndDateOfProviderRole)
                 {
                     if (innerSB.Length != 0)
-                        innerSB.Append(encodingChars[1]);
+                        innerSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     innerSB.Append(eeodpr.ToString(encodingChars));
                 }
                 sb.Append(innerSB);
@@ -376,7 +376,7 @@ namespace HL7.Segments
                 foreach (XON_DataType ponai in providerOrganizationNameAndIdentifier)
                 {
                     if (innerSB.Length != 0)
-                        innerSB.Append(encodingChars[1]);
+                        innerSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     innerSB.Append(ponai.ToString(encodingChars));
                 }
                 sb.Append(innerSB);
@@ -393,7 +393,7 @@ namespace HL7.Segments
                 foreach (XAD_DataType poa in providerOrganizationAddress)
                 {
                     if (innerSB.Length != 0)
-                        innerSB.Append(encodingChars[1]);
+                        innerSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     innerSB.Append(poa.ToString(encodingChars));
                 }
                 sb.Append(innerSB);
@@ -410,7 +410,7 @@ namespace HL7.Segments
                 foreach (PL_DataType poli in providerOrganizationLocationInformation)
                 {
                     if (innerSB.Length != 0)
-                        innerSB.Append(encodingChars[1]);
+                        innerSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     innerSB.Append(poli.ToString(encodingChars));
                 }
                 sb.Append(innerSB);
@@ -427,7 +427,7 @@ namespace HL7.Segments
                 foreach (XTN_DataType poci in providerOrganizationCommunicationInformation)
                 {
                     if (innerSB.Length != 0)
-                        innerSB.Append(encodingChars[1]);
+                        innerSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     innerSB.Append(poci.ToString(encodingChars));
                 }
                 sb.Append(innerSB);
@@ -447,7 +447,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType pomoc in providerOrganizationMethodOfContact)
                 {
                     if (innerSB.Length != 0)
-                        innerSB.Append(encodingChars[1]);
+                        innerSB.Append(encodingChars[REPETITION_SEPERATOR]);
                     innerSB.Append(pomoc.ToString(encodingChars));
                 }
                 sb.Append(innerSB);

@@ -177,10 +177,10 @@ namespace HL7.Segments
                 // no element.
                 if (fields[i] != "")
                 {
-                    // A repeating field is split on encodingChars[1], and each repetition goes
+                    // A repeating field is split on encodingChars[REPETITION_SEPERATOR], and each repetition goes
                     // to its own data type instance.
                     if (i == 0)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             EI_DataType___list_0.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 1)
                         actionCode = new ID_DataType(fields[i], encodingChars, false);
@@ -189,20 +189,20 @@ namespace HL7.Segments
                     else if (i == 3)
                         participation = new CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 4)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             XCN_DataType___list_4.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 5)
                         participationPersonProviderType = new CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 6)
                         participantOrganizationUnitType = new CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 7)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             XON_DataType___list_7.Add(new XON_DataType(rep, encodingChars, false));
                     else if (i == 8)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             PL_DataType___list_8.Add(new PL_DataType(rep, encodingChars, false));
                     else if (i == 9)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             EI_DataType___list_9.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 10)
                         participationBeginDateTimeArrivalTime = new DTM_DataType(fields[i], encodingChars, false);
@@ -211,10 +211,10 @@ namespace HL7.Segments
                     else if (i == 12)
                         participationQualitativeDuration = new CWE_DataType(fields[i], encodingChars, false);
                     else if (i == 13)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             XAD_DataType___list_13.Add(new XAD_DataType(rep, encodingChars, false));
                     else if (i == 14)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             XTN_DataType___list_14.Add(new XTN_DataType(rep, encodingChars, false));
 
                 }
@@ -265,7 +265,7 @@ namespace HL7.Segments
                     // elements, never before the first. For example, two identifiers A and B are
                     // written as "A~B" with the default characters.
                     if (fieldWithSecondsComponent.Length != 0)
-                        fieldWithSecondsComponent.Append(encodingChars[1]);
+                        fieldWithSecondsComponent.Append(encodingChars[REPETITION_SEPERATOR]);
                     fieldWithSecondsComponent.Append(component.ToString(encodingChars, false));
                 }
                 str.Append(fieldWithSecondsComponent);
@@ -327,7 +327,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType component in participationPerson)
                 {
                     if (fieldWithSecondsComponent.Length != 0)
-                        fieldWithSecondsComponent.Append(encodingChars[1]);
+                        fieldWithSecondsComponent.Append(encodingChars[REPETITION_SEPERATOR]);
                     fieldWithSecondsComponent.Append(component.ToString(encodingChars, false));
                 }
                 str.Append(fieldWithSecondsComponent);
@@ -370,7 +370,7 @@ namespace HL7.Segments
                 foreach (XON_DataType component in participationOrganization)
                 {
                     if (fieldWithSecondsComponent.Length != 0)
-                        fieldWithSecondsComponent.Append(encodingChars[1]);
+                        fieldWithSecondsComponent.Append(encodingChars[REPETITION_SEPERATOR]);
                     fieldWithSecondsComponent.Append(component.ToString(encodingChars, false));
                 }
                 str.Append(fieldWithSecondsComponent);
@@ -389,7 +389,7 @@ namespace HL7.Segments
                 foreach (PL_DataType component in participantLocation)
                 {
                     if (fieldWithSecondsComponent.Length != 0)
-                        fieldWithSecondsComponent.Append(encodingChars[1]);
+                        fieldWithSecondsComponent.Append(encodingChars[REPETITION_SEPERATOR]);
                     fieldWithSecondsComponent.Append(component.ToString(encodingChars, false));
                 }
                 str.Append(fieldWithSecondsComponent);
@@ -408,7 +408,7 @@ namespace HL7.Segments
                 foreach (EI_DataType component in participationDevice)
                 {
                     if (fieldWithSecondsComponent.Length != 0)
-                        fieldWithSecondsComponent.Append(encodingChars[1]);
+                        fieldWithSecondsComponent.Append(encodingChars[REPETITION_SEPERATOR]);
                     fieldWithSecondsComponent.Append(component.ToString(encodingChars, false));
                 }
                 str.Append(fieldWithSecondsComponent);
@@ -463,7 +463,7 @@ namespace HL7.Segments
                 foreach (XAD_DataType component in participationAddress)
                 {
                     if (fieldWithSecondsComponent.Length != 0)
-                        fieldWithSecondsComponent.Append(encodingChars[1]);
+                        fieldWithSecondsComponent.Append(encodingChars[REPETITION_SEPERATOR]);
                     fieldWithSecondsComponent.Append(component.ToString(encodingChars, false));
                 }
                 str.Append(fieldWithSecondsComponent);
@@ -482,7 +482,7 @@ namespace HL7.Segments
                 foreach (XTN_DataType component in participantTelecommunicationAddress)
                 {
                     if (fieldWithSecondsComponent.Length != 0)
-                        fieldWithSecondsComponent.Append(encodingChars[1]);
+                        fieldWithSecondsComponent.Append(encodingChars[REPETITION_SEPERATOR]);
                     fieldWithSecondsComponent.Append(component.ToString(encodingChars, false));
                 }
                 str.Append(fieldWithSecondsComponent);

@@ -168,7 +168,7 @@ namespace HL7.Segments
         /// <param name="str">String representing a PSH Segment</param>
         public PSH_Segment( string str )
         {
-            // Default separators. Code below relies on encodingChars[1] being the repetition
+            // Default separators. Code below relies on encodingChars[REPETITION_SEPERATOR] being the repetition
             // character.
             SegmentParser( str, '|', new char[] { '^', '~', '\\', '&' });
         }
@@ -222,10 +222,10 @@ namespace HL7.Segments
                     else if (i == 11)
                         this.quantityInUseComment = new FT_DataType(fields[i], encodingChars, false);
                     else if (i == 12)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             numberOfProductExperienceReportsFiledByFacilityList.Add(new NM_DataType(rep, encodingChars, false));
                     else if (i == 13)
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             numberOfProductExperienceReportsFiledByDistributorList.Add(new NM_DataType(rep, encodingChars, false));
                 }
             }
@@ -374,10 +374,10 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (NM_DataType d in numberOfProductExperienceReportsFiledByFacility)
                 {
-                    // Repetitions after the first are prefixed with encodingChars[1]. Example:
+                    // Repetitions after the first are prefixed with encodingChars[REPETITION_SEPERATOR]. Example:
                     // values 3 and 5 become "3~5" with default separators.
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(d.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -395,7 +395,7 @@ namespace HL7.Segments
                 foreach (NM_DataType d in numberOfProductExperienceReportsFiledByDistributor)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(d.ToString(encodingChars, false));
                 }
                 segment.Append(field);

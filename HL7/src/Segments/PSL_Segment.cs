@@ -573,7 +573,7 @@ namespace HL7.Segments
 					else if (i == 6)
 						productServiceCode = new CWE_DataType(fields[i], encodingChars, false);
 					else if (i == 7)
-						foreach (string rep in fields[i].Split(encodingChars[1]))
+						foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							codeModifiers.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 8)
 						productServiceCodeDescription = new ST_DataType(fields[i], encodingChars, false);
@@ -592,16 +592,16 @@ namespace HL7.Segments
 					else if (i == 15)
 						productServiceBilledAmount = new CP_DataType(fields[i], encodingChars, false);
 					else if (i == 16)
-						foreach (string rep in fields[i].Split(encodingChars[1]))
+						foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							clarificationCodeTypes.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 17)
-						foreach (string rep in fields[i].Split(encodingChars[1]))
+						foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							clarificationCodeValues.Add(new ST_DataType(rep, encodingChars, false));
 					else if (i == 18)
-						foreach (string rep in fields[i].Split(encodingChars[1]))
+						foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							documentReferenceIdentifiers.Add(new EI_DataType(rep, encodingChars, false));
 					else if (i == 19)
-						foreach (string rep in fields[i].Split(encodingChars[1]))
+						foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
 							considerationCodes.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 20)
 						restrictedDisclosureIndicator = new ID_DataType(fields[i], encodingChars, false);
@@ -799,7 +799,7 @@ namespace HL7.Segments
 				    // str starts empty, so the first item gets no prefix and each later one is
 				    // prefixed with the repetition character. Two modifiers A and B give "|A~B".
 				    if (str.Length != 0)
-		                str.Append(encodingChars[1]);
+		                str.Append(encodingChars[REPETITION_SEPERATOR]);
 					str.Append(item.ToString(encodingChars, false));
 				}
 	            // The items are committed only after the whole list is built, so the emptiness
@@ -917,7 +917,7 @@ namespace HL7.Segments
 				foreach (CWE_DataType item in productServiceClarificationCodeType) 
 				{
 				    if (str.Length != 0)
-		                str.Append(encodingChars[1]);
+		                str.Append(encodingChars[REPETITION_SEPERATOR]);
 					str.Append(item.ToString(encodingChars, false));
 				}
 	            fullStr.Append(str);
@@ -937,7 +937,7 @@ namespace HL7.Segments
 				foreach (ST_DataType item in productServiceClarificationCodeValue) 
 				{
 				    if (str.Length != 0)
-		                str.Append(encodingChars[1]);
+		                str.Append(encodingChars[REPETITION_SEPERATOR]);
 					str.Append(item.ToString(encodingChars, false));
 				}
 	            fullStr.Append(str);
@@ -957,7 +957,7 @@ namespace HL7.Segments
 				foreach (EI_DataType item in healthDocumentReferenceIdentifier) 
 				{
 				    if (str.Length != 0)
-		                str.Append(encodingChars[1]);
+		                str.Append(encodingChars[REPETITION_SEPERATOR]);
 					str.Append(item.ToString(encodingChars, false));
 				}
 	            fullStr.Append(str);
@@ -977,7 +977,7 @@ namespace HL7.Segments
 				foreach (CWE_DataType item in processingConsiderationCode) 
 				{
 				    if (str.Length != 0)
-		                str.Append(encodingChars[1]);
+		                str.Append(encodingChars[REPETITION_SEPERATOR]);
 					str.Append(item.ToString(encodingChars, false));
 				}
 	            fullStr.Append(str);

@@ -676,7 +676,7 @@ namespace HL7.Segments
         /// <summary>
         /// Uses '|' as the field separator. The encoding characters are, in order, component '^',
         /// repetition '~', escape '\' and subcomponent '&amp;'. SegmentToString depends on this
-        /// order: it joins repeats with encodingChars[1], so an array passed to the other
+        /// order: it joins repeats with encodingChars[REPETITION_SEPERATOR], so an array passed to the other
         /// constructor must keep the repetition character at index 1.
         /// </summary>
         public PV1_Segment(string str)
@@ -757,17 +757,17 @@ namespace HL7.Segments
                     {
                         // The field text is split on its '~' repeats, and each repeat goes into
                         // its own XCN value. The same holds for every other list field below.
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             attendingDoctors.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if(i == 7)
                     {
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             referringDoctors.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if(i == 8)
                     {
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             consultingDoctors.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if(i == 9)
@@ -792,7 +792,7 @@ namespace HL7.Segments
                     }
                     else if(i == 14)
                     {
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             ambulatoryStatuses.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if(i == 15)
@@ -801,7 +801,7 @@ namespace HL7.Segments
                     }
                     else if(i == 16)
                     {
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             admittingDoctors.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if(i == 17)
@@ -814,7 +814,7 @@ namespace HL7.Segments
                     }
                     else if(i == 19)
                     {
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             financialClasses.Add(new FC_DataType(rep, encodingChars, false));
                     }
                     else if(i == 20)
@@ -831,22 +831,22 @@ namespace HL7.Segments
                     }
                     else if(i == 23)
                     {
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             contractCodes.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if(i == 24)
                     {
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             contractEffectiveDates.Add(new DT_DataType(rep, encodingChars, false));
                     }
                     else if(i == 25)
                     {
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             contractAmounts.Add(new NM_DataType(rep, encodingChars, false));
                     }
                     else if(i == 26)
                     {
-                        foreach (string rep in fields[i].Split(encodingChars[1]))
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR]))
                             contractPeriods.Add(new NM_DataType(rep, encodingChars, false));
                     }
                     else if(i == 27)
@@ -1079,7 +1079,7 @@ namespace HL7.Segments
                     // A repetition character goes before every item except the first. For example,
                     // two doctors A and B are written as "A~B" with the default encoding
                     // characters.
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(doctor.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1096,7 +1096,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (XCN_DataType doctor in referringDoctor)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(doctor.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1113,7 +1113,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (XCN_DataType doctor in consultingDoctor)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(doctor.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1185,7 +1185,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (CWE_DataType code in ambulatoryStatus)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(code.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1213,7 +1213,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (XCN_DataType doctor in admittingDoctor)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(doctor.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1252,7 +1252,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (FC_DataType financial in financialClass)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(financial.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1302,7 +1302,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (CWE_DataType code in contractCode)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(code.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1319,7 +1319,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (DT_DataType date in contractEffectiveDate)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(date.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1336,7 +1336,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (NM_DataType amount in contractAmount)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(amount.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -1353,7 +1353,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (NM_DataType amount in contractPeriod)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(amount.ToString(encodingChars, false));
                 }
                 segment.Append(field);

@@ -578,12 +578,12 @@ namespace HL7.Segments
 					else if (i == 3)
 						this.transferReason = new CWE_DataType(fieldValue, encodingChars, false);
 					else if (i == 4)
-						foreach (string rep in fieldValue.Split(encodingChars[1]))
+						foreach (string rep in fieldValue.Split(encodingChars[REPETITION_SEPERATOR]))
 							patientValuablesList.Add(new ST_DataType(rep, encodingChars, false));
 					else if (i == 5)
 						this.patientValuablesLocation = new ST_DataType(fieldValue, encodingChars, false);
 					else if (i == 6)
-						foreach (string rep in fieldValue.Split(encodingChars[1]))
+						foreach (string rep in fieldValue.Split(encodingChars[REPETITION_SEPERATOR]))
 							visitUserCodeList.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 7)
 						this.expectedAdmitDateTime = new DTM_DataType(fieldValue, encodingChars, false);
@@ -596,7 +596,7 @@ namespace HL7.Segments
 					else if (i == 11)
 						this.visitDescription = new ST_DataType(fieldValue, encodingChars, false);
 					else if (i == 12)
-						foreach (string rep in fieldValue.Split(encodingChars[1]))
+						foreach (string rep in fieldValue.Split(encodingChars[REPETITION_SEPERATOR]))
 							referralSourceCodeList.Add(new XCN_DataType(rep, encodingChars, false));
 					else if (i == 13)
 						this.previousServiceDate = new DT_DataType(fieldValue, encodingChars, false);
@@ -617,7 +617,7 @@ namespace HL7.Segments
 					else if (i == 21)
 						this.visitProtectionIndicator = new ID_DataType(fieldValue, encodingChars, false);
 					else if (i == 22)
-						foreach (string rep in fieldValue.Split(encodingChars[1]))
+						foreach (string rep in fieldValue.Split(encodingChars[REPETITION_SEPERATOR]))
 							clinicOrganizationNameList.Add(new XON_DataType(rep, encodingChars, false));
 					else if (i == 23)
 						this.patientStatusCode = new CWE_DataType(fieldValue, encodingChars, false);
@@ -650,12 +650,12 @@ namespace HL7.Segments
 					else if (i == 37)
 						this.modeOfArrivalCode = new CWE_DataType(fieldValue, encodingChars, false);
 					else if (i == 38)
-						foreach (string rep in fieldValue.Split(encodingChars[1]))
+						foreach (string rep in fieldValue.Split(encodingChars[REPETITION_SEPERATOR]))
 							recreationalDrugUseCodeList.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 39)
 						this.admissionLevelOfCareCode = new CWE_DataType(fieldValue, encodingChars, false);
 					else if (i == 40)
-						foreach (string rep in fieldValue.Split(encodingChars[1]))
+						foreach (string rep in fieldValue.Split(encodingChars[REPETITION_SEPERATOR]))
 							precautionCodeList.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 41)
 						this.patientConditionCode = new CWE_DataType(fieldValue, encodingChars, false);
@@ -664,7 +664,7 @@ namespace HL7.Segments
 					else if (i == 43)
 						this.organDonorCode = new CWE_DataType(fieldValue, encodingChars, false);
 					else if (i == 44)
-						foreach (string rep in fieldValue.Split(encodingChars[1]))
+						foreach (string rep in fieldValue.Split(encodingChars[REPETITION_SEPERATOR]))
 							advanceDirectiveCodeList.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 45)
 						this.patientStatusEffectiveDate = new DT_DataType(fieldValue, encodingChars, false);
@@ -673,7 +673,7 @@ namespace HL7.Segments
 					else if (i == 47)
 						this.expectedPreAdmissionTestingDateTime = new DTM_DataType(fieldValue, encodingChars, false);
 					else if (i == 48)
-						foreach (string rep in fieldValue.Split(encodingChars[1]))
+						foreach (string rep in fieldValue.Split(encodingChars[REPETITION_SEPERATOR]))
 							notifyClergyCodeList.Add(new CWE_DataType(rep, encodingChars, false));
 					else if (i == 49)
 						this.advanceDirectiveLastVerifiedDate = new DT_DataType(fieldValue, encodingChars, false);
@@ -754,10 +754,10 @@ namespace HL7.Segments
 				fieldString = new StringBuilder();
 				foreach (ST_DataType item in this.patientValuables)
 				{
-					// encodingChars[1] is the repetition separator. With the default set it is
+					// encodingChars[REPETITION_SEPERATOR] is the repetition separator. With the default set it is
 					// '~', so two items A and B are written as "A~B".
 					if (fieldString.Length != 0)
-						fieldString.Append(encodingChars[1]);
+						fieldString.Append(encodingChars[REPETITION_SEPERATOR]);
 					fieldString.Append((item).ToString(encodingChars, false));
 				}
 				result.Append(fieldString);
@@ -782,7 +782,7 @@ namespace HL7.Segments
 				foreach (CWE_DataType item in this.visitUserCode)
 				{
 					if (fieldString.Length != 0)
-						fieldString.Append(encodingChars[1]);
+						fieldString.Append(encodingChars[REPETITION_SEPERATOR]);
 					fieldString.Append((item).ToString(encodingChars, false));
 				}
 				result.Append(fieldString);
@@ -843,7 +843,7 @@ namespace HL7.Segments
 				foreach (XCN_DataType item in this.referralSourceCode)
 				{
 					if (fieldString.Length != 0)
-						fieldString.Append(encodingChars[1]);
+						fieldString.Append(encodingChars[REPETITION_SEPERATOR]);
 					fieldString.Append((item).ToString(encodingChars, false));
 				}
 				result.Append(fieldString);
@@ -940,7 +940,7 @@ namespace HL7.Segments
 				foreach (XON_DataType item in this.clinicOrganizationName)
 				{
 					if (fieldString.Length != 0)
-						fieldString.Append(encodingChars[1]);
+						fieldString.Append(encodingChars[REPETITION_SEPERATOR]);
 					fieldString.Append((item).ToString(encodingChars, false));
 				}
 				result.Append(fieldString);
@@ -1091,7 +1091,7 @@ namespace HL7.Segments
 				foreach (CWE_DataType item in this.recreationalDrugUseCode)
 				{
 					if (fieldString.Length != 0)
-						fieldString.Append(encodingChars[1]);
+						fieldString.Append(encodingChars[REPETITION_SEPERATOR]);
 					fieldString.Append((item).ToString(encodingChars, false));
 				}
 				result.Append(fieldString);
@@ -1116,7 +1116,7 @@ namespace HL7.Segments
 				foreach (CWE_DataType item in this.precautionCode)
 				{
 					if (fieldString.Length != 0)
-						fieldString.Append(encodingChars[1]);
+						fieldString.Append(encodingChars[REPETITION_SEPERATOR]);
 					fieldString.Append((item).ToString(encodingChars, false));
 				}
 				result.Append(fieldString);
@@ -1159,7 +1159,7 @@ namespace HL7.Segments
 				foreach (CWE_DataType item in this.advanceDirectiveCode)
 				{
 					if (fieldString.Length != 0)
-						fieldString.Append(encodingChars[1]);
+						fieldString.Append(encodingChars[REPETITION_SEPERATOR]);
 					fieldString.Append((item).ToString(encodingChars, false));
 				}
 				result.Append(fieldString);
@@ -1202,7 +1202,7 @@ namespace HL7.Segments
 				foreach (CWE_DataType item in this.notifyClergyCode)
 				{
 					if (fieldString.Length != 0)
-						fieldString.Append(encodingChars[1]);
+						fieldString.Append(encodingChars[REPETITION_SEPERATOR]);
 					fieldString.Append((item).ToString(encodingChars, false));
 				}
 				result.Append(fieldString);

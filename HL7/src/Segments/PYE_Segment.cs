@@ -152,17 +152,17 @@ namespace HL7.Segments
                     {
                         // The field text is split on the repetition character here, and each
                         // repetition goes to its own XON value.
-                        foreach (string rep in fields[counter].Split(encodingChars[1]))
+                        foreach (string rep in fields[counter].Split(encodingChars[REPETITION_SEPERATOR]))
                             workpayeeIdentificationList.Add(new XON_DataType(rep, encodingChars, false));
                     }
                     else if (counter == 4)
                     {
-                        foreach (string rep in fields[counter].Split(encodingChars[1]))
+                        foreach (string rep in fields[counter].Split(encodingChars[REPETITION_SEPERATOR]))
                             workpayeePersonName.Add(new XPN_DataType(rep, encodingChars, false));
                     }
                     else if (counter == 5)
                     {
-                        foreach (string rep in fields[counter].Split(encodingChars[1]))
+                        foreach (string rep in fields[counter].Split(encodingChars[REPETITION_SEPERATOR]))
                             workpayeeAddress.Add(new XAD_DataType(rep, encodingChars, false));
                     }
                     else if (counter == 6)
@@ -231,10 +231,10 @@ namespace HL7.Segments
                 returnString = new StringBuilder();
                 foreach (XON_DataType xonData in payeeIdentificationList)
                 {
-                    // Repetitions are joined with encodingChars[1], the repetition character, with
+                    // Repetitions are joined with encodingChars[REPETITION_SEPERATOR], the repetition character, with
                     // none before the first one. For example, two values give "a~b".
                     if (returnString.Length != 0)
-                        returnString.Append(encodingChars[1]);
+                        returnString.Append(encodingChars[REPETITION_SEPERATOR]);
                     returnString.Append(xonData.ToString(encodingChars, false));
                 }
                 messageString.Append(returnString);
@@ -252,7 +252,7 @@ namespace HL7.Segments
                 foreach (XPN_DataType xpnData in payeePersonName)
                 {
                     if (returnString.Length != 0)
-                        returnString.Append(encodingChars[1]);
+                        returnString.Append(encodingChars[REPETITION_SEPERATOR]);
                     returnString.Append(xpnData.ToString(encodingChars, false));
                 }
                 messageString.Append(returnString);
@@ -270,7 +270,7 @@ namespace HL7.Segments
                 foreach (XAD_DataType xadData in payeeAddress)
                 {
                     if (returnString.Length != 0)
-                        returnString.Append(encodingChars[1]);
+                        returnString.Append(encodingChars[REPETITION_SEPERATOR]);
                     returnString.Append(xadData.ToString(encodingChars, false));
                 }
                 messageString.Append(returnString);

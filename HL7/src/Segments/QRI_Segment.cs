@@ -56,7 +56,7 @@ namespace HL7.Segments
         /// <param name="str">String representing a QRI Segment</param>
         public QRI_Segment( string str )
         {
-            // Default separators. encodingChars[1] must be the repetition character, because
+            // Default separators. encodingChars[REPETITION_SEPERATOR] must be the repetition character, because
             // serialization joins repeats with it.
             SegmentParser( str, '|', new char[] { '^', '~', '\\', '&' });
         }
@@ -85,7 +85,7 @@ namespace HL7.Segments
                     if (i == 0)
                         this.candidateConfidence = new NM_DataType(fields[i], encodingChars, false);
                     else if (i == 1)
-                        foreach (string rep in fields[i].Split(encodingChars[1])) matchReasonCodeList.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) matchReasonCodeList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 2)
                         this.algorithmDescriptor = new CWE_DataType(fields[i], encodingChars, false);
                 }
@@ -121,10 +121,10 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (CWE_DataType d in matchReasonCode)
                 {
-                    // Repetitions are joined with encodingChars[1], with no separator before the
+                    // Repetitions are joined with encodingChars[REPETITION_SEPERATOR], with no separator before the
                     // first one.
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(d.ToString(encodingChars, false));
                 }
                 segment.Append(field);

@@ -138,9 +138,9 @@ namespace HL7.Segments
                     else if (i == 4)
                         this.modifyIndicator = new ID_DataType(fields[i], encodingChars, false);
                     else if (i == 5)
-                        foreach (string rep in fields[i].Split(encodingChars[1])) sortByFieldList.Add(new SRT_DataType(rep, encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) sortByFieldList.Add(new SRT_DataType(rep, encodingChars, false));
                     else if (i == 6)
-                        foreach (string rep in fields[i].Split(encodingChars[1])) segmentGroupInclusionList.Add(new ID_DataType(rep, encodingChars, false));
+                        foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) segmentGroupInclusionList.Add(new ID_DataType(rep, encodingChars, false));
                 }
             }
             // Both arrays are always assigned, even when empty, so after parsing they are never
@@ -211,11 +211,11 @@ namespace HL7.Segments
                 foreach (SRT_DataType d in sortByField)
                 {
                     // Only repetitions after the first get a leading repetition separator
-                    // (encodingChars[1], '~' by default). Example: two items "A" and "B" become
+                    // (encodingChars[REPETITION_SEPERATOR], '~' by default). Example: two items "A" and "B" become
                     // "A~B". If an item renders as empty and it comes first, the next item gets no
                     // separator before it.
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(d.ToString(encodingChars, false));
                 }
                 segment.Append(field);
@@ -231,7 +231,7 @@ namespace HL7.Segments
                 foreach (ID_DataType d in segmentGroupInclusion)
                 {
                     if (field.Length != 0)
-                        field.Append(encodingChars[1]);
+                        field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(d.ToString(encodingChars, false));
                 }
                 segment.Append(field);

@@ -51,7 +51,7 @@ namespace HL7.Segments {
         if (i == 0)
           numberOfColumnsPerRow = new NM_DataType(fields[i], encodingChars);
         else if (i == 1)
-          foreach (string rep in fields[i].Split(encodingChars[1])) columnDescription_builder.Add(new RCD_DataType(rep, encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) columnDescription_builder.Add(new RCD_DataType(rep, encodingChars));
       }
 
       //use this to convert stuff that was REPEATABLE
@@ -72,7 +72,7 @@ namespace HL7.Segments {
         field_builder = new StringBuilder();
       }
 
-      // Each description is written with encodingChars[1] between descriptions, giving "RDF|5|a~b"
+      // Each description is written with encodingChars[REPETITION_SEPERATOR] between descriptions, giving "RDF|5|a~b"
       // for a count of 5 and two descriptions.
       if (columnDescription != null && columnDescription.Count() != 0) {
         field_builder.Append(separator);
@@ -80,7 +80,7 @@ namespace HL7.Segments {
         field_builder = new StringBuilder();
         foreach (RCD_DataType columnDescription_element in columnDescription) {
           if (field_builder.Length != 0)
-            field_builder.Append(encodingChars[1]);
+            field_builder.Append(encodingChars[REPETITION_SEPERATOR]);
           field_builder.Append(columnDescription_element.ToString(encodingChars));
         }
         building.Append(field_builder);

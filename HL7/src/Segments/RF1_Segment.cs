@@ -232,7 +232,7 @@ namespace HL7.Segments
 					else if(i == 2)
 						referralType = new DataTypes.CWE_DataType(strArrRemSegHead[i], encodingChars, false);
 					else if(i == 3)
-						foreach (string rep in strArrRemSegHead[i].Split(encodingChars[1])) listReferralDisposition.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
+						foreach (string rep in strArrRemSegHead[i].Split(encodingChars[REPETITION_SEPERATOR])) listReferralDisposition.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if(i == 4)
 						referralCategory = new DataTypes.CWE_DataType(strArrRemSegHead[i], encodingChars, false);
 					else if(i == 5)
@@ -244,9 +244,9 @@ namespace HL7.Segments
 					else if(i == 8)
 						processDate = new DataTypes.DTM_DataType(strArrRemSegHead[i], encodingChars, false);
 					else if(i == 9)
-						foreach (string rep in strArrRemSegHead[i].Split(encodingChars[1])) listReferralReason.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
+						foreach (string rep in strArrRemSegHead[i].Split(encodingChars[REPETITION_SEPERATOR])) listReferralReason.Add(new DataTypes.CWE_DataType(rep, encodingChars, false));
 					else if(i == 10)
-						foreach (string rep in strArrRemSegHead[i].Split(encodingChars[1])) listExternalReferralIdentifier.Add(new DataTypes.EI_DataType(rep, encodingChars, false));
+						foreach (string rep in strArrRemSegHead[i].Split(encodingChars[REPETITION_SEPERATOR])) listExternalReferralIdentifier.Add(new DataTypes.EI_DataType(rep, encodingChars, false));
 					else if(i == 11)
 						referralDocumentationCompletionStatus = new DataTypes.CWE_DataType(strArrRemSegHead[i], encodingChars, false);
 				}
@@ -322,7 +322,7 @@ namespace HL7.Segments
 					// The repetition character goes only between values, never before the first.
 					// For values A and B the field is "A~B" with the default characters.
 					if(sbStrField.Length != 0)
-						sbStrField.Append(encodingChars[1]);
+						sbStrField.Append(encodingChars[REPETITION_SEPERATOR]);
 					sbStrField.Append(val.ToString(encodingChars, false));
 				}
 				sbStrSegment.Append(sbStrField);
@@ -399,7 +399,7 @@ namespace HL7.Segments
 			}
 
 			// This follows the same repeat rule as referralDisposition, with pending separators
-			// written first and values joined by encodingChars[1].
+			// written first and values joined by encodingChars[REPETITION_SEPERATOR].
 			if(referralReason != null &&referralReason.Count() != 0)
 			{
 				sbStrField.Append(fs);
@@ -408,7 +408,7 @@ namespace HL7.Segments
 				foreach(DataTypes.CWE_DataType val in referralReason)
 				{
 					if(sbStrField.Length != 0)
-						sbStrField.Append(encodingChars[1]);
+						sbStrField.Append(encodingChars[REPETITION_SEPERATOR]);
 					sbStrField.Append(val.ToString(encodingChars, false));
 				}
 				sbStrSegment.Append(sbStrField);
@@ -429,7 +429,7 @@ namespace HL7.Segments
 				foreach(DataTypes.EI_DataType val in externalReferralIdentifier)
 				{
 					if(sbStrField.Length != 0)
-						sbStrField.Append(encodingChars[1]);
+						sbStrField.Append(encodingChars[REPETITION_SEPERATOR]);
 					sbStrField.Append(val.ToString(encodingChars, false));
 				}
 				sbStrSegment.Append(sbStrField);

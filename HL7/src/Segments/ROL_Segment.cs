@@ -39,7 +39,7 @@ namespace HL7.Segments
 
 		/// <summary>
 		/// Uses '|' as the field separator and '^', '~', '\\', '&amp;' as encoding characters, in
-		/// that order. SegmentToString joins repeated values with encodingChars[1], so a custom
+		/// that order. SegmentToString joins repeated values with encodingChars[REPETITION_SEPERATOR], so a custom
 		/// array must keep the repetition character in slot 1.
 		/// </summary>
 		public ROL_Segment(string str)
@@ -284,7 +284,7 @@ namespace HL7.Segments
 
 					else if(i == 2) 	roleRol = new CWE_DataType(tmp[i],encodingChars,false);//字串轉換物件
 
-					else if(i == 3) 	foreach (string rep in tmp[i].Split(encodingChars[1])) rolePerson_list.Add( new XCN_DataType(rep,encodingChars,false) );//字串轉換物件
+					else if(i == 3) 	foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) rolePerson_list.Add( new XCN_DataType(rep,encodingChars,false) );//字串轉換物件
 
 					else if(i == 4) 	roleBeginDateTime = new DTM_DataType(tmp[i],encodingChars,false);//字串轉換物件
 
@@ -294,13 +294,13 @@ namespace HL7.Segments
 
 					else if(i == 7) 	roleActionReason = new CWE_DataType(tmp[i],encodingChars,false);//字串轉換物件
 
-					else if(i == 8) 	foreach (string rep in tmp[i].Split(encodingChars[1])) providerType_list.Add( new CWE_DataType(rep,encodingChars,false) );//字串轉換物件
+					else if(i == 8) 	foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) providerType_list.Add( new CWE_DataType(rep,encodingChars,false) );//字串轉換物件
 
 					else if(i == 9) 	organizationUnitType = new CWE_DataType(tmp[i],encodingChars,false);//字串轉換物件
 
-					else if(i == 10) 	foreach (string rep in tmp[i].Split(encodingChars[1])) officeHomeAddressBirthplace_list.Add( new XAD_DataType(rep,encodingChars,false) );//字串轉換物件
+					else if(i == 10) 	foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) officeHomeAddressBirthplace_list.Add( new XAD_DataType(rep,encodingChars,false) );//字串轉換物件
 
-					else if(i == 11) 	foreach (string rep in tmp[i].Split(encodingChars[1])) phone_list.Add( new XTN_DataType(rep,encodingChars,false) );//字串轉換物件
+					else if(i == 11) 	foreach (string rep in tmp[i].Split(encodingChars[REPETITION_SEPERATOR])) phone_list.Add( new XTN_DataType(rep,encodingChars,false) );//字串轉換物件
 
 					else if(i == 12) 	personSLocation = new PL_DataType(tmp[i],encodingChars,false);//字串轉換物件
 
@@ -447,7 +447,7 @@ namespace HL7.Segments
 
 					// The first item is written bare and later ones are prefixed with the
 					// repetition character, e.g. two people give "p1~p2".
-					if(content.Length != 0) content.Append(encodingChars[1]);
+					if(content.Length != 0) content.Append(encodingChars[REPETITION_SEPERATOR]);
 
 					content.Append(tmp.ToString(encodingChars, false));//class 轉字串
 
@@ -587,7 +587,7 @@ namespace HL7.Segments
 
 				{
 
-					if(content.Length != 0) content.Append(encodingChars[1]);
+					if(content.Length != 0) content.Append(encodingChars[REPETITION_SEPERATOR]);
 
 					content.Append(tmp.ToString(encodingChars, false));//class 轉字串
 
@@ -647,7 +647,7 @@ namespace HL7.Segments
 
 				{
 
-					if(content.Length != 0) content.Append(encodingChars[1]);
+					if(content.Length != 0) content.Append(encodingChars[REPETITION_SEPERATOR]);
 
 					content.Append(tmp.ToString(encodingChars, false));//class 轉字串
 
@@ -683,7 +683,7 @@ namespace HL7.Segments
 
 				{
 
-					if(content.Length != 0) content.Append(encodingChars[1]);
+					if(content.Length != 0) content.Append(encodingChars[REPETITION_SEPERATOR]);
 
 					content.Append(tmp.ToString(encodingChars, false));//class 轉字串
 

@@ -244,17 +244,17 @@ namespace HL7.Segments {
                     else if (i == 5) { administeredAmount = new NM_DataType(fields[i], encodingChars); }
                     else if (i == 6) { administeredUnits = new CWE_DataType(fields[i], encodingChars); }
                     else if (i == 7) { administeredDosageForm = new CWE_DataType(fields[i], encodingChars); }
-                    else if (i == 8) { foreach (string rep in fields[i].Split(encodingChars[1])) administrationNotesList.Add(new CWE_DataType(rep, encodingChars)); }
-                    else if (i == 9) { foreach (string rep in fields[i].Split(encodingChars[1])) administeringProviderList.Add(new XCN_DataType(rep, encodingChars)); }
+                    else if (i == 8) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) administrationNotesList.Add(new CWE_DataType(rep, encodingChars)); }
+                    else if (i == 9) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) administeringProviderList.Add(new XCN_DataType(rep, encodingChars)); }
                     else if (i == 10) { administeredAtLocation = new LA2_DataType(fields[i], encodingChars); }
                     else if (i == 11) { administeredPerTimeUnit = new ST_DataType(fields[i], encodingChars); }
                     else if (i == 12) { administeredStrength = new NM_DataType(fields[i], encodingChars); }
                     else if (i == 13) { administeredStrengthUnits = new CWE_DataType(fields[i], encodingChars); }
-                    else if (i == 14) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceLotNumberList.Add(new ST_DataType(rep, encodingChars)); }
-                    else if (i == 15) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceExpirationDateList.Add(new DTM_DataType(rep, encodingChars)); }
-                    else if (i == 16) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceManufacturerNameList.Add(new CWE_DataType(rep, encodingChars)); }
-                    else if (i == 17) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceTreatmentRefusalReasonList.Add(new CWE_DataType(rep, encodingChars)); }
-                    else if (i == 18) { foreach (string rep in fields[i].Split(encodingChars[1])) indicationList.Add(new CWE_DataType(rep, encodingChars)); }
+                    else if (i == 14) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) substanceLotNumberList.Add(new ST_DataType(rep, encodingChars)); }
+                    else if (i == 15) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) substanceExpirationDateList.Add(new DTM_DataType(rep, encodingChars)); }
+                    else if (i == 16) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) substanceManufacturerNameList.Add(new CWE_DataType(rep, encodingChars)); }
+                    else if (i == 17) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) substanceTreatmentRefusalReasonList.Add(new CWE_DataType(rep, encodingChars)); }
+                    else if (i == 18) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) indicationList.Add(new CWE_DataType(rep, encodingChars)); }
                     else if (i == 19) { completionStatus = new ID_DataType(fields[i], encodingChars); }
                     else if (i == 20) { actionCodeRxa = new ID_DataType(fields[i], encodingChars); }
                     else if (i == 21) { systemEntryDateTime = new DTM_DataType(fields[i], encodingChars); }
@@ -314,16 +314,16 @@ namespace HL7.Segments {
                 // repetitions are built. fieldBuilder then starts empty, so the first repetition
                 // gets no leading repetition character.
                 fieldBuilder.Append(fS); builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
-                // Repetitions are joined with encodingChars[1]. With the defaults, two notes A and
+                // Repetitions are joined with encodingChars[REPETITION_SEPERATOR]. With the defaults, two notes A and
                 // B are written as "A~B".
-                foreach(var a in administrationNotes) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[1]); fieldBuilder.Append(a.ToString(encodingChars)); }
+                foreach(var a in administrationNotes) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]); fieldBuilder.Append(a.ToString(encodingChars)); }
                 // The buffer is reset so that it is empty again for the next field's pending
                 // separators.
                 builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
             } else fieldBuilder.Append(fS);
             if(administeringProvider != null && administeringProvider.Count() > 0) {
                 fieldBuilder.Append(fS); builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
-                foreach(var a in administeringProvider) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[1]); fieldBuilder.Append(a.ToString(encodingChars)); }
+                foreach(var a in administeringProvider) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]); fieldBuilder.Append(a.ToString(encodingChars)); }
                 builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
             } else fieldBuilder.Append(fS);
             if(administeredAtLocation != null) { fieldBuilder.Append(fS); fieldBuilder.Append(administeredAtLocation.ToString(encodingChars)); builder.Append(fieldBuilder); fieldBuilder = new StringBuilder(); }
@@ -336,27 +336,27 @@ namespace HL7.Segments {
             else fieldBuilder.Append(fS);
             if(substanceLotNumber != null && substanceLotNumber.Count() > 0) {
                 fieldBuilder.Append(fS); builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
-                foreach(var a in substanceLotNumber) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[1]); fieldBuilder.Append(a.ToString(encodingChars)); }
+                foreach(var a in substanceLotNumber) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]); fieldBuilder.Append(a.ToString(encodingChars)); }
                 builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
             } else fieldBuilder.Append(fS);
             if(substanceExpirationDate != null && substanceExpirationDate.Count() > 0) {
                 fieldBuilder.Append(fS); builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
-                foreach(var a in substanceExpirationDate) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[1]); fieldBuilder.Append(a.ToString(encodingChars)); }
+                foreach(var a in substanceExpirationDate) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]); fieldBuilder.Append(a.ToString(encodingChars)); }
                 builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
             } else fieldBuilder.Append(fS);
             if(substanceManufacturerName != null && substanceManufacturerName.Count() > 0) {
                 fieldBuilder.Append(fS); builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
-                foreach(var a in substanceManufacturerName) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[1]); fieldBuilder.Append(a.ToString(encodingChars)); }
+                foreach(var a in substanceManufacturerName) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]); fieldBuilder.Append(a.ToString(encodingChars)); }
                 builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
             } else fieldBuilder.Append(fS);
             if(substanceTreatmentRefusalReason != null && substanceTreatmentRefusalReason.Count() > 0) {
                 fieldBuilder.Append(fS); builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
-                foreach(var a in substanceTreatmentRefusalReason) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[1]); fieldBuilder.Append(a.ToString(encodingChars)); }
+                foreach(var a in substanceTreatmentRefusalReason) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]); fieldBuilder.Append(a.ToString(encodingChars)); }
                 builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
             } else fieldBuilder.Append(fS);
             if(indication != null && indication.Count() > 0) {
                 fieldBuilder.Append(fS); builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
-                foreach(var a in indication) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[1]); fieldBuilder.Append(a.ToString(encodingChars)); }
+                foreach(var a in indication) { if(fieldBuilder.Length != 0)  fieldBuilder.Append(encodingChars[REPETITION_SEPERATOR]); fieldBuilder.Append(a.ToString(encodingChars)); }
                 builder.Append(fieldBuilder); fieldBuilder = new StringBuilder();
             } else fieldBuilder.Append(fS);
             if(completionStatus != null) { fieldBuilder.Append(fS); fieldBuilder.Append(completionStatus.ToString(encodingChars)); builder.Append(fieldBuilder); fieldBuilder = new StringBuilder(); }

@@ -91,7 +91,7 @@ namespace HL7.Segments
 
         /// <summary>
         /// Uses the default delimiters: '|' between fields, then '^', '~', '\' and '&amp;' as the
-        /// encoding characters. The repetition separator is encodingChars[1], which SegmentToString
+        /// encoding characters. The repetition separator is encodingChars[REPETITION_SEPERATOR], which SegmentToString
         /// relies on.
         /// </summary>
         public RXC_Segment(string str)
@@ -136,7 +136,7 @@ namespace HL7.Segments
                     else if (x == 5)
                         componentStrengthUnits = new CWE_DataType(ss[x], encodingChars, false);
                     else if (x == 6)
-                        foreach (string rep in ss[x].Split(encodingChars[1])) supplementaryCode1.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in ss[x].Split(encodingChars[REPETITION_SEPERATOR])) supplementaryCode1.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (x == 7)
                         componentDrugStrengthVolume = new NM_DataType(ss[x], encodingChars, false);
                     else if (x == 8)
@@ -266,7 +266,7 @@ namespace HL7.Segments
                     // Adds the repetition separator only between entries. storeDataType is reset
                     // just before the loop, so it is empty for the first entry.
                     if (storeDataType.Length != 0)
-                        storeDataType.Append(encodingChars[1]);
+                        storeDataType.Append(encodingChars[REPETITION_SEPERATOR]);
                     storeDataType.Append(hl7type.ToString(encodingChars, false));
                 }
                 segment.Append(storeDataType);

@@ -24,7 +24,7 @@ public RXD_Segment(string str)
  SegmentParser(str, '|', new char[] { '^', '~', '\\', '&' });
 }
 /// <summary>
-/// encodingChars must hold at least two characters, because SegmentToString reads encodingChars[1]
+/// encodingChars must hold at least two characters, because SegmentToString reads encodingChars[REPETITION_SEPERATOR]
 /// as the repetition separator.
 /// </summary>
 public RXD_Segment(string str, char fieldSeperator, char[] encodingChars)
@@ -269,23 +269,23 @@ else if ( i == 4 ) { actualDispenseUnits = new CWE_DataType(fields[i], encodingC
 else if ( i == 5 ) { actualDosageForm = new CWE_DataType(fields[i], encodingChars, false); }
 else if ( i == 6 ) { prescriptionNumber = new ST_DataType(fields[i], encodingChars, false); }
 else if ( i == 7 ) { numberOfRefillsRemaining = new NM_DataType(fields[i], encodingChars, false); }
-else if ( i == 8 ) { foreach (string rep in fields[i].Split(encodingChars[1])) dispenseNotesList.Add(new ST_DataType(rep, encodingChars, false)); }
-else if ( i == 9 ) { foreach (string rep in fields[i].Split(encodingChars[1])) dispensingProviderList.Add(new XCN_DataType(rep, encodingChars, false)); }
+else if ( i == 8 ) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) dispenseNotesList.Add(new ST_DataType(rep, encodingChars, false)); }
+else if ( i == 9 ) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) dispensingProviderList.Add(new XCN_DataType(rep, encodingChars, false)); }
 else if ( i == 10 ) { substitutionStatus = new ID_DataType(fields[i], encodingChars, false); }
 else if ( i == 11 ) { totalDailyDose = new CQ_DataType(fields[i], encodingChars, false); }
 else if ( i == 12 ) { dispenseToLocation = new LA2_DataType(fields[i], encodingChars, false); }
 else if ( i == 13 ) { needsHumanReview = new ID_DataType(fields[i], encodingChars, false); }
-else if ( i == 14 ) { foreach (string rep in fields[i].Split(encodingChars[1])) dispensingInstructionsList.Add(new CWE_DataType(rep, encodingChars, false)); }
+else if ( i == 14 ) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) dispensingInstructionsList.Add(new CWE_DataType(rep, encodingChars, false)); }
 else if ( i == 15 ) { actualStrength = new NM_DataType(fields[i], encodingChars, false); }
 else if ( i == 16 ) { actualStrengthUnit = new CWE_DataType(fields[i], encodingChars, false); }
-else if ( i == 17 ) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceLotNumberList.Add(new ST_DataType(rep, encodingChars, false)); }
-else if ( i == 18 ) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceExpirationDateList.Add(new DTM_DataType(rep, encodingChars, false)); }
-else if ( i == 19 ) { foreach (string rep in fields[i].Split(encodingChars[1])) substanceManufacturerNameList.Add(new CWE_DataType(rep, encodingChars, false)); }
-else if ( i == 20 ) { foreach (string rep in fields[i].Split(encodingChars[1])) indicationList.Add(new CWE_DataType(rep, encodingChars, false)); }
+else if ( i == 17 ) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) substanceLotNumberList.Add(new ST_DataType(rep, encodingChars, false)); }
+else if ( i == 18 ) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) substanceExpirationDateList.Add(new DTM_DataType(rep, encodingChars, false)); }
+else if ( i == 19 ) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) substanceManufacturerNameList.Add(new CWE_DataType(rep, encodingChars, false)); }
+else if ( i == 20 ) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) indicationList.Add(new CWE_DataType(rep, encodingChars, false)); }
 else if ( i == 21 ) { dispensePackageSize = new NM_DataType(fields[i], encodingChars, false); }
 else if ( i == 22 ) { dispensePackageSizeUnit = new CWE_DataType(fields[i], encodingChars, false); }
 else if ( i == 23 ) { dispensePackageMethod = new ID_DataType(fields[i], encodingChars, false); }
-else if ( i == 24 ) { foreach (string rep in fields[i].Split(encodingChars[1])) supplementaryCodeList.Add(new CWE_DataType(rep, encodingChars, false)); }
+else if ( i == 24 ) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) supplementaryCodeList.Add(new CWE_DataType(rep, encodingChars, false)); }
 else if ( i == 25 ) { initiatingLocation = new CWE_DataType(fields[i], encodingChars, false); }
 else if ( i == 26 ) { packagingAssemblyLocation = new CWE_DataType(fields[i], encodingChars, false); }
 else if ( i == 27 ) { actualDrugStrengthVolume = new NM_DataType(fields[i], encodingChars, false); }
@@ -294,7 +294,7 @@ else if ( i == 29 ) { dispenseToPharmacy = new CWE_DataType(fields[i], encodingC
 else if ( i == 30 ) { dispenseToPharmacyAddress = new XAD_DataType(fields[i], encodingChars, false); }
 else if ( i == 31 ) { pharmacyOrderType = new ID_DataType(fields[i], encodingChars, false); }
 else if ( i == 32 ) { dispenseType = new CWE_DataType(fields[i], encodingChars, false); }
-else if ( i == 33 ) { foreach (string rep in fields[i].Split(encodingChars[1])) pharmacyPhoneNumberList.Add(new XTN_DataType(rep, encodingChars, false)); }
+else if ( i == 33 ) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) pharmacyPhoneNumberList.Add(new XTN_DataType(rep, encodingChars, false)); }
 }// end if (fields[i]!="")
 }// end for(int i=0; i < fields.Length; i++ )
 // These arrays are assigned even when nothing was read. After parsing, the repeating properties
@@ -441,8 +441,8 @@ protected override string SegmentToString(char fieldSeperator, char[] encodingCh
    // B and C become "A~B~C" with the default characters.
    if (field.Length != 0 )
    {
-   // encodingChars[1] is the repetition separator, given the order of the encoding characters.
-   field.Append(encodingChars[1]);
+   // encodingChars[REPETITION_SEPERATOR] is the repetition separator, given the order of the encoding characters.
+   field.Append(encodingChars[REPETITION_SEPERATOR]);
    }
    field.Append(z.ToString(encodingChars, false));
    }// end foreach
@@ -464,7 +464,7 @@ protected override string SegmentToString(char fieldSeperator, char[] encodingCh
    {
    if (field.Length != 0 )
    {
-   field.Append(encodingChars[1]);
+   field.Append(encodingChars[REPETITION_SEPERATOR]);
    }
    field.Append(z.ToString(encodingChars, false));
    }// end foreach
@@ -530,7 +530,7 @@ protected override string SegmentToString(char fieldSeperator, char[] encodingCh
    {
    if (field.Length != 0 )
    {
-   field.Append(encodingChars[1]);
+   field.Append(encodingChars[REPETITION_SEPERATOR]);
    }
    field.Append(z.ToString(encodingChars, false));
    }// end foreach
@@ -574,7 +574,7 @@ protected override string SegmentToString(char fieldSeperator, char[] encodingCh
    {
    if (field.Length != 0 )
    {
-   field.Append(encodingChars[1]);
+   field.Append(encodingChars[REPETITION_SEPERATOR]);
    }
    field.Append(z.ToString(encodingChars, false));
    }// end foreach
@@ -594,7 +594,7 @@ protected override string SegmentToString(char fieldSeperator, char[] encodingCh
    {
    if (field.Length != 0 )
    {
-   field.Append(encodingChars[1]);
+   field.Append(encodingChars[REPETITION_SEPERATOR]);
    }
    field.Append(z.ToString(encodingChars, false));
    }// end foreach
@@ -614,7 +614,7 @@ protected override string SegmentToString(char fieldSeperator, char[] encodingCh
    {
    if (field.Length != 0 )
    {
-   field.Append(encodingChars[1]);
+   field.Append(encodingChars[REPETITION_SEPERATOR]);
    }
    field.Append(z.ToString(encodingChars, false));
    }// end foreach
@@ -634,7 +634,7 @@ protected override string SegmentToString(char fieldSeperator, char[] encodingCh
    {
    if (field.Length != 0 )
    {
-   field.Append(encodingChars[1]);
+   field.Append(encodingChars[REPETITION_SEPERATOR]);
    }
    field.Append(z.ToString(encodingChars, false));
    }// end foreach
@@ -687,7 +687,7 @@ protected override string SegmentToString(char fieldSeperator, char[] encodingCh
    {
    if (field.Length != 0 )
    {
-   field.Append(encodingChars[1]);
+   field.Append(encodingChars[REPETITION_SEPERATOR]);
    }
    field.Append(z.ToString(encodingChars, false));
    }// end foreach
@@ -797,7 +797,7 @@ protected override string SegmentToString(char fieldSeperator, char[] encodingCh
    {
    if (field.Length != 0 )
    {
-   field.Append(encodingChars[1]);
+   field.Append(encodingChars[REPETITION_SEPERATOR]);
    }
    field.Append(z.ToString(encodingChars, false));
    }// end foreach

@@ -100,7 +100,7 @@ namespace HL7.Segments
         }
 
         /// <summary>
-        /// Repeating field. On output its items are joined with encodingChars[1].
+        /// Repeating field. On output its items are joined with encodingChars[REPETITION_SEPERATOR].
         /// </summary>
         public CWE_DataType[] providerSAdministrationInstructions
         {
@@ -352,7 +352,7 @@ namespace HL7.Segments
 
         /// <summary>
         /// Uses the default separators: '|' between fields, with '^', '~', '\\', '&amp;' as the
-        /// encoding characters. The writer treats encodingChars[1] ('~' here) as the repetition
+        /// encoding characters. The writer treats encodingChars[REPETITION_SEPERATOR] ('~' here) as the repetition
         /// separator.
         /// </summary>
         public RXE_Segment(string str)
@@ -426,7 +426,7 @@ namespace HL7.Segments
                     }
                     else if (i == 6)
                     {
-                        foreach (string rep in segField[i].Split(encodingChars[1])) providerSAdministrationInstructionsL.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[REPETITION_SEPERATOR])) providerSAdministrationInstructionsL.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 7)
                     {
@@ -450,11 +450,11 @@ namespace HL7.Segments
                     }
                     else if (i == 12)
                     {
-                        foreach (string rep in segField[i].Split(encodingChars[1])) orderingProviderSDeaNumberL.Add(new XCN_DataType(rep, encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[REPETITION_SEPERATOR])) orderingProviderSDeaNumberL.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if (i == 13)
                     {
-                        foreach (string rep in segField[i].Split(encodingChars[1])) pharmacistTreatmentSupplierSVerifierIdL.Add(new XCN_DataType(rep, encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[REPETITION_SEPERATOR])) pharmacistTreatmentSupplierSVerifierIdL.Add(new XCN_DataType(rep, encodingChars, false));
                     }
                     else if (i == 14)
                     {
@@ -482,7 +482,7 @@ namespace HL7.Segments
                     }
                     else if (i == 20)
                     {
-                        foreach (string rep in segField[i].Split(encodingChars[1])) pharmacyTreatmentSupplierSSpecialDispensingInstructionsL.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[REPETITION_SEPERATOR])) pharmacyTreatmentSupplierSSpecialDispensingInstructionsL.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 21)
                     {
@@ -506,7 +506,7 @@ namespace HL7.Segments
                     }
                     else if (i == 26)
                     {
-                        foreach (string rep in segField[i].Split(encodingChars[1])) giveIndicationL.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[REPETITION_SEPERATOR])) giveIndicationL.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 27)
                     {
@@ -522,7 +522,7 @@ namespace HL7.Segments
                     }
                     else if (i == 30)
                     {
-                        foreach (string rep in segField[i].Split(encodingChars[1])) supplementaryCodeL.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[REPETITION_SEPERATOR])) supplementaryCodeL.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 31)
                     {
@@ -546,7 +546,7 @@ namespace HL7.Segments
                     }
                     else if (i == 36)
                     {
-                        foreach (string rep in segField[i].Split(encodingChars[1])) pharmaceuticalSubstanceAlternativeL.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[REPETITION_SEPERATOR])) pharmaceuticalSubstanceAlternativeL.Add(new CWE_DataType(rep, encodingChars, false));
                     }
                     else if (i == 37)
                     {
@@ -578,7 +578,7 @@ namespace HL7.Segments
                     }
                     else if (i == 44)
                     {
-                        foreach (string rep in segField[i].Split(encodingChars[1])) pharmacyPhoneNumberL.Add(new XTN_DataType(rep, encodingChars, false));
+                        foreach (string rep in segField[i].Split(encodingChars[REPETITION_SEPERATOR])) pharmacyPhoneNumberL.Add(new XTN_DataType(rep, encodingChars, false));
                     }
                 }
             }
@@ -708,7 +708,7 @@ namespace HL7.Segments
                     // one. For example, two items A and B become "A~B" with the default
                     // characters.
                     if (tmpVal.Length != 0)
-                        tmpVal.Append(encodingChars[1]);
+                        tmpVal.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpVal.Append(v.ToString(encodingChars, false));
                 }
                 segStr.Append(tmpVal);
@@ -789,7 +789,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType v in orderingProviderSDeaNumber)
                 {
                     if (tmpVal.Length != 0)
-                        tmpVal.Append(encodingChars[1]);
+                        tmpVal.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpVal.Append(v.ToString(encodingChars, false));
                 }
                 segStr.Append(tmpVal);
@@ -808,7 +808,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType v in pharmacistTreatmentSupplierSVerifierId)
                 {
                     if (tmpVal.Length != 0)
-                        tmpVal.Append(encodingChars[1]);
+                        tmpVal.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpVal.Append(v.ToString(encodingChars, false));
                 }
                 segStr.Append(tmpVal);
@@ -899,7 +899,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType v in pharmacyTreatmentSupplierSSpecialDispensingInstructions)
                 {
                     if (tmpVal.Length != 0)
-                        tmpVal.Append(encodingChars[1]);
+                        tmpVal.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpVal.Append(v.ToString(encodingChars, false));
                 }
                 segStr.Append(tmpVal);
@@ -978,7 +978,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType v in giveIndication)
                 {
                     if (tmpVal.Length != 0)
-                        tmpVal.Append(encodingChars[1]);
+                        tmpVal.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpVal.Append(v.ToString(encodingChars, false));
                 }
                 segStr.Append(tmpVal);
@@ -1033,7 +1033,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType v in supplementaryCode)
                 {
                     if (tmpVal.Length != 0)
-                        tmpVal.Append(encodingChars[1]);
+                        tmpVal.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpVal.Append(v.ToString(encodingChars, false));
                 }
                 segStr.Append(tmpVal);
@@ -1112,7 +1112,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType v in pharmaceuticalSubstanceAlternative)
                 {
                     if (tmpVal.Length != 0)
-                        tmpVal.Append(encodingChars[1]);
+                        tmpVal.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpVal.Append(v.ToString(encodingChars, false));
                 }
                 segStr.Append(tmpVal);
@@ -1217,7 +1217,7 @@ namespace HL7.Segments
                 foreach (XTN_DataType v in pharmacyPhoneNumber)
                 {
                     if (tmpVal.Length != 0)
-                        tmpVal.Append(encodingChars[1]);
+                        tmpVal.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpVal.Append(v.ToString(encodingChars, false));
                 }
                 segStr.Append(tmpVal);

@@ -26,7 +26,7 @@ namespace HL7.Segments {
     }
 
     /// <summary>
-    /// encodingChars must have at least two entries, because SegmentToString reads encodingChars[1]
+    /// encodingChars must have at least two entries, because SegmentToString reads encodingChars[REPETITION_SEPERATOR]
     /// whenever a repeating field has elements.
     /// </summary>
     public RXG_Segment(string str, char fieldSeperator, char[] encodingChars) {
@@ -169,7 +169,7 @@ namespace HL7.Segments {
         else if (i == 7)
           giveDosageForm = new CWE_DataType(fields[i], encodingChars);
         else if (i == 8)
-          foreach (string rep in fields[i].Split(encodingChars[1])) administrationNotes_builder.Add(new CWE_DataType(rep, encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) administrationNotes_builder.Add(new CWE_DataType(rep, encodingChars));
         else if (i == 9)
           substitutionStatus = new ID_DataType(fields[i], encodingChars);
         else if (i == 10)
@@ -177,7 +177,7 @@ namespace HL7.Segments {
         else if (i == 11)
           needsHumanReview = new ID_DataType(fields[i], encodingChars);
         else if (i == 12)
-          foreach (string rep in fields[i].Split(encodingChars[1])) pharmacyTreatmentSupplierSSpecialAdministrationInstructions_builder.Add(new CWE_DataType(rep, encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) pharmacyTreatmentSupplierSSpecialAdministrationInstructions_builder.Add(new CWE_DataType(rep, encodingChars));
         else if (i == 13)
           givePerTimeUnit = new ST_DataType(fields[i], encodingChars);
         else if (i == 14)
@@ -189,13 +189,13 @@ namespace HL7.Segments {
         else if (i == 17)
           giveStrengthUnits = new CWE_DataType(fields[i], encodingChars);
         else if (i == 18)
-          foreach (string rep in fields[i].Split(encodingChars[1])) substanceLotNumber_builder.Add(new ST_DataType(rep, encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) substanceLotNumber_builder.Add(new ST_DataType(rep, encodingChars));
         else if (i == 19)
-          foreach (string rep in fields[i].Split(encodingChars[1])) substanceExpirationDate_builder.Add(new DTM_DataType(rep, encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) substanceExpirationDate_builder.Add(new DTM_DataType(rep, encodingChars));
         else if (i == 20)
-          foreach (string rep in fields[i].Split(encodingChars[1])) substanceManufacturerName_builder.Add(new CWE_DataType(rep, encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) substanceManufacturerName_builder.Add(new CWE_DataType(rep, encodingChars));
         else if (i == 21)
-          foreach (string rep in fields[i].Split(encodingChars[1])) indication_builder.Add(new CWE_DataType(rep, encodingChars));
+          foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) indication_builder.Add(new CWE_DataType(rep, encodingChars));
         else if (i == 22)
           giveDrugStrengthVolume = new NM_DataType(fields[i], encodingChars);
         else if (i == 23)
@@ -344,7 +344,7 @@ namespace HL7.Segments {
           // The repetition character goes only between elements, giving "a~b~c" for three elements
           // and no leading or trailing '~'.
           if (field_builder.Length != 0)
-            field_builder.Append(encodingChars[1]);
+            field_builder.Append(encodingChars[REPETITION_SEPERATOR]);
           field_builder.Append(administrationNotes_element.ToString(encodingChars));
         }
         building.Append(field_builder);
@@ -380,14 +380,14 @@ namespace HL7.Segments {
       else
         field_builder.Append(separator);
 
-      // Same repeat handling as RXG-9. The elements are joined with encodingChars[1].
+      // Same repeat handling as RXG-9. The elements are joined with encodingChars[REPETITION_SEPERATOR].
       if (pharmacyTreatmentSupplierSSpecialAdministrationInstructions != null && pharmacyTreatmentSupplierSSpecialAdministrationInstructions.Count() != 0) {
         field_builder.Append(separator);
         building.Append(field_builder);
         field_builder = new StringBuilder();
         foreach (CWE_DataType pharmacyTreatmentSupplierSSpecialAdministrationInstructions_element in pharmacyTreatmentSupplierSSpecialAdministrationInstructions) {
           if (field_builder.Length != 0)
-            field_builder.Append(encodingChars[1]);
+            field_builder.Append(encodingChars[REPETITION_SEPERATOR]);
           field_builder.Append(pharmacyTreatmentSupplierSSpecialAdministrationInstructions_element.ToString(encodingChars));
         }
         building.Append(field_builder);
@@ -441,14 +441,14 @@ namespace HL7.Segments {
       else
         field_builder.Append(separator);
 
-      // Same repeat handling as RXG-9. The elements are joined with encodingChars[1].
+      // Same repeat handling as RXG-9. The elements are joined with encodingChars[REPETITION_SEPERATOR].
       if (substanceLotNumber != null && substanceLotNumber.Count() != 0) {
         field_builder.Append(separator);
         building.Append(field_builder);
         field_builder = new StringBuilder();
         foreach (ST_DataType substanceLotNumber_element in substanceLotNumber) {
           if (field_builder.Length != 0)
-            field_builder.Append(encodingChars[1]);
+            field_builder.Append(encodingChars[REPETITION_SEPERATOR]);
           field_builder.Append(substanceLotNumber_element.ToString(encodingChars));
         }
         building.Append(field_builder);
@@ -457,14 +457,14 @@ namespace HL7.Segments {
       else
         field_builder.Append(separator);
 
-      // Same repeat handling as RXG-9. The elements are joined with encodingChars[1].
+      // Same repeat handling as RXG-9. The elements are joined with encodingChars[REPETITION_SEPERATOR].
       if (substanceExpirationDate != null && substanceExpirationDate.Count() != 0) {
         field_builder.Append(separator);
         building.Append(field_builder);
         field_builder = new StringBuilder();
         foreach (DTM_DataType substanceExpirationDate_element in substanceExpirationDate) {
           if (field_builder.Length != 0)
-            field_builder.Append(encodingChars[1]);
+            field_builder.Append(encodingChars[REPETITION_SEPERATOR]);
           field_builder.Append(substanceExpirationDate_element.ToString(encodingChars));
         }
         building.Append(field_builder);
@@ -473,14 +473,14 @@ namespace HL7.Segments {
       else
         field_builder.Append(separator);
 
-      // Same repeat handling as RXG-9. The elements are joined with encodingChars[1].
+      // Same repeat handling as RXG-9. The elements are joined with encodingChars[REPETITION_SEPERATOR].
       if (substanceManufacturerName != null && substanceManufacturerName.Count() != 0) {
         field_builder.Append(separator);
         building.Append(field_builder);
         field_builder = new StringBuilder();
         foreach (CWE_DataType substanceManufacturerName_element in substanceManufacturerName) {
           if (field_builder.Length != 0)
-            field_builder.Append(encodingChars[1]);
+            field_builder.Append(encodingChars[REPETITION_SEPERATOR]);
           field_builder.Append(substanceManufacturerName_element.ToString(encodingChars));
         }
         building.Append(field_builder);
@@ -489,14 +489,14 @@ namespace HL7.Segments {
       else
         field_builder.Append(separator);
 
-      // Same repeat handling as RXG-9. The elements are joined with encodingChars[1].
+      // Same repeat handling as RXG-9. The elements are joined with encodingChars[REPETITION_SEPERATOR].
       if (indication != null && indication.Count() != 0) {
         field_builder.Append(separator);
         building.Append(field_builder);
         field_builder = new StringBuilder();
         foreach (CWE_DataType indication_element in indication) {
           if (field_builder.Length != 0)
-            field_builder.Append(encodingChars[1]);
+            field_builder.Append(encodingChars[REPETITION_SEPERATOR]);
           field_builder.Append(indication_element.ToString(encodingChars));
         }
         building.Append(field_builder);

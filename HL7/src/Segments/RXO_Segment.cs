@@ -297,9 +297,9 @@ namespace HL7.Segments
                     else if (c == 4)
                         this.requestedDosageForm = new CWE_DataType(_fields[c], encodingChars);
                     else if (c == 5)
-                        foreach (string rep in _fields[c].Split(encodingChars[1])) pharmacyTreatmentInstructionsList.Add(new CWE_DataType(rep, encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[REPETITION_SEPERATOR])) pharmacyTreatmentInstructionsList.Add(new CWE_DataType(rep, encodingChars));
                     else if (c == 6)
-                        foreach (string rep in _fields[c].Split(encodingChars[1])) administrationInstructionsList.Add(new CWE_DataType(rep, encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[REPETITION_SEPERATOR])) administrationInstructionsList.Add(new CWE_DataType(rep, encodingChars));
                     else if (c == 7)
                         this.deliverToLocation = new LA1_DataType(_fields[c], encodingChars);
                     else if (c == 8)
@@ -313,9 +313,9 @@ namespace HL7.Segments
                     else if (c == 12)
                         this.numberOfRefills = new NM_DataType(_fields[c], encodingChars);
                     else if (c == 13)
-                        foreach (string rep in _fields[c].Split(encodingChars[1])) deaNumberList.Add(new XCN_DataType(rep, encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[REPETITION_SEPERATOR])) deaNumberList.Add(new XCN_DataType(rep, encodingChars));
                     else if (c == 14)
-                        foreach (string rep in _fields[c].Split(encodingChars[1])) verifierIdList.Add(new XCN_DataType(rep, encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[REPETITION_SEPERATOR])) verifierIdList.Add(new XCN_DataType(rep, encodingChars));
                     else if (c == 15)
                         this.needsHumanReview = new ID_DataType(_fields[c], encodingChars);
                     else if (c == 16)
@@ -325,7 +325,7 @@ namespace HL7.Segments
                     else if (c == 18)
                         this.requestedGiveStrengthUnits = new CWE_DataType(_fields[c], encodingChars);
                     else if (c == 19)
-                        foreach (string rep in _fields[c].Split(encodingChars[1])) indicationList.Add(new CWE_DataType(rep, encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[REPETITION_SEPERATOR])) indicationList.Add(new CWE_DataType(rep, encodingChars));
                     else if (c == 20)
                         this.requestedGiveRateAmount = new ST_DataType(_fields[c], encodingChars);
                     else if (c == 21)
@@ -333,7 +333,7 @@ namespace HL7.Segments
                     else if (c == 22)
                         this.totalDailyDose = new CQ_DataType(_fields[c], encodingChars);
                     else if (c == 23)
-                        foreach (string rep in _fields[c].Split(encodingChars[1])) supplementaryCodeList.Add(new CWE_DataType(rep, encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[REPETITION_SEPERATOR])) supplementaryCodeList.Add(new CWE_DataType(rep, encodingChars));
                     else if (c == 24)
                         this.requestedDrugStrengthVolume = new NM_DataType(_fields[c], encodingChars);
                     else if (c == 25)
@@ -357,7 +357,7 @@ namespace HL7.Segments
                     else if (c == 34)
                         this.deliverToAddress = new XAD_DataType(_fields[c], encodingChars);
                     else if (c == 35)
-                        foreach (string rep in _fields[c].Split(encodingChars[1])) pharmacyPhoneNumberList.Add(new XTN_DataType(rep, encodingChars));
+                        foreach (string rep in _fields[c].Split(encodingChars[REPETITION_SEPERATOR])) pharmacyPhoneNumberList.Add(new XTN_DataType(rep, encodingChars));
                }
             }
             // ToArray on an empty list gives a zero-length array, not null. SegmentToString treats
@@ -449,7 +449,7 @@ namespace HL7.Segments
                     // The repetition separator goes in only after something is already buffered.
                     // For example, two items "A" and "B" give "A~B", with no leading '~'.
                     if (_field.Length != 0)
-                        _field.Append(encodingChars[1]);
+                        _field.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     _field.Append(r.ToString(encodingChars));
                 }
@@ -469,7 +469,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType r in this.providerSAdministrationInstructions)
                 {
                     if (_field.Length != 0)
-                        _field.Append(encodingChars[1]);
+                        _field.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     _field.Append(r.ToString(encodingChars));
                 }
@@ -542,7 +542,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType r in this.orderingProviderSDeaNumber)
                 {
                     if (_field.Length != 0)
-                        _field.Append(encodingChars[1]);
+                        _field.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     _field.Append(r.ToString(encodingChars));
                 }
@@ -560,7 +560,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType r in this.pharmacistTreatmentSupplierSVerifierId)
                 {
                     if (_field.Length != 0)
-                        _field.Append(encodingChars[1]);
+                        _field.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     _field.Append(r.ToString(encodingChars));
                 }
@@ -614,7 +614,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType r in this.indication)
                 {
                     if (_field.Length != 0)
-                        _field.Append(encodingChars[1]);
+                        _field.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     _field.Append(r.ToString(encodingChars));
                 }
@@ -659,7 +659,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType r in this.supplementaryCode)
                 {
                     if (_field.Length != 0)
-                        _field.Append(encodingChars[1]);
+                        _field.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     _field.Append(r.ToString(encodingChars));
                 }
@@ -777,7 +777,7 @@ namespace HL7.Segments
                 foreach (XTN_DataType r in this.pharmacyPhoneNumber)
                 {
                     if (_field.Length != 0)
-                        _field.Append(encodingChars[1]);
+                        _field.Append(encodingChars[REPETITION_SEPERATOR]);
 
                     _field.Append(r.ToString(encodingChars));
                 }

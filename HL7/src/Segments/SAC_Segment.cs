@@ -278,7 +278,7 @@ namespace HL7.Segments
 		public SAC_Segment (string str) : base() {
 			// The default set is the field separator '|' and the encoding characters in the order
 			// component, repetition, escape and subcomponent. SegmentToString reads the repetition
-			// character by position (encodingChars[1]), so this order must be kept.
+			// character by position (encodingChars[REPETITION_SEPERATOR]), so this order must be kept.
 			SegmentParser(str, '|', new char[] {'^','~','\\','&'});
 		}
 
@@ -348,7 +348,7 @@ namespace HL7.Segments
 					}
 						else if (i == 13) { positionInTray = new NA_DataType(fields[i], encodingChars, false);
 					}
-						else if (i == 14) { foreach (string rep in fields[i].Split(encodingChars[1])) location.Add(new CWE_DataType(rep, encodingChars, false));
+						else if (i == 14) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) location.Add(new CWE_DataType(rep, encodingChars, false));
 				}
 						else if (i == 15) { containerHeight = new NM_DataType(fields[i], encodingChars, false);
 					}
@@ -372,7 +372,7 @@ namespace HL7.Segments
 					}
 						else if (i == 25) { capType = new CWE_DataType(fields[i], encodingChars, false);
 					}
-						else if (i == 26) { foreach (string rep in fields[i].Split(encodingChars[1])) additive.Add(new CWE_DataType(rep, encodingChars, false));
+						else if (i == 26) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) additive.Add(new CWE_DataType(rep, encodingChars, false));
 				}
 						else if (i == 27) { specimenComponent = new CWE_DataType(fields[i], encodingChars, false);
 					}
@@ -398,15 +398,15 @@ namespace HL7.Segments
 					}
 						else if (i == 38) { fibrinIndexUnits = new CWE_DataType(fields[i], encodingChars, false);
 					}
-						else if (i == 39) { foreach (string rep in fields[i].Split(encodingChars[1])) systemInducedContaminants.Add(new CWE_DataType(rep, encodingChars, false));
+						else if (i == 39) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) systemInducedContaminants.Add(new CWE_DataType(rep, encodingChars, false));
 				}
-						else if (i == 40) { foreach (string rep in fields[i].Split(encodingChars[1])) drugInterference.Add(new CWE_DataType(rep, encodingChars, false));
+						else if (i == 40) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) drugInterference.Add(new CWE_DataType(rep, encodingChars, false));
 				}
 						else if (i == 41) { artificialBlood = new CWE_DataType(fields[i], encodingChars, false);
 					}
-						else if (i == 42) { foreach (string rep in fields[i].Split(encodingChars[1])) specialHandlingCode.Add(new CWE_DataType(rep, encodingChars, false));
+						else if (i == 42) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) specialHandlingCode.Add(new CWE_DataType(rep, encodingChars, false));
 				}
-						else if (i == 43) { foreach (string rep in fields[i].Split(encodingChars[1])) otherEnvironmentalFactors.Add(new CWE_DataType(rep, encodingChars, false));
+						else if (i == 43) { foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) otherEnvironmentalFactors.Add(new CWE_DataType(rep, encodingChars, false));
 				}
 				
 				}
@@ -459,10 +459,10 @@ namespace HL7.Segments
 		if (trayIdentifier != null) { temp.Append(c);temp.Append(trayIdentifier.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
 		if (positionInTray != null) { temp.Append(c);temp.Append(positionInTray.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
 		// A repeating field with at least one entry first flushes the pending separators and its
-		// own separator. It then joins the entries with encodingChars[1], the second encoding
+		// own separator. It then joins the entries with encodingChars[REPETITION_SEPERATOR], the second encoding
 		// character ('~' in the default set). A null or empty array is treated like any absent
 		// field and only adds a pending separator.
-		if (location != null && location.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in location) { if (temp.Length != 0) temp.Append(encodingChars[1]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
+		if (location != null && location.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in location) { if (temp.Length != 0) temp.Append(encodingChars[REPETITION_SEPERATOR]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
 		if (containerHeight != null) { temp.Append(c);temp.Append(containerHeight.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
 		if (containerDiameter != null) { temp.Append(c);temp.Append(containerDiameter.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
 		if (barrierDelta != null) { temp.Append(c);temp.Append(barrierDelta.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
@@ -474,7 +474,7 @@ namespace HL7.Segments
 		if (volumeUnits != null) { temp.Append(c);temp.Append(volumeUnits.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
 		if (separatorType != null) { temp.Append(c);temp.Append(separatorType.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
 		if (capType != null) { temp.Append(c);temp.Append(capType.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
-		if (additive != null && additive.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in additive) { if (temp.Length != 0) temp.Append(encodingChars[1]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
+		if (additive != null && additive.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in additive) { if (temp.Length != 0) temp.Append(encodingChars[REPETITION_SEPERATOR]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
 		if (specimenComponent != null) { temp.Append(c);temp.Append(specimenComponent.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
 		if (dilutionFactor != null) { temp.Append(c);temp.Append(dilutionFactor.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
 		if (treatment != null) { temp.Append(c);temp.Append(treatment.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
@@ -487,11 +487,11 @@ namespace HL7.Segments
 		if (icterusIndexUnits != null) { temp.Append(c);temp.Append(icterusIndexUnits.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
 		if (fibrinIndex != null) { temp.Append(c);temp.Append(fibrinIndex.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
 		if (fibrinIndexUnits != null) { temp.Append(c);temp.Append(fibrinIndexUnits.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
-		if (systemInducedContaminants != null && systemInducedContaminants.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in systemInducedContaminants) { if (temp.Length != 0) temp.Append(encodingChars[1]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
-		if (drugInterference != null && drugInterference.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in drugInterference) { if (temp.Length != 0) temp.Append(encodingChars[1]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
+		if (systemInducedContaminants != null && systemInducedContaminants.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in systemInducedContaminants) { if (temp.Length != 0) temp.Append(encodingChars[REPETITION_SEPERATOR]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
+		if (drugInterference != null && drugInterference.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in drugInterference) { if (temp.Length != 0) temp.Append(encodingChars[REPETITION_SEPERATOR]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
 		if (artificialBlood != null) { temp.Append(c);temp.Append(artificialBlood.ToString(encodingChars, false)); retVal.Append(temp); temp = new StringBuilder(); } else { temp.Append(c); }
-		if (specialHandlingCode != null && specialHandlingCode.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in specialHandlingCode) { if (temp.Length != 0) temp.Append(encodingChars[1]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
-		if (otherEnvironmentalFactors != null && otherEnvironmentalFactors.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in otherEnvironmentalFactors) { if (temp.Length != 0) temp.Append(encodingChars[1]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
+		if (specialHandlingCode != null && specialHandlingCode.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in specialHandlingCode) { if (temp.Length != 0) temp.Append(encodingChars[REPETITION_SEPERATOR]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
+		if (otherEnvironmentalFactors != null && otherEnvironmentalFactors.Count() > 0) { temp.Append(c); retVal.Append(temp); temp = new StringBuilder(); foreach (CWE_DataType x in otherEnvironmentalFactors) { if (temp.Length != 0) temp.Append(encodingChars[REPETITION_SEPERATOR]); temp.Append(x.ToString(encodingChars, false)); } retVal.Append(temp); temp=new StringBuilder(); } else { temp.Append(c); }
 
         // The result holds no segment terminator; any text after the last present field is left
         // off.

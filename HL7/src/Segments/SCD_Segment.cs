@@ -396,7 +396,7 @@ namespace HL7.Segments
                     else if (i == 31)
                         procedureCode = new CNE_DataType(val[i], encodingChars, false);
                     else if (i == 32)
-                        foreach (string rep in val[i].Split(encodingChars[1])) tmppatientIdentifierList.Add(new CX_DataType(rep, encodingChars, false));
+                        foreach (string rep in val[i].Split(encodingChars[REPETITION_SEPERATOR])) tmppatientIdentifierList.Add(new CX_DataType(rep, encodingChars, false));
                     else if (i == 33)
                         attendingDoctor = new XCN_DataType(val[i], encodingChars, false);
                     else if (i == 34)
@@ -835,7 +835,7 @@ namespace HL7.Segments
                     // text is empty leaves the buffer empty, so the next entry gets no repetition
                     // character before it.
                     if(fieldString.Length  > 0)
-                        fieldString.Append(encodingChars[1]);              
+                        fieldString.Append(encodingChars[REPETITION_SEPERATOR]);              
                     fieldString.Append(li.ToString(encodingChars, false));
                 }
                 // Appended as is, since the field separator was already written above.

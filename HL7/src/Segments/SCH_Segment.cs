@@ -110,22 +110,22 @@ namespace HL7.Segments
                     else if (i == 8) appointmentDuration = parts[i];
                     else if (i == 9) appointmentDurationUnits = new CNE_DataType(parts[i], encodingChars);
                     else if (i == 10) appointmentTimingQuantity = parts[i];
-                    else if (i == 11) foreach (string rep in parts[i].Split(encodingChars[1])) placerContactPerson.Add(new XCN_DataType(rep, encodingChars));
+                    else if (i == 11) foreach (string rep in parts[i].Split(encodingChars[REPETITION_SEPERATOR])) placerContactPerson.Add(new XCN_DataType(rep, encodingChars));
                     else if (i == 12) placerContactPhoneNumber = new XTN_DataType(parts[i], encodingChars);
-                    else if (i == 13) foreach (string rep in parts[i].Split(encodingChars[1])) placerContactAddress.Add(new XAD_DataType(rep, encodingChars));
+                    else if (i == 13) foreach (string rep in parts[i].Split(encodingChars[REPETITION_SEPERATOR])) placerContactAddress.Add(new XAD_DataType(rep, encodingChars));
                     else if (i == 14) placerContactLocation = new PL_DataType(parts[i], encodingChars);
-                    else if (i == 15) foreach (string rep in parts[i].Split(encodingChars[1])) fillerContactPerson.Add(new XCN_DataType(rep, encodingChars));
+                    else if (i == 15) foreach (string rep in parts[i].Split(encodingChars[REPETITION_SEPERATOR])) fillerContactPerson.Add(new XCN_DataType(rep, encodingChars));
                     else if (i == 16) fillerContactPhoneNumber = new XTN_DataType(parts[i], encodingChars);
-                    else if (i == 17) foreach (string rep in parts[i].Split(encodingChars[1])) fillerContactAddress.Add(new XAD_DataType(rep, encodingChars));
+                    else if (i == 17) foreach (string rep in parts[i].Split(encodingChars[REPETITION_SEPERATOR])) fillerContactAddress.Add(new XAD_DataType(rep, encodingChars));
                     else if (i == 18) fillerContactLocation = new PL_DataType(parts[i], encodingChars);
-                    else if (i == 19) foreach (string rep in parts[i].Split(encodingChars[1])) enteredByPerson.Add(new XCN_DataType(rep, encodingChars));
-                    else if (i == 20) foreach (string rep in parts[i].Split(encodingChars[1])) enteredByPhoneNumber.Add(new XTN_DataType(rep, encodingChars));
+                    else if (i == 19) foreach (string rep in parts[i].Split(encodingChars[REPETITION_SEPERATOR])) enteredByPerson.Add(new XCN_DataType(rep, encodingChars));
+                    else if (i == 20) foreach (string rep in parts[i].Split(encodingChars[REPETITION_SEPERATOR])) enteredByPhoneNumber.Add(new XTN_DataType(rep, encodingChars));
                     else if (i == 21) enteredByLocation = new PL_DataType(parts[i], encodingChars);
                     else if (i == 22) parentPlacerAppointmentId = new EI_DataType(parts[i], encodingChars);
                     else if (i == 23) parentFillerAppointmentId = new EI_DataType(parts[i], encodingChars);
                     else if (i == 24) fillerStatusCode = new CWE_DataType(parts[i], encodingChars);
-                    else if (i == 25) foreach (string rep in parts[i].Split(encodingChars[1])) placerOrderNumber.Add(new EI_DataType(rep, encodingChars));
-                    else if (i == 26) foreach (string rep in parts[i].Split(encodingChars[1])) fillerOrderNumber.Add(new EI_DataType(rep, encodingChars));
+                    else if (i == 25) foreach (string rep in parts[i].Split(encodingChars[REPETITION_SEPERATOR])) placerOrderNumber.Add(new EI_DataType(rep, encodingChars));
+                    else if (i == 26) foreach (string rep in parts[i].Split(encodingChars[REPETITION_SEPERATOR])) fillerOrderNumber.Add(new EI_DataType(rep, encodingChars));
                 }
             }
 
@@ -325,9 +325,9 @@ namespace HL7.Segments
                 sb = new StringBuilder();
                 foreach (var element in this.placerContactPerson)
                 {
-                    // Repetitions are joined with encodingChars[1]. For example, two names "A" and
+                    // Repetitions are joined with encodingChars[REPETITION_SEPERATOR]. For example, two names "A" and
                     // "B" are written as "A~B" with the default set.
-                    if (sb.Length != 0) sb.Append(encodingChars[1]);
+                    if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(element.ToString(encodingChars));
                 }
                 // The joined repetitions are committed together, and sb is reset so that following
@@ -364,7 +364,7 @@ namespace HL7.Segments
                 sb = new StringBuilder();
                 foreach (var element in this.placerContactAddress)
                 {
-                    if (sb.Length != 0) sb.Append(encodingChars[1]);
+                    if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(element.ToString(encodingChars));
                 }
                 returnSegmentString.Append(sb);
@@ -398,7 +398,7 @@ namespace HL7.Segments
                 sb = new StringBuilder();
                 foreach (var element in this.fillerContactPerson)
                 {
-                    if (sb.Length != 0) sb.Append(encodingChars[1]);
+                    if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(element.ToString(encodingChars));
                 }
                 returnSegmentString.Append(sb);
@@ -434,7 +434,7 @@ namespace HL7.Segments
                 sb = new StringBuilder();
                 foreach (var element in this.fillerContactAddress)
                 {
-                    if (sb.Length != 0) sb.Append(encodingChars[1]);
+                    if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(element.ToString(encodingChars));
                 }
                 returnSegmentString.Append(sb);
@@ -468,7 +468,7 @@ namespace HL7.Segments
                 sb = new StringBuilder();
                 foreach (var element in this.enteredByPerson)
                 {
-                    if (sb.Length != 0) sb.Append(encodingChars[1]);
+                    if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(element.ToString(encodingChars));
                 }
                 returnSegmentString.Append(sb);
@@ -486,14 +486,14 @@ namespace HL7.Segments
             //Entered by phone number
             if (this.enteredByPhoneNumber != null && this.enteredByPhoneNumber.Count() != 0)
             {
-                // The phone numbers repeat and are joined with encodingChars[1], unlike the
+                // The phone numbers repeat and are joined with encodingChars[REPETITION_SEPERATOR], unlike the
                 // single-valued contact phone fields.
                 sb.Append(fs);
                 returnSegmentString.Append(sb);
                 sb = new StringBuilder();
                 foreach (var element in this.enteredByPhoneNumber)
                 {
-                    if (sb.Length != 0) sb.Append(encodingChars[1]);
+                    if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(element.ToString(encodingChars));
                 }
                 returnSegmentString.Append(sb);
@@ -566,7 +566,7 @@ namespace HL7.Segments
                 sb = new StringBuilder();
                 foreach (var element in this.placerOrderNumber)
                 {
-                    if (sb.Length != 0) sb.Append(encodingChars[1]);
+                    if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(element.ToString(encodingChars));
                 }
                 returnSegmentString.Append(sb);
@@ -585,7 +585,7 @@ namespace HL7.Segments
                 sb = new StringBuilder();
                 foreach (var element in this.fillerOrderNumber)
                 {
-                    if (sb.Length != 0) sb.Append(encodingChars[1]);
+                    if (sb.Length != 0) sb.Append(encodingChars[REPETITION_SEPERATOR]);
                     sb.Append(element.ToString(encodingChars));
                 }
                 returnSegmentString.Append(sb);

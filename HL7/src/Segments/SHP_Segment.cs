@@ -38,7 +38,7 @@ namespace HL7.Segments
         }
 
         /// <summary>
-        /// encodingChars must have at least two entries, because serialising reads encodingChars[1]
+        /// encodingChars must have at least two entries, because serialising reads encodingChars[REPETITION_SEPERATOR]
         /// as the repeat delimiter.
         /// </summary>
         public SHP_Segment(string str, char fieldSeperator, char[] encodingChars)
@@ -71,27 +71,27 @@ namespace HL7.Segments
                 if (subStr[i] != "")
                 {
                     if (i == 0)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentIdList.Add(new EI_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[REPETITION_SEPERATOR])) shipmentIdList.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 1)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) internalShipmentIdList.Add(new EI_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[REPETITION_SEPERATOR])) internalShipmentIdList.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 2)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentStatusList.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[REPETITION_SEPERATOR])) shipmentStatusList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 3)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentStatusDateTimeList.Add(new DTM_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[REPETITION_SEPERATOR])) shipmentStatusDateTimeList.Add(new DTM_DataType(rep, encodingChars, false));
                     else if (i == 4)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentStatusReasonList.Add(new TX_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[REPETITION_SEPERATOR])) shipmentStatusReasonList.Add(new TX_DataType(rep, encodingChars, false));
                     else if (i == 5)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentPriorityList.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[REPETITION_SEPERATOR])) shipmentPriorityList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 6)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentConfidentialityList.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[REPETITION_SEPERATOR])) shipmentConfidentialityList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 7)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) numberOfPackagesInShipmentList.Add(new NM_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[REPETITION_SEPERATOR])) numberOfPackagesInShipmentList.Add(new NM_DataType(rep, encodingChars, false));
                     else if (i == 8)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentConditionList.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[REPETITION_SEPERATOR])) shipmentConditionList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 9)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentHandlingCodeList.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[REPETITION_SEPERATOR])) shipmentHandlingCodeList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 10)
-                        foreach (string rep in subStr[i].Split(encodingChars[1])) shipmentRiskCodeList.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in subStr[i].Split(encodingChars[REPETITION_SEPERATOR])) shipmentRiskCodeList.Add(new CWE_DataType(rep, encodingChars, false));
                 }
             }
 
@@ -112,7 +112,7 @@ namespace HL7.Segments
 
         /// <summary>
         /// Output starts with "SHP" plus the field separator. Fields follow in declaration order,
-        /// and repetitions inside a field are joined with encodingChars[1].
+        /// and repetitions inside a field are joined with encodingChars[REPETITION_SEPERATOR].
         /// </summary>
         protected override string  SegmentToString(char fieldSeperator, char[] encodingChars)
         {
@@ -131,7 +131,7 @@ namespace HL7.Segments
                 foreach (EI_DataType field in shipmentId)
                 {
                     if (fieldsb.Length != 0)
-                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                        fieldsb.Append(encodingChars[REPETITION_SEPERATOR]);  // repeat delimeter
                     fieldsb.Append(field.ToString(encodingChars, false));
                 }
                 sb.Append(fieldsb);
@@ -156,7 +156,7 @@ namespace HL7.Segments
                 foreach (EI_DataType field in internalShipmentId)
                 {
                     if (fieldsb.Length != 0)
-                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                        fieldsb.Append(encodingChars[REPETITION_SEPERATOR]);  // repeat delimeter
                     fieldsb.Append(field.ToString(encodingChars, false));
                 }
                 sb.Append(fieldsb);
@@ -180,7 +180,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType field in shipmentStatus)
                 {
                     if (fieldsb.Length != 0)
-                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                        fieldsb.Append(encodingChars[REPETITION_SEPERATOR]);  // repeat delimeter
                     fieldsb.Append(field.ToString(encodingChars, false));
                 }
                 sb.Append(fieldsb);
@@ -199,7 +199,7 @@ namespace HL7.Segments
                 foreach (DTM_DataType field in shipmentStatusDateTime)
                 {
                     if (fieldsb.Length != 0)
-                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                        fieldsb.Append(encodingChars[REPETITION_SEPERATOR]);  // repeat delimeter
                     fieldsb.Append(field.ToString(encodingChars, false));
                 }
                 sb.Append(fieldsb);
@@ -223,7 +223,7 @@ namespace HL7.Segments
                 foreach (TX_DataType field in shipmentStatusReason)
                 {
                     if (fieldsb.Length != 0)
-                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                        fieldsb.Append(encodingChars[REPETITION_SEPERATOR]);  // repeat delimeter
                     fieldsb.Append(field.ToString(encodingChars, false));
                 }
                 sb.Append(fieldsb);
@@ -244,7 +244,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType field in shipmentPriority)
                 {
                     if (fieldsb.Length != 0)
-                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                        fieldsb.Append(encodingChars[REPETITION_SEPERATOR]);  // repeat delimeter
                     fieldsb.Append(field.ToString(encodingChars, false));
                 }
                 sb.Append(fieldsb);
@@ -263,7 +263,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType field in shipmentConfidentiality)
                 {
                     if (fieldsb.Length != 0)
-                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                        fieldsb.Append(encodingChars[REPETITION_SEPERATOR]);  // repeat delimeter
                     fieldsb.Append(field.ToString(encodingChars, false));
                 }
                 sb.Append(fieldsb);
@@ -282,7 +282,7 @@ namespace HL7.Segments
                 foreach (NM_DataType field in numberOfPackagesInShipment)
                 {
                     if (fieldsb.Length != 0)
-                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                        fieldsb.Append(encodingChars[REPETITION_SEPERATOR]);  // repeat delimeter
                     fieldsb.Append(field.ToString(encodingChars, false));
                 }
                 sb.Append(fieldsb);
@@ -301,7 +301,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType field in shipmentCondition)
                 {
                     if (fieldsb.Length != 0)
-                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                        fieldsb.Append(encodingChars[REPETITION_SEPERATOR]);  // repeat delimeter
                     fieldsb.Append(field.ToString(encodingChars, false));
                 }
                 sb.Append(fieldsb);
@@ -320,7 +320,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType field in shipmentHandlingCode)
                 {
                     if (fieldsb.Length != 0)
-                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                        fieldsb.Append(encodingChars[REPETITION_SEPERATOR]);  // repeat delimeter
                     fieldsb.Append(field.ToString(encodingChars, false));
                 }
                 sb.Append(fieldsb);
@@ -339,7 +339,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType field in shipmentRiskCode)
                 {
                     if (fieldsb.Length != 0)
-                        fieldsb.Append(encodingChars[1]);  // repeat delimeter
+                        fieldsb.Append(encodingChars[REPETITION_SEPERATOR]);  // repeat delimeter
                     fieldsb.Append(field.ToString(encodingChars, false));
                 }
                 sb.Append(fieldsb);

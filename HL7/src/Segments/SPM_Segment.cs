@@ -197,36 +197,36 @@ namespace HL7.Segments
                     // repetition becomes one entry.
                     if (j == 0) setIdSpm = new SI_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 1) specimenId = new EIP_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 2) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenParentIdsList.Add(new EIP_DataType(rep, encodingChars, false));
+                    else if (j == 2) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) specimenParentIdsList.Add(new EIP_DataType(rep, encodingChars, false));
                     else if (j == 3) specimenType = new CWE_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 4) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenTypeModifierList.Add(new CWE_DataType(rep, encodingChars, false));
-                    else if (j == 5) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenAdditivesList.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (j == 4) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) specimenTypeModifierList.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (j == 5) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) specimenAdditivesList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 6) specimenCollectionMethod = new CWE_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 7) specimenSourceSite = new CWE_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 8) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenSourceSiteModifierList.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (j == 8) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) specimenSourceSiteModifierList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 9) specimenCollectionSite = new CWE_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 10) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenRoleList.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (j == 10) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) specimenRoleList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 11) specimenCollectionAmount = new CQ_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 12) groupedSpecimenCount = new NM_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 13) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenDescriptionList.Add(new ST_DataType(rep, encodingChars, false));
-                    else if (j == 14) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenHandlingCodeList.Add(new CWE_DataType(rep, encodingChars, false));
-                    else if (j == 15) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenRiskCodeList.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (j == 13) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) specimenDescriptionList.Add(new ST_DataType(rep, encodingChars, false));
+                    else if (j == 14) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) specimenHandlingCodeList.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (j == 15) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) specimenRiskCodeList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 16) specimenCollectionDateTime = new DR_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 17) specimenReceivedDateTime = new DTM_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 18) specimenExpirationDateTime = new DTM_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 19) specimenAvailability = new ID_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 20) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenRejectReasonList.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (j == 20) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) specimenRejectReasonList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 21) specimenQuality = new CWE_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 22) specimenAppropriateness = new CWE_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 23) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) specimenConditionList.Add(new CWE_DataType(rep, encodingChars, false));
+                    else if (j == 23) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) specimenConditionList.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (j == 24) specimenCurrentQuantity = new CQ_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 25) numberOfSpecimenContainers = new NM_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 26) containerType = new CWE_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 27) containerCondition = new CWE_DataType(strSplitArray[j], encodingChars, false);
                     else if (j == 28) specimenChildRole = new CWE_DataType(strSplitArray[j], encodingChars, false);
-                    else if (j == 29) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) accessionIdList.Add(new CX_DataType(rep, encodingChars, false));
-                    else if (j == 30) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) otherSpecimenIdList.Add(new CX_DataType(rep, encodingChars, false));
-                    else if (j == 31) foreach (string rep in strSplitArray[j].Split(encodingChars[1])) shipmentIdList.Add(new EI_DataType(rep, encodingChars, false));
+                    else if (j == 29) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) accessionIdList.Add(new CX_DataType(rep, encodingChars, false));
+                    else if (j == 30) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) otherSpecimenIdList.Add(new CX_DataType(rep, encodingChars, false));
+                    else if (j == 31) foreach (string rep in strSplitArray[j].Split(encodingChars[REPETITION_SEPERATOR])) shipmentIdList.Add(new EI_DataType(rep, encodingChars, false));
                 }
             }
             // ToArray runs even for lists that stayed empty. Afterwards the repeating properties
@@ -278,11 +278,11 @@ namespace HL7.Segments
                 // buffer is what lets the Length test in the loop leave out a repetition separator
                 // before the first entry.
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                // encodingChars[1] is used as the repetition separator. With the default set
+                // encodingChars[REPETITION_SEPERATOR] is used as the repetition separator. With the default set
                 // passed by the one-argument constructor that is '~', so two entries A and B come
                 // out as "A~B". A caller-supplied encodingChars array must keep the repetition
                 // character at index 1.
-                foreach (EIP_DataType comp in specimenParentIds) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (EIP_DataType comp in specimenParentIds) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 // The joined repetitions go out at once and the buffer is reset. Pending
                 // separators for the following fields start again from empty.
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
@@ -297,7 +297,7 @@ namespace HL7.Segments
                 // This is the same flush-then-join pattern as Specimen Parent IDs. A zero-length
                 // array is handled like null, adding only a pending separator.
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (CWE_DataType comp in specimenTypeModifier) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (CWE_DataType comp in specimenTypeModifier) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }
@@ -307,7 +307,7 @@ namespace HL7.Segments
                 // This is the same pattern. An empty array writes nothing unless a later field has
                 // content.
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (CWE_DataType comp in specimenAdditives) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (CWE_DataType comp in specimenAdditives) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }
@@ -320,9 +320,9 @@ namespace HL7.Segments
             //Specimen Source Site Modifier
             if (specimenSourceSiteModifier != null && specimenSourceSiteModifier.Count() != 0)
             {
-                // This is the same pattern. Repetitions are joined with encodingChars[1].
+                // This is the same pattern. Repetitions are joined with encodingChars[REPETITION_SEPERATOR].
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (CWE_DataType comp in specimenSourceSiteModifier) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (CWE_DataType comp in specimenSourceSiteModifier) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }
@@ -332,9 +332,9 @@ namespace HL7.Segments
             //Specimen Role
             if (specimenRole != null && specimenRole.Count() != 0)
             {
-                // This is the same pattern. Repetitions are joined with encodingChars[1].
+                // This is the same pattern. Repetitions are joined with encodingChars[REPETITION_SEPERATOR].
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (CWE_DataType comp in specimenRole) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (CWE_DataType comp in specimenRole) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }
@@ -349,25 +349,25 @@ namespace HL7.Segments
             {
                 // This is the same pattern, applied to plain string entries.
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (ST_DataType comp in specimenDescription) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (ST_DataType comp in specimenDescription) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }
             //Specimen Handling Code
             if (specimenHandlingCode != null && specimenHandlingCode.Count() != 0)
             {
-                // This is the same pattern. Repetitions are joined with encodingChars[1].
+                // This is the same pattern. Repetitions are joined with encodingChars[REPETITION_SEPERATOR].
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (CWE_DataType comp in specimenHandlingCode) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (CWE_DataType comp in specimenHandlingCode) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }
             //Specimen Risk Code
             if (specimenRiskCode != null && specimenRiskCode.Count() != 0)
             {
-                // This is the same pattern. Repetitions are joined with encodingChars[1].
+                // This is the same pattern. Repetitions are joined with encodingChars[REPETITION_SEPERATOR].
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (CWE_DataType comp in specimenRiskCode) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (CWE_DataType comp in specimenRiskCode) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }
@@ -386,9 +386,9 @@ namespace HL7.Segments
             //Specimen Reject Reason
             if (specimenRejectReason != null && specimenRejectReason.Count() != 0)
             {
-                // This is the same pattern. Repetitions are joined with encodingChars[1].
+                // This is the same pattern. Repetitions are joined with encodingChars[REPETITION_SEPERATOR].
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (CWE_DataType comp in specimenRejectReason) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (CWE_DataType comp in specimenRejectReason) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }
@@ -401,9 +401,9 @@ namespace HL7.Segments
             //Specimen Condition
             if (specimenCondition != null && specimenCondition.Count() != 0)
             {
-                // This is the same pattern. Repetitions are joined with encodingChars[1].
+                // This is the same pattern. Repetitions are joined with encodingChars[REPETITION_SEPERATOR].
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (CWE_DataType comp in specimenCondition) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (CWE_DataType comp in specimenCondition) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }
@@ -425,18 +425,18 @@ namespace HL7.Segments
             //Accession ID
             if (accessionId != null && accessionId.Count() != 0)
             {
-                // This is the same pattern. Repetitions are joined with encodingChars[1].
+                // This is the same pattern. Repetitions are joined with encodingChars[REPETITION_SEPERATOR].
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (CX_DataType comp in accessionId) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (CX_DataType comp in accessionId) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }
             //Other Specimen ID
             if (otherSpecimenId != null && otherSpecimenId.Count() != 0)
             {
-                // This is the same pattern. Repetitions are joined with encodingChars[1].
+                // This is the same pattern. Repetitions are joined with encodingChars[REPETITION_SEPERATOR].
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (CX_DataType comp in otherSpecimenId) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (CX_DataType comp in otherSpecimenId) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }
@@ -446,7 +446,7 @@ namespace HL7.Segments
                 // This is the last field. If it is null or empty, its separator and any still
                 // pending ones stay in strBldrField and are discarded.
                 strBldrField.Append(strHl7FieldSeperator); strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
-                foreach (EI_DataType comp in shipmentId) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[1]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
+                foreach (EI_DataType comp in shipmentId) { if (strBldrField.Length != 0) { strBldrField.Append(encodingChars[REPETITION_SEPERATOR]); } strBldrField.Append(comp.ToString(encodingChars, false)); }
                 strBldrSegment.Append(strBldrField); strBldrField = new StringBuilder();
             }
             else { strBldrField.Append(strHl7FieldSeperator); }

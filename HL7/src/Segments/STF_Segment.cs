@@ -38,7 +38,7 @@ namespace HL7.Segments
 		public STF_Segment(string str, char fieldSeperator, char[] encodingChars)
 		{
 			// The encodingChars array must have at least two entries, because serialization joins
-			// repeated values with encodingChars[1].
+			// repeated values with encodingChars[REPETITION_SEPERATOR].
 			SegmentParser(str, fieldSeperator, encodingChars);
 		}
 
@@ -83,11 +83,11 @@ namespace HL7.Segments
                             // List fields collect into a buffer here rather than being assigned
                             // directly. This lets the array be built once, after all fields are
                             // read.
-                            foreach (string rep in fields[i].Split(encodingChars[1])) staffIdentifierListList.Add(new CX_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) staffIdentifierListList.Add(new CX_DataType(rep, encodingChars, false)); break;
                         case 2:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) staffNameList.Add(new XPN_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) staffNameList.Add(new XPN_DataType(rep, encodingChars, false)); break;
                         case 3:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) staffTypeList.Add(new CWE_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) staffTypeList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 4:
                             administrativeSex = new CWE_DataType(fields[i], encodingChars, false); break;
                         case 5:
@@ -95,21 +95,21 @@ namespace HL7.Segments
                         case 6:
                             activeInactiveFlag = new ID_DataType(fields[i], encodingChars, false); break;
                         case 7:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) departmentList.Add(new CWE_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) departmentList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 8:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) hospitalServiceStfList.Add(new CWE_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) hospitalServiceStfList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 9:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) phoneList.Add(new XTN_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) phoneList.Add(new XTN_DataType(rep, encodingChars, false)); break;
                         case 10:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) officeHomeAddressBirthplaceList.Add(new XAD_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) officeHomeAddressBirthplaceList.Add(new XAD_DataType(rep, encodingChars, false)); break;
                         case 11:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) institutionActivationDateList.Add(new DIN_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) institutionActivationDateList.Add(new DIN_DataType(rep, encodingChars, false)); break;
                         case 12:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) institutionInactivationDateList.Add(new DIN_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) institutionInactivationDateList.Add(new DIN_DataType(rep, encodingChars, false)); break;
                         case 13:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) backupPersonIdList.Add(new CWE_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) backupPersonIdList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 14:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) eMailAddressList.Add(new ST_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) eMailAddressList.Add(new ST_DataType(rep, encodingChars, false)); break;
                         case 15:
                             preferredMethodOfContact = new CWE_DataType(fields[i], encodingChars, false); break;
                         case 16:
@@ -139,7 +139,7 @@ namespace HL7.Segments
                         case 28:
                             reActivationApprovalIndicator = new ID_DataType(fields[i], encodingChars, false); break;
                         case 29:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) citizenshipList.Add(new CWE_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) citizenshipList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 30:
                             dateTimeOfDeath = new DTM_DataType(fields[i], encodingChars, false); break;
                         case 31:
@@ -151,13 +151,13 @@ namespace HL7.Segments
                         case 34:
                             expectedReturnDate = new DT_DataType(fields[i], encodingChars, false); break;
                         case 35:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) costCenterCodeList.Add(new CWE_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) costCenterCodeList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 36:
                             genericClassificationIndicator = new ID_DataType(fields[i], encodingChars, false); break;
                         case 37:
                             inactiveReasonCode = new CWE_DataType(fields[i], encodingChars, false); break;
                         case 38:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) genericResourceTypeOrCategoryList.Add(new CWE_DataType(rep, encodingChars, false)); break;
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) genericResourceTypeOrCategoryList.Add(new CWE_DataType(rep, encodingChars, false)); break;
                         case 39:
                             religion = new CWE_DataType(fields[i], encodingChars, false); break;
                         case 40:
@@ -211,23 +211,23 @@ namespace HL7.Segments
              // Repeating fields are written only when the array is non-null and has at least one
              // element. Null and empty arrays are treated the same way and just add a pending
              // delimiter.
-             if (staffIdentifierList != null && staffIdentifierList.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CX_DataType type in staffIdentifierList) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
-             if (staffName != null && staffName.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (XPN_DataType type in staffName) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
-             if (staffType != null && staffType.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in staffType) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (staffIdentifierList != null && staffIdentifierList.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CX_DataType type in staffIdentifierList) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (staffName != null && staffName.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (XPN_DataType type in staffName) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (staffType != null && staffType.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in staffType) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              // Scalar fields take the pending delimiters, then their own delimiter, then their
              // text, and write them all to sb at once. Afterwards value is reset so that no
              // pending delimiter is written twice.
              if (administrativeSex != null) { value.Append(delimit); value.Append(administrativeSex.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              if (dateTimeOfBirth != null) { value.Append(delimit); value.Append(dateTimeOfBirth.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              if (activeInactiveFlag != null) { value.Append(delimit); value.Append(activeInactiveFlag.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
-             if (department != null && department.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in department) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
-             if (hospitalServiceStf != null && hospitalServiceStf.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in hospitalServiceStf) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
-             if (phone != null && phone.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (XTN_DataType type in phone) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
-             if (officeHomeAddressBirthplace != null && officeHomeAddressBirthplace.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (XAD_DataType type in officeHomeAddressBirthplace) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
-             if (institutionActivationDate != null && institutionActivationDate.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (DIN_DataType type in institutionActivationDate) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
-             if (institutionInactivationDate != null && institutionInactivationDate.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (DIN_DataType type in institutionInactivationDate) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
-             if (backupPersonId != null && backupPersonId.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in backupPersonId) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
-             if (eMailAddress != null && eMailAddress.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (ST_DataType type in eMailAddress) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (department != null && department.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in department) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (hospitalServiceStf != null && hospitalServiceStf.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in hospitalServiceStf) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (phone != null && phone.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (XTN_DataType type in phone) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (officeHomeAddressBirthplace != null && officeHomeAddressBirthplace.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (XAD_DataType type in officeHomeAddressBirthplace) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (institutionActivationDate != null && institutionActivationDate.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (DIN_DataType type in institutionActivationDate) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (institutionInactivationDate != null && institutionInactivationDate.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (DIN_DataType type in institutionInactivationDate) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (backupPersonId != null && backupPersonId.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in backupPersonId) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (eMailAddress != null && eMailAddress.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (ST_DataType type in eMailAddress) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              if (preferredMethodOfContact != null) { value.Append(delimit); value.Append(preferredMethodOfContact.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              if (maritalStatus != null) { value.Append(delimit); value.Append(maritalStatus.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              if (jobTitle != null) { value.Append(delimit); value.Append(jobTitle.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
@@ -244,7 +244,7 @@ namespace HL7.Segments
              if (reActivationApprovalIndicator != null) { value.Append(delimit); value.Append(reActivationApprovalIndicator.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              // Citizenship is the only repeating field between the single-valued fields around it.
              // It has to stay in this position to match index 29 in the parser.
-             if (citizenship != null && citizenship.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in citizenship) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (citizenship != null && citizenship.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in citizenship) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              if (dateTimeOfDeath != null) { value.Append(delimit); value.Append(dateTimeOfDeath.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              if (deathIndicator != null) { value.Append(delimit); value.Append(deathIndicator.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              if (institutionRelationshipTypeCode != null) { value.Append(delimit); value.Append(institutionRelationshipTypeCode.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
@@ -252,11 +252,11 @@ namespace HL7.Segments
              if (expectedReturnDate != null) { value.Append(delimit); value.Append(expectedReturnDate.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              // Cost Center Code repeats. It sits between two scalar fields, matching index 35 in
              // the parser.
-             if (costCenterCode != null && costCenterCode.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in costCenterCode) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (costCenterCode != null && costCenterCode.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in costCenterCode) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              if (genericClassificationIndicator != null) { value.Append(delimit); value.Append(genericClassificationIndicator.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              if (inactiveReasonCode != null) { value.Append(delimit); value.Append(inactiveReasonCode.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              // Generic Resource Type or Category repeats and matches index 38 in the parser.
-             if (genericResourceTypeOrCategory != null && genericResourceTypeOrCategory.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in genericResourceTypeOrCategory) { if (value.Length != 0) value.Append(encodingChars[1]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
+             if (genericResourceTypeOrCategory != null && genericResourceTypeOrCategory.Count() > 0) { value.Append(delimit); sb.Append(value); value = new StringBuilder(); foreach (CWE_DataType type in genericResourceTypeOrCategory) { if (value.Length != 0) value.Append(encodingChars[REPETITION_SEPERATOR]); value.Append(type.ToString(encodingChars, false)); } sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              if (religion != null) { value.Append(delimit); value.Append(religion.ToString(encodingChars, false)); sb.Append(value); value = new StringBuilder(); } else { value.Append(delimit); }
              // This is the last field. If it is null, the pending delimiters in value are dropped
              // when the method returns.

@@ -204,13 +204,13 @@ namespace HL7.Segments
                         case 2:
                             // Each repetition, split on the repetition separator, goes to its own
                             // RPT_DataType.
-                            foreach (string rep in fields[i].Split(encodingChars[1])) repeatPattern_list.Add(new RPT_DataType(rep, encodingChars, false));
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) repeatPattern_list.Add(new RPT_DataType(rep, encodingChars, false));
                             break;
                         case 3:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) explicitTime_list.Add(new TM_DataType(rep, encodingChars, false));
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) explicitTime_list.Add(new TM_DataType(rep, encodingChars, false));
                             break;
                         case 4:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) relativeTimeAndUnits_list.Add(new CQ_DataType(rep, encodingChars, false));
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) relativeTimeAndUnits_list.Add(new CQ_DataType(rep, encodingChars, false));
                             break;
                         case 5:
                             serviceDuration = new CQ_DataType(fields[i], encodingChars, false);
@@ -222,7 +222,7 @@ namespace HL7.Segments
                             endDateTime = new DTM_DataType(fields[i], encodingChars, false);
                             break;
                         case 8:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) priority_list.Add(new CWE_DataType(rep, encodingChars, false));
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) priority_list.Add(new CWE_DataType(rep, encodingChars, false));
                             break;
                         case 9:
                             conditionText = new TX_DataType(fields[i], encodingChars, false);
@@ -298,9 +298,9 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (RPT_DataType tempdata in repeatPattern)
                 {
-                    // encodingChars[1] is the repetition separator. It is placed only between
+                    // encodingChars[REPETITION_SEPERATOR] is the repetition separator. It is placed only between
                     // elements, never before the first one.
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(tempdata.ToString(encodingChars, false));
                 }
                 result.Append(field);
@@ -314,7 +314,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (TM_DataType tempdata in explicitTime)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(tempdata.ToString(encodingChars, false));
                 }
                 result.Append(field);
@@ -328,7 +328,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (CQ_DataType tempdata in relativeTimeAndUnits)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(tempdata.ToString(encodingChars, false));
                 }
                 result.Append(field);
@@ -366,7 +366,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (CWE_DataType tempdata in priority)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(tempdata.ToString(encodingChars, false));
                 }
                 result.Append(field);

@@ -294,25 +294,25 @@ namespace HL7.Segments
                     else if (i == 3)
                         activityDateTime = new DTM_DataType(getData[i], encodingChars, false);
                     else if (i == 4)
-                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicprimaryActivityProviderCodeName.Add(new XCN_DataType(rep, encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[REPETITION_SEPERATOR])) dynamicprimaryActivityProviderCodeName.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 5)
                         originationDateTime = new DTM_DataType(getData[i], encodingChars, false);
                     else if (i == 6)
                         transcriptionDateTime = new DTM_DataType(getData[i], encodingChars, false);
                     else if (i == 7)
-                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamiceditDateTime.Add(new DTM_DataType(rep, encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[REPETITION_SEPERATOR])) dynamiceditDateTime.Add(new DTM_DataType(rep, encodingChars, false));
                     else if (i == 8)
-                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicoriginatorCodeName.Add(new XCN_DataType(rep, encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[REPETITION_SEPERATOR])) dynamicoriginatorCodeName.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 9)
-                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicassignedDocumentAuthenticator.Add(new XCN_DataType(rep, encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[REPETITION_SEPERATOR])) dynamicassignedDocumentAuthenticator.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 10)
-                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamictranscriptionistCodeName.Add(new XCN_DataType(rep, encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[REPETITION_SEPERATOR])) dynamictranscriptionistCodeName.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 11)
                         uniqueDocumentNumber = new EI_DataType(getData[i], encodingChars, false);
                     else if (i == 12)
                         parentDocumentNumber = new EI_DataType(getData[i], encodingChars, false);
                     else if (i == 13)
-                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicplacerOrderNumber.Add(new EI_DataType(rep, encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[REPETITION_SEPERATOR])) dynamicplacerOrderNumber.Add(new EI_DataType(rep, encodingChars, false));
                     else if (i == 14)
                         fillerOrderNumber = new EI_DataType(getData[i], encodingChars, false);
                     else if (i == 15)
@@ -328,13 +328,13 @@ namespace HL7.Segments
                     else if (i == 20)
                         documentChangeReason = new ST_DataType(getData[i], encodingChars, false);
                     else if (i == 21)
-                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicauthenticationPersonTimeStampSet.Add(new PPN_DataType(rep, encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[REPETITION_SEPERATOR])) dynamicauthenticationPersonTimeStampSet.Add(new PPN_DataType(rep, encodingChars, false));
                     else if (i == 22)
-                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicdistributedCopiesCodeAndNameOfRecipientS.Add(new XCN_DataType(rep, encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[REPETITION_SEPERATOR])) dynamicdistributedCopiesCodeAndNameOfRecipientS.Add(new XCN_DataType(rep, encodingChars, false));
                     else if (i == 23)
-                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicfolderAssignment.Add(new CWE_DataType(rep, encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[REPETITION_SEPERATOR])) dynamicfolderAssignment.Add(new CWE_DataType(rep, encodingChars, false));
                     else if (i == 24)
-                        foreach (string rep in getData[i].Split(encodingChars[1])) dynamicdocumentTitle.Add(new ST_DataType(rep, encodingChars, false));
+                        foreach (string rep in getData[i].Split(encodingChars[REPETITION_SEPERATOR])) dynamicdocumentTitle.Add(new ST_DataType(rep, encodingChars, false));
                     else if (i == 25)
                         agreedDueDateTime = new DTM_DataType(getData[i], encodingChars, false);
                 }
@@ -448,11 +448,11 @@ namespace HL7.Segments
                 // it uses the same delimiters as the rest of the segment.
                 foreach (XCN_DataType currentprimaryActivityProviderCodeName in primaryActivityProviderCodeName)
                 {
-                    // Repetitions are joined with encodingChars[1], the repetition separator, so
+                    // Repetitions are joined with encodingChars[REPETITION_SEPERATOR], the repetition separator, so
                     // encodingChars must have at least two entries. A repetition whose text is
                     // empty still gets its separator, so positions are kept.
                     if (cleanNest.Length != 0)
-                        cleanNest.Append(encodingChars[1]);
+                        cleanNest.Append(encodingChars[REPETITION_SEPERATOR]);
                     cleanNest.Append(currentprimaryActivityProviderCodeName.ToString(encodingChars, false));
                 }
 
@@ -491,7 +491,7 @@ namespace HL7.Segments
                 foreach (DTM_DataType currenteditDateTime in editDateTime)
                 {
                     if (cleanNest.Length != 0)
-                        cleanNest.Append(encodingChars[1]);
+                        cleanNest.Append(encodingChars[REPETITION_SEPERATOR]);
                     cleanNest.Append(currenteditDateTime.ToString(encodingChars, false));
                 }
 
@@ -510,7 +510,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType currentoriginatorCodeName in originatorCodeName)
                 {
                     if (cleanNest.Length != 0)
-                        cleanNest.Append(encodingChars[1]);
+                        cleanNest.Append(encodingChars[REPETITION_SEPERATOR]);
                     cleanNest.Append(currentoriginatorCodeName.ToString(encodingChars, false));
                 }
 
@@ -529,7 +529,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType currentassignedDocumentAuthenticator in assignedDocumentAuthenticator)
                 {
                     if (cleanNest.Length != 0)
-                        cleanNest.Append(encodingChars[1]);
+                        cleanNest.Append(encodingChars[REPETITION_SEPERATOR]);
                     cleanNest.Append(currentassignedDocumentAuthenticator.ToString(encodingChars, false));
                 }
 
@@ -548,7 +548,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType currenttranscriptionistCodeName in transcriptionistCodeName)
                 {
                     if (cleanNest.Length != 0)
-                        cleanNest.Append(encodingChars[1]);
+                        cleanNest.Append(encodingChars[REPETITION_SEPERATOR]);
                     cleanNest.Append(currenttranscriptionistCodeName.ToString(encodingChars, false));
                 }
 
@@ -595,7 +595,7 @@ namespace HL7.Segments
                 foreach (EI_DataType currentplacerOrderNumber in placerOrderNumber)
                 {
                     if (cleanNest.Length != 0)
-                        cleanNest.Append(encodingChars[1]);
+                        cleanNest.Append(encodingChars[REPETITION_SEPERATOR]);
                     cleanNest.Append(currentplacerOrderNumber.ToString(encodingChars, false));
                 }
 
@@ -693,7 +693,7 @@ namespace HL7.Segments
                 foreach (PPN_DataType currentauthenticationPersonTimeStampSet in authenticationPersonTimeStampSet)
                 {
                     if (cleanNest.Length != 0)
-                        cleanNest.Append(encodingChars[1]);
+                        cleanNest.Append(encodingChars[REPETITION_SEPERATOR]);
                     cleanNest.Append(currentauthenticationPersonTimeStampSet.ToString(encodingChars, false));
                 }
 
@@ -712,7 +712,7 @@ namespace HL7.Segments
                 foreach (XCN_DataType currentdistributedCopiesCodeAndNameOfRecipientS in distributedCopiesCodeAndNameOfRecipientS)
                 {
                     if (cleanNest.Length != 0)
-                        cleanNest.Append(encodingChars[1]);
+                        cleanNest.Append(encodingChars[REPETITION_SEPERATOR]);
                     cleanNest.Append(currentdistributedCopiesCodeAndNameOfRecipientS.ToString(encodingChars, false));
                 }
 
@@ -731,7 +731,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType currentfolderAssignment in folderAssignment)
                 {
                     if (cleanNest.Length != 0)
-                        cleanNest.Append(encodingChars[1]);
+                        cleanNest.Append(encodingChars[REPETITION_SEPERATOR]);
                     cleanNest.Append(currentfolderAssignment.ToString(encodingChars, false));
                 }
 
@@ -750,7 +750,7 @@ namespace HL7.Segments
                 foreach (ST_DataType currentdocumentTitle in documentTitle)
                 {
                     if (cleanNest.Length != 0)
-                        cleanNest.Append(encodingChars[1]);
+                        cleanNest.Append(encodingChars[REPETITION_SEPERATOR]);
                     cleanNest.Append(currentdocumentTitle.ToString(encodingChars, false));
                 }
 

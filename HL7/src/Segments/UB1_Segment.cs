@@ -297,7 +297,7 @@ namespace HL7.Segments
                         case 6:
                             // Each repetition, split on the repetition separator, goes in as
                             // its own element.
-                            foreach (string rep in fields[i].Split(encodingChars[1])) conditionCode_list.Add(rep);
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) conditionCode_list.Add(rep);
                             break;
                         case 7:
                             coveredDays = fields[i];
@@ -306,7 +306,7 @@ namespace HL7.Segments
                             nonCoveredDays = fields[i];
                             break;
                         case 9:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) valueAmountCode_list.Add(rep);
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) valueAmountCode_list.Add(rep);
                             break;
                         case 10:
                             numberOfGraceDays = fields[i];
@@ -324,7 +324,7 @@ namespace HL7.Segments
                             psroUrApprovedStayTo = fields[i];
                             break;
                         case 15:
-                            foreach (string rep in fields[i].Split(encodingChars[1])) occurrence_list.Add(rep);
+                            foreach (string rep in fields[i].Split(encodingChars[REPETITION_SEPERATOR])) occurrence_list.Add(rep);
                             break;
                         case 16:
                             occurrenceSpan = fields[i];
@@ -442,9 +442,9 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (string tempdata in conditionCode)
                 {
-                    // encodingChars[1] is the repetition separator. It goes only between elements,
+                    // encodingChars[REPETITION_SEPERATOR] is the repetition separator. It goes only between elements,
                     // so one element gives no separator and two give "a~b" with the defaults.
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(tempdata);
                 }
                 result.Append(field);
@@ -474,7 +474,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (string tempdata in valueAmountCode)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(tempdata);
                 }
                 result.Append(field);
@@ -528,7 +528,7 @@ namespace HL7.Segments
                 field = new StringBuilder();
                 foreach (string tempdata in occurrence)
                 {
-                    if (field.Length != 0) field.Append(encodingChars[1]);
+                    if (field.Length != 0) field.Append(encodingChars[REPETITION_SEPERATOR]);
                     field.Append(tempdata);
                 }
                 result.Append(field);

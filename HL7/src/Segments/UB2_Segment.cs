@@ -74,20 +74,20 @@ namespace HL7.Segments
                 if (__parser[i] != "") {
                     if (i == 0) setIdUb2 = new SI_DataType(__parser[i], encodingChars);
                     else if (i == 1) coInsuranceDays9 = new ST_DataType(__parser[i], encodingChars);
-                    else if (i == 2) foreach (string rep in __parser[i].Split(encodingChars[1])) _conditionCode2430.Add(new CWE_DataType(rep, encodingChars));
+                    else if (i == 2) foreach (string rep in __parser[i].Split(encodingChars[REPETITION_SEPERATOR])) _conditionCode2430.Add(new CWE_DataType(rep, encodingChars));
                     else if (i == 3) coveredDays7 = new ST_DataType(__parser[i], encodingChars);
                     else if (i == 4) nonCoveredDays8 = new ST_DataType(__parser[i], encodingChars);
-                    else if (i == 5) foreach (string rep in __parser[i].Split(encodingChars[1])) _valueAmountCode.Add(new UVC_DataType(rep, encodingChars));
-                    else if (i == 6) foreach (string rep in __parser[i].Split(encodingChars[1])) _occurrenceCodeDate3235.Add(new OCD_DataType(rep, encodingChars));
-                    else if (i == 7) foreach (string rep in __parser[i].Split(encodingChars[1])) _occurrenceSpanCodeDates36.Add(new OSP_DataType(rep, encodingChars));
-                    else if (i == 8) foreach (string rep in __parser[i].Split(encodingChars[1])) _uniformBillingLocator2State.Add(new ST_DataType(rep, encodingChars));
-                    else if (i == 9) foreach (string rep in __parser[i].Split(encodingChars[1])) _uniformBilling11State.Add(new ST_DataType(rep, encodingChars));
+                    else if (i == 5) foreach (string rep in __parser[i].Split(encodingChars[REPETITION_SEPERATOR])) _valueAmountCode.Add(new UVC_DataType(rep, encodingChars));
+                    else if (i == 6) foreach (string rep in __parser[i].Split(encodingChars[REPETITION_SEPERATOR])) _occurrenceCodeDate3235.Add(new OCD_DataType(rep, encodingChars));
+                    else if (i == 7) foreach (string rep in __parser[i].Split(encodingChars[REPETITION_SEPERATOR])) _occurrenceSpanCodeDates36.Add(new OSP_DataType(rep, encodingChars));
+                    else if (i == 8) foreach (string rep in __parser[i].Split(encodingChars[REPETITION_SEPERATOR])) _uniformBillingLocator2State.Add(new ST_DataType(rep, encodingChars));
+                    else if (i == 9) foreach (string rep in __parser[i].Split(encodingChars[REPETITION_SEPERATOR])) _uniformBilling11State.Add(new ST_DataType(rep, encodingChars));
                     else if (i == 10) uniformBilling31National = new ST_DataType(__parser[i], encodingChars);
-                    else if (i == 11) foreach (string rep in __parser[i].Split(encodingChars[1])) _documentControlNumber.Add(new ST_DataType(rep, encodingChars));
-                    else if (i == 12) foreach (string rep in __parser[i].Split(encodingChars[1])) _uniformBilling49National.Add(new ST_DataType(rep, encodingChars));
-                    else if (i == 13) foreach (string rep in __parser[i].Split(encodingChars[1])) _uniformBilling56State.Add(new ST_DataType(rep, encodingChars));
+                    else if (i == 11) foreach (string rep in __parser[i].Split(encodingChars[REPETITION_SEPERATOR])) _documentControlNumber.Add(new ST_DataType(rep, encodingChars));
+                    else if (i == 12) foreach (string rep in __parser[i].Split(encodingChars[REPETITION_SEPERATOR])) _uniformBilling49National.Add(new ST_DataType(rep, encodingChars));
+                    else if (i == 13) foreach (string rep in __parser[i].Split(encodingChars[REPETITION_SEPERATOR])) _uniformBilling56State.Add(new ST_DataType(rep, encodingChars));
                     else if (i == 14) uniformBilling57National = new ST_DataType(__parser[i], encodingChars);
-                    else if (i == 15) foreach (string rep in __parser[i].Split(encodingChars[1])) _uniformBilling78State.Add(new ST_DataType(rep, encodingChars));
+                    else if (i == 15) foreach (string rep in __parser[i].Split(encodingChars[REPETITION_SEPERATOR])) _uniformBilling78State.Add(new ST_DataType(rep, encodingChars));
                     else if (i == 16) specialVisitCount = new NM_DataType(__parser[i], encodingChars);
                 }
             }
@@ -153,7 +153,7 @@ namespace HL7.Segments
                 foreach (CWE_DataType item in conditionCode2430) {
                     // A repetition separator goes before every item except the first, so three
                     // items give two separators.
-                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[1]);
+                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpStr.Append(item.ToString(encodingChars));
                 }
                 // The joined repetitions are written straight away. tmpStr is then cleared so the
@@ -183,13 +183,13 @@ namespace HL7.Segments
                 tmpStr.Append(rec);
             }
             // Same pattern as the condition codes: held separators, then this field's separator,
-            // then items joined by encodingChars[1].
+            // then items joined by encodingChars[REPETITION_SEPERATOR].
             if (valueAmountCode != null && valueAmountCode.Count() != 0) {
                 tmpStr.Append(rec);
                 rtnStr.Append(tmpStr);
                 tmpStr = new StringBuilder();
                 foreach (UVC_DataType item in valueAmountCode) {
-                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[1]);
+                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpStr.Append(item.ToString(encodingChars));
                 }
                 rtnStr.Append(tmpStr);
@@ -205,7 +205,7 @@ namespace HL7.Segments
                 rtnStr.Append(tmpStr);
                 tmpStr = new StringBuilder();
                 foreach (OCD_DataType item in occurrenceCodeDate3235) {
-                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[1]);
+                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpStr.Append(item.ToString(encodingChars));
                 }
                 rtnStr.Append(tmpStr);
@@ -221,7 +221,7 @@ namespace HL7.Segments
                 rtnStr.Append(tmpStr);
                 tmpStr = new StringBuilder();
                 foreach (OSP_DataType item in occurrenceSpanCodeDates36) {
-                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[1]);
+                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpStr.Append(item.ToString(encodingChars));
                 }
                 rtnStr.Append(tmpStr);
@@ -238,7 +238,7 @@ namespace HL7.Segments
                 rtnStr.Append(tmpStr);
                 tmpStr = new StringBuilder();
                 foreach (ST_DataType item in uniformBillingLocator2State) {
-                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[1]);
+                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpStr.Append(item.ToString(encodingChars));
                 }
                 rtnStr.Append(tmpStr);
@@ -252,7 +252,7 @@ namespace HL7.Segments
                 rtnStr.Append(tmpStr);
                 tmpStr = new StringBuilder();
                 foreach (ST_DataType item in uniformBilling11State) {
-                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[1]);
+                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpStr.Append(item.ToString(encodingChars));
                 }
                 rtnStr.Append(tmpStr);
@@ -277,7 +277,7 @@ namespace HL7.Segments
                 rtnStr.Append(tmpStr);
                 tmpStr = new StringBuilder();
                 foreach (ST_DataType item in documentControlNumber) {
-                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[1]);
+                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpStr.Append(item.ToString(encodingChars));
                 }
                 rtnStr.Append(tmpStr);
@@ -291,7 +291,7 @@ namespace HL7.Segments
                 rtnStr.Append(tmpStr);
                 tmpStr = new StringBuilder();
                 foreach (ST_DataType item in uniformBilling49National) {
-                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[1]);
+                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpStr.Append(item.ToString(encodingChars));
                 }
                 rtnStr.Append(tmpStr);
@@ -305,7 +305,7 @@ namespace HL7.Segments
                 rtnStr.Append(tmpStr);
                 tmpStr = new StringBuilder();
                 foreach (ST_DataType item in uniformBilling56State) {
-                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[1]);
+                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpStr.Append(item.ToString(encodingChars));
                 }
                 rtnStr.Append(tmpStr);
@@ -330,7 +330,7 @@ namespace HL7.Segments
                 rtnStr.Append(tmpStr);
                 tmpStr = new StringBuilder();
                 foreach (ST_DataType item in uniformBilling78State) {
-                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[1]);
+                    if (tmpStr.Length != 0) tmpStr.Append(encodingChars[REPETITION_SEPERATOR]);
                     tmpStr.Append(item.ToString(encodingChars));
                 }
                 rtnStr.Append(tmpStr);

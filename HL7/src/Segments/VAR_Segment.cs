@@ -61,9 +61,9 @@ namespace HL7.Segments
                     if (i == 0) { varianceInstanceId = new EI_DataType(components[i], encodingChars); } //Single Value
                     else if (i == 1) { documentedDateTime = new DTM_DataType(components[i], encodingChars); } //Single Value
                     else if (i == 2) { statedVarianceDateTime = new DTM_DataType(components[i], encodingChars); } //Single Value
-                    else if (i == 3) { foreach (string rep in components[i].Split(encodingChars[1])) varianceOriginator.Add(new XCN_DataType(rep, encodingChars)); } //Multi Value
+                    else if (i == 3) { foreach (string rep in components[i].Split(encodingChars[REPETITION_SEPERATOR])) varianceOriginator.Add(new XCN_DataType(rep, encodingChars)); } //Multi Value
                     else if (i == 4) { varianceClassification = new CWE_DataType(components[i], encodingChars); } //Single Value
-                    else if (i == 5) { foreach (string rep in components[i].Split(encodingChars[1])) varianceDescription.Add(new ST_DataType(rep, encodingChars)); } //Multi Value
+                    else if (i == 5) { foreach (string rep in components[i].Split(encodingChars[REPETITION_SEPERATOR])) varianceDescription.Add(new ST_DataType(rep, encodingChars)); } //Multi Value
                 }
             }
             // The arrays are always replaced, even when empty, so after a parse they are never
@@ -115,7 +115,7 @@ namespace HL7.Segments
                             // repetition separator goes between entries and never before the
                             // first.
                             if (tempsb.Length != 0)
-                                tempsb.Append(encodingChars[1]);
+                                tempsb.Append(encodingChars[REPETITION_SEPERATOR]);
                             tempsb.Append(curOccur.ToString(encodingChars));
                     }
                     sb.Append(tempsb);
@@ -132,7 +132,7 @@ namespace HL7.Segments
                     foreach (var curOccur in this.varianceDescription)
                     {
                             if (tempsb.Length != 0)
-                                tempsb.Append(encodingChars[1]);
+                                tempsb.Append(encodingChars[REPETITION_SEPERATOR]);
                             tempsb.Append(curOccur.ToString(encodingChars));
                     }
                     sb.Append(tempsb);
