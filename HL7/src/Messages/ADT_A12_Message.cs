@@ -151,7 +151,7 @@ namespace HL7.Messages
             StringBuilder messageBuilder = new StringBuilder();
             StringBuilder sectionBuilder = new StringBuilder();
             // Character 13 is the carriage return that separates segments.
-            char lineEnding = Convert.ToChar(13);
+            char lineEnding = HL7Constants.SEGMENT_TERMINATOR_CR;
             //SFT
             if (softwareSegment != null && softwareSegment.Count() != 0)
             {

@@ -114,7 +114,7 @@ namespace HL7.Messages
             StringBuilder tempMessage = new StringBuilder();
             // Each segment gets a leading carriage return, so the text starts with a separator and
             // has none at the end.
-            char segmentSeparator = Convert.ToChar(13);
+            char segmentSeparator = HL7Constants.SEGMENT_TERMINATOR_CR;
 
             if (softwareSegment != null && softwareSegment.Count() != 0) { foreach (SFT_Segment obj in softwareSegment) { tempMessage.Append(segmentSeparator); tempMessage.Append(obj.ToString(fieldSeperator, encodingChars)); } returnMessage.Append(tempMessage); tempMessage = new StringBuilder(); }
             if (userAuthenticationCredential != null) { returnMessage.Append(segmentSeparator + userAuthenticationCredential.ToString(fieldSeperator, encodingChars)); }

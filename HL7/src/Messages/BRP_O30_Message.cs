@@ -98,7 +98,7 @@ namespace HL7.Messages
             StringBuilder tempMessage = new StringBuilder();
             // Each segment is written with a leading carriage return. The result therefore starts
             // with one separator and has no trailing one, so it can follow a header line directly.
-            char segmentSeparator = Convert.ToChar(13);
+            char segmentSeparator = HL7Constants.SEGMENT_TERMINATOR_CR;
 
             if (messageAcknowledgment != null) { returnMessage.Append(segmentSeparator + messageAcknowledgment.ToString(fieldSeperator, encodingChars)); }
             // The write order matches the parse order, so a parsed message writes back in the same
