@@ -126,8 +126,14 @@ public class RaltaZoJobTests
         user.Save("test");
         Assert.Equal("save@example.org", User.GetUser(user.UserID).Email);
 
+        // An expired or deleted account does not sign in.
+        user.Expiration = DateTime.Now.AddDays(-1);
+        user.Save("test");
+        Assert.Null(User.Authenticate(LocalApp, "save" + Run, "Start1234", "10.0.0.5"));
+        user.Expiration = null;
         user.Delete("test");
         Assert.Equal(0, User.GetUser(user.UserID).StatusID);
+        Assert.Null(User.Authenticate(LocalApp, "save" + Run, "Start1234", "10.0.0.5"));
     }
 
     [Fact]

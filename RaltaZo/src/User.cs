@@ -2965,7 +2965,8 @@ namespace RaltaZo
         {
             User user = GetUser(userName);
 
-            if (user == null)
+            // A deleted (status 0) or expired account is refused like an unknown one.
+            if (user == null || user.StatusID == 0 || user.Expiration < DateTime.Now)
             {
                 LogUnsuccessfulAuthentication(applicationID, userName, ipAddress);
                 return null;
