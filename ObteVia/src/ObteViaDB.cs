@@ -53,25 +53,21 @@ namespace ObteVia
 		public ObteViaDBDataContext(string connection) : 
 				base(connection, mappingSource)
 		{
-			OnCreated();
 		}
 		
 		public ObteViaDBDataContext(System.Data.IDbConnection connection) : 
 				base(connection, mappingSource)
 		{
-			OnCreated();
 		}
 		
 		public ObteViaDBDataContext(string connection, MappingSource mappingSource) : 
 				base(connection, mappingSource)
 		{
-			OnCreated();
 		}
 		
 		public ObteViaDBDataContext(System.Data.IDbConnection connection, MappingSource mappingSource) : 
 				base(connection, mappingSource)
 		{
-			OnCreated();
 		}
 		
 		public System.Data.Linq.Table<ApplicationCode> ApplicationCodes
