@@ -76,6 +76,9 @@ public class ObteViaTests
 
         Assert.Equal("Jane Roe", user.LastName);
         Assert.Equal(2, User.GetUser(name).UserTypeID);
+        user.Title = "Dr";
+        user.Save(1);
+        Assert.Equal("Dr", User.GetUser(name).Title);
         Assert.Throws<Exception>(() => User.Authenticate(app, name, "wrong", "10.0.0.2"));
     }
 
@@ -87,6 +90,7 @@ public class ObteViaTests
         user.ChangePassword("Changed456");
 
         Assert.Equal(User.EncryptPassword("Changed456", user.UserTLA.Value), User.GetUser(user.UserID).Passwd);
+        Assert.NotNull(User.Authenticate(App, user.UserName, "Changed456", "10.0.0.3"));
     }
 
     [Fact]
@@ -99,6 +103,34 @@ public class ObteViaTests
         user.Save(2);
 
         Assert.True(User.GetUser(user.UserID).NeedPasswordChange());
+    }
+
+    // Save writes the row whoever loaded the user: Authenticate, or a context that tracks nothing.
+    [Fact]
+    public void SaveWritesASignedInUser()
+    {
+        User user = NewUser();
+        User signedIn = User.Authenticate(App, user.UserName, Password, "10.0.0.8");
+
+        signedIn.LastLogin = new DateTime(2024, 3, 15, 12, 0, 0);
+        signedIn.Save(3);
+
+        using (var db = new ObteViaDBDataContext())
+            Assert.Equal(new DateTime(2024, 3, 15, 12, 0, 0), db.Users.Single(o => o.UserID == user.UserID).LastLogin);
+    }
+
+    [Fact]
+    public void SaveWritesAnUntrackedUser()
+    {
+        User user = NewUser(), copy;
+        using (var db = new ObteViaDBDataContext { ObjectTrackingEnabled = false })
+            copy = db.Users.Single(o => o.UserID == user.UserID);
+
+        copy.Title = "Dr";
+        copy.Save(3);
+
+        using (var db = new ObteViaDBDataContext())
+            Assert.Equal("Dr", db.Users.Single(o => o.UserID == user.UserID).Title);
     }
 
     [Fact]
@@ -175,6 +207,19 @@ public class ObteViaTests
         Assert.True(user.IsAccountLock(App, user.UserName));
     }
 
+    // A name with no account counts its logged failures like an account that never signed in.
+    [Fact]
+    public void UnknownNameLocksAfterThreeFailuresToo()
+    {
+        User user = NewUser();
+        string name = NewName();
+        Assert.False(user.IsAccountLock(App, name));
+
+        for (int i = 0; i < 3; i++) User.Authenticate(App, name, Password, "10.0.0.9");
+
+        Assert.True(user.IsAccountLock(App, name));
+    }
+
     [Fact]
     public void WeakPasswordIsRefused()
     {
@@ -194,5 +239,21 @@ public class ObteViaTests
         Assert.Null(User.Authenticate(App, name, Password, "10.0.0.7"));
         using (var db = new ObteViaDBDataContext())
             Assert.Equal(1, db.LogFailedAuthentications.Count(o => o.UserName == name));
+    }
+
+    // A context given a connection uses it; the parameterless one takes the configured one.
+    [Fact]
+    public void ContextUsesTheConnectionItIsGiven()
+    {
+        string configured = System.Configuration.ConfigurationManager.ConnectionStrings["ObteViaConnectionString"].ConnectionString;
+        string given = configured + ";Application Name=ObteViaTests";
+        Assert.Equal(configured, new ObteViaDBDataContext().Connection.ConnectionString);
+        Assert.Equal(given, new ObteViaDBDataContext(given).Connection.ConnectionString);
+
+        using (var connection = new System.Data.SqlClient.SqlConnection(given))
+        {
+            connection.Open();
+            Assert.True(new ObteViaDBDataContext(connection).Users.Any());
+        }
     }
 }

@@ -98,10 +98,10 @@ namespace ObteVia
         {
             LastModified = DateTime.Now;
             ModifiedBy = modifierID;
-            if (DataContext != null) { DataContext.SubmitChanges(); return; } // a user from GetUser is tracked by its own context
+            if (DataContext != null) { DataContext.SubmitChanges(); return; } // a user from GetUser or Authenticate is tracked by its own context
             using (ObteViaDBDataContext db = new ObteViaDBDataContext())
             {
-                db.Users.Attach(this);
+                db.Users.Attach(this, true);
                 db.SubmitChanges();
             }
         }
@@ -148,6 +148,7 @@ namespace ObteVia
                         user.LastModified = DateTime.Now;
                     }
                     db.SubmitChanges();
+                    user.DataContext = db;
 
                     return user;
                 }
@@ -189,6 +190,7 @@ namespace ObteVia
 
                 if (user != null)
                 {
+                    user.DataContext = db;
                     if (EncryptPassword(password, user.UserTLA.Value) != user.Passwd)
                     {
                         user = null;
@@ -294,7 +296,7 @@ namespace ObteVia
 
             using (ObteViaDBDataContext db = new ObteViaDBDataContext())
             {
-                DateTime? lastlogin = db.Users.FirstOrDefault(o => o.UserName == username).LastLogin;
+                DateTime? lastlogin = db.Users.Where(o => o.UserName == username).Select(o => o.LastLogin).FirstOrDefault();
                 if (lastlogin == null) lastlogin = new DateTime(2000, 1, 1);
 
                 int loginCount = db.LogFailedAuthentications.Count(o =>
