@@ -84,4 +84,42 @@ public class HL7Tests
 
         Assert.Equal(header, HL7Lib.HL7MessageParse(header + "\r").ToString());
     }
+
+    // Message groups: an optional first segment stays in the group of the segment it leads.
+    const string OruR01 =
+        "MSH|^~\\&|LAB|LABFAC|EMR|EMRFAC|20240101120000||ORU^R01^ORU_R01|MSG00003|P|2.5\r" +
+        "PID|1||123456^^^HOSP^MR||DOE^JOHN\r" +
+        "ORC|RE|ORD1\r" +
+        "OBR|1|ORD1||CBC^BLOOD COUNT\r" +
+        "OBX|1|NM|WBC||7.5\r" +
+        "OBX|2|NM|HGB||14.1";
+
+    [Fact]
+    public void KeepsTheOrcAndItsObrInOneOruOrderGroup()
+    {
+        var msg = Assert.IsType<ORU_R01_Message>(HL7Lib.HL7MessageParse(OruR01));
+
+        var result = Assert.Single(msg.patientResult1);
+        Assert.Equal("DOE", result.patient1.patientIdentification.patientName[0].familyName.ToString());
+        var order = Assert.Single(result.orderObservation11);
+        Assert.Equal("RE", order.orderCommon.orderControl.ToString());
+        Assert.Equal("CBC", order.observationsRequest.universalServiceIdentifier.identifier.ToString());
+        Assert.Equal(2, order.observation.Length);
+        Assert.Equal(OruR01, msg.ToString());
+    }
+
+    [Fact]
+    public void KeepsTheCtdAndItsObrInOneEhcRequestGroup()
+    {
+        string requestText = "CTD|PH\rOBR|1|REQ1||SVC\rNTE|1||note\rOBX|1|ST|Q1||answer";
+        var msg = Assert.IsType<EHC_E12_Message>(HL7Lib.HL7MessageParse(
+            "MSH|^~\\&|PAYER|PAYFAC|PROV|PROVFAC|20240101120000||EHC^E12^EHC_E12|MSG00004|P|2.6\r" +
+            "RFI|20240101\rIVC|INV1\rPSS|1\rPSG|1\rPID|1||123456\r" + requestText));
+
+        var request = Assert.Single(msg.request);
+        Assert.Equal("CTD|PH", request.contactData.ToString());
+        Assert.Equal("REQ1", request.observationRequest.placerOrderNumber.ToString());
+        Assert.Single(request.observationResults);
+        Assert.EndsWith("\r" + requestText, msg.ToString());
+    }
 }

@@ -189,9 +189,11 @@ namespace HL7.Messages
                 List<string> t = new List<string>();
                 while (EHC_E12_REQUEST_Structure.Contains(segmentName))
                 {
-                    // A start segment closes the group gathered so far. The t.Count check keeps
+                    // A start segment closes the group gathered so far, except an OBR straight
+                    // after a CTD, which belongs to that CTD's request. The t.Count check keeps
                     // the first start segment from producing an empty structure.
-                    if (EHC_E12_REQUEST_Structure.StartOfStructure(segmentName) && t.Count > 0)
+                    if (EHC_E12_REQUEST_Structure.StartOfStructure(segmentName) && t.Count > 0
+                        && !(segmentName == "OBR" && t[t.Count - 1].StartsWith("CTD")))
                     {
                         t_request.Add(new EHC_E12_REQUEST_Structure(t.ToArray(), fieldSeperator, encodingChars));
                         t = new List<string>();

@@ -91,9 +91,12 @@ namespace HL7.Messages
                 while (ORU_R01_PATIENT_RESULT_Structure.Contains(currentSegmentType))
                 {
                     // A start segment after lines already gathered closes the current patient
-                    // result and begins a new one.
+                    // result and begins a new one; an order start (ORC or OBR) does so only once
+                    // an order's OBR is gathered, so it stays with the patient group or the ORC
+                    // before it.
                     if (ORU_R01_PATIENT_RESULT_Structure.StartOfStructure(currentSegmentType) &&
-                    tempSegments.Count > 0)
+                    tempSegments.Count > 0 && (ORU_R01_PATIENT_RESULT_PATIENT_Structure.StartOfStructure(currentSegmentType) ||
+                    tempSegments.Exists(s => s.StartsWith("OBR"))))
                     {
                         tempPatientResult1.Add(new ORU_R01_PATIENT_RESULT_Structure(tempSegments.ToArray(), fieldSeperator, encodingChars));
                         tempSegments = new List<string>();

@@ -139,9 +139,8 @@ namespace HL7.Structures
         /// <returns>True if segment is should mark a new instance of a structure group</returns>
         public static bool StartOfStructure(string str)
         {
-            // Both CTD and OBR start a new request, since CTD is optional and OBR can be first; a
-            // parent therefore splits a new request at an OBR even if it follows a CTD in the same
-            // request.
+            // Both CTD and OBR start a new request, since CTD is optional and OBR can be first; the
+            // parent keeps an OBR that directly follows a CTD in that CTD's request.
             switch (str)
             {
                 case "CTD":

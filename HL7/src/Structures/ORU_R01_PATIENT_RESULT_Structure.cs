@@ -72,8 +72,10 @@ namespace HL7.Structures
                 while (ORU_R01_PATIENT_RESULT_ORDER_OBSERVATION_Structure.Contains(current))
                 {
                     // Each order-observation start ID closes the group before it, so repeated
-                    // orders become separate array elements.
-                    if (ORU_R01_PATIENT_RESULT_ORDER_OBSERVATION_Structure.StartOfStructure(current) && list2.Count > 0)
+                    // orders become separate array elements; an OBR straight after an ORC is that
+                    // order's request and stays with it.
+                    if (ORU_R01_PATIENT_RESULT_ORDER_OBSERVATION_Structure.StartOfStructure(current) && list2.Count > 0
+                        && !(current == "OBR" && list2[list2.Count - 1].StartsWith("ORC")))
                     {
                         list.Add(new ORU_R01_PATIENT_RESULT_ORDER_OBSERVATION_Structure(list2.ToArray(), fieldSeperator, encodingChars));
                         list2 = new List<string>();
