@@ -143,6 +143,27 @@ namespace IxroDor.Tests
         }
 
         [Fact]
+        public void OruImportGivesEachOrderTheResultsThatFollowIt()
+        {
+            string id = Guid.NewGuid().ToString("N").Substring(0, 10);
+            Assert.True(HL7ORUImporter.Import("MSH|^~\\&|LAB|SENDFAC|RECVAPP|RECVFAC|20240315123000||ORU^R01|MSG00003|P|2.3\r" +
+                "PID|1||" + id + "||DOE^JOHN\r" +
+                "OBR|1||PND" + id + "|BMP^BMP^Basic metabolic panel\r" +                      // no results yet
+                "OBR|2||CBC" + id + "|CBC^CBC^Complete blood count\r" +
+                "OBX|1|NM|WBC^WBC^White cells||7.5\rOBX|2|NM|HGB^HGB^Hemoglobin||13.2\r" +
+                "OBR|3||NA" + id + "|NA^NA^Sodium\r" +
+                "OBX|1|NM|NA^NA^Sodium||140\r", Xml("<root/>")));
+
+            using (var db = new PlexusInterfaceDBDataContext())
+            {
+                Func<string, string> results = order => string.Join(" ", db.Pt_LabResults
+                    .Where(r => r.Pt_LabOrderGUID == db.Pt_LabOrders.Single(o => o.ForeignOrderID == order + id).Pt_LabOrderGUID)
+                    .OrderBy(r => r.SortOrder).ToList().Select(r => r.Code + "=" + r.ResultValue));
+                Assert.Equal(new[] { "", "WBC=7.5 HGB=13.2", "NA=140" }, new[] { results("PND"), results("CBC"), results("NA") });
+            }
+        }
+
+        [Fact]
         public void SendEmailDeliversToTheValidRecipients()
         {
             string body = "Result ready " + Guid.NewGuid().ToString("N");

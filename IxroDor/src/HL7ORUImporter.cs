@@ -155,8 +155,8 @@ namespace IxroDor
 
 
         /// <summary>
-        /// OBX segments are consumed in message order across all OBRs through one shared cursor. A
-        /// new order's results start where the previous order's results stopped.
+        /// OBX segments are consumed in message order across all OBRs through one shared cursor. An
+        /// order's results are the OBX segments between its OBR and the next OBR in the message.
         /// </summary>
         private static void AddLabEntry(HL7 hl7, string raw)
         {
@@ -166,6 +166,18 @@ namespace IxroDor
             {
                 int obxIndex = 0;
                 int obxCount = hl7.GetSegmentCount("OBX");
+                // The number of OBX segments before each OBR, then all of them: order i's results
+                // end at obxEnds[i + 1].
+                List<int> obxEnds = new List<int>();
+                int obxSeen = 0;
+                foreach (string line in raw.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    if (line.StartsWith("OBR"))
+                        obxEnds.Add(obxSeen);
+                    else if (line.StartsWith("OBX"))
+                        obxSeen++;
+                }
+                obxEnds.Add(obxCount);
                 for (int i = 0; i < hl7.GetSegmentCount("OBR"); i++)
                 {
                     Pt_LabOrder order = new Pt_LabOrder();
@@ -214,9 +226,9 @@ namespace IxroDor
 
                     var resultList = new Dictionary<int, Pt_LabResult>();
 
-                    // Runs at least once per OBR while OBX segments remain, so an OBR with no OBX of
-                    // its own still takes the next OBX. Once all OBX are consumed, none is read.
-                    if (obxIndex < obxCount)
+                    // Reads the OBX segments up to the next OBR, none for an OBR with no OBX of its
+                    // own.
+                    if (obxIndex < obxEnds[i + 1])
                     do
                     {
                         // OBX-1 (set ID) must parse as an integer, or the whole message fails. An
@@ -273,7 +285,7 @@ namespace IxroDor
                         obxIndex++;
 
                         // determine if there are results left
-                    } while (obxIndex < obxCount && !hl7.Get(obxIndex, "OBX", 1).Equals("1"));
+                    } while (obxIndex < obxEnds[i + 1]);
                     // The results are queued only after the whole group has been read, so merged
                     // values are final before the insert.
                     context.Pt_LabResults.InsertAllOnSubmit(resultList.Values);
