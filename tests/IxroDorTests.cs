@@ -87,5 +87,21 @@ namespace IxroDor.Tests
             Assert.Equal("202403150900", hl7.GetValue("PV1", 0, "Admit Date/Time"));
             Assert.Equal("", hl7.GetValue("EVN", 0, "Event Type Code"));           // segment not in MinedexHL7.xml
         }
+
+        [Fact]
+        public void XmlViewOfAShorterRepeatedSegmentHasOnlyItsOwnFields()
+        {
+            var translation = new XmlDocument();
+            translation.LoadXml("<root><Segment name='PID'><Field name='Administrative Sex' seq='8'><Map forigenCode='1' minedexCode='M'/></Field></Segment></root>");
+
+            var hl7 = new HL7();
+            hl7.ParseHL7DOM("MSH|^~\\&|SENDAPP|SENDFAC|RECVAPP|RECVFAC|20240315123000||ADT^A17|MSG00002|P|2.3\r" +
+                "PID|1||111||DOE^JOHN||19700102|1\rPID|2||222||ROE^ANN\r", translation);
+
+            Assert.Equal("M", hl7.GetValue("PID", 0, "Administrative Sex"));
+            Assert.Equal("", hl7.GetValue("PID", 1, "Administrative Sex"));          // past the end of the second PID
+            Assert.Equal("", hl7.GetValue("PID", 1, "Date/Time of Birth"));
+            Assert.Equal(1, hl7.XMLDOM.SelectNodes("//Segment[@name='PID'][2]/Field[@name='Administrative Sex']/Map").Count);
+        }
     }
 }

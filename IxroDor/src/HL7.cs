@@ -472,15 +472,11 @@ namespace IxroDor
                             {
                                 index = Convert.ToInt32(translationDOM.DocumentElement.SelectSingleNode("Segment[@name=\"" + segmentType + "\"]/Field[@name=\"" + schemaChildNode.Attributes["name"].InnerText + "\"]").Attributes["seq"].InnerText);
                             }
-                            // A field beyond the end of this occurrence keeps whatever text the
-                            // schema node already holds.
-                            if (index < segmentFields.Count())
-                            {
-                                // Assigning InnerText replaces all children, including Map nodes
-                                // appended for an earlier occurrence. The Maps below are then
-                                // added again for this occurrence only.
-                                schemaChildNode.InnerText = segmentFields[index];
-                            }
+                            // A field beyond the end of this occurrence is empty. Assigning
+                            // InnerText replaces all children, including Map nodes appended for an
+                            // earlier occurrence. The Maps below are then added again for this
+                            // occurrence only.
+                            schemaChildNode.InnerText = index < segmentFields.Count() ? segmentFields[index] : "";
                             if (hl7Node != null)
                             {
                                 XmlNodeList mapNodes = hl7Node.SelectNodes("Map");
