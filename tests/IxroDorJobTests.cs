@@ -79,6 +79,20 @@ namespace IxroDor.Tests
         }
 
         [Fact]
+        public void TransformKeepsTheMessageOrderOfRepeatedSegments()
+        {
+            var hl7 = new HL7();
+            hl7.ParseHL7DOM("MSH|^~\\&|SENDAPP|SENDFAC|RECVAPP|RECVFAC|20240315123000||ADT^A17|MSG00002|P|2.3\r" +
+                "PID|1||111||DOE^JOHN\rPV1|1|I|WARD^101\rPID|2||222||ROE^ANN\rPV1|2|O|CLINIC^7\r", Xml("<root/>"));
+
+            string text = hl7.Transform(Xml("<root><Segment name='PID' length='3'><Field name='Patient ID' seq='3'/></Segment>" +
+                "<Segment name='PV1' length='3'><Field name='Assigned Patient Location' seq='3'/></Segment></root>"));
+
+            Assert.Equal(new[] { "PID|||111", "PV1|||WARD^101", "PID|||222", "PV1|||CLINIC^7" },
+                text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        [Fact]
         public void NewPatientIsSavedWithTheDefaultCodesAndReadBack()
         {
             Patient saved = SavedPatient();

@@ -21,10 +21,15 @@ namespace IxroDor
         public Dictionary<string, List<string[]>> Fields;
         public XmlDocument XMLDOM = new XmlDocument();
         Dictionary<string, List<string>> _comments;
+        /// <summary>
+        /// The occurrences in Fields in message order, each with its segment type.
+        /// </summary>
+        List<KeyValuePair<string, string[]>> _segments;
         public HL7()
         {
             Fields = new Dictionary<string, List<string[]>>();
             _comments = new Dictionary<string, List<string>>();
+            _segments = new List<KeyValuePair<string, string[]>>();
         }
         public bool Import(string HL7Message)
         {
@@ -87,6 +92,7 @@ namespace IxroDor
                     Fields[segmentType] = segments;
                 }
                 segments.Add(line.Split(new char[] { '|' }));
+                _segments.Add(new KeyValuePair<string, string[]>(segmentType, segments[segments.Count - 1]));
 
 
 
@@ -446,59 +452,58 @@ namespace IxroDor
 
 
             this.XMLDOM.LoadXml("<HL7Message/>");
-            foreach (string segmentType in this.Fields.Keys)
+            foreach (KeyValuePair<string, string[]> segment in this._segments)
             {
-                foreach (string[] segmentFields in this.Fields[segmentType])
+                string segmentType = segment.Key;
+                string[] segmentFields = segment.Value;
+                // Segment types with no entry in the schema are left out of the XML view.
+                XmlNode schemaNode = schemaDOM.DocumentElement.SelectSingleNode("Segment[@name='" + segmentType + "']");
+                if (schemaNode == null)
                 {
-                    // Segment types with no entry in the schema are left out of the XML view.
-                    XmlNode schemaNode = schemaDOM.DocumentElement.SelectSingleNode("Segment[@name='" + segmentType + "']");
-                    if (schemaNode == null)
+                    continue;
+                }
+                if (schemaNode.ChildNodes != null)
+                {
+                    for (int i = 0; i < schemaNode.ChildNodes.Count; i++)
                     {
-                        continue;
-                    }
-                    if (schemaNode.ChildNodes != null)
-                    {
-                        for (int i = 0; i < schemaNode.ChildNodes.Count; i++)
-                        {
-                           
+                       
 
-                            XmlElement hl7Node = null;
-                            XmlNode schemaChildNode = schemaNode.ChildNodes[i];
-                            // A field's position comes from the schema seq, but a field of the
-                            // same name in the translation file overrides it. This lets one site's
-                            // field layout differ from the base.
-                            int index = Convert.ToInt32(schemaChildNode.Attributes["seq"].InnerText);
-                            if ((hl7Node = (XmlElement)translationDOM.DocumentElement.SelectSingleNode("Segment[@name=\"" + segmentType + "\"]/Field[@name=\"" + schemaChildNode.Attributes["name"].InnerText + "\"]")) != null)
+                        XmlElement hl7Node = null;
+                        XmlNode schemaChildNode = schemaNode.ChildNodes[i];
+                        // A field's position comes from the schema seq, but a field of the
+                        // same name in the translation file overrides it. This lets one site's
+                        // field layout differ from the base.
+                        int index = Convert.ToInt32(schemaChildNode.Attributes["seq"].InnerText);
+                        if ((hl7Node = (XmlElement)translationDOM.DocumentElement.SelectSingleNode("Segment[@name=\"" + segmentType + "\"]/Field[@name=\"" + schemaChildNode.Attributes["name"].InnerText + "\"]")) != null)
+                        {
+                            index = Convert.ToInt32(translationDOM.DocumentElement.SelectSingleNode("Segment[@name=\"" + segmentType + "\"]/Field[@name=\"" + schemaChildNode.Attributes["name"].InnerText + "\"]").Attributes["seq"].InnerText);
+                        }
+                        // A field beyond the end of this occurrence is empty. Assigning
+                        // InnerText replaces all children, including Map nodes appended for an
+                        // earlier occurrence. The Maps below are then added again for this
+                        // occurrence only.
+                        schemaChildNode.InnerText = index < segmentFields.Count() ? segmentFields[index] : "";
+                        if (hl7Node != null)
+                        {
+                            XmlNodeList mapNodes = hl7Node.SelectNodes("Map");
+                            if (mapNodes != null && mapNodes.Count > 0)
                             {
-                                index = Convert.ToInt32(translationDOM.DocumentElement.SelectSingleNode("Segment[@name=\"" + segmentType + "\"]/Field[@name=\"" + schemaChildNode.Attributes["name"].InnerText + "\"]").Attributes["seq"].InnerText);
-                            }
-                            // A field beyond the end of this occurrence is empty. Assigning
-                            // InnerText replaces all children, including Map nodes appended for an
-                            // earlier occurrence. The Maps below are then added again for this
-                            // occurrence only.
-                            schemaChildNode.InnerText = index < segmentFields.Count() ? segmentFields[index] : "";
-                            if (hl7Node != null)
-                            {
-                                XmlNodeList mapNodes = hl7Node.SelectNodes("Map");
-                                if (mapNodes != null && mapNodes.Count > 0)
+                                foreach (XmlNode mapNode in mapNodes)
                                 {
-                                    foreach (XmlNode mapNode in mapNodes)
-                                    {
-                                        // The translation's Map nodes are copied under the field
-                                        // so that GetValue can convert foreign codes later.
-                                        schemaChildNode.AppendChild(schemaChildNode.OwnerDocument.ImportNode(mapNode, true));
-                                    }
+                                    // The translation's Map nodes are copied under the field
+                                    // so that GetValue can convert foreign codes later.
+                                    schemaChildNode.AppendChild(schemaChildNode.OwnerDocument.ImportNode(mapNode, true));
                                 }
                             }
                         }
-
-
                     }
-                    // The same schema node is reused for every occurrence, so a copy is imported
-                    // each time to freeze this occurrence's values.
-                    XMLDOM.DocumentElement.AppendChild(XMLDOM.ImportNode(schemaNode, true));
+
 
                 }
+                // The same schema node is reused for every occurrence, so a copy is imported
+                // each time to freeze this occurrence's values.
+                XMLDOM.DocumentElement.AppendChild(XMLDOM.ImportNode(schemaNode, true));
+
             }
         }
         public string Transform(XmlDocument targetSchema)
@@ -516,7 +521,9 @@ namespace IxroDor
                 {
                     foreach (XmlNode populatedNode in Populate(this.XMLDOM, node, targetSchema, targetSchema.DocumentElement.SelectSingleNode("Segment[@name=\"" + node.Attributes["name"].InnerText + "\"]")))
                     {
-                        docNodes.Add(populatedNode);
+                        // Populate fills the target schema's own nodes, so a copy keeps this
+                        // segment's values when the same segment comes again.
+                        docNodes.Add(populatedNode.CloneNode(true));
                     }
                 }
             }
