@@ -79,6 +79,20 @@ namespace IxroDor.Tests
         }
 
         [Fact]
+        public void TransformKeepsTheMessageOrderOfRepeatedSegments()
+        {
+            var hl7 = new HL7();
+            hl7.ParseHL7DOM("MSH|^~\\&|SENDAPP|SENDFAC|RECVAPP|RECVFAC|20240315123000||ADT^A17|MSG00002|P|2.3\r" +
+                "PID|1||111||DOE^JOHN\rPV1|1|I|WARD^101\rPID|2||222||ROE^ANN\rPV1|2|O|CLINIC^7\r", Xml("<root/>"));
+
+            string text = hl7.Transform(Xml("<root><Segment name='PID' length='3'><Field name='Patient ID' seq='3'/></Segment>" +
+                "<Segment name='PV1' length='3'><Field name='Assigned Patient Location' seq='3'/></Segment></root>"));
+
+            Assert.Equal(new[] { "PID|||111", "PV1|||WARD^101", "PID|||222", "PV1|||CLINIC^7" },
+                text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        [Fact]
         public void NewPatientIsSavedWithTheDefaultCodesAndReadBack()
         {
             Patient saved = SavedPatient();
@@ -140,6 +154,27 @@ namespace IxroDor.Tests
             Assert.Equal(read.Patient.LastName, read.LastName);
             Assert.Equal("U", read.SexCode.ForeignCode);
             Assert.Equal(1, read.StatusID);
+        }
+
+        [Fact]
+        public void OruImportGivesEachOrderTheResultsThatFollowIt()
+        {
+            string id = Guid.NewGuid().ToString("N").Substring(0, 10);
+            Assert.True(HL7ORUImporter.Import("MSH|^~\\&|LAB|SENDFAC|RECVAPP|RECVFAC|20240315123000||ORU^R01|MSG00003|P|2.3\r" +
+                "PID|1||" + id + "||DOE^JOHN\r" +
+                "OBR|1||PND" + id + "|BMP^BMP^Basic metabolic panel\r" +                      // no results yet
+                "OBR|2||CBC" + id + "|CBC^CBC^Complete blood count\r" +
+                "OBX|1|NM|WBC^WBC^White cells||7.5\rOBX|2|NM|HGB^HGB^Hemoglobin||13.2\r" +
+                "OBR|3||NA" + id + "|NA^NA^Sodium\r" +
+                "OBX|1|NM|NA^NA^Sodium||140\r", Xml("<root/>")));
+
+            using (var db = new PlexusInterfaceDBDataContext())
+            {
+                Func<string, string> results = order => string.Join(" ", db.Pt_LabResults
+                    .Where(r => r.Pt_LabOrderGUID == db.Pt_LabOrders.Single(o => o.ForeignOrderID == order + id).Pt_LabOrderGUID)
+                    .OrderBy(r => r.SortOrder).ToList().Select(r => r.Code + "=" + r.ResultValue));
+                Assert.Equal(new[] { "", "WBC=7.5 HGB=13.2", "NA=140" }, new[] { results("PND"), results("CBC"), results("NA") });
+            }
         }
 
         [Fact]
