@@ -80,6 +80,8 @@ public class ObteViaTests
         user.Save(1);
         Assert.Equal("Dr", User.GetUser(name).Title);
         Assert.Throws<Exception>(() => User.Authenticate(app, name, "wrong", "10.0.0.2"));
+        // The directory made no local password, so a local sign-in is refused.
+        Assert.Null(User.Authenticate(App, name, "DirPass1", "10.0.0.2"));
     }
 
     [Fact]

@@ -162,8 +162,8 @@ public class RaltaZoJobTests
 
         Assert.Equal(user.UserID, token.UserID);
         Assert.Equal("dir (directory)", User.GetUser(user.UserID).LastName);
-        // A directory account without a local profile gets one.
-        Assert.NotNull(User.MatchLocalUserFromDirectoryService("FENDAVIK", "dirnew" + Run));
+        // A directory account without a local profile gets one when it signs in.
+        Assert.NotNull(User.Authenticate(DirectoryApp, "dirnew" + Run, "Dir-pass2", "10.0.0.2"));
         Assert.True(User.Exists("dirnew" + Run));
     }
 

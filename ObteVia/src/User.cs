@@ -191,7 +191,7 @@ namespace ObteVia
                 if (user != null)
                 {
                     user.DataContext = db;
-                    if (EncryptPassword(password, user.UserTLA.Value) != user.Passwd)
+                    if (user.UserTLA == null || EncryptPassword(password, user.UserTLA.Value) != user.Passwd)
                     {
                         user = null;
                     }

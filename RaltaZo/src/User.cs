@@ -2965,8 +2965,8 @@ namespace RaltaZo
         {
             User user = GetUser(userName);
 
-            // A deleted (status 0) or expired account is refused like an unknown one.
-            if (user == null || user.StatusID == 0 || user.Expiration < DateTime.Now)
+            // A deleted (status 0) or expired account is refused; an unknown one is refused unless the directory service makes it.
+            if (user != null && (user.StatusID == 0 || user.Expiration < DateTime.Now))
             {
                 LogUnsuccessfulAuthentication(applicationID, userName, ipAddress);
                 return null;
@@ -2999,12 +2999,12 @@ namespace RaltaZo
             else
             {
                 // Without a directory service the salted password hash is checked against the database.
-                if (user.UserTLA == null)
+                if (user != null && user.UserTLA == null)
                 {
                     throw new Exception("User was not created correctly.  Password security not implemented.");
                 }
 
-                if (EncryptPassword(password, user.UserTLA.Value) != user.Passwd)
+                if (user == null || EncryptPassword(password, user.UserTLA.Value) != user.Passwd)
                 {
                     LogUnsuccessfulAuthentication(applicationID, userName, ipAddress);
                     return null;
@@ -3140,7 +3140,7 @@ namespace RaltaZo
                 Application a = context.Applications.FirstOrDefault(o => o.ApplicationID == applicationID);
                 if (a.PreventPreviousPassword != null)
                 {
-                    if (a.PreventPreviousPassword.Value > 5)
+                    if (a.PreventPreviousPassword.Value > 0)
                     {
                         if (this.CheckPasswordIsPrevious(newPassword))
                         {
